@@ -1,0 +1,173 @@
+using CSharpFunctionalExtensions;
+using MediatR;
+using Microsoft.EntityFrameworkCore;
+using Sky.WelleRio.Application.Appraisals.Contracts;
+using Sky.WelleRio.Application.Appraisals.Queries.Common;
+using Sky.WelleRio.Application.Clusters.Queries.Common;
+using Sky.WelleRio.Domain.Users;
+using Sky.WelleRio.Resources.Errors;
+using Sky.NetCore.Dispatcher;
+using Sky.NetCore.Extensions;
+using Sky.NetCore.Model.Interfaces;
+using Sky.NetCore.Model.Paging;
+using Sky.NetCore.Model.ValueObjects;
+using Sky.NetCore.Repository.Interfaces;
+
+namespace Sky.WelleRio.Application.Appraisals.Queries;
+
+/// <summary>
+/// Read-side query for appraisal request history, with an optional final-state filter and a
+/// free-text search over the rendered rows.
+/// </summary>
+public static class GetAppraisalHistory
+{
+    public sealed class Query : IQuery<Result<List<Data>, NetCore.Exception.Error>>
+    {
+        /// <summary>
+        /// Nothing here checks the arguments; a null employee number or search string is stored as
+        /// it is.
+        /// </summary>
+        private Query(Id propertyId, Id userId, Id adminUnitId, string employeeNumber, DatePeriod datePeriod, AppraisalFinalState? appraisalState, bool displayAlternateNames, string aWSAccessToken, string search)
+        {
+            PropertyId = propertyId;
+            UserId = userId;
+            AdminUnitId = adminUnitId;
+            EmployeeNumber = employeeNumber;
+            DatePeriod = datePeriod;
+            AppraisalState = appraisalState;
+            DisplayAlternateNames = displayAlternateNames;
+            AWSAccessToken = aWSAccessToken;
+            Search = search;
+        }
+        public Id PropertyId { get; set; }
+        public Id UserId { get; set; }
+        public Id AdminUnitId { get; set; }
+        public string EmployeeNumber { get; set; }
+        public DatePeriod DatePeriod { get; set; }
+        /// <summary>
+        /// Null means no filter on the final state.
+        /// </summary>
+        public AppraisalFinalState? AppraisalState { get; set; }
+        public bool DisplayAlternateNames { get; set; }
+        /// <summary>
+        /// Only the factory sets the token; unlike the other properties it cannot be changed after
+        /// construction.
+        /// </summary>
+        public string AWSAccessToken { get; private set; }
+        public string Search { get; set; }
+        public static Query Create(Id propertyId, Id userId, Id adminUnitId, string employeeNumber, DatePeriod datePeriod, AppraisalFinalState? appraisalState, bool displayAlternateNames, string aWSAccessToken, string search)
+        {
+            return new Query(propertyId, userId, adminUnitId, employeeNumber, datePeriod, appraisalState, displayAlternateNames, aWSAccessToken, search);
+        }
+    }
+    public sealed class Data
+    {
+        public Id RequestId { get; set; }
+        public DateTime RequestedOn { get; set; }
+        public string RequestReason { get; set; }
+        public string AppraisalTypeName { get; set; }
+        public Id AppraisalStateId { get; set; }
+        public string AppraisalStateName { get; set; }
+        public string EmployeeNumber { get; set; }
+        public string EmployeeName { get; set; }
+        public string EmployeePhotoKey { get; set; }
+        public string EmployeePositionName { get; set; }
+        public string EmployeeAdminUnitName { get; set; }
+        public double? RequestOverallScore { get; set; }
+        public OverallScore OverallScore { get; set; }
+        /// <summary>
+        /// Builds the text that the free-text search is matched against, with the fields joined by
+        /// single spaces. A null string field adds nothing, and a null score adds an empty string,
+        /// so the text can hold runs of spaces. The date uses "d/M/yyyy" with no leading zeros, so
+        /// 5 March 2024 appears as "5/3/2024" and a search for "05/03/2024" will not match it.
+        /// </summary>
+        public string SearchableText()
+        {
+            return EmployeeNumber + " " + EmployeeName + " " + AppraisalTypeName + " " + AppraisalStateName + " "
+                + EmployeeAdminUnitName + " " + EmployeePositionName + " "
+                + DateOnly.FromDateTime(RequestedOn).ToString("d/M/yyyy") + " " + RequestReason + " "
+                + (OverallScore != null ? OverallScore.OverallRatingName : "") + " " + RequestOverallScore.ToString();
+        }
+        /// <summary>
+        /// RequestOverallScore is left out of the DTO, so it is only reachable through the search
+        /// text. The time of day is dropped from RequestedOn.
+        /// </summary>
+        public AppraisalHistoryDTO ToAppraisalHistoryDTO()
+        {
+            return new AppraisalHistoryDTO
+            {
+                RequestId = RequestId,
+                RequestedOn = DateOnly.FromDateTime(RequestedOn),
+                RequestReason = RequestReason,
+                AppraisalTypeName = AppraisalTypeName,
+                AppraisalStateId = AppraisalStateId,
+                AppraisalStateName = AppraisalStateName,
+                EmployeeNumber = EmployeeNumber,
+                EmployeeName = EmployeeName,
+                EmployeePhotoKey = EmployeePhotoKey,
+                EmployeeAdminUnitName = EmployeeAdminUnitName,
+                EmployeePositionName = EmployeePositionName,
+                OverallScore = OverallScore
+            };
+        }
+    }
+    /// <summary>
+    /// Besides request, employee and lookup repositories, the handler takes user-role and role
+    /// admin-unit repositories, which tie the listed rows to the caller's roles and admin units.
+    /// </summary>
+    public sealed class Handler :
+        IRequestHandler<QueryEnvelope<Query, Result<List<Data>, NetCore.Exception.Error>>, Result<List<Data>, NetCore.Exception.Error>>
+    {
+        private readonly IReadOnlyRepository<Domain.Appraisals.AppraisalRequest> _appraisalRequestReadRepo;
+        private readonly IReadOnlyRepository<Domain.Appraisals.Appraisal> _appraisalReadRepo;
+        private readonly IReadOnlyRepository<Domain.Forms.Form> _formReadRepo;
+        private readonly IReadOnlyRepository<Domain.Appraisals.AppraisalType> _appraisalTypeReadRepo;
+        private readonly IReadOnlyRepository<Domain.Appraisals.AppraisalState> _appraisalStateReadRepo;
+        private readonly IReadOnlyRepository<Domain.Employees.Employee> _employeeReadRepo;
+        private readonly IReadOnlyRepository<Domain.AdminUnits.AdminUnit> _adminUnitReadRepo;
+        private readonly IReadOnlyRepository<Domain.Positions.Position> _positionReadRepo;
+        private readonly IReadOnlyRepository<Domain.RatingScales.RatingScaleScore> _ratingScaleScoreReadRepo;
+        private readonly IReadOnlyRepository<Domain.Properties.Property> _propertyReadRepo;
+        private readonly IReadOnlyRepository<Domain.RatingScales.OverallRating> _overallRatingReadRepo;
+        private readonly IReadOnlyRepository<Domain.Users.UserRole> _userRoleReadRepo;
+        private readonly IReadOnlyRepository<Domain.Roles.RoleAdminUnit> _roleAdminUnitReadRepo;
+        private readonly GetClusterPreferences _getClusterPreferences;
+        private readonly GetOverallScore _getOverallScore;
+        public Handler(
+            IReadOnlyRepository<Domain.Appraisals.AppraisalRequest> appraisalRequestReadRepo,
+            IReadOnlyRepository<Domain.Appraisals.Appraisal> appraisalReadRepo,
+            IReadOnlyRepository<Domain.Forms.Form> formReadRepo,
+            IReadOnlyRepository<Domain.Appraisals.AppraisalType> appraisalTypeReadRepo,
+            IReadOnlyRepository<Domain.Appraisals.AppraisalState> appraisalStateReadRepo,
+            IReadOnlyRepository<Domain.Employees.Employee> employeeReadRepo,
+            IReadOnlyRepository<Domain.Positions.Position> positionReadRepo,
+            IReadOnlyRepository<Domain.AdminUnits.AdminUnit> adminUnitReadRepo,
+            IReadOnlyRepository<Domain.RatingScales.RatingScaleScore> ratingScaleScoreReadRepo,
+            IReadOnlyRepository<Domain.RatingScales.OverallRating> overallRatingReadRepo,
+            IReadOnlyRepository<Domain.Properties.Property> propertyReadRepo,
+            IReadOnlyRepository<Domain.Users.UserRole> userRoleReadRepo,
+            IReadOnlyRepository<Domain.Roles.RoleAdminUnit> roleAdminUnitReadRepo,
+            GetClusterPreferences getClusterPreferences,
+            GetOverallScore getOverallScore
+            )
+        {
+            _appraisalReadRepo = appraisalReadRepo;
+            _appraisalRequestReadRepo = appraisalRequestReadRepo;
+            _employeeReadRepo = employeeReadRepo;
+            _positionReadRepo = positionReadRepo;
+            _adminUnitReadRepo = adminUnitReadRepo;
+            _formReadRepo = formReadRepo;
+            _appraisalTypeReadRepo = appraisalTypeReadRepo;
+            _appraisalStateReadRepo = appraisalStateReadRepo;
+            _ratingScaleScoreReadRepo = ratingScaleScoreReadRepo;
+            _propertyReadRepo = propertyReadRepo;
+            _overallRatingReadRepo = overallRatingReadRepo;
+            _userRoleReadRepo = userRoleReadRepo;
+            _roleAdminUnitReadRepo = roleAdminUnitReadRepo;
+            _getOverallScore = getOverallScore;
+            _getClusterPreferences = getClusterPreferences;
+        }
+
+    }
+
+}

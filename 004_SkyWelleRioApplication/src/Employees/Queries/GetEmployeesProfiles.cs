@@ -1,0 +1,289 @@
+using System;
+using System.Linq;
+using MediatR;
+using System.Collections.Generic;
+using Sky.NetCore.Model.Interfaces;
+using CSharpFunctionalExtensions;
+using Sky.NetCore.Exception;
+using Sky.NetCore.Repository.Interfaces;
+using Sky.WelleRio.Application.Employees.Contracts;
+using Sky.NetCore.Dispatcher;
+using Sky.NetCore.Model.ValueObjects;
+using Sky.WelleRio.Domain.Employees;
+using Sky.WelleRio.Application.Clusters.Queries.Common;
+using Sky.NetCore.Web.Hateoas;
+using Sky.WelleRio.Domain.Employees.Repository.Conditions;
+using Sky.NetCore.Model;
+using Sky.WelleRio.Domain.Employees.Repository.Selects;
+using Sky.WelleRio.Domain.Employees.Repository.Includes;
+using Sky.NetCore.Repository.Extensions;
+using Sky.WelleRio.Resources;
+using Sky.WelleRio.Domain.Employees.Repository.Orders;
+
+
+namespace Sky.WelleRio.Application.Employees.Queries
+{
+    /// <summary>
+    /// Query, result row, filter set and handler for listing one site's employee profiles with
+    /// filters, free-text search and name sorting.
+    /// </summary>
+    public class GetEmployeesProfiles
+    {
+        /// <summary>
+        /// Built only through Create; the properties have private setters, so a query is not
+        /// changed after it is made.
+        /// </summary>
+        public sealed class Query : IQuery<Result<List<Data>, Error>>
+        {
+            public Id PropertyId { get; private set; }
+            public GetEmployeeProfilesInfo EmployeeProfilesInfo { get; private set; }
+            /// <summary>
+            /// Only a request; alternate names are used only when the cluster preferences also
+            /// allow them.
+            /// </summary>
+            public bool DisplayAlternateNames { get; private set; }
+            /// <summary>
+            /// Matched as a substring of each row's SearchableText, ignoring case, after the rows
+            /// are loaded.
+            /// </summary>
+            public string Search { get; private set; }
+
+            private Query(Id propertyId, GetEmployeeProfilesInfo employeesInfo, bool displayAlternateNames, string search)
+            {
+                PropertyId = propertyId;
+                EmployeeProfilesInfo = employeesInfo;
+                DisplayAlternateNames = displayAlternateNames;
+                Search = search;
+            }
+
+            public static Query Create(Id propertyId, GetEmployeeProfilesInfo employeesInfo, bool displayAlternateNames, string search)
+            {
+                return new Query(propertyId, employeesInfo, displayAlternateNames, search);
+            }
+
+        }
+
+
+        /// <summary>
+        /// One row of the profile list, filled from the employee query and then searched and sorted
+        /// in memory.
+        /// </summary>
+        public sealed class Data
+        {
+            #region Employee Info
+            public string EmployeeNumber { get; set; } = null!;
+            public string EmployeeName { get; set; } = null!;
+            public string EmployeePhotoKey { get; set; }
+            public string AdminUnitName { get; set; } = null!;
+            public string PositionName { get; set; } = null!;
+            public string PositionStateName { get; set; } = null!;
+            public string GradeName { get; set; } = null!;
+            public DateOnly JoiningDate { get; set; }
+            public DateOnly? TerminationDate { get; set; }
+            #endregion Employee Info
+
+            /// <summary>
+            /// Joins the shown fields with single spaces so one Contains call can match any of
+            /// them, or text that runs across two of them. Dates use dd/MM/yyyy, so a search for
+            /// "03/2021" matches a joining date of 15 March 2021. A missing termination date adds
+            /// an empty part, which leaves a trailing space.
+            /// </summary>
+            public string SearchableText()
+            {
+                string searchableText = string.Join(" ", [
+                        EmployeeNumber, EmployeeName, AdminUnitName, PositionName, GradeName, PositionStateName, 
+                        JoiningDate.ToString("dd/MM/yyyy"), 
+                        TerminationDate == null? "" : TerminationDate.Value.ToString("dd/MM/yyyy"),
+                    ]);
+
+                return searchableText;
+            }
+
+            public EmployeeProfilesDTO ToGetEmployeeProfilesDTO() => new()
+            {
+                EmployeeNumber = EmployeeNumber,
+                EmployeeName = EmployeeName,
+                EmployeePhotoKey = EmployeePhotoKey,
+                AdminUnitName = AdminUnitName,
+                PositionName = PositionName,
+                PositionStateName = PositionStateName,
+                GradeName = GradeName,
+                JoiningDate = JoiningDate,
+                TerminationDate = TerminationDate,
+            };
+        }
+
+
+        /// <summary>
+        /// Filter and sort options. Each null date bound adds no condition, and EmployeeState.All
+        /// adds no state condition.
+        /// </summary>
+        public class GetEmployeeProfilesInfo
+        {
+            public int? AdminUnitId { get; set; }
+            public EmployeeState EmployeeState { get; set; }
+            public DateOnly? FromJoiningDate { get; set; }
+            public DateOnly? ToJoiningDate { get; set; }
+            public DateOnly? FromTerminationDate { get; set; }
+            public DateOnly? ToTerminationDate { get; set; }
+            public SortDirection SortDirection { get; set; }
+            public SortBy SortBy { get; set; }
+        }
+
+
+        /// <summary>
+        /// Builds the database filter and column selection, loads the rows with their admin unit,
+        /// then searches and sorts them in memory.
+        /// </summary>
+        public sealed class Handler : IRequestHandler<QueryEnvelope<Query, Result<List<Data>, Error>>, Result<List<Data>, Error>>
+        {
+            #region Constructor
+            private IReadOnlyRepository<Employee> _employeeReadRepo;
+            private IReadOnlyRepository<Domain.Properties.Property> _propertyReadRepo;
+            private IReadOnlyRepository<Domain.Positions.Position> _positionReadRepo;
+            private IReadOnlyRepository<Domain.Grades.Grade> _gradeReadRepo;
+            private IReadOnlyRepository<Domain.Positions.PositionState> _positionStateReadRepo;
+            private IReadOnlyRepository<Domain.AdminUnits.AdminUnit> _adminUnitReadRepo;
+            private readonly GetClusterPreferences _getClusterPreferences;
+
+            public Handler(
+                IReadOnlyRepository<Employee> employeeReadRepo,
+                IReadOnlyRepository<Domain.Properties.Property> propertyReadRepo,
+                IReadOnlyRepository<Domain.Positions.Position> positionReadRepo,
+                IReadOnlyRepository<Domain.Grades.Grade> gradeReadRepo,
+                IReadOnlyRepository<Domain.Positions.PositionState> positionStateReadRepo,
+                IReadOnlyRepository<Domain.AdminUnits.AdminUnit> adminUnitReadRepo,
+                GetClusterPreferences getClusterPreferences
+                )
+            {
+                _employeeReadRepo = employeeReadRepo;
+                _propertyReadRepo = propertyReadRepo;
+                _positionReadRepo = positionReadRepo;
+                _positionStateReadRepo = positionStateReadRepo;
+                _gradeReadRepo = gradeReadRepo;
+                _adminUnitReadRepo = adminUnitReadRepo;
+                _getClusterPreferences = getClusterPreferences;
+            }
+            #endregion Constructor
+
+
+            public async Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> envelope, CancellationToken cancellationToken)
+            {
+                #region Use Cluster Preferences
+                // Preferences are read for the employee application; if this lookup fails, its
+                // error is returned and no employees are read.
+                Result<ClusterPreferencesDTO, Error?> clusterPreferences = await _getClusterPreferences.Execute(Employee.RepoSettings.AppId);
+                if (clusterPreferences.IsFailure) return clusterPreferences.ConvertFailure<List<Data>>();
+
+                // Both the request and the cluster preference must allow alternate names before
+                // they are used for employee and admin unit names.
+                bool isUseAlternateNames = envelope.Query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+                #endregion Use Cluster Preferences
+
+                #region Update Conditions
+                // Every later condition is added with And, so each filter narrows the site's
+                // employees and none widens them.
+                AddCondition condition = _employeeReadRepo.Where()
+                    .PropertyId.IsEqual(envelope.Query.PropertyId);
+
+                if (envelope.Query.EmployeeProfilesInfo.AdminUnitId != null)
+                    condition.And.AdminUnitId.IsEqual(envelope.Query.EmployeeProfilesInfo.AdminUnitId.Value);
+
+                if (envelope.Query.EmployeeProfilesInfo.EmployeeState != EmployeeState.All)
+                    condition.And.IsTerminated.Is(envelope.Query.EmployeeProfilesInfo.EmployeeState == EmployeeState.Active);
+
+                // The from and to bounds are inclusive, so equal from and to dates match exactly
+                // that one day.
+                if (envelope.Query.EmployeeProfilesInfo.FromJoiningDate != null)
+                    condition.And.JoiningDate.IsGreaterThanOrEquals(envelope.Query.EmployeeProfilesInfo.FromJoiningDate.Value);
+
+                if (envelope.Query.EmployeeProfilesInfo.ToJoiningDate != null)
+                    condition.And.JoiningDate.IsLessThanOrEquals(envelope.Query.EmployeeProfilesInfo.ToJoiningDate.Value);
+
+                // A termination date range only matches employees whose termination date is set
+                // and inside the range.
+                if (envelope.Query.EmployeeProfilesInfo.FromTerminationDate != null)
+                    condition.And.TerminationDate.IsGreaterThanOrEquals(envelope.Query.EmployeeProfilesInfo.FromTerminationDate.Value);
+
+                if (envelope.Query.EmployeeProfilesInfo.ToTerminationDate != null)
+                    condition.And.TerminationDate.IsLessThanOrEquals(envelope.Query.EmployeeProfilesInfo.ToTerminationDate.Value);
+                #endregion Update Conditions
+
+                #region Update Select
+                // Only these columns are read. The name parts and alternate name parts are needed
+                // to build the shown name, and AdminUnitId is needed for the admin unit include.
+                var selector = _employeeReadRepo.Select()
+                    .EmployeeId
+                    .EmployeeNumber
+                    .EmployeeName1
+                    .EmployeeName2
+                    .EmployeeName3
+                    .EmployeeName4
+                    .EmployeeNameAlternate1
+                    .EmployeeNameAlternate2
+                    .EmployeeNameAlternate3
+                    .EmployeeNameAlternate4
+                    .EmployeePhotoKey
+                    .AdminUnitId
+                    .JoiningDate
+                    .TerminationDate;
+                #endregion Update Select
+
+                #region Get Data
+                // Deleted employees are always left out. AdminUnit is included because its name is
+                // read for each row.
+                List<Data> dataList = await _employeeReadRepo
+                    .GetAll(condition.AndNot.IsDeleted, new EmployeeIncludes().AdminUnit(), selector)
+                    .Select(e => new Data()
+                    {
+                        EmployeeNumber = e.EmployeeNumber,
+                        EmployeeName = e.GetEmployeeNameIncludesNumber(isUseAlternateNames).Value,
+
+                        EmployeePhotoKey = "",
+                        AdminUnitName = e.AdminUnit!.GetAdminUnitName(isUseAlternateNames).Value,
+                        PositionName = "",
+                        PositionStateName = "",
+                        GradeName = "",
+
+                        JoiningDate = e.JoiningDate!.Value,
+                        TerminationDate = e.TerminationDate
+                    })
+                    .ToListAsync(cancellationToken);
+                #endregion Get Data
+
+                #region Search
+                // The search runs after the rows are loaded, so every row that passes the filters
+                // is read before it is matched.
+                dataList = [.. dataList
+                    .Where(e => e.SearchableText().Contains(envelope.Query.Search, StringComparison.OrdinalIgnoreCase))];
+                #endregion Search
+
+                #region Sorting
+                // Only SortBy.EmployeeName changes the order. Any other value keeps the order the
+                // rows came back in.
+                if (envelope.Query.EmployeeProfilesInfo.SortDirection == SortDirection.Asc)
+                {
+                    switch (envelope.Query.EmployeeProfilesInfo.SortBy)
+                    {
+                        case SortBy.EmployeeName:
+                            dataList = [.. dataList.OrderBy(e => e.EmployeeName)];
+                            break;
+                    }
+                }
+                else
+                {
+                    switch (envelope.Query.EmployeeProfilesInfo.SortBy)
+                    {
+                        case SortBy.EmployeeName:
+                            // Any direction other than Asc sorts by name from Z to A.
+                            dataList = [.. dataList.OrderByDescending(e => e.EmployeeName)];
+                            break;
+                    }
+                }
+                #endregion Sorting
+
+                return Result.Success<List<Data>, Error>(dataList);
+            }
+        }
+    }
+}

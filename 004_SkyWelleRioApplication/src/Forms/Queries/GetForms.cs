@@ -1,0 +1,103 @@
+using CSharpFunctionalExtensions;
+using MediatR;
+using Sky.WelleRio.Application.Clusters.Queries.Common;
+using Sky.WelleRio.Application.Forms.Contracts;
+using Sky.WelleRio.Domain.Appraisals;
+using Sky.WelleRio.Domain.Forms;
+using Sky.WelleRio.Domain.Properties;
+using Sky.NetCore.Dispatcher;
+using Sky.NetCore.Exception;
+using Sky.NetCore.Model.Interfaces;
+using Sky.NetCore.Model.ValueObjects;
+using Sky.NetCore.Repository.Interfaces;
+using System.Linq.Expressions;
+
+namespace Sky.WelleRio.Application.Forms.Queries;
+
+/// <summary>
+/// Groups the query that lists a property's forms, its result row, and its handler.
+/// </summary>
+public static class GetForms
+{
+    public sealed class Query : IQuery<Result<List<Data>, Error>>
+    {
+        /// <summary>
+        /// Search may be null and is stored as given, without trimming.
+        /// </summary>
+        private Query(Id propertyId, bool displayAlternateNames, Id appraisalTypeId, string? search)
+        {
+            PropertyId = propertyId;
+            DisplayAlternateNames = displayAlternateNames;
+            AppraisalTypeId = appraisalTypeId;
+            Search = search;
+        }
+
+        /// <summary>
+        /// Unlike the other properties, this one has a public setter, so it can be reassigned after
+        /// Create.
+        /// </summary>
+        public Id PropertyId { get; set; }
+
+        public bool DisplayAlternateNames { get; private set; }
+
+        public Id AppraisalTypeId { get; private set; }
+
+        public string? Search { get; private set; }
+
+        public static Query Create
+            (
+            Id propertyId,
+            bool displayAlternateNames,
+            Id appraisalTypeId,
+            string? search
+            ) => new Query(propertyId, displayAlternateNames, appraisalTypeId, search);
+    }
+
+    /// <summary>
+    /// One row per form, carrying its appraisal type name. The required fields use null! and are
+    /// expected to be filled when the row is built.
+    /// </summary>
+    public sealed class Data
+    {
+        public Id PropertyId { get; set; } = null!;
+
+        public Id FormId { get; set; } = null!;
+
+        public string FormName { get; set; } = null!;
+
+        public string AppraisalTypeName { get; set; } = null!;
+
+        /// <summary>
+        /// Copies the four fields into the list DTO one to one, with no conversion or fallback.
+        /// </summary>
+        public FormListDTO ToFormListDTO()
+        {
+            return new FormListDTO()
+            {
+                PropertyId = PropertyId,
+                FormId = FormId,
+                FormName = FormName,
+                AppraisalTypeName = AppraisalTypeName
+            };
+        }
+    }
+
+    public sealed class Handler : IRequestHandler<QueryEnvelope<Query, Result<List<Data>, Error>>, Result<List<Data>, Error>>
+    {
+        private readonly IReadOnlyRepository<Form> _formReadRepo;
+        private readonly IReadOnlyRepository<AppraisalType> _appraisalTypeReadRepo;
+        private readonly GetClusterPreferences _getClusterPreferences;
+
+        public Handler
+            (
+                IReadOnlyRepository<Form> formReadRepo,
+                IReadOnlyRepository<AppraisalType> appraisalTypeReadRepo,
+                GetClusterPreferences getClusterPreferences
+            )
+        {
+            _formReadRepo = formReadRepo;
+            _appraisalTypeReadRepo = appraisalTypeReadRepo;
+            _getClusterPreferences = getClusterPreferences;
+        }
+    }
+}

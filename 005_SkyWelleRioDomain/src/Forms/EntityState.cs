@@ -1,0 +1,11 @@
+namespace Sky.WelleRio.Domain.Forms;
+
+/// <summary>
+/// Change marker for form children; values start at 1 so 0 means unset.
+/// </summary>
+public enum EntityState
+{
+    Added = 1,
+    Updated = 2,
+    Deleted = 3
+}

@@ -1,0 +1,37 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using Sky.WelleRio.Domain.Users;
+using Sky.NetCore.Model;
+
+namespace Sky.WelleRio.Infrastructure.EntitiesConfig.Users
+{
+    public class UserScopeConfig : IEntityTypeConfiguration<UserScope>
+    {
+        public void Configure(EntityTypeBuilder<UserScope> entity)
+        {
+            entity.ToTable("UserScopes");
+
+            // Primary Key
+            entity.HasKey(e => e.ID);
+
+            // Ids come from the enumeration rather than the database, so seeded rows must supply
+            // them explicitly.
+            entity.Property(e => e.ID)
+                .HasColumnName(Enumeration.GetIdDatabaseField<UserScope>())
+                .ValueGeneratedNever()
+                .HasColumnOrder(0);
+
+            // Names over 20 characters are rejected when saved; the column name follows the
+            // enumeration's naming convention.
+            entity.Property(e => e.Name)
+                .HasMaxLength(20)
+                .HasColumnName(Enumeration.GetNameDatabaseField<UserScope>())
+                .HasColumnOrder(1);
+
+            entity.Property(e => e.NameAlternate)
+                .HasMaxLength(20)
+                .HasColumnName(Enumeration.GetNameAlternateDatabaseField<UserScope>())
+                .HasColumnOrder(2);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Sky.WelleRio.Infrastructure.Migrations
+{
+    /// <inheritdoc />
+    public partial class AppraiserRules : Migration
+    {
+    }
+}

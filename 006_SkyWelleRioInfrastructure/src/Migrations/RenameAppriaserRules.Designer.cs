@@ -1,0 +1,3408 @@
+using System;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+using Sky.WelleRio.Infrastructure;
+
+#nullable disable
+
+namespace Sky.WelleRio.Infrastructure.Migrations
+{
+    partial class RenameAppriaserRules
+    {
+        /// <inheritdoc />
+        protected override void BuildTargetModel(ModelBuilder modelBuilder)
+        {
+#pragma warning disable 612, 618
+            modelBuilder
+                .HasAnnotation("ProductVersion", "8.0.4")
+                .HasAnnotation("Relational:MaxIdentifierLength", 128);
+
+            SqlServerModelBuilderExtensions.UseIdentityColumns(modelBuilder);
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.AdminUnits.AdminUnit", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("AdminUnitId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("AdminUnitHeadNumber")
+                        .HasMaxLength(6)
+                        .HasColumnType("nvarchar(6)");
+
+                    b.Property<int?>("AdminUnitHeadPropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("AdminUnitName")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<string>("AdminUnitNameAlternate")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<bool>("IsActive")
+                        .ValueGeneratedOnAdd()
+                        .HasDefaultValue(true)
+                        .HasColumnType("bit");
+
+                    b.Property<int?>("ParentAdminUnitId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("SyncStateId")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "AdminUnitId");
+
+                    b.HasIndex("SyncStateId");
+
+                    b.HasIndex("AdminUnitHeadPropertyId", "AdminUnitHeadNumber")
+                        .HasDatabaseName("IX_AdminUnitHead");
+
+                    b.HasIndex("PropertyId", "ParentAdminUnitId")
+                        .HasDatabaseName("IX_ParentAdminUnit");
+
+                    b.ToTable("AdminUnits", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.AdminUnits.AdminUnitLevel", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("LevelNumber")
+                        .HasColumnType("int");
+
+                    b.Property<string>("LevelName")
+                        .IsRequired()
+                        .HasMaxLength(25)
+                        .HasColumnType("nvarchar(25)");
+
+                    b.Property<string>("LevelNameAlternate")
+                        .HasMaxLength(25)
+                        .HasColumnType("nvarchar(25)");
+
+                    b.Property<int?>("SyncStateId")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "LevelNumber");
+
+                    b.HasIndex("SyncStateId");
+
+                    b.ToTable("AdminUnitLevels", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.AdminUnits.AdminUnitPosition", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("AdminUnitId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PositionId")
+                        .HasColumnType("int");
+
+                    b.Property<bool>("IsActive")
+                        .ValueGeneratedOnAdd()
+                        .HasDefaultValue(true)
+                        .HasColumnType("bit");
+
+                    b.HasKey("PropertyId", "AdminUnitId", "PositionId");
+
+                    b.HasIndex("PropertyId", "PositionId")
+                        .HasDatabaseName("IX_Position");
+
+                    b.ToTable("AdminUnitPositions", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.Appraisal", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("AppraisalId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("AppraiserUserId")
+                        .HasColumnType("int");
+
+                    b.Property<DateTime>("DueDate")
+                        .HasColumnType("date");
+
+                    b.Property<string>("EmployeeNumber")
+                        .IsRequired()
+                        .HasMaxLength(6)
+                        .HasColumnType("nvarchar(6)");
+
+                    b.Property<int>("FormId")
+                        .HasColumnType("int");
+
+                    b.Property<decimal?>("OverallScore")
+                        .HasColumnType("decimal(19,1)");
+
+                    b.Property<int>("RequestId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("ReviewerUserId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("StateId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("Weight")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "AppraisalId");
+
+                    b.HasIndex("AppraiserUserId")
+                        .HasDatabaseName("IX_AppraiserUser");
+
+                    b.HasIndex("ReviewerUserId")
+                        .HasDatabaseName("IX_ReviewerUser");
+
+                    b.HasIndex("StateId")
+                        .HasDatabaseName("IX_AppraisalState");
+
+                    b.HasIndex("PropertyId", "EmployeeNumber")
+                        .HasDatabaseName("IX_Employee");
+
+                    b.HasIndex("PropertyId", "FormId")
+                        .HasDatabaseName("IX_Form");
+
+                    b.HasIndex("PropertyId", "RequestId")
+                        .HasDatabaseName("IX_AppraisalRequest");
+
+                    b.ToTable("Appraisals", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalIndicatorAnswer", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("AppraisalId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("SectionNumber")
+                        .HasColumnType("int");
+
+                    b.Property<int>("CompetencyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("ProficiencyLevelId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("IndicatorId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("IndicatorNumber")
+                        .HasColumnType("int");
+
+                    b.Property<bool>("IsNA")
+                        .ValueGeneratedOnAdd()
+                        .HasDefaultValue(false)
+                        .HasColumnType("bit");
+
+                    b.Property<string>("Notes")
+                        .HasColumnType("nvarchar(max)");
+
+                    b.Property<int?>("Score")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("ScoreScaleId")
+                        .HasColumnType("int");
+
+                    b.Property<decimal>("Weight")
+                        .HasColumnType("decimal(19,4)");
+
+                    b.HasKey("PropertyId", "AppraisalId", "SectionNumber", "CompetencyId", "ProficiencyLevelId", "IndicatorId");
+
+                    b.HasIndex("PropertyId", "ScoreScaleId", "Score")
+                        .HasDatabaseName("IX_RatingScaleScore");
+
+                    b.HasIndex("PropertyId", "CompetencyId", "ProficiencyLevelId", "IndicatorId")
+                        .HasDatabaseName("IX_CompetencyIndicator");
+
+                    b.ToTable("AppraisalIndicatorAnswers", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalMethod", b =>
+                {
+                    b.Property<int>("ID")
+                        .HasColumnType("int")
+                        .HasColumnName("MethodId")
+                        .HasColumnOrder(0);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)")
+                        .HasColumnName("MethodName")
+                        .HasColumnOrder(1);
+
+                    b.Property<string>("NameAlternate")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)")
+                        .HasColumnName("MethodNameAlternate")
+                        .HasColumnOrder(2);
+
+                    b.HasKey("ID");
+
+                    b.ToTable("AppraisalMethods", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalQuestionAnswer", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("AppraisalId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("SectionNumber")
+                        .HasColumnType("int");
+
+                    b.Property<int>("QuestionId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("EssayAnswer")
+                        .HasColumnType("nvarchar(max)");
+
+                    b.Property<bool>("IsNA")
+                        .HasColumnType("bit");
+
+                    b.Property<int>("QuestionNumber")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "AppraisalId", "SectionNumber", "QuestionId");
+
+                    b.HasIndex("PropertyId", "QuestionId")
+                        .HasDatabaseName("IX_Question");
+
+                    b.ToTable("AppraisalQuestionAnswers", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalRequest", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("RequestId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("RequestReason")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<int>("RequestedByUserId")
+                        .HasColumnType("int");
+
+                    b.Property<DateTime>("RequestedOn")
+                        .HasColumnType("datetime");
+
+                    b.HasKey("PropertyId", "RequestId");
+
+                    b.HasIndex("RequestedByUserId")
+                        .HasDatabaseName("IX_RequestedByUser");
+
+                    b.ToTable("AppraisalRequests", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalSection", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("AppraisalId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("SectionNumber")
+                        .HasColumnType("int");
+
+                    b.Property<int>("AppraisalMethodId")
+                        .HasColumnType("int");
+
+                    b.Property<DateTime?>("LastModifiedOn")
+                        .HasColumnType("datetime");
+
+                    b.Property<string>("SectionTitle")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<string>("SectionTitleAlternate")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.HasKey("PropertyId", "AppraisalId", "SectionNumber");
+
+                    b.HasIndex("AppraisalMethodId")
+                        .HasDatabaseName("IX_AppraisalMethod");
+
+                    b.ToTable("AppraisalSections", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalState", b =>
+                {
+                    b.Property<int>("StateId")
+                        .HasColumnType("int");
+
+                    b.Property<bool>("IsFinalState")
+                        .HasColumnType("bit");
+
+                    b.Property<string>("StateName")
+                        .IsRequired()
+                        .HasMaxLength(30)
+                        .HasColumnType("nvarchar(30)");
+
+                    b.Property<string>("StateNameAlternate")
+                        .HasMaxLength(30)
+                        .HasColumnType("nvarchar(30)");
+
+                    b.HasKey("StateId");
+
+                    b.ToTable("AppraisalStates", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalType", b =>
+                {
+                    b.Property<int>("ID")
+                        .HasColumnType("int")
+                        .HasColumnName("TypeId")
+                        .HasColumnOrder(0);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(30)
+                        .HasColumnType("nvarchar(30)")
+                        .HasColumnName("TypeName")
+                        .HasColumnOrder(1);
+
+                    b.Property<string>("NameAlternate")
+                        .HasMaxLength(30)
+                        .HasColumnType("nvarchar(30)")
+                        .HasColumnName("TypeNameAlternate")
+                        .HasColumnOrder(2);
+
+                    b.HasKey("ID");
+
+                    b.ToTable("AppraisalTypes", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.WeighingMethod", b =>
+                {
+                    b.Property<int>("ID")
+                        .HasColumnType("int")
+                        .HasColumnName("WeighingMethodId")
+                        .HasColumnOrder(0);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("WeighingMethodName")
+                        .HasColumnOrder(1);
+
+                    b.Property<string>("NameAlternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("WeighingMethodNameAlternate")
+                        .HasColumnOrder(2);
+
+                    b.HasKey("ID");
+
+                    b.ToTable("WeighingMethods", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.AppraiserRules.AppraisalRule", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("RuleId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("AdminUnitId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("AdminUnitLevelNumber")
+                        .HasColumnType("int");
+
+                    b.Property<string>("AppraiseeEmployeeNumber")
+                        .HasMaxLength(6)
+                        .HasColumnType("nvarchar(6)");
+
+                    b.Property<string>("AppraiserEmployeeNumber")
+                        .HasMaxLength(6)
+                        .HasColumnType("nvarchar(6)");
+
+                    b.Property<int?>("AppraiserPropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("DesignationId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("EmployeeCollectionId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("GradeCollectionId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("GradeId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("PositionCollectionId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("PositionId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("PositionStateId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("RuleNumber")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "RuleId");
+
+                    b.HasIndex("DesignationId")
+                        .HasDatabaseName("IX_Designation");
+
+                    b.HasIndex("PositionStateId")
+                        .HasDatabaseName("IX_PositionState");
+
+                    b.HasIndex("AppraiserPropertyId", "AppraiserEmployeeNumber")
+                        .HasDatabaseName("IX_AppraiserEmployee");
+
+                    b.HasIndex("PropertyId", "AdminUnitId")
+                        .HasDatabaseName("IX_AdminUnit");
+
+                    b.HasIndex("PropertyId", "AdminUnitLevelNumber")
+                        .HasDatabaseName("IX_AdminUnitLevel");
+
+                    b.HasIndex("PropertyId", "AppraiseeEmployeeNumber")
+                        .HasDatabaseName("IX_AppraiseeEmployee");
+
+                    b.HasIndex("PropertyId", "EmployeeCollectionId")
+                        .HasDatabaseName("IX_EmployeeCollection");
+
+                    b.HasIndex("PropertyId", "GradeCollectionId")
+                        .HasDatabaseName("IX_GradeCollection");
+
+                    b.HasIndex("PropertyId", "GradeId")
+                        .HasDatabaseName("IX_Grade");
+
+                    b.HasIndex("PropertyId", "PositionCollectionId")
+                        .HasDatabaseName("IX_PositionCollection");
+
+                    b.HasIndex("PropertyId", "PositionId")
+                        .HasDatabaseName("IX_Position");
+
+                    b.ToTable("AppraisalRules", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.AppraiserRules.Designation", b =>
+                {
+                    b.Property<int>("ID")
+                        .HasColumnType("int")
+                        .HasColumnName("DesignationId")
+                        .HasColumnOrder(0);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)")
+                        .HasColumnName("DesignationName")
+                        .HasColumnOrder(1);
+
+                    b.Property<string>("NameAlternate")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)")
+                        .HasColumnName("DesignationNameAlternate")
+                        .HasColumnOrder(2);
+
+                    b.HasKey("ID");
+
+                    b.ToTable("Designations", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Clusters.Cluster", b =>
+                {
+                    b.Property<int>("ClusterId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("ClusterCode")
+                        .IsRequired()
+                        .HasMaxLength(5)
+                        .HasColumnType("nvarchar(5)");
+
+                    b.Property<string>("ClusterName")
+                        .IsRequired()
+                        .HasMaxLength(80)
+                        .HasColumnType("nvarchar(80)");
+
+                    b.Property<string>("ClusterNameAlternate")
+                        .HasMaxLength(80)
+                        .HasColumnType("nvarchar(80)");
+
+                    b.Property<int>("CompanyId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("LogoKey")
+                        .HasMaxLength(512)
+                        .HasColumnType("nvarchar(512)");
+
+                    b.HasKey("ClusterId");
+
+                    b.HasIndex("CompanyId")
+                        .HasDatabaseName("IX_Company");
+
+                    b.ToTable("Clusters", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Clusters.ClusterPreferences", b =>
+                {
+                    b.Property<int>("ClusterId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("AlternateLanguageCode")
+                        .HasMaxLength(3)
+                        .HasColumnType("nvarchar(3)");
+
+                    b.Property<string>("DefaultLanguageCode")
+                        .IsRequired()
+                        .ValueGeneratedOnAdd()
+                        .HasMaxLength(3)
+                        .HasColumnType("nvarchar(3)")
+                        .HasDefaultValue("ENG");
+
+                    b.Property<bool>("UseAlternateNames")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(false);
+
+                    b.HasKey("ClusterId");
+
+                    b.HasIndex("AlternateLanguageCode")
+                        .HasDatabaseName("IX_AlternateLanguage");
+
+                    b.HasIndex("DefaultLanguageCode")
+                        .HasDatabaseName("IX_DefaultLanguage");
+
+                    b.ToTable("ClusterPreferences", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Clusters.Country", b =>
+                {
+                    b.Property<string>("CountryCode")
+                        .HasMaxLength(3)
+                        .HasColumnType("nvarchar(3)");
+
+                    b.Property<string>("Alpha2Code")
+                        .IsRequired()
+                        .HasMaxLength(2)
+                        .HasColumnType("nvarchar(2)");
+
+                    b.Property<string>("CountryName")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("nvarchar(100)");
+
+                    b.Property<string>("CountryNameAlternate")
+                        .HasMaxLength(100)
+                        .HasColumnType("nvarchar(100)");
+
+                    b.Property<string>("NationalityName")
+                        .IsRequired()
+                        .HasMaxLength(80)
+                        .HasColumnType("nvarchar(80)");
+
+                    b.Property<string>("NationalityNameAlternate")
+                        .HasMaxLength(80)
+                        .HasColumnType("nvarchar(80)");
+
+                    b.HasKey("CountryCode");
+
+                    b.ToTable("Countries", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Clusters.SystemLanguage", b =>
+                {
+                    b.Property<string>("LanguageCode")
+                        .HasMaxLength(3)
+                        .HasColumnType("nvarchar(3)");
+
+                    b.Property<bool>("IsRightToLeft")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(false);
+
+                    b.Property<string>("LanguageName")
+                        .IsRequired()
+                        .HasMaxLength(30)
+                        .HasColumnType("nvarchar(30)");
+
+                    b.Property<string>("LanguageNameAlternate")
+                        .HasMaxLength(30)
+                        .HasColumnType("nvarchar(30)");
+
+                    b.Property<string>("UICultureCode")
+                        .IsRequired()
+                        .HasMaxLength(2)
+                        .HasColumnType("nvarchar(2)");
+
+                    b.HasKey("LanguageCode");
+
+                    b.ToTable("SystemLanguages", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Companies.Company", b =>
+                {
+                    b.Property<int>("CompanyId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("CompanyCode")
+                        .IsRequired()
+                        .HasMaxLength(3)
+                        .HasColumnType("nvarchar(3)");
+
+                    b.Property<string>("CompanyName")
+                        .IsRequired()
+                        .HasMaxLength(80)
+                        .HasColumnType("nvarchar(80)");
+
+                    b.Property<string>("CompanyNameAlternate")
+                        .HasMaxLength(80)
+                        .HasColumnType("nvarchar(80)");
+
+                    b.HasKey("CompanyId");
+
+                    b.ToTable("Companies", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Competencies.Competency", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("CompetencyId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("CategoryId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("CompetencyName")
+                        .IsRequired()
+                        .HasMaxLength(80)
+                        .HasColumnType("nvarchar(80)");
+
+                    b.Property<string>("CompetencyNameAlternate")
+                        .HasMaxLength(80)
+                        .HasColumnType("nvarchar(80)");
+
+                    b.Property<string>("Description")
+                        .HasMaxLength(250)
+                        .HasColumnType("nvarchar(250)");
+
+                    b.Property<bool>("IsActive")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(true);
+
+                    b.HasKey("PropertyId", "CompetencyId");
+
+                    b.HasIndex("PropertyId", "CategoryId")
+                        .HasDatabaseName("IX_CompetencyCategory");
+
+                    b.ToTable("Competencies", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Competencies.CompetencyCategory", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("CategoryId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("CategoryName")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<string>("CategoryNameAlternate")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<int>("CategoryOrder")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "CategoryId");
+
+                    b.ToTable("CompetencyCategories", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Competencies.CompetencyIndicator", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int")
+                        .HasColumnOrder(0);
+
+                    b.Property<int>("CompetencyId")
+                        .HasColumnType("int")
+                        .HasColumnOrder(1);
+
+                    b.Property<int>("ProficiencyLevelId")
+                        .HasColumnType("int")
+                        .HasColumnOrder(2);
+
+                    b.Property<int>("IndicatorId")
+                        .HasColumnType("int")
+                        .HasColumnOrder(3);
+
+                    b.Property<bool>("AcceptNAAnswer")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(false);
+
+                    b.Property<string>("IndicatorName")
+                        .IsRequired()
+                        .HasMaxLength(250)
+                        .HasColumnType("nvarchar(250)");
+
+                    b.Property<string>("IndicatorNameAlternate")
+                        .HasMaxLength(250)
+                        .HasColumnType("nvarchar(250)");
+
+                    b.Property<int>("IndicatorNumber")
+                        .HasColumnType("int");
+
+                    b.Property<decimal>("Weight")
+                        .HasColumnType("decimal(19,2)");
+
+                    b.HasKey("PropertyId", "CompetencyId", "ProficiencyLevelId", "IndicatorId");
+
+                    b.ToTable("CompetencyIndicators", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Competencies.CompetencyProficiencyLevel", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("CompetencyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("ProficiencyLevelId")
+                        .HasColumnType("int");
+
+                    b.Property<bool>("HasEqualWeightIndicators")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(true);
+
+                    b.Property<bool>("IsActive")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(true);
+
+                    b.Property<int?>("PassingScore")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("PassingScoreScaleId")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "CompetencyId", "ProficiencyLevelId");
+
+                    b.HasIndex("PropertyId", "ProficiencyLevelId")
+                        .HasDatabaseName("IX_ProficiencyLevel");
+
+                    b.HasIndex("PropertyId", "PassingScoreScaleId", "PassingScore")
+                        .HasDatabaseName("IX_PassingScore");
+
+                    b.ToTable("CompetencyProficiencyLevels", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.CompetencyRules.CompetencyRule", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("RuleId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("AdminUnitId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("GradeCollectionId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("GradeId")
+                        .HasColumnType("int");
+
+                    b.Property<bool>("HasEqualWeightCompetencies")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(true);
+
+                    b.Property<int?>("PositionCollectionId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("PositionId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("PositionStateId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("RuleNumber")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "RuleId");
+
+                    b.HasIndex("PositionStateId")
+                        .HasDatabaseName("IX_PositionState");
+
+                    b.HasIndex("PropertyId", "AdminUnitId")
+                        .HasDatabaseName("IX_AdminUnit");
+
+                    b.HasIndex("PropertyId", "GradeCollectionId")
+                        .HasDatabaseName("IX_GradeCollection");
+
+                    b.HasIndex("PropertyId", "GradeId")
+                        .HasDatabaseName("IX_Grade");
+
+                    b.HasIndex("PropertyId", "PositionCollectionId")
+                        .HasDatabaseName("IX_PositionCollection");
+
+                    b.HasIndex("PropertyId", "PositionId")
+                        .HasDatabaseName("IX_Position");
+
+                    b.ToTable("CompetencyRules", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.CompetencyRules.CompetencyRuleOutcome", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("RuleId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("RuleOutcomeId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("CompetencyId")
+                        .HasColumnType("int");
+
+                    b.Property<bool>("MustPass")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(false);
+
+                    b.Property<bool>("MustPassPreviousLevel")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(false);
+
+                    b.Property<int>("ProficiencyLevelId")
+                        .HasColumnType("int");
+
+                    b.Property<decimal>("Weight")
+                        .HasColumnType("decimal(19,2)");
+
+                    b.HasKey("PropertyId", "RuleId", "RuleOutcomeId");
+
+                    b.HasIndex("PropertyId", "CompetencyId", "ProficiencyLevelId")
+                        .HasDatabaseName("IX_ProficiencyLevels");
+
+                    b.ToTable("CompetencyRuleOutcomes", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Employees.Employee", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("EmployeeNumber")
+                        .HasMaxLength(6)
+                        .HasColumnType("nvarchar(6)");
+
+                    b.Property<int>("AdminUnitId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("BusinessEmail")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<string>("EmployeeName1")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.Property<string>("EmployeeName1Alternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.Property<string>("EmployeeName2")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.Property<string>("EmployeeName2Alternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.Property<string>("EmployeeName3")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.Property<string>("EmployeeName3Alternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.Property<string>("EmployeeName4")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.Property<string>("EmployeeName4Alternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.Property<int>("EmployeeStateId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("EmployeeTypeId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("GenderId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("GradeId")
+                        .HasColumnType("int");
+
+                    b.Property<DateTime>("JoiningDate")
+                        .HasColumnType("date");
+
+                    b.Property<string>("MobileNumber")
+                        .HasMaxLength(15)
+                        .HasColumnType("nvarchar(15)");
+
+                    b.Property<string>("NationalityCode")
+                        .HasMaxLength(3)
+                        .HasColumnType("nvarchar(3)");
+
+                    b.Property<string>("PhotoKey")
+                        .HasMaxLength(512)
+                        .HasColumnType("nvarchar(512)");
+
+                    b.Property<int>("PositionId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PositionStateId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("SignatureKey")
+                        .HasMaxLength(512)
+                        .HasColumnType("nvarchar(512)");
+
+                    b.Property<int?>("SyncStateId")
+                        .HasColumnType("int");
+
+                    b.Property<DateTime?>("TerminationDate")
+                        .HasColumnType("date");
+
+                    b.Property<int>("UserId")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "EmployeeNumber");
+
+                    b.HasIndex("EmployeeStateId")
+                        .HasDatabaseName("IX_EmployeeState");
+
+                    b.HasIndex("GenderId")
+                        .HasDatabaseName("IX_Gender");
+
+                    b.HasIndex("NationalityCode")
+                        .HasDatabaseName("IX_Nationality");
+
+                    b.HasIndex("PositionStateId")
+                        .HasDatabaseName("IX_PositionState");
+
+                    b.HasIndex("SyncStateId");
+
+                    b.HasIndex("UserId")
+                        .HasDatabaseName("IX_User");
+
+                    b.HasIndex("PropertyId", "EmployeeTypeId")
+                        .HasDatabaseName("IX_EmployeeType");
+
+                    b.HasIndex("PropertyId", "AdminUnitId", "PositionId")
+                        .HasDatabaseName("IX_AdminUnitPosition");
+
+                    b.HasIndex("PropertyId", "PositionId", "GradeId")
+                        .HasDatabaseName("IX_PositionGrade");
+
+                    b.ToTable("Employees", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Employees.EmployeeState", b =>
+                {
+                    b.Property<int>("ID")
+                        .HasColumnType("int")
+                        .HasColumnName("EmployeeStateId")
+                        .HasColumnOrder(0);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(15)
+                        .HasColumnType("nvarchar(15)")
+                        .HasColumnName("EmployeeStateName")
+                        .HasColumnOrder(1);
+
+                    b.Property<string>("NameAlternate")
+                        .HasMaxLength(15)
+                        .HasColumnType("nvarchar(15)")
+                        .HasColumnName("EmployeeStateNameAlternate")
+                        .HasColumnOrder(2);
+
+                    b.HasKey("ID");
+
+                    b.ToTable("EmployeeStates", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Employees.EmployeeType", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("EmployeeTypeId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("EmployeeTypeName")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.Property<string>("EmployeeTypeNameAlternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.HasKey("PropertyId", "EmployeeTypeId");
+
+                    b.ToTable("EmployeeTypes", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Employees.Gender", b =>
+                {
+                    b.Property<int>("ID")
+                        .HasColumnType("int")
+                        .HasColumnName("GenderId")
+                        .HasColumnOrder(0);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(15)
+                        .HasColumnType("nvarchar(15)")
+                        .HasColumnName("GenderName")
+                        .HasColumnOrder(1);
+
+                    b.Property<string>("NameAlternate")
+                        .HasMaxLength(15)
+                        .HasColumnType("nvarchar(15)")
+                        .HasColumnName("GenderNameAlternate")
+                        .HasColumnOrder(2);
+
+                    b.HasKey("ID");
+
+                    b.ToTable("Genders", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Forms.Form", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("FormId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("AppraisalTypeId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("FormName")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<string>("FormNameAlternate")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.HasKey("PropertyId", "FormId");
+
+                    b.HasIndex("AppraisalTypeId")
+                        .HasDatabaseName("IX_AppraisalType");
+
+                    b.ToTable("Forms", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Forms.FormSection", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("FormId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("SectionId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("AppraisalMethodId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("SectionNumber")
+                        .HasColumnType("int");
+
+                    b.Property<string>("SectionTitle")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<string>("SectionTitleAlternate")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.HasKey("PropertyId", "FormId", "SectionId");
+
+                    b.HasIndex("AppraisalMethodId")
+                        .HasDatabaseName("IX_AppraisalMethod");
+
+                    b.ToTable("FormSections", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Forms.FormSectionQuestion", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("FormId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("SectionId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("QuestionId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("QuestionNumber")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "FormId", "SectionId", "QuestionId");
+
+                    b.HasIndex("PropertyId", "QuestionId")
+                        .HasDatabaseName("IX_Question");
+
+                    b.ToTable("FormSectionQuestions", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Grades.Grade", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("GradeId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("GradeName")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<string>("GradeNameAlternate")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<bool>("IsActive")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(true);
+
+                    b.Property<int?>("SyncStateId")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "GradeId");
+
+                    b.HasIndex("SyncStateId");
+
+                    b.ToTable("Grades", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Grades.GradeCollection", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("CollectionId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("CollectionName")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<string>("CollectionNameAlternate")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.HasKey("PropertyId", "CollectionId");
+
+                    b.ToTable("GradeCollections", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Grades.GradeCollectionItem", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("CollectionId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("GradeId")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "CollectionId", "GradeId");
+
+                    b.HasIndex("PropertyId", "GradeId")
+                        .HasDatabaseName("IX_Grade");
+
+                    b.ToTable("GradeCollectionItems", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.Interface", b =>
+                {
+                    b.Property<int>("InterfaceId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("AccessToken")
+                        .HasMaxLength(200)
+                        .HasColumnType("nvarchar(200)");
+
+                    b.Property<int>("ClusterId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("InterfaceConfiguration")
+                        .HasColumnType("nvarchar(max)");
+
+                    b.Property<string>("InterfaceName")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<string>("InterfaceNameAlternate")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<int>("InterfaceTypeId")
+                        .HasColumnType("int");
+
+                    b.Property<bool>("IsActive")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(true);
+
+                    b.Property<DateTime?>("SyncEndedOn")
+                        .HasColumnType("datetime");
+
+                    b.Property<DateTime?>("SyncStartedOn")
+                        .HasColumnType("datetime");
+
+                    b.HasKey("InterfaceId");
+
+                    b.HasIndex("ClusterId");
+
+                    b.HasIndex("InterfaceTypeId");
+
+                    b.ToTable("Interfaces", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.InterfaceAdminUnitMappings", b =>
+                {
+                    b.Property<int>("InterfaceId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("AdminUnitId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("MappingCode")
+                        .IsRequired()
+                        .HasMaxLength(80)
+                        .HasColumnType("nvarchar(80)");
+
+                    b.HasKey("InterfaceId", "PropertyId", "AdminUnitId");
+
+                    b.HasIndex("PropertyId", "AdminUnitId");
+
+                    b.ToTable("InterfaceAdminUnitMappings");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.InterfaceEmployeeTypeMappings", b =>
+                {
+                    b.Property<int>("InterfaceId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("EmployeeTypeId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("MappingCode")
+                        .IsRequired()
+                        .HasMaxLength(80)
+                        .HasColumnType("nvarchar(80)");
+
+                    b.HasKey("InterfaceId", "PropertyId", "EmployeeTypeId");
+
+                    b.HasIndex("PropertyId", "EmployeeTypeId")
+                        .HasDatabaseName("IX_EmployeeType");
+
+                    b.ToTable("InterfaceEmployeeTypeMappings");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.InterfaceGradeMappings", b =>
+                {
+                    b.Property<int>("InterfaceId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("GradeId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("MappingCode")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.HasKey("InterfaceId", "PropertyId", "GradeId");
+
+                    b.HasIndex("PropertyId", "GradeId");
+
+                    b.ToTable("InterfaceGradeMappings");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.InterfacePositionMappings", b =>
+                {
+                    b.Property<int>("InterfaceId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PositionId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PositionStateId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("MappingCode")
+                        .IsRequired()
+                        .HasMaxLength(80)
+                        .HasColumnType("nvarchar(80)");
+
+                    b.HasKey("InterfaceId", "PropertyId", "PositionId", "PositionStateId");
+
+                    b.HasIndex("PositionStateId");
+
+                    b.HasIndex("PropertyId", "PositionId");
+
+                    b.ToTable("InterfacePositionMappings");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.InterfaceProperty", b =>
+                {
+                    b.Property<int>("InterfaceId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<bool>("IsActive")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(true);
+
+                    b.Property<string>("MappingCode")
+                        .HasMaxLength(10)
+                        .HasColumnType("nvarchar(10)");
+
+                    b.HasKey("InterfaceId", "PropertyId");
+
+                    b.HasIndex("PropertyId");
+
+                    b.ToTable("InterfaceProperties");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.InterfaceType", b =>
+                {
+                    b.Property<int>("ID")
+                        .HasColumnType("int")
+                        .HasColumnName("InterfaceTypeId")
+                        .HasColumnOrder(0);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("InterfaceTypeName")
+                        .HasColumnOrder(1);
+
+                    b.Property<string>("NameAlternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("InterfaceTypeNameAlternate")
+                        .HasColumnOrder(2);
+
+                    b.HasKey("ID");
+
+                    b.ToTable("InterfaceTypes", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.SyncState", b =>
+                {
+                    b.Property<int>("ID")
+                        .HasColumnType("int")
+                        .HasColumnName("SyncStateId")
+                        .HasColumnOrder(0);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("SyncStateName")
+                        .HasColumnOrder(1);
+
+                    b.Property<string>("NameAlternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("SyncStateNameAlternate")
+                        .HasColumnOrder(2);
+
+                    b.HasKey("ID");
+
+                    b.ToTable("SyncStates", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.EmployeeCollection", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("CollectionId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("CollectionName")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<string>("CollectionNameAlternate")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.HasKey("PropertyId", "CollectionId");
+
+                    b.ToTable("EmployeeCollections", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.EmployeeCollectionItem", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("CollectionId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("EmployeeNumber")
+                        .HasMaxLength(6)
+                        .HasColumnType("nvarchar(6)");
+
+                    b.HasKey("PropertyId", "CollectionId", "EmployeeNumber");
+
+                    b.HasIndex("PropertyId", "EmployeeNumber")
+                        .HasDatabaseName("IX_Employee");
+
+                    b.ToTable("EmployeeCollectionItems", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.Position", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PositionId")
+                        .HasColumnType("int");
+
+                    b.Property<bool>("IsActive")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(true);
+
+                    b.Property<string>("PositionName")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<string>("PositionNameAlternate")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<int?>("SyncStateId")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "PositionId");
+
+                    b.HasIndex("SyncStateId");
+
+                    b.ToTable("Positions", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.PositionCollection", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("CollectionId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("CollectionName")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<string>("CollectionNameAlternate")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.HasKey("PropertyId", "CollectionId");
+
+                    b.ToTable("PositionCollections", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.PositionCollectionItem", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("CollectionId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PositionId")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "CollectionId", "PositionId");
+
+                    b.HasIndex("PropertyId", "PositionId")
+                        .HasDatabaseName("IX_Position");
+
+                    b.ToTable("PositionCollectionItems", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.PositionGrade", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PositionId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("GradeId")
+                        .HasColumnType("int");
+
+                    b.Property<bool>("IsActive")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(true);
+
+                    b.HasKey("PropertyId", "PositionId", "GradeId");
+
+                    b.HasIndex("PropertyId", "GradeId")
+                        .HasDatabaseName("IX_Grade");
+
+                    b.ToTable("PositionGrades", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.PositionState", b =>
+                {
+                    b.Property<int>("ID")
+                        .HasColumnType("int")
+                        .HasColumnName("PositionStateId")
+                        .HasColumnOrder(0);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("PositionStateName")
+                        .HasColumnOrder(1);
+
+                    b.Property<string>("NameAlternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("PositionStateNameAlternate")
+                        .HasColumnOrder(2);
+
+                    b.HasKey("ID");
+
+                    b.ToTable("PositionStates", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.ProficiencyLevels.ProficiencyLevel", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("LevelId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("LevelName")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.Property<string>("LevelNameAlternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.Property<int>("LevelNumber")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "LevelId");
+
+                    b.ToTable("ProficiencyLevels", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Properties.Property", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("ClusterId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("LogoKey")
+                        .HasMaxLength(512)
+                        .HasColumnType("nvarchar(512)");
+
+                    b.Property<string>("PropertyCode")
+                        .IsRequired()
+                        .HasMaxLength(3)
+                        .HasColumnType("nvarchar(3)");
+
+                    b.Property<string>("PropertyName")
+                        .IsRequired()
+                        .HasMaxLength(80)
+                        .HasColumnType("nvarchar(80)");
+
+                    b.Property<string>("PropertyNameAlternate")
+                        .HasMaxLength(80)
+                        .HasColumnType("nvarchar(80)");
+
+                    b.Property<string>("PropertySymbol")
+                        .IsRequired()
+                        .HasMaxLength(5)
+                        .HasColumnType("nvarchar(5)");
+
+                    b.Property<int?>("SyncStateId")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId");
+
+                    b.HasIndex("ClusterId")
+                        .HasDatabaseName("IX_Cluster");
+
+                    b.HasIndex("SyncStateId");
+
+                    b.ToTable("Properties", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Properties.PropertyPreferences", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("AppraisalPostingRoleId")
+                        .HasColumnType("int");
+
+                    b.Property<bool>("AutoAcceptApprisal")
+                        .HasColumnType("bit");
+
+                    b.Property<int?>("CompetencyRatingScaleId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("DefaultPageSize")
+                        .HasColumnType("int");
+
+                    b.Property<int>("OverallRatingModeId")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("int")
+                        .HasDefaultValue(1);
+
+                    b.Property<string>("TimeZoneID")
+                        .HasMaxLength(100)
+                        .HasColumnType("nvarchar(100)");
+
+                    b.Property<bool>("UseCompetencyCategory")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(false);
+
+                    b.Property<int>("WeighingMethodId")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("int")
+                        .HasDefaultValue(1);
+
+                    b.HasKey("PropertyId");
+
+                    b.HasIndex("OverallRatingModeId")
+                        .HasDatabaseName("IX_OverallRatingMode");
+
+                    b.HasIndex("WeighingMethodId")
+                        .HasDatabaseName("IX_WeighingMethod");
+
+                    b.HasIndex("AppraisalPostingRoleId", "PropertyId")
+                        .HasDatabaseName("IX_RoleProperty");
+
+                    b.HasIndex("PropertyId", "CompetencyRatingScaleId")
+                        .HasDatabaseName("IX_CompetencyRatingScale");
+
+                    b.ToTable("PropertyPreferences", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Questions.Question", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("QuestionId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("AnswerMaximumCharactersCount")
+                        .HasColumnType("int");
+
+                    b.Property<int>("AppraisalMethodId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("QuestionText")
+                        .IsRequired()
+                        .HasMaxLength(150)
+                        .HasColumnType("nvarchar(150)");
+
+                    b.Property<string>("QuestionTextAlternate")
+                        .HasMaxLength(150)
+                        .HasColumnType("nvarchar(150)");
+
+                    b.HasKey("PropertyId", "QuestionId");
+
+                    b.HasIndex("AppraisalMethodId")
+                        .HasDatabaseName("IX_AppraisalMethod");
+
+                    b.ToTable("Questions", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.RatingScales.EmojiSet", b =>
+                {
+                    b.Property<int>("ID")
+                        .HasColumnType("int")
+                        .HasColumnName("EmojiSetId")
+                        .HasColumnOrder(0);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("EmojiSetName")
+                        .HasColumnOrder(1);
+
+                    b.Property<string>("NameAlternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("EmojiSetNameAlternate")
+                        .HasColumnOrder(2);
+
+                    b.HasKey("ID");
+
+                    b.ToTable("EmojiSets", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.RatingScales.OverallRating", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("OverallRatingId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("OverallRatingLimit")
+                        .HasColumnType("int");
+
+                    b.Property<string>("OverallRatingName")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.Property<string>("OverallRatingNameAlternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.HasKey("PropertyId", "OverallRatingId");
+
+                    b.ToTable("OverallRatings", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.RatingScales.OverallRatingMode", b =>
+                {
+                    b.Property<int>("ID")
+                        .HasColumnType("int")
+                        .HasColumnName("OverallRatingModeId")
+                        .HasColumnOrder(0);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("OverallRatingModeName")
+                        .HasColumnOrder(1);
+
+                    b.Property<string>("NameAlternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("OverallRatingModeNameAlternate")
+                        .HasColumnOrder(2);
+
+                    b.HasKey("ID");
+
+                    b.ToTable("OverallRatingModes", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.RatingScales.RatingScale", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("RatingScaleId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("EmojiSetId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("NumberOfScores")
+                        .HasColumnType("int");
+
+                    b.Property<string>("RatingScaleName")
+                        .IsRequired()
+                        .HasMaxLength(30)
+                        .HasColumnType("nvarchar(30)");
+
+                    b.Property<string>("RatingScaleNameAlternate")
+                        .HasMaxLength(30)
+                        .HasColumnType("nvarchar(30)");
+
+                    b.Property<int>("RatingScaleTypeId")
+                        .HasColumnType("int");
+
+                    b.HasKey("PropertyId", "RatingScaleId");
+
+                    b.HasIndex("EmojiSetId")
+                        .HasDatabaseName("IX_EmojiSet");
+
+                    b.HasIndex("RatingScaleTypeId")
+                        .HasDatabaseName("IX_RatingScaleType");
+
+                    b.ToTable("RatingScales", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.RatingScales.RatingScaleScore", b =>
+                {
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("RatingScaleId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("Score")
+                        .HasColumnType("int");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<string>("DescriptionAlternate")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.HasKey("PropertyId", "RatingScaleId", "Score");
+
+                    b.ToTable("RatingScaleScores", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.RatingScales.RatingScaleType", b =>
+                {
+                    b.Property<int>("ID")
+                        .HasColumnType("int")
+                        .HasColumnName("RatingScaleTypeId")
+                        .HasColumnOrder(0);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("RatingScaleTypeName")
+                        .HasColumnOrder(1);
+
+                    b.Property<string>("NameAlternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("RatingScaleTypeNameAlternate")
+                        .HasColumnOrder(2);
+
+                    b.HasKey("ID");
+
+                    b.ToTable("RatingScaleTypes", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Roles.Role", b =>
+                {
+                    b.Property<int>("RoleId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("ClusterId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("Description")
+                        .HasMaxLength(250)
+                        .HasColumnType("nvarchar(250)");
+
+                    b.Property<bool>("IsActive")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("bit")
+                        .HasDefaultValue(true);
+
+                    b.Property<string>("MenuRights")
+                        .HasMaxLength(200)
+                        .HasColumnType("nvarchar(200)");
+
+                    b.Property<string>("RoleName")
+                        .IsRequired()
+                        .HasMaxLength(100)
+                        .HasColumnType("nvarchar(100)");
+
+                    b.Property<string>("RoleNameAlternate")
+                        .HasMaxLength(100)
+                        .HasColumnType("nvarchar(100)");
+
+                    b.HasKey("RoleId");
+
+                    b.HasIndex("ClusterId")
+                        .HasDatabaseName("IX_Cluster");
+
+                    b.ToTable("Roles", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Roles.RoleAdminUnit", b =>
+                {
+                    b.Property<int>("RoleId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("AdminUnitId")
+                        .HasColumnType("int");
+
+                    b.HasKey("RoleId", "PropertyId", "AdminUnitId");
+
+                    b.HasIndex("PropertyId", "AdminUnitId")
+                        .HasDatabaseName("IX_AdminUnit");
+
+                    b.ToTable("RoleAdminUnits", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Roles.RoleProperty", b =>
+                {
+                    b.Property<int>("RoleId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.HasKey("RoleId", "PropertyId");
+
+                    b.HasIndex("PropertyId")
+                        .HasDatabaseName("IX_Property");
+
+                    b.ToTable("RoleProperties", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Users.User", b =>
+                {
+                    b.Property<int>("UserId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("ClusterId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("Email")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<string>("LoginId")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)");
+
+                    b.Property<string>("MobileNumber")
+                        .HasMaxLength(15)
+                        .HasColumnType("nvarchar(15)");
+
+                    b.Property<string>("PhotoKey")
+                        .HasMaxLength(512)
+                        .HasColumnType("nvarchar(512)");
+
+                    b.Property<string>("UserName")
+                        .HasMaxLength(50)
+                        .HasColumnType("nvarchar(50)");
+
+                    b.Property<int?>("UserScopeId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("UserTypeId")
+                        .HasColumnType("int");
+
+                    b.HasKey("UserId");
+
+                    b.HasIndex("ClusterId")
+                        .HasDatabaseName("IX_Cluster");
+
+                    b.HasIndex("UserScopeId")
+                        .HasDatabaseName("IX_UserScope");
+
+                    b.HasIndex("UserTypeId")
+                        .HasDatabaseName("IX_UserType");
+
+                    b.ToTable("Users", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Users.UserRole", b =>
+                {
+                    b.Property<int>("UserId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("RoleId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("PropertyId")
+                        .HasColumnType("int");
+
+                    b.HasKey("UserId", "RoleId", "PropertyId");
+
+                    b.HasIndex("RoleId", "PropertyId")
+                        .HasDatabaseName("IX_RoleProperty");
+
+                    b.ToTable("UserRoles", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Users.UserScope", b =>
+                {
+                    b.Property<int>("ID")
+                        .HasColumnType("int")
+                        .HasColumnName("ScopeID")
+                        .HasColumnOrder(0);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("ScopeName")
+                        .HasColumnOrder(1);
+
+                    b.Property<string>("NameAlternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("ScopeNameAlternate")
+                        .HasColumnOrder(2);
+
+                    b.HasKey("ID");
+
+                    b.ToTable("UserScopes", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Users.UserType", b =>
+                {
+                    b.Property<int>("ID")
+                        .HasColumnType("int")
+                        .HasColumnName("UserTypeId")
+                        .HasColumnOrder(0);
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("UserTypeName")
+                        .HasColumnOrder(1);
+
+                    b.Property<string>("NameAlternate")
+                        .HasMaxLength(20)
+                        .HasColumnType("nvarchar(20)")
+                        .HasColumnName("UserTypeNameAlternate")
+                        .HasColumnOrder(2);
+
+                    b.HasKey("ID");
+
+                    b.ToTable("UserTypes", (string)null);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.AdminUnits.AdminUnit", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Interfaces.SyncState", null)
+                        .WithMany()
+                        .HasForeignKey("SyncStateId")
+                        .HasConstraintName("FK_AdminUnits_SyncStates")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Employees.Employee", null)
+                        .WithMany()
+                        .HasForeignKey("AdminUnitHeadPropertyId", "AdminUnitHeadNumber")
+                        .HasConstraintName("FK_AdminUnits_Employees_AdminUnitHeadNumber")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.AdminUnits.AdminUnit", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "ParentAdminUnitId")
+                        .HasConstraintName("FK_AdminUnits_AdminUnits_ParentAdminUnit")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.OwnsOne("Sky.NetCore.Model.ValueObjects.NestedSet", "NestedSet", b1 =>
+                        {
+                            b1.Property<int>("AdminUnitPropertyId")
+                                .HasColumnType("int");
+
+                            b1.Property<int>("AdminUnitId")
+                                .HasColumnType("int");
+
+                            b1.Property<int>("LeftExtent")
+                                .HasColumnType("int")
+                                .HasColumnName("LeftExtent");
+
+                            b1.Property<int>("NodeLevel")
+                                .HasColumnType("int")
+                                .HasColumnName("NodeLevel");
+
+                            b1.Property<int>("RightExtent")
+                                .HasColumnType("int")
+                                .HasColumnName("RightExtent");
+
+                            b1.HasKey("AdminUnitPropertyId", "AdminUnitId");
+
+                            b1.ToTable("AdminUnits");
+
+                            b1.WithOwner()
+                                .HasForeignKey("AdminUnitPropertyId", "AdminUnitId");
+                        });
+
+                    b.Navigation("NestedSet")
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.AdminUnits.AdminUnitLevel", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_AdminUnitLevels_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Interfaces.SyncState", null)
+                        .WithMany()
+                        .HasForeignKey("SyncStateId")
+                        .HasConstraintName("FK_AdminUnitLevels_SyncStates")
+                        .OnDelete(DeleteBehavior.NoAction);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.AdminUnits.AdminUnitPosition", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.AdminUnits.AdminUnit", null)
+                        .WithMany("AdminUnitPositions")
+                        .HasForeignKey("PropertyId", "AdminUnitId")
+                        .HasConstraintName("FK_AdminUnitPositions_AdminUnits")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Positions.Position", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "PositionId")
+                        .HasConstraintName("FK_AdminUnitPositions_Positions")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.Appraisal", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Users.User", null)
+                        .WithMany()
+                        .HasForeignKey("AppraiserUserId")
+                        .HasConstraintName("FK_Appraisal_Users_AppraiserUserId")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Users.User", null)
+                        .WithMany()
+                        .HasForeignKey("ReviewerUserId")
+                        .HasConstraintName("FK_Appraisal_Users_ReviewerUserId")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Appraisals.AppraisalState", null)
+                        .WithMany()
+                        .HasForeignKey("StateId")
+                        .HasConstraintName("FK_Appraisals_AppraisalStates")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Employees.Employee", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "EmployeeNumber")
+                        .HasConstraintName("FK_Appraisals_Employees")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Forms.Form", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "FormId")
+                        .HasConstraintName("FK_Appraisals_Forms")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Appraisals.AppraisalRequest", null)
+                        .WithMany("Appraisals")
+                        .HasForeignKey("PropertyId", "RequestId")
+                        .HasConstraintName("FK_Appraisals_AppraisalRequests")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalIndicatorAnswer", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Appraisals.AppraisalSection", null)
+                        .WithMany("AppraisalIndicatorAnswers")
+                        .HasForeignKey("PropertyId", "AppraisalId", "SectionNumber")
+                        .HasConstraintName("FK_AppraisalIndicatorAnswers_AppraisalSections")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.RatingScales.RatingScaleScore", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "ScoreScaleId", "Score")
+                        .HasConstraintName("FK_AppraisalIndicatorAnswers_RatingScaleScores")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Competencies.CompetencyIndicator", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "CompetencyId", "ProficiencyLevelId", "IndicatorId")
+                        .HasConstraintName("FK_AppraisalIndicatorAnswers_CompetencyIndicators")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalQuestionAnswer", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Questions.Question", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "QuestionId")
+                        .HasConstraintName("FK_AppraisalQuestionAnswers_Questions")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Appraisals.AppraisalSection", null)
+                        .WithMany("AppraisalQuestionAnswers")
+                        .HasForeignKey("PropertyId", "AppraisalId", "SectionNumber")
+                        .HasConstraintName("FK_AppraisalQuestionAnswers_AppraisalSections")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalRequest", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_AppraisalRequests_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Users.User", null)
+                        .WithMany()
+                        .HasForeignKey("RequestedByUserId")
+                        .HasConstraintName("FK_AppraisalRequests_Users")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalSection", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Appraisals.AppraisalMethod", null)
+                        .WithMany()
+                        .HasForeignKey("AppraisalMethodId")
+                        .HasConstraintName("FK_AppraisalSections_AppraisalMethods")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Appraisals.Appraisal", null)
+                        .WithMany("AppraisalSections")
+                        .HasForeignKey("PropertyId", "AppraisalId")
+                        .HasConstraintName("FK_AppraisalSections_Appraisals")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.AppraiserRules.AppraisalRule", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.AppraiserRules.Designation", null)
+                        .WithMany()
+                        .HasForeignKey("DesignationId")
+                        .HasConstraintName("FK_AppraiserRules_Designations")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Positions.PositionState", null)
+                        .WithMany()
+                        .HasForeignKey("PositionStateId")
+                        .HasConstraintName("FK_AppraiserRules_PositionStates")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_AppraiserRules_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Employees.Employee", null)
+                        .WithMany()
+                        .HasForeignKey("AppraiserPropertyId", "AppraiserEmployeeNumber")
+                        .HasConstraintName("FK_AppraiserRules_AppraiserEmployees")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.AdminUnits.AdminUnit", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "AdminUnitId")
+                        .HasConstraintName("FK_AppraiserRules_AdminUnits")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.AdminUnits.AdminUnitLevel", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "AdminUnitLevelNumber")
+                        .HasConstraintName("FK_AppraiserRules_AdminUnitLevels")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Employees.Employee", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "AppraiseeEmployeeNumber")
+                        .HasConstraintName("FK_AppraiserRules_Employees")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Positions.EmployeeCollection", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "EmployeeCollectionId")
+                        .HasConstraintName("FK_AppraiserRules_EmployeeCollections")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Grades.GradeCollection", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "GradeCollectionId")
+                        .HasConstraintName("FK_AppraiserRules_GradeCollections")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Grades.Grade", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "GradeId")
+                        .HasConstraintName("FK_AppraiserRules_Grades")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Positions.PositionCollection", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "PositionCollectionId")
+                        .HasConstraintName("FK_AppraiserRules_PositionCollections")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Positions.Position", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "PositionId")
+                        .HasConstraintName("FK_AppraiserRules_Positions")
+                        .OnDelete(DeleteBehavior.NoAction);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Clusters.Cluster", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Companies.Company", null)
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .HasConstraintName("FK_Clusters_Companies")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Clusters.ClusterPreferences", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Clusters.SystemLanguage", null)
+                        .WithMany()
+                        .HasForeignKey("AlternateLanguageCode")
+                        .HasConstraintName("FK_ClusterPreferences_SystemLanguages_AlternateLanguage")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Clusters.Cluster", null)
+                        .WithOne("ClusterPreferences")
+                        .HasForeignKey("Sky.WelleRio.Domain.Clusters.ClusterPreferences", "ClusterId")
+                        .HasConstraintName("FK_ClusterPreferences_Clusters")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Clusters.SystemLanguage", null)
+                        .WithMany()
+                        .HasForeignKey("DefaultLanguageCode")
+                        .HasConstraintName("FK_ClusterPreferences_SystemLanguages_DefaultLanguage")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Competencies.Competency", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_Competencies_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Competencies.CompetencyCategory", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "CategoryId")
+                        .HasConstraintName("FK_Competencies_CompetencyCategories")
+                        .OnDelete(DeleteBehavior.NoAction);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Competencies.CompetencyCategory", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_CompetencyCategories_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Competencies.CompetencyIndicator", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Competencies.CompetencyProficiencyLevel", null)
+                        .WithMany("Indicators")
+                        .HasForeignKey("PropertyId", "CompetencyId", "ProficiencyLevelId")
+                        .HasConstraintName("FK_CompetencyIndicators_CompetencyProficiencyLevels")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Competencies.CompetencyProficiencyLevel", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Competencies.Competency", null)
+                        .WithMany("CompetencyProficiencyLevels")
+                        .HasForeignKey("PropertyId", "CompetencyId")
+                        .HasConstraintName("FK_CompetencyProficiencyLevels_Competencies")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.ProficiencyLevels.ProficiencyLevel", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "ProficiencyLevelId")
+                        .HasConstraintName("FK_CompetencyProficiencyLevels_ProficiencyLevels")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.RatingScales.RatingScaleScore", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "PassingScoreScaleId", "PassingScore")
+                        .HasConstraintName("FK_CompetencyProficiencyLevels_RatingScaleScores")
+                        .OnDelete(DeleteBehavior.NoAction);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.CompetencyRules.CompetencyRule", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Positions.PositionState", null)
+                        .WithMany()
+                        .HasForeignKey("PositionStateId")
+                        .HasConstraintName("FK_CompetencyRules_PositionStates")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_CompetencyRules_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.AdminUnits.AdminUnit", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "AdminUnitId")
+                        .HasConstraintName("FK_CompetencyRules_AdminUnits")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Grades.GradeCollection", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "GradeCollectionId")
+                        .HasConstraintName("FK_CompetencyRules_GradeCollections")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Grades.Grade", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "GradeId")
+                        .HasConstraintName("FK_CompetencyRules_Grades")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Positions.PositionCollection", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "PositionCollectionId")
+                        .HasConstraintName("FK_CompetencyRules_PositionCollections")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Positions.Position", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "PositionId")
+                        .HasConstraintName("FK_CompetencyRules_Positions")
+                        .OnDelete(DeleteBehavior.NoAction);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.CompetencyRules.CompetencyRuleOutcome", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.CompetencyRules.CompetencyRule", null)
+                        .WithMany("CompetencyRuleOutcomes")
+                        .HasForeignKey("PropertyId", "RuleId")
+                        .HasConstraintName("FK_CompetencyRuleOutcomes_CompetencyRules")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Competencies.CompetencyProficiencyLevel", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "CompetencyId", "ProficiencyLevelId")
+                        .HasConstraintName("FK_CompetencyRuleOutcomes_CompetencyProficiencyLevels")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Employees.Employee", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Employees.EmployeeState", null)
+                        .WithMany()
+                        .HasForeignKey("EmployeeStateId")
+                        .HasConstraintName("FK_Employees_EmployeeStates")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Employees.Gender", null)
+                        .WithMany()
+                        .HasForeignKey("GenderId")
+                        .HasConstraintName("FK_Employees_Genders")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Clusters.Country", null)
+                        .WithMany()
+                        .HasForeignKey("NationalityCode")
+                        .HasConstraintName("FK_Employees_Nationalities")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Positions.PositionState", null)
+                        .WithMany()
+                        .HasForeignKey("PositionStateId")
+                        .HasConstraintName("FK_Employees_PositionStates")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Interfaces.SyncState", null)
+                        .WithMany()
+                        .HasForeignKey("SyncStateId")
+                        .HasConstraintName("FK_Employees_SyncStates")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Users.User", null)
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .HasConstraintName("FK_Employees_Users")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Employees.EmployeeType", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "EmployeeTypeId")
+                        .HasConstraintName("FK_Employees_EmployeeTypes")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.AdminUnits.AdminUnitPosition", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "AdminUnitId", "PositionId")
+                        .HasConstraintName("FK_Employees_AdminUnitPositions")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Positions.PositionGrade", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "PositionId", "GradeId")
+                        .HasConstraintName("FK_Employees_PositionGrades")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Forms.Form", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Appraisals.AppraisalType", null)
+                        .WithMany()
+                        .HasForeignKey("AppraisalTypeId")
+                        .HasConstraintName("FK_Forms_AppraisalTypes")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_Forms_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Forms.FormSection", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Appraisals.AppraisalMethod", null)
+                        .WithMany()
+                        .HasForeignKey("AppraisalMethodId")
+                        .HasConstraintName("FK_FormSections_AppraisalMethods")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Forms.Form", null)
+                        .WithMany("FormSections")
+                        .HasForeignKey("PropertyId", "FormId")
+                        .HasConstraintName("FK_FormSections_Forms")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Forms.FormSectionQuestion", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Questions.Question", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "QuestionId")
+                        .HasConstraintName("FK_FormSectionQuestions_Questions")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Forms.FormSection", null)
+                        .WithMany("FormSectionQuestions")
+                        .HasForeignKey("PropertyId", "FormId", "SectionId")
+                        .HasConstraintName("FK_FormSectionQuestions_FormSections")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Grades.Grade", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_Grades_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Interfaces.SyncState", null)
+                        .WithMany()
+                        .HasForeignKey("SyncStateId")
+                        .HasConstraintName("FK_Grades_SyncStates")
+                        .OnDelete(DeleteBehavior.NoAction);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Grades.GradeCollection", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_GradeCollections_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Grades.GradeCollectionItem", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Grades.GradeCollection", null)
+                        .WithMany("GradeCollectionItems")
+                        .HasForeignKey("PropertyId", "CollectionId")
+                        .HasConstraintName("FK_GradeCollectionItems_GradeCollections")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Grades.Grade", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "GradeId")
+                        .HasConstraintName("FK_GradeCollectionItems_Grades")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.Interface", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Clusters.Cluster", null)
+                        .WithMany()
+                        .HasForeignKey("ClusterId")
+                        .HasConstraintName("FK_Interfaces_Clusters")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Interfaces.InterfaceType", null)
+                        .WithMany()
+                        .HasForeignKey("InterfaceTypeId")
+                        .HasConstraintName("FK_Interfaces_InterfaceTypes")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.InterfaceAdminUnitMappings", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Interfaces.InterfaceProperty", null)
+                        .WithMany("InterfaceAdminUnits")
+                        .HasForeignKey("InterfaceId", "PropertyId")
+                        .HasConstraintName("FK_InterfaceAdminUnitMappings_InterfaceProperties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.AdminUnits.AdminUnit", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "AdminUnitId")
+                        .HasConstraintName("FK_InterfaceAdminUnitMappings_AdminUnits")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.InterfaceEmployeeTypeMappings", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Interfaces.InterfaceProperty", null)
+                        .WithMany("InterfaceEmployeeTypes")
+                        .HasForeignKey("InterfaceId", "PropertyId")
+                        .HasConstraintName("FK_InterfaceEmployeeTypes_InterfaceProperties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Employees.EmployeeType", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "EmployeeTypeId")
+                        .HasConstraintName("FK_InterfaceEmployeeTypes_EmployeeTypes")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.InterfaceGradeMappings", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Interfaces.InterfaceProperty", null)
+                        .WithMany("InterfaceGrades")
+                        .HasForeignKey("InterfaceId", "PropertyId")
+                        .HasConstraintName("FK_InterfaceGradeMappings_InterfaceProperties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Grades.Grade", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "GradeId")
+                        .HasConstraintName("FK_InterfaceGradeMappings_Grades")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.InterfacePositionMappings", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Positions.PositionState", null)
+                        .WithMany()
+                        .HasForeignKey("PositionStateId")
+                        .HasConstraintName("FK_InterfacePositionMappings_PositionStates")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Interfaces.InterfaceProperty", null)
+                        .WithMany("InterfacePositions")
+                        .HasForeignKey("InterfaceId", "PropertyId")
+                        .HasConstraintName("FK_InterfacePositionMappings_InterfaceProperties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Positions.Position", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "PositionId")
+                        .HasConstraintName("FK_InterfacePositionMappings_Positions")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.InterfaceProperty", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Interfaces.Interface", null)
+                        .WithMany("InterfaceProperties")
+                        .HasForeignKey("InterfaceId")
+                        .HasConstraintName("FK_InterfaceProperties_Interfaces")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_InterfaceProperties_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.EmployeeCollection", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_EmployeeCollections_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.EmployeeCollectionItem", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Positions.EmployeeCollection", null)
+                        .WithMany("EmployeeCollectionItems")
+                        .HasForeignKey("PropertyId", "CollectionId")
+                        .HasConstraintName("FK_EmployeeCollectionItems_EmployeeCollections")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Employees.Employee", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "EmployeeNumber")
+                        .HasConstraintName("FK_EmployeeCollectionItems_Employees")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.Position", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_Positions_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Interfaces.SyncState", null)
+                        .WithMany()
+                        .HasForeignKey("SyncStateId")
+                        .HasConstraintName("FK_Positions_SyncStates")
+                        .OnDelete(DeleteBehavior.NoAction);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.PositionCollection", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_PositionCollections_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.PositionCollectionItem", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Positions.PositionCollection", null)
+                        .WithMany("PositionCollectionItems")
+                        .HasForeignKey("PropertyId", "CollectionId")
+                        .HasConstraintName("FK_PositionCollectionItems_PositionCollections")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Positions.Position", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "PositionId")
+                        .HasConstraintName("FK_PositionCollectionItems_Positions")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.PositionGrade", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Grades.Grade", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "GradeId")
+                        .HasConstraintName("FK_PositionGrades_Grades")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Positions.Position", null)
+                        .WithMany("PositionGrades")
+                        .HasForeignKey("PropertyId", "PositionId")
+                        .HasConstraintName("FK_PositionGrades_Positions")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.ProficiencyLevels.ProficiencyLevel", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_ProficiencyLevels_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.OwnsOne("Sky.NetCore.Model.ValueObjects.Color", "Color", b1 =>
+                        {
+                            b1.Property<int>("ProficiencyLevelPropertyId")
+                                .HasColumnType("int");
+
+                            b1.Property<int>("ProficiencyLevelLevelId")
+                                .HasColumnType("int");
+
+                            b1.Property<string>("HexCode")
+                                .IsRequired()
+                                .HasMaxLength(7)
+                                .HasColumnType("nvarchar(7)")
+                                .HasColumnName("Color");
+
+                            b1.HasKey("ProficiencyLevelPropertyId", "ProficiencyLevelLevelId");
+
+                            b1.ToTable("ProficiencyLevels");
+
+                            b1.WithOwner()
+                                .HasForeignKey("ProficiencyLevelPropertyId", "ProficiencyLevelLevelId");
+                        });
+
+                    b.Navigation("Color")
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Properties.Property", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Clusters.Cluster", null)
+                        .WithMany()
+                        .HasForeignKey("ClusterId")
+                        .HasConstraintName("FK_Properties_Clusters")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Interfaces.SyncState", null)
+                        .WithMany()
+                        .HasForeignKey("SyncStateId")
+                        .HasConstraintName("FK_Properties_SyncStates")
+                        .OnDelete(DeleteBehavior.NoAction);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Properties.PropertyPreferences", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.RatingScales.OverallRatingMode", null)
+                        .WithMany()
+                        .HasForeignKey("OverallRatingModeId")
+                        .HasConstraintName("FK_PropertyPreferences_OverallRatingModes")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithOne("PropertyPreferences")
+                        .HasForeignKey("Sky.WelleRio.Domain.Properties.PropertyPreferences", "PropertyId")
+                        .HasConstraintName("FK_PropertyPreferences_Properties")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Appraisals.WeighingMethod", null)
+                        .WithMany()
+                        .HasForeignKey("WeighingMethodId")
+                        .HasConstraintName("FK_PropertyPreferences_WeighingMethods")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Roles.RoleProperty", null)
+                        .WithMany()
+                        .HasForeignKey("AppraisalPostingRoleId", "PropertyId")
+                        .HasConstraintName("FK_PropertyPreferences_RoleProperties")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.RatingScales.RatingScale", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "CompetencyRatingScaleId")
+                        .HasConstraintName("FK_PropertyPreferences_RatingScales")
+                        .OnDelete(DeleteBehavior.NoAction);
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Questions.Question", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Appraisals.AppraisalMethod", null)
+                        .WithMany()
+                        .HasForeignKey("AppraisalMethodId")
+                        .HasConstraintName("FK_Questions_AppraisalMethods")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_Questions_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.RatingScales.OverallRating", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_OverallRatings_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.OwnsOne("Sky.NetCore.Model.ValueObjects.Color", "Color", b1 =>
+                        {
+                            b1.Property<int>("OverallRatingPropertyId")
+                                .HasColumnType("int");
+
+                            b1.Property<int>("OverallRatingId")
+                                .HasColumnType("int");
+
+                            b1.Property<string>("HexCode")
+                                .IsRequired()
+                                .HasMaxLength(7)
+                                .HasColumnType("nvarchar(7)")
+                                .HasColumnName("Color");
+
+                            b1.HasKey("OverallRatingPropertyId", "OverallRatingId");
+
+                            b1.ToTable("OverallRatings");
+
+                            b1.WithOwner()
+                                .HasForeignKey("OverallRatingPropertyId", "OverallRatingId");
+                        });
+
+                    b.Navigation("Color")
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.RatingScales.RatingScale", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.RatingScales.EmojiSet", null)
+                        .WithMany()
+                        .HasForeignKey("EmojiSetId")
+                        .HasConstraintName("FK_RatingScales_EmojiSets")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_RatingScales_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.RatingScales.RatingScaleType", null)
+                        .WithMany()
+                        .HasForeignKey("RatingScaleTypeId")
+                        .HasConstraintName("FK_RatingScales_RatingScaleTypes")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.OwnsOne("Sky.WelleRio.Domain.RatingScales.NumericScale", "NumericScale", b1 =>
+                        {
+                            b1.Property<int>("RatingScalePropertyId")
+                                .HasColumnType("int");
+
+                            b1.Property<int>("RatingScaleId")
+                                .HasColumnType("int");
+
+                            b1.Property<string>("LabelAnchorsFrom")
+                                .HasMaxLength(20)
+                                .HasColumnType("nvarchar(20)")
+                                .HasColumnName("AnchorLabelFrom");
+
+                            b1.Property<string>("LabelAnchorsTo")
+                                .HasMaxLength(20)
+                                .HasColumnType("nvarchar(20)")
+                                .HasColumnName("AnchorLabelTo");
+
+                            b1.Property<int?>("RangeFrom")
+                                .HasColumnType("int")
+                                .HasColumnName("RangeFrom");
+
+                            b1.Property<int?>("RangeTo")
+                                .HasColumnType("int")
+                                .HasColumnName("RangeTo");
+
+                            b1.Property<int?>("StepSize")
+                                .HasColumnType("int")
+                                .HasColumnName("StepSize");
+
+                            b1.HasKey("RatingScalePropertyId", "RatingScaleId");
+
+                            b1.ToTable("RatingScales");
+
+                            b1.WithOwner()
+                                .HasForeignKey("RatingScalePropertyId", "RatingScaleId");
+                        });
+
+                    b.Navigation("NumericScale");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.RatingScales.RatingScaleScore", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_RatingScaleScores_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.RatingScales.RatingScale", null)
+                        .WithMany("RatingScaleScores")
+                        .HasForeignKey("PropertyId", "RatingScaleId")
+                        .HasConstraintName("FK_RatingScaleScores_RatingScales")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Roles.Role", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Clusters.Cluster", null)
+                        .WithMany()
+                        .HasForeignKey("ClusterId")
+                        .HasConstraintName("FK_Roles_Clusters")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Roles.RoleAdminUnit", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.AdminUnits.AdminUnit", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId", "AdminUnitId")
+                        .HasConstraintName("FK_RoleAdminUnits_AdminUnits")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Roles.RoleProperty", null)
+                        .WithMany("RoleAdminUnits")
+                        .HasForeignKey("RoleId", "PropertyId")
+                        .HasConstraintName("FK_RoleAdminUnits_RoleProperties")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Roles.RoleProperty", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
+                        .WithMany()
+                        .HasForeignKey("PropertyId")
+                        .HasConstraintName("FK_RoleProperties_Properties")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Roles.Role", null)
+                        .WithMany("RoleProperties")
+                        .HasForeignKey("RoleId")
+                        .HasConstraintName("FK_RoleProperties_Roles")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Users.User", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Clusters.Cluster", null)
+                        .WithMany()
+                        .HasForeignKey("ClusterId")
+                        .HasConstraintName("FK_Users_Clusters")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Users.UserScope", null)
+                        .WithMany()
+                        .HasForeignKey("UserScopeId")
+                        .HasConstraintName("FK_Users_UserScopes")
+                        .OnDelete(DeleteBehavior.NoAction);
+
+                    b.HasOne("Sky.WelleRio.Domain.Users.UserType", null)
+                        .WithMany()
+                        .HasForeignKey("UserTypeId")
+                        .HasConstraintName("FK_Users_UserTypes")
+                        .OnDelete(DeleteBehavior.NoAction)
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Users.UserRole", b =>
+                {
+                    b.HasOne("Sky.WelleRio.Domain.Users.User", null)
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .HasConstraintName("FK_UserRoles_Users")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.HasOne("Sky.WelleRio.Domain.Roles.RoleProperty", null)
+                        .WithMany("UserRoles")
+                        .HasForeignKey("RoleId", "PropertyId")
+                        .HasConstraintName("FK_UserRoles_RoleProperties")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.OwnsOne("Sky.NetCore.Model.ValueObjects.NullableDatePeriod", "DatePeriod", b1 =>
+                        {
+                            b1.Property<int>("UserRoleUserId")
+                                .HasColumnType("int");
+
+                            b1.Property<int>("UserRoleRoleId")
+                                .HasColumnType("int");
+
+                            b1.Property<int>("UserRolePropertyId")
+                                .HasColumnType("int");
+
+                            b1.Property<DateTime?>("EndDate")
+                                .HasColumnType("date")
+                                .HasColumnName("EndDate");
+
+                            b1.Property<DateTime>("StartDate")
+                                .HasColumnType("date")
+                                .HasColumnName("StartDate");
+
+                            b1.HasKey("UserRoleUserId", "UserRoleRoleId", "UserRolePropertyId");
+
+                            b1.ToTable("UserRoles");
+
+                            b1.WithOwner()
+                                .HasForeignKey("UserRoleUserId", "UserRoleRoleId", "UserRolePropertyId");
+                        });
+
+                    b.Navigation("DatePeriod")
+                        .IsRequired();
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.AdminUnits.AdminUnit", b =>
+                {
+                    b.Navigation("AdminUnitPositions");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.Appraisal", b =>
+                {
+                    b.Navigation("AppraisalSections");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalRequest", b =>
+                {
+                    b.Navigation("Appraisals");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalSection", b =>
+                {
+                    b.Navigation("AppraisalIndicatorAnswers");
+
+                    b.Navigation("AppraisalQuestionAnswers");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Clusters.Cluster", b =>
+                {
+                    b.Navigation("ClusterPreferences");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Competencies.Competency", b =>
+                {
+                    b.Navigation("CompetencyProficiencyLevels");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Competencies.CompetencyProficiencyLevel", b =>
+                {
+                    b.Navigation("Indicators");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.CompetencyRules.CompetencyRule", b =>
+                {
+                    b.Navigation("CompetencyRuleOutcomes");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Forms.Form", b =>
+                {
+                    b.Navigation("FormSections");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Forms.FormSection", b =>
+                {
+                    b.Navigation("FormSectionQuestions");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Grades.GradeCollection", b =>
+                {
+                    b.Navigation("GradeCollectionItems");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.Interface", b =>
+                {
+                    b.Navigation("InterfaceProperties");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.InterfaceProperty", b =>
+                {
+                    b.Navigation("InterfaceAdminUnits");
+
+                    b.Navigation("InterfaceEmployeeTypes");
+
+                    b.Navigation("InterfaceGrades");
+
+                    b.Navigation("InterfacePositions");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.EmployeeCollection", b =>
+                {
+                    b.Navigation("EmployeeCollectionItems");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.Position", b =>
+                {
+                    b.Navigation("PositionGrades");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Positions.PositionCollection", b =>
+                {
+                    b.Navigation("PositionCollectionItems");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Properties.Property", b =>
+                {
+                    b.Navigation("PropertyPreferences");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.RatingScales.RatingScale", b =>
+                {
+                    b.Navigation("RatingScaleScores");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Roles.Role", b =>
+                {
+                    b.Navigation("RoleProperties");
+                });
+
+            modelBuilder.Entity("Sky.WelleRio.Domain.Roles.RoleProperty", b =>
+                {
+                    b.Navigation("RoleAdminUnits");
+
+                    b.Navigation("UserRoles");
+                });
+#pragma warning restore 612, 618
+        }
+    }
+}

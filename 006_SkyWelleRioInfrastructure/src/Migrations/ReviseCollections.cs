@@ -1,0 +1,185 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Sky.WelleRio.Infrastructure.Migrations
+{
+    /// <inheritdoc />
+    public partial class ReviseCollections : Migration
+    {
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            // The rule keys must go before the collection tables they point at, or dropping those
+            // tables would be blocked by the live references.
+            migrationBuilder.DropForeignKey(
+                name: "FK_CompetencyRules_GradeCollections",
+                table: "CompetencyRules");
+
+            migrationBuilder.DropForeignKey(
+                name: "FK_CompetencyRules_PositionCollections",
+                table: "CompetencyRules");
+
+            // The link tables are dropped before GradeCollections and PositionCollections, so each
+            // table goes before the one it may depend on.
+            migrationBuilder.DropTable(
+                name: "GradeCollectionLinks");
+
+            migrationBuilder.DropTable(
+                name: "PositionCollectionLinks");
+
+            migrationBuilder.DropTable(
+                name: "GradeCollections");
+
+            migrationBuilder.DropTable(
+                name: "PositionCollections");
+
+            // The index is renamed back while it still exists on CompetencyRules. The restored
+            // keys at the end then sit on an index with the earlier name.
+            migrationBuilder.RenameIndex(
+                name: "IX_PositionCollection",
+                table: "CompetencyRules",
+                newName: "IX_PositionSystemCollection");
+
+            migrationBuilder.RenameIndex(
+                name: "IX_GradeCollection",
+                table: "CompetencyRules",
+                newName: "IX_GradeSystemCollection");
+
+            // This table is created first because SystemCollections takes a foreign key to it.
+            migrationBuilder.CreateTable(
+                name: "SystemCollectionTypes",
+                columns: table => new
+                {
+                    CollectionTypeID = table.Column<int>(type: "int", nullable: false),
+                    UserFriendlyName = table.Column<string>(type: "nvarchar(20)", maxLength: 20, nullable: false),
+                    SystemName = table.Column<string>(type: "nvarchar(20)", maxLength: 20, nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_SystemCollectionTypes", x => x.CollectionTypeID);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "SystemCollections",
+                columns: table => new
+                {
+                    CollectionId = table.Column<int>(type: "int", nullable: false),
+                    PropertyId = table.Column<int>(type: "int", nullable: false),
+                    EnglishCategoryName = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: false),
+                    EnglishName = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: true),
+                    CollectionTypeID = table.Column<int>(type: "int", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_SystemCollections", x => x.CollectionId);
+                    // An English name may repeat only across different collection types. Because
+                    // EnglishName is nullable, how rows with a null name behave under this key
+                    // depends on the database.
+                    table.UniqueConstraint("AK_SystemCollections_EnglishName_CollectionTypeID", x => new { x.EnglishName, x.CollectionTypeID });
+                    // With Restrict, a collection type cannot be deleted while any collection
+                    // still uses it.
+                    table.ForeignKey(
+                        name: "FK_SystemCollections_SystemCollectionTypes_CollectionTypeID",
+                        column: x => x.CollectionTypeID,
+                        principalTable: "SystemCollectionTypes",
+                        principalColumn: "CollectionTypeID",
+                        onDelete: ReferentialAction.Restrict);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "SystemCollectionGrades",
+                columns: table => new
+                {
+                    PropertyId = table.Column<int>(type: "int", nullable: false),
+                    CollectionId = table.Column<int>(type: "int", nullable: false),
+                    GradeId = table.Column<int>(type: "int", nullable: false)
+                },
+                constraints: table =>
+                {
+                    // The primary key is PropertyId alone, so this table holds at most one grade
+                    // row per property.
+                    table.PrimaryKey("PK_SystemCollectionGrades", x => x.PropertyId);
+                    // With Restrict, a grade or collection cannot be deleted while a row here
+                    // still refers to it.
+                    table.ForeignKey(
+                        name: "FK_SystemCollectionGrades_GradeSystems_GradeId",
+                        column: x => x.GradeId,
+                        principalTable: "GradeSystems",
+                        principalColumn: "GradeId",
+                        onDelete: ReferentialAction.Restrict);
+                    table.ForeignKey(
+                        name: "FK_SystemCollectionGrades_SystemCollections_CollectionId",
+                        column: x => x.CollectionId,
+                        principalTable: "SystemCollections",
+                        principalColumn: "CollectionId",
+                        onDelete: ReferentialAction.Restrict);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "SystemCollectionPositions",
+                columns: table => new
+                {
+                    PropertyId = table.Column<int>(type: "int", nullable: false),
+                    CollectionId = table.Column<int>(type: "int", nullable: false),
+                    PositionId = table.Column<int>(type: "int", nullable: false)
+                },
+                constraints: table =>
+                {
+                    // As with grades, PropertyId alone is the key, so there is at most one
+                    // position row per property.
+                    table.PrimaryKey("PK_SystemCollectionPositions", x => x.PropertyId);
+                    // The principal column name must match the PositionSystems column exactly as
+                    // written, or the key cannot be created.
+                    table.ForeignKey(
+                        name: "FK_SystemCollectionPositions_PositionSystems_PositionId",
+                        column: x => x.PositionId,
+                        principalTable: "PositionSystems",
+                        principalColumn: "PostionId",
+                        onDelete: ReferentialAction.Restrict);
+                    table.ForeignKey(
+                        name: "FK_SystemCollectionPositions_SystemCollections_CollectionId",
+                        column: x => x.CollectionId,
+                        principalTable: "SystemCollections",
+                        principalColumn: "CollectionId",
+                        onDelete: ReferentialAction.Restrict);
+                });
+
+            // This index leads with PropertyId, which is already the primary key, and adds GradeId
+            // after it.
+            migrationBuilder.CreateIndex(
+                name: "IX_Grade",
+                table: "SystemCollectionGrades",
+                columns: new[] { "PropertyId", "GradeId" });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_Position",
+                table: "SystemCollectionPositions",
+                columns: new[] { "PropertyId", "PositionId" });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_SystemCollectionType",
+                table: "SystemCollections",
+                column: "CollectionTypeID");
+
+            // These keys come last because SystemCollections must exist before CompetencyRules can
+            // reference it. Each key pairs the rule's PropertyId with its collection id, matched
+            // against the collection's PropertyId and CollectionId.
+            migrationBuilder.AddForeignKey(
+                name: "FK_CompetencyRules_GradeSystemCollections",
+                table: "CompetencyRules",
+                columns: new[] { "PropertyId", "GradeCollectionId" },
+                principalTable: "SystemCollections",
+                principalColumns: new[] { "PropertyId", "CollectionId" });
+
+            // Positions use the same composite pairing as grades, with PositionCollectionId and
+            // the same principal columns.
+            migrationBuilder.AddForeignKey(
+                name: "FK_CompetencyRules_PositionSystemCollections",
+                table: "CompetencyRules",
+                columns: new[] { "PropertyId", "PositionCollectionId" },
+                principalTable: "SystemCollections",
+                principalColumns: new[] { "PropertyId", "CollectionId" });
+        }
+    }
+}
