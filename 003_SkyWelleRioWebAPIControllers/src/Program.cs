@@ -1,7 +1,46 @@
+using Microsoft.EntityFrameworkCore;
+using Sky.NetCore.Database;
+using Sky.WelleRio.Infrastructure;
+using Sky.WelleRio.Infrastructure.Providers;
+
 var builder = WebApplication.CreateBuilder(args);
 builder.Services.AddControllers();
+builder.Services.AddLocalization();
+// Order -2001 runs it ahead of [ApiController]'s automatic 400 (order -2000), so binding errors come back as its envelope.
+builder.Services.Configure<Microsoft.AspNetCore.Mvc.MvcOptions>(options => options.Filters.Add<Sky.NetCore.Web.Api.ModelStateActionFilter<Program>>(-2001));
+
+// One context per scope, built by the factory for the configured engine and connection string
+// (the factory takes the engine by DatabaseEngine's name).
+builder.Services.AddScoped<IConnectionStringProvider, ConnectionStringProvider>();
+builder.Services.AddScoped(sp =>
+{
+    var configuration = sp.GetRequiredService<IConfiguration>();
+    var engine = configuration["DatabaseProvider"] == "MySql" ? DatabaseEngine.MYSQL : DatabaseEngine.MSSQL_SERVER;
+    return new ApplicationDbContextFactory(sp.GetRequiredService<IConnectionStringProvider>(), configuration)
+        .CreateDbContext(configuration.GetConnectionString("DBConnection"), engine);
+});
 
 var app = builder.Build();
+// Brings the configured database to the model. The migration chain was generated for SQL Server,
+// so only SQL Server applies it; MySQL/MariaDB gets its schema from the model. A database created
+// here gets every system table rebuilt from the resources, an existing one only what a newly
+// applied migration asks for. The Migrator flags are static, hence the lock.
+using (var scope = app.Services.CreateScope())
+lock (typeof(Migrator))
+{
+    var context = scope.ServiceProvider.GetRequiredService<DravelixDomainContext>();
+    Migrator.SystemTablesToRebuild.Clear();
+    if (context.DatabaseEngine == DatabaseEngine.MSSQL_SERVER)
+    {
+        Migrator.RebuildAllSystemTables = !context.Database.GetAppliedMigrations().Any();
+        context.Database.Migrate();
+    }
+    else
+        Migrator.RebuildAllSystemTables = context.Database.EnsureCreated();
+    new Migrator(context, context.DatabaseEngine).RunMigrations();
+}
+// Ahead of the controllers, so an exception thrown while handling a request comes back as a 500 envelope.
+app.UseMiddleware<Sky.NetCore.Web.Api.ErrorHandlerMiddleware>(1, app.Services.GetRequiredService<Microsoft.Extensions.Localization.IStringLocalizer<Program>>());
 app.MapControllers();
 app.Run();
 

@@ -5,7 +5,6 @@ using CSharpFunctionalExtensions;
 using FluentValidation;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;
-using Sky.NetCore.Validation;
 
 namespace Sky.WelleRio.Application
 {
@@ -18,6 +17,14 @@ namespace Sky.WelleRio.Application
         public static IRuleBuilderOptions<T, TProperty> NotEmpty<T, TProperty>(this IRuleBuilder<T, TProperty> ruleBuilder)
         {
             return DefaultValidatorExtensions.NotEmpty(ruleBuilder).WithMessage("Value is required");
+        }
+
+        /// <summary>
+        /// Same rule with a caller-chosen message in place of the uniform one.
+        /// </summary>
+        public static IRuleBuilderOptions<T, TProperty> NotEmpty<T, TProperty>(this IRuleBuilder<T, TProperty> ruleBuilder, string message)
+        {
+            return DefaultValidatorExtensions.NotEmpty(ruleBuilder).WithMessage(message);
         }
 
         public static IRuleBuilderOptions<T, TProperty> NotNull<T, TProperty>(this IRuleBuilder<T, TProperty> ruleBuilder)
@@ -52,7 +59,7 @@ namespace Sky.WelleRio.Application
         /// Runs the domain factory on the raw value and turns its failure into a validation error,
         /// so invalid input is rejected before a handler builds the entity.
         /// </summary>
-        public static IRuleBuilderOptions<T, TElement> MustBeEntity<T, TElement, TEntity>(this IRuleBuilder<T, TElement> ruleBuilder, Func<TElement, Result<TEntity, Error>> factoryMethod) where TEntity : Entity
+        public static IRuleBuilderOptions<T, TElement> MustBeEntity<T, TElement, TEntity>(this IRuleBuilder<T, TElement> ruleBuilder, Func<TElement, Result<TEntity, Error>> factoryMethod) where TEntity : Sky.NetCore.Model.Entity
         {
             return (IRuleBuilderOptions<T, TElement>)ruleBuilder.Custom((value, context) =>
             {
@@ -69,7 +76,7 @@ namespace Sky.WelleRio.Application
         /// <summary>
         /// Same pattern as MustBeEntity, but for value-object factories.
         /// </summary>
-        public static IRuleBuilderOptions<T, TElement> MustBeValueObject<T, TElement, TValueObject>(this IRuleBuilder<T, TElement> ruleBuilder, Func<TElement, Result<TValueObject, Error>> factoryMethod) where TValueObject : ValueObject
+        public static IRuleBuilderOptions<T, TElement> MustBeValueObject<T, TElement, TValueObject>(this IRuleBuilder<T, TElement> ruleBuilder, Func<TElement, Result<TValueObject, Error>> factoryMethod) where TValueObject : Sky.NetCore.Model.ValueObject
         {
             return (IRuleBuilderOptions<T, TElement>)ruleBuilder.Custom((value, context) =>
             {

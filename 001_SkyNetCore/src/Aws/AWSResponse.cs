@@ -7,7 +7,7 @@ namespace Sky.NetCore.Aws
     /// </summary>
     public class AWSResponse
     {
-        private AWSResponse() { }
+        public AWSResponse() { }
 
         public AWSResponse(Error err) : this(err, null) { }
 

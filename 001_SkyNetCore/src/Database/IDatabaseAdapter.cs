@@ -1,6 +1,5 @@
 using Sky.NetCore.AuditLog;
 using System.Data;
-using static Sky.NetCore.Net.Codes;
 
 namespace Sky.NetCore.Database;
 
@@ -29,6 +28,14 @@ public interface IDatabaseAdapter
     DataTable ExecuteDataAdapterCommand(string commandText, int? commandTimeOut = 300);
 
     void ExecuteNonQueryCommand(string commandText, int? commandTimeOut = 300);
+
+    /// <summary>
+    /// Runs commandText with its values bound as named parameters (key "@name", value; null is
+    /// sent as NULL).
+    /// </summary>
+    object ExecuteScalarCommand(string commandText, Dictionary<string, object> parameters, int? commandTimeOut = 300);
+
+    void ExecuteNonQueryCommand(string commandText, Dictionary<string, object> parameters, int? commandTimeOut = 300);
 
     List<ForeignKey> GetAllForignKeys(string schemaName);
 

@@ -5,7 +5,6 @@ using System.Linq;
 using MySql.Data.MySqlClient;
 using System.Transactions;
 using Sky.NetCore.AuditLog;
-using Sky.NetCore.Helper;
 
 namespace Sky.NetCore.Database
 {
@@ -144,6 +143,25 @@ namespace Sky.NetCore.Database
             var result = command.ExecuteScalar();
             return result;
 
+        }
+
+        public object ExecuteScalarCommand(string commandText, Dictionary<string, object> parameters, int? commandTimeOut = CommandTimeOut)
+        {
+            MySqlCommand command = CreateParameterizedCommand(commandText, ToParameters(parameters));
+            command.CommandTimeout = commandTimeOut ?? 0;
+            return command.ExecuteScalar();
+        }
+
+        public void ExecuteNonQueryCommand(string commandText, Dictionary<string, object> parameters, int? commandTimeOut = CommandTimeOut)
+        {
+            MySqlCommand command = CreateParameterizedCommand(commandText, ToParameters(parameters));
+            command.CommandTimeout = commandTimeOut ?? 0;
+            command.ExecuteNonQuery();
+        }
+
+        private static MySqlParameter[] ToParameters(Dictionary<string, object> parameters)
+        {
+            return parameters.Select(p => new MySqlParameter(p.Key, p.Value ?? DBNull.Value)).ToArray();
         }
 
         /// <summary>
@@ -507,7 +525,7 @@ namespace Sky.NetCore.Database
         {
             //Schema name will be ignored because triggers in mysql are created per database
             if (triggerActions.Count == 0)
-                throw new Exception("Trigger actions must be specified");
+                throw new System.Exception("Trigger actions must be specified");
             string commandText = GetAddTriggerCommandText(tableName, triggerName, triggerText, triggerActions[0]);
             ExecuteNonQueryCommand(commandText);
         }

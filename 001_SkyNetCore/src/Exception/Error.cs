@@ -227,7 +227,7 @@ namespace Sky.NetCore.Exception
             return message;
         }
 
-        public static Error Deserialize(string serialized, Microsoft.Extensions.Localization.IStringLocalizer stringLocalizer)
+        public static Error Deserialize(string serialized, Microsoft.Extensions.Localization.IStringLocalizer stringLocalizer = null)
         {
             // Null fails hard, while any other text that lacks the marker also throws below; only
             // the exact framework message on the next lines is mapped to an error.
@@ -296,22 +296,11 @@ namespace Sky.NetCore.Exception
         /// <returns>A string that contains the message with keywords previously embedded between '{}' replaced with placeholders</returns>
         private static string RemoveKeywordsEmbeddedInBraces(string input)
         {
-            // Replace swaps every occurrence, so when the same "{x}" appears twice both become the
-            // first index, and later indexes then have nothing left to replace.
-            var matches = GetEmbeddedKeywords(input, true);
-
-            if (matches == null || matches.Length == 0) return input;
-
-            // Iterate through the matched values and replace them with corresponding placeholders
-            for (var i = 0; i < matches.Length; i++)
-            {
-                var replacementValue = matches[i];
-                // The triple braces produce a literal placeholder, for example "{0}" when i is 0.
-                var replacement = $"{{{i}}}";
-                input = input.Replace(replacementValue, replacement);
-            }
-
-            return input;
+            // Each match is replaced where it stands, in order, so a value that looks like a
+            // placeholder already ("{0}") is not renumbered again.
+            var i = 0;
+            // The triple braces produce a literal placeholder, for example "{0}" when i is 0.
+            return Regex.Replace(input, "\\{([^}]*)\\}", m => $"{{{i++}}}");
         }
 
         /// <summary>
@@ -698,6 +687,24 @@ namespace Sky.NetCore.Exception
                 new ExceptionKeyword(fieldName, true)
             };
             return new Error(source, "{0}: value is invalid", messageKeyWords);
+        }
+
+        public static Error NotFound(Microsoft.Extensions.Localization.IStringLocalizer stringLocalizer)
+        {
+            return new Error(ErrorType.BUSINESS_RULE, null, "Record not found", stringLocalizer)
+            {
+                HttpStatusCode = System.Net.HttpStatusCode.NotFound
+            };
+        }
+
+        public static Error RecordAlreadyExist(string source, string entityName, string description)
+        {
+            var messageKeyWords = new List<ExceptionKeyword>
+            {
+                new ExceptionKeyword(entityName, true),
+                new ExceptionKeyword(description)
+            };
+            return new Error(source, "{0}: {1} already exists", messageKeyWords);
         }
 
         public static Error NotFound(string source, string entityName, int id)

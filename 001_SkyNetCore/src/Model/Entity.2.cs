@@ -2,7 +2,6 @@ using MassTransit;
 using Microsoft.EntityFrameworkCore;
 using Sky.NetCore.Database;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Model.Entities;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using System.Collections.Concurrent;

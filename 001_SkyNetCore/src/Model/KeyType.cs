@@ -8,5 +8,10 @@ namespace Sky.NetCore.Model;
 public enum KeyType
 {
     Item = 1,
-    Collection = 2
+    Collection = 2,
+    // The names callers give to the item and collection keys of grades, positions and rules.
+    Individual = Item,
+    Position = Item,
+    Grade = Item,
+    GradeCollection = Collection
 }

@@ -30,7 +30,7 @@ namespace Sky.NetCore.Net
         /// The error overloads wrap errors in a ResponseItem so that failures have the same shape
         /// as item results.
         /// </summary>
-        public static ResponseEnvelope Error(Error error, int apiVersion)
+        public static ResponseEnvelope Error(Error error, int apiVersion = 0)
         {
             var responseItem = new ResponseItem(error);
             return new ResponseEnvelope(responseItem, apiVersion);
@@ -53,6 +53,11 @@ namespace Sky.NetCore.Net
     /// </summary>
     public class ResponseEnvelope<T> : ResponseEnvelope
     {
+
+        /// <summary>
+        /// The per-item results; both constructors store a List&lt;ResponseItem&lt;T&gt;&gt;.
+        /// </summary>
+        public new List<ResponseItem<T>> ResponseData => (List<ResponseItem<T>>)base.ResponseData;
 
         public int SuccessCount { get; private set; } = 0;
         public int FailureCount { get; private set; } = 0;

@@ -15,9 +15,15 @@ namespace Sky.NetCore.Providers
     /// Client for the remote storage service. Equality depends on the API key alone, so two
     /// instances with the same key are equal even though each has its own HttpClient.
     /// </summary>
-    public class Storage : ValueObject
+    public class Storage : Model.ValueObject
     {
         private const string API_BASE_URL = "https://api.storage.example";
+
+        /// <summary>
+        /// The environment variable Storage__BaseAddress (configuration key Storage:BaseAddress)
+        /// points the client elsewhere; API_BASE_URL is the default.
+        /// </summary>
+        private static string BaseAddress => Environment.GetEnvironmentVariable("Storage__BaseAddress") ?? API_BASE_URL;
         
         private string APIKey { get; set; }
         private HttpClient httpClient { get; set; }
@@ -26,7 +32,7 @@ namespace Sky.NetCore.Providers
         {
             this.APIKey = apiKey;
             // Every instance creates a new HttpClient.
-            httpClient = new HttpClient() { BaseAddress = new Uri(API_BASE_URL) };
+            httpClient = new HttpClient() { BaseAddress = new Uri(BaseAddress) };
             SetAuthorizationHeaderParameter(apiKey);
         }
 
@@ -70,17 +76,14 @@ namespace Sky.NetCore.Providers
                 var result = httpClient.GetAsync($"/Core/Storage/{key}").GetAwaiter().GetResult();
                 var resultAsString = result.Content.ReadAsStringAsync().GetAwaiter().GetResult();
 
-                // On a non-success status the error is recorded, but the body is still returned as
-                // Data in a successful Result.
                 if (!result.IsSuccessStatusCode)
                 {
                     response.Error = new Error(ErrorType.BUSINESS_RULE, "Logo", resultAsString);
+                    return Task.FromResult<Result<AWSResponse, Error>>(response.Error);
                 }
 
                 response.Data = new AWSResponseData(resultAsString);
-                // This throws if the response has no Content-Type header, and that exception is
-                // not caught here.
-                response.Data.ContentType = result.Content.Headers.ContentType.MediaType;
+                response.Data.ContentType = result.Content.Headers.ContentType?.MediaType;
 
                 return Task.FromResult<Result<AWSResponse, Error>>(response);
 

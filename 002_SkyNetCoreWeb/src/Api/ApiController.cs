@@ -189,14 +189,14 @@ public abstract class ApiController<TLocalization> : ControllerBase
     }
 
     [Description("Extract the returned data from the successful task, which could be any T such as int, bool, guid, or even list<something>, and return it in the ResponseData with Ok. For failed tasks, return the error response.")]
-    protected IActionResult FromTask<T>(Task<Result<T, Error>> task)
+    protected async Task<IActionResult> FromTask<T>(Task<Result<T, Error>> task)
     {
-        // The task is read only through IsCompletedSuccessfully and Result, so callers must pass a
-        // task that has already finished; a pending, faulted or cancelled task yields 400, not an
-        // await.
+        // The task is awaited first, so a pending dispatch is answered once it finishes; a faulted
+        // or cancelled task throws here and reaches ErrorHandlerMiddleware as a 500.
         if (task == null)
             return BadRequest();
-        else if (task.IsCompletedSuccessfully && task.Result.IsSuccess)
+        await task;
+        if (task.IsCompletedSuccessfully && task.Result.IsSuccess)
             return Ok(task.Result.Value);
         else if (task.IsCompletedSuccessfully)
             return Failed(task.Result.Error);
@@ -208,11 +208,12 @@ public abstract class ApiController<TLocalization> : ControllerBase
     /// A null list becomes 404; an empty list still pages normally and returns an empty page.
     /// </summary>
     [Description("Extract the returned list from the successful task, and apply pagination and other load options.For failed tasks, return the error response.")]
-    protected IActionResult FromTask<TData>(Task<Result<List<TData>, Error>> task, DataSourceLoadOptionsBase loadOptions)
+    protected async Task<IActionResult> FromTask<TData>(Task<Result<List<TData>, Error>> task, DataSourceLoadOptionsBase loadOptions)
     {
         if (task == null)
             return BadRequest();
-        else if (task.IsCompletedSuccessfully && task.Result.IsSuccess)
+        await task;
+        if (task.IsCompletedSuccessfully && task.Result.IsSuccess)
         {
             if (task.Result.Value == null)
                 return NotFound();
@@ -233,11 +234,12 @@ public abstract class ApiController<TLocalization> : ControllerBase
     /// BasicLoadOptions.
     /// </summary>
     [Description("Extract the returned list from the successful task, and apply default pagination and other load options.For failed tasks, return the error response.")]
-    protected IActionResult FromTask<TData>(Task<Result<List<TData>, Error>> task, BasicLoadOptions loadOptions)
+    protected async Task<IActionResult> FromTask<TData>(Task<Result<List<TData>, Error>> task, BasicLoadOptions loadOptions)
     {
         if (task == null)
             return BadRequest();
-        else if (task.IsCompletedSuccessfully && task.Result.IsSuccess)
+        await task;
+        if (task.IsCompletedSuccessfully && task.Result.IsSuccess)
         {
             if (task.Result.Value == null)
                 return NotFound();
@@ -258,11 +260,12 @@ public abstract class ApiController<TLocalization> : ControllerBase
     /// null from here.
     /// </summary>
     [Description("Extract the returned data from the successful task, which could be any T such as int, bool, or even list<something>, then transform it into the new DTO type using the delegate before return it in the ResponseData with Ok. For failed tasks, return the error response.")]
-    protected IActionResult FromTask<TData, TDto>(Task<Result<TData, Error>> task, Func<TData, TDto> dtoConverterDelegate)
+    protected async Task<IActionResult> FromTask<TData, TDto>(Task<Result<TData, Error>> task, Func<TData, TDto> dtoConverterDelegate)
     {
         if (task == null)
             return BadRequest();
-        else if (task.IsCompletedSuccessfully && task.Result.IsSuccess)
+        await task;
+        if (task.IsCompletedSuccessfully && task.Result.IsSuccess)
         {
             if (task.Result.Value == null)
                 return NotFound();
@@ -277,11 +280,12 @@ public abstract class ApiController<TLocalization> : ControllerBase
     }
     
     [Description("Extract the returned list from the successful task and transform it into new DTO type using the delegate. For failed tasks, return the error response.")]
-    protected IActionResult FromTask<TData, TDto>(Task<Result<List<TData>, Error>> task, Func<TData, TDto> dtoConverterDelegate)
+    protected async Task<IActionResult> FromTask<TData, TDto>(Task<Result<List<TData>, Error>> task, Func<TData, TDto> dtoConverterDelegate)
     {
         if (task == null)
             return BadRequest();
-        else if (task.IsCompletedSuccessfully && task.Result.IsSuccess)
+        await task;
+        if (task.IsCompletedSuccessfully && task.Result.IsSuccess)
         {
             if (task.Result.Value == null)
                 return NotFound();
@@ -302,11 +306,12 @@ public abstract class ApiController<TLocalization> : ControllerBase
     /// page.
     /// </summary>
     [Description("Extract the returned list from the successful task and transform it into new DTO type using the delegate, then apply pagination and other load options. For failed tasks, return the error response.")]
-    protected IActionResult FromTask<TData, TDto>(Task<Result<List<TData>, Error>> task, DataSourceLoadOptionsBase loadOptions, Func<TData, TDto> dtoConverterDelegate)
+    protected async Task<IActionResult> FromTask<TData, TDto>(Task<Result<List<TData>, Error>> task, DataSourceLoadOptionsBase loadOptions, Func<TData, TDto> dtoConverterDelegate)
     {
         if (task == null)
             return BadRequest();
-        else if (task.IsCompletedSuccessfully && task.Result.IsSuccess)
+        await task;
+        if (task.IsCompletedSuccessfully && task.Result.IsSuccess)
         {
             if (task.Result.Value == null)
                 return NotFound();
@@ -323,11 +328,12 @@ public abstract class ApiController<TLocalization> : ControllerBase
     }
 
     [Description("Extract the returned list from the successful task and transform it into new DTO type using the delegate, then apply default pagination and other load options. For failed tasks, return the error response.")]
-    protected IActionResult FromTask<TData, TDto>(Task<Result<List<TData>, Error>> task, BasicLoadOptions loadOptions, Func<TData, TDto> dtoConverterDelegate)
+    protected async Task<IActionResult> FromTask<TData, TDto>(Task<Result<List<TData>, Error>> task, BasicLoadOptions loadOptions, Func<TData, TDto> dtoConverterDelegate)
     {
         if (task == null)
             return BadRequest();
-        else if (task.IsCompletedSuccessfully && task.Result.IsSuccess)
+        await task;
+        if (task.IsCompletedSuccessfully && task.Result.IsSuccess)
         {
             if (task.Result.Value == null)
                 return NotFound();
@@ -348,11 +354,12 @@ public abstract class ApiController<TLocalization> : ControllerBase
     /// in, and the version is replaced by Ok.
     /// </summary>
     [Description("Used in batch commands such as batch delete. It extracts the returned envelop as it is from the successful task, and return list of responses with summary success/failed countsFor failed tasks, return the error response.")]
-    protected IActionResult FromTask<T>(Task<ResponseEnvelope<T>> task)
+    protected async Task<IActionResult> FromTask<T>(Task<ResponseEnvelope<T>> task)
     {
         if (task == null)
             return BadRequest();
-        else if (task.IsCompletedSuccessfully)
+        await task;
+        if (task.IsCompletedSuccessfully)
         {
             // Relies on ResponseData being a List of ResponseItem<T>; another type throws an
             // InvalidCastException here.

@@ -47,8 +47,8 @@ public class ErrorHandlerMiddleware
             Error error = Error.InternalServerError(errorMessage, errorSource);
             ResponseEnvelope envelope = ResponseEnvelope.Error(error, _apiVersion);
             // Serialized here by hand because no MVC formatter is in play at this point in the
-            // pipeline.
-            string result = JsonSerializer.Serialize(envelope);
+            // pipeline; the web defaults give the same camel-case names as the formatter's replies.
+            string result = JsonSerializer.Serialize(envelope, new JsonSerializerOptions(JsonSerializerDefaults.Web));
 
 
             context.Response.ContentType = "application/json";

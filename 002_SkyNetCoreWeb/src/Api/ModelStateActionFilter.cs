@@ -40,8 +40,9 @@ public class ModelStateActionFilter<T> : IActionFilter
             return;
 
         // Return the bad request response
-        ApiController<T> controller = (ApiController<T>)context.Controller;
-        ResponseEnvelope envelope = ResponseEnvelope.Error(errors, controller.GetApiVersion());
+        // Registered for all controllers; one that is not an ApiController<T> has no version to stamp.
+        ApiController<T>? controller = context.Controller as ApiController<T>;
+        ResponseEnvelope envelope = ResponseEnvelope.Error(errors, controller?.GetApiVersion() ?? 0);
         var response = new BadRequestObjectResult(envelope);
         context.Result = response;
     }
@@ -101,7 +102,7 @@ public class ModelStateActionFilter<T> : IActionFilter
                     }
 
                     // Detect and replace the 'property' with keywords
-                    if (key != null && newString.Contains(key))
+                    if (!string.IsNullOrEmpty(key) && newString.Contains(key))
                     {
                         // The quoted name is replaced first so it does not end up wrapped in two
                         // pairs of quotes once the bare name is replaced.

@@ -55,6 +55,7 @@ namespace Sky.WelleRio.Domain.Appraisals
         public Id StateId { get; private set; }
         public DateOnly DueDate { get; private set; }
         public Id RequestId { get; private set; }
+        public virtual AppraisalRequest AppraisalRequest { get; private set; } = null!;
 
         /// <summary>
         /// The score is kept with one decimal place of precision.

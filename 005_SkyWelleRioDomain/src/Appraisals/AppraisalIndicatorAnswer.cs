@@ -1,4 +1,5 @@
 using CSharpFunctionalExtensions;
+using Entity = Sky.NetCore.Model.Entity;
 using System.ComponentModel.DataAnnotations.Schema;
 using Sky.WelleRio.Domain.RatingScales;
 using Sky.NetCore.Exception;
@@ -35,6 +36,7 @@ public class AppraisalIndicatorAnswer : Entity
     public Sky.NetCore.Model.ValueObjects.Id PropertyId { get; private set; } = default!;
     public Sky.NetCore.Model.ValueObjects.Id AppraisalId { get; private set; } = default!;
     public int SectionNumber { get; private set; } = default!;
+    public virtual AppraisalSection AppraisalSection { get; private set; } = null!;
     public int IndicatorNumber { get; private set; } = default!;
 
     [Column(TypeName = "decimal(19,4)")]

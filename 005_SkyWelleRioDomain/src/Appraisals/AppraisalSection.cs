@@ -1,5 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using CSharpFunctionalExtensions;
+using Entity = Sky.NetCore.Model.Entity;
 using Sky.WelleRio.Domain.Competencies;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;

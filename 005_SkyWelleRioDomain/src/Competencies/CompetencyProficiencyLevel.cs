@@ -1,10 +1,10 @@
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.RatingScales;
-using Sky.NetCore.Domain.Tools;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.ValueObjects;
 using CSharpFunctionalExtensions;
+using Entity = Sky.NetCore.Model.Entity;
 
 namespace Sky.WelleRio.Domain.Competencies
 {

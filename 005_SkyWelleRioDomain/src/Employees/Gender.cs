@@ -1,4 +1,3 @@
-using Sky.WelleRio.Domain.Enumerations;
 using Sky.WelleRio.Resources.Resex;
 using Sky.NetCore.Database;
 using Sky.NetCore.Model;

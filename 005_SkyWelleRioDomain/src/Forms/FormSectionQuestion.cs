@@ -1,4 +1,5 @@
 using CSharpFunctionalExtensions;
+using Entity = Sky.NetCore.Model.Entity;
 using Sky.WelleRio.Resources.Resex;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;

@@ -1,7 +1,5 @@
 using CSharpFunctionalExtensions;
-using Sky.WelleRio.Domain.HumanResources;
 using Sky.WelleRio.Domain.SystemCollections;
-using Sky.WelleRio.Domain.Tasks;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.ValueObjects;
 
@@ -95,7 +93,7 @@ namespace Sky.WelleRio.Domain.Grades
         }
         
         public static Error CollectionMustHaveGrades()
-     => new Error(nameof(PositionCollection), "Collection must have at least one grade");
+     => new Error(nameof(GradeCollection), "Collection must have at least one grade");
 
         public static class Factory
         {

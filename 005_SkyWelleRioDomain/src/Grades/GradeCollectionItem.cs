@@ -15,6 +15,7 @@ namespace Sky.WelleRio.Domain.Grades
         public Id PropertyId { get; private set; } = null!;
         public Id CollectionId { get; private set; } = null!;
         public Id GradeId { get; private set; } = null!;
+        public virtual GradeCollection GradeCollection { get; private set; } = null!;
         public GradeCollectionItem(Id propertyId,
                                    Id collectionId,
                                    Id gradeId)

@@ -1,4 +1,5 @@
 using CSharpFunctionalExtensions;
+using Entity = Sky.NetCore.Model.Entity;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.ValueObjects;

@@ -39,6 +39,7 @@ public class EmployeeCollectionItem : Entity
     /// </summary>
     [MaxLength(6)]
     public string EmployeeNumber { get; private set; }
+    public virtual EmployeeCollection EmployeeCollection { get; private set; } = null!;
 
 
     #region Factory Class

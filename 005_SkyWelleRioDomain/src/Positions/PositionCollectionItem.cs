@@ -11,6 +11,8 @@ public class PositionCollectionItem(Id propertyId, Id collectionId, Id positionI
     public Id PropertyId { get; private set; } = propertyId;
     public Id CollectionId { get; private set; } = collectionId;
     public Id PositionId { get; private set; } = positionId;
+    public virtual PositionCollection PositionCollection { get; private set; } = null!;
+    public virtual Position Position { get; private set; } = null!;
 
     public static class Factory
     {

@@ -1,4 +1,5 @@
 using CSharpFunctionalExtensions;
+using ValueObject = Sky.NetCore.Model.ValueObject;
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;

@@ -1,5 +1,4 @@
 using CSharpFunctionalExtensions;
-using Sky.WelleRio.Domain.Shared.Data;
 using System.ComponentModel.DataAnnotations;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;

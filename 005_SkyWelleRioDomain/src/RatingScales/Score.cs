@@ -1,12 +1,11 @@
 using CSharpFunctionalExtensions;
-using Sky.WelleRio.Domain.Shared.Data;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Sky.WelleRio.Domain.RatingScales;
 
-public class Score : Sky.NetCore.Model.ValueObject
+public class Score : Sky.NetCore.Model.ValueObject, IComparable
 {
     #region Properties
     
@@ -110,6 +109,11 @@ public class Score : Sky.NetCore.Model.ValueObject
     {
         return Value.ToString();
     }
+
+    /// <summary>
+    /// Orders by the numeric value, so a score can be an equality component of another value.
+    /// </summary>
+    public int CompareTo(object obj) => obj is Score other ? Value.CompareTo(other.Value) : 1;
 
     #endregion
 }

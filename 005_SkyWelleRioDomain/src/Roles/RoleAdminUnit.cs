@@ -18,6 +18,8 @@ namespace Sky.WelleRio.Domain.Roles
         public Id RoleId { get; private set; }
         public Id PropertyId { get; private set; }
         public Id AdminUnitId { get; private set; }
+        public virtual RoleProperty RoleProperty { get; private set; } = null!;
+        public virtual AdminUnits.AdminUnit AdminUnit { get; private set; } = null!;
 
         public static Error AdminUnitMustHaveNoDecendants(Id adminUnitId)
         {

@@ -1,4 +1,5 @@
 using CSharpFunctionalExtensions;
+using Entity = Sky.NetCore.Model.Entity;
 using Sky.WelleRio.Domain.Users;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;

@@ -1,4 +1,5 @@
 using CSharpFunctionalExtensions;
+using ValueObject = Sky.NetCore.Model.ValueObject;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.ValueObjects;

@@ -1,4 +1,5 @@
 using CSharpFunctionalExtensions;
+using Entity = Sky.NetCore.Model.Entity;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.ValueObjects;
@@ -26,6 +27,8 @@ public class UserRole : Entity
     }
 
     public Id UserId { get; private set; }
+    public virtual Roles.RoleProperty RoleProperty { get; private set; } = null!;
+    public virtual User User { get; private set; } = null!;
 
     public Id RoleId { get; private set; }
 

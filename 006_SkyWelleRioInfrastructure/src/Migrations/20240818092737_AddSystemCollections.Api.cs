@@ -122,7 +122,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     table.ForeignKey(
                         name: "FK_SystemCollectionGrades_Grade",
                         columns: x => new { x.PropertyId, x.GradeId },
-                        principalTable: "IX_Grade",
+                        principalTable: "Grades",
                         principalColumns: new[] { "PropertyId", "GradeId" },
                         onDelete: ReferentialAction.Restrict);
                 });
@@ -150,7 +150,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     table.ForeignKey(
                         name: "FK_SystemCollectionPositions_Position",
                         columns: x => new { x.PropertyId, x.PositionId },
-                        principalTable: "IX_Position",
+                        principalTable: "Positions",
                         principalColumns: new[] { "PropertyId", "PositionId" },
                         onDelete: ReferentialAction.Restrict);
                 });

@@ -15,7 +15,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
     /// </summary>
     [DbContext(typeof(DravelixDomainContext))]
     [Migration("20241125103051_AddFirstSyncMissingFields")]
-    public class AddFirstSyncMissingFields : Migration
+    public partial class AddFirstSyncMissingFields : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {

@@ -1,11 +1,14 @@
 using System;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Sky.WelleRio.Infrastructure.Migrations;
 
 /// <inheritdoc />
+[DbContext(typeof(DravelixDomainContext))]
+[Migration("20241030125534_AddInterfacesStructure")]
 public partial class AddInterfacesStructure : Migration
 {
     /// <inheritdoc />

@@ -9,8 +9,6 @@ using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 namespace Sky.WelleRio.Infrastructure.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DravelixDomainContext))]
-    [Migration("20240818092737_AddSystemCollections")]
     public partial class AddSystemCollections : Migration
     {
         protected override void BuildTargetModel(ModelBuilder modelBuilder)

@@ -4,7 +4,6 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using Sky.WelleRio.Infrastructure;
-using Sky.WelleRio.Infrastructure.Persistence;
 
 #nullable disable
 

@@ -1,5 +1,6 @@
 using System;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Sky.NetCore.Model.ValueObjects;
 
@@ -8,6 +9,8 @@ using Sky.NetCore.Model.ValueObjects;
 namespace Sky.WelleRio.Infrastructure.Migrations
 {
     /// <inheritdoc />
+    [DbContext(typeof(DravelixDomainContext))]
+    [Migration("20240901064524_AppraisalStructure")]
     public partial class AppraisalStructure : Migration
     {
         /// <inheritdoc />

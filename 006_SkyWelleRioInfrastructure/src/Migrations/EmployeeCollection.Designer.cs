@@ -4,14 +4,11 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
-using Sky.NetCore.Model.EntityCore;
 
 #nullable disable
 
 namespace Sky.WelleRio.Infrastructure.Migrations
 {
-    [DbContext(typeof(DravelixDomainContext))]
-    [Migration("20241123125534_EmployeeCollection")]
     partial class EmployeeCollection
     {
         /// <inheritdoc />

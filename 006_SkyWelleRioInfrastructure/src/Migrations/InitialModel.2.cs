@@ -4,6 +4,8 @@ namespace Sky.WelleRio.Infrastructure.Migrations
     using Microsoft.EntityFrameworkCore.Migrations;
     using Microsoft.EntityFrameworkCore;
 
+    [DbContext(typeof(DravelixDomainContext))]
+    [Migration("20240521130823_InitialModel")]
     public partial class InitialModel : Migration
     {
         /// <summary>

@@ -9,8 +9,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Sky.WelleRio.Infrastructure.Migrations
 {
-    [DbContext(typeof(DravelixDomainContext))]
-    [Migration("20241203111409_RenameAppriaserRulesRelations")]
     public partial class RenameAppriaserRulesRelations : Migration
     {
         protected override void BuildTargetModel(ModelBuilder modelBuilder)

@@ -5,14 +5,11 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Sky.WelleRio.Infrastructure.Migrations;
 
-[Microsoft.EntityFrameworkCore.Infrastructure.DbContext(typeof(Sky.WelleRio.Infrastructure.Data.DravelixDomainContext))]
-[Migration("20240829111655_RenameCollectionLinkToCollectionItemTables")]
 public partial class RenameCollectionLinkToCollectionItemTables : Migration
 {
     /// <inheritdoc />
     protected override void Up(MigrationBuilder migrationBuilder)
     {
-        // Only Up is shown, so this migration defines no step that removes this table.
         migrationBuilder.CreateTable(
             name: "GradeCollectionItems",
             columns: table => new
@@ -43,5 +40,50 @@ public partial class RenameCollectionLinkToCollectionItemTables : Migration
                     principalColumns: new[] { "PropertyId", "GradeId" },
                     onDelete: ReferentialAction.NoAction);
             });
+
+        migrationBuilder.CreateTable(
+            name: "PositionCollectionItems",
+            columns: table => new
+            {
+                PropertyId = table.Column<int>(type: "int", nullable: false),
+                CollectionId = table.Column<int>(type: "int", nullable: false),
+                PositionId = table.Column<int>(type: "int", nullable: false)
+            },
+            constraints: table =>
+            {
+                table.PrimaryKey("PK_PositionCollectionItems", x => new { x.PropertyId, x.CollectionId, x.PositionId });
+                table.ForeignKey(
+                    name: "FK_PositionCollectionItems_PositionCollections",
+                    columns: x => new { x.PropertyId, x.CollectionId },
+                    principalTable: "PositionCollections",
+                    principalColumns: new[] { "PropertyId", "CollectionId" },
+                    onDelete: ReferentialAction.Cascade);
+                table.ForeignKey(
+                    name: "FK_PositionCollectionItems_Positions",
+                    columns: x => new { x.PropertyId, x.PositionId },
+                    principalTable: "Positions",
+                    principalColumns: new[] { "PropertyId", "PositionId" });
+            });
+
+        migrationBuilder.CreateIndex(
+            name: "IX_Grade",
+            table: "GradeCollectionItems",
+            columns: new[] { "PropertyId", "GradeId" });
+
+        migrationBuilder.CreateIndex(
+            name: "IX_Position",
+            table: "PositionCollectionItems",
+            columns: new[] { "PropertyId", "PositionId" });
+
+        // The rows move over before the link tables are dropped.
+        migrationBuilder.Sql("INSERT INTO GradeCollectionItems (PropertyId, CollectionId, GradeId) SELECT PropertyId, CollectionId, GradeId FROM GradeCollectionLinks");
+
+        migrationBuilder.Sql("INSERT INTO PositionCollectionItems (PropertyId, CollectionId, PositionId) SELECT PropertyId, CollectionId, PositionId FROM PositionCollectionLinks");
+
+        migrationBuilder.DropTable(
+            name: "GradeCollectionLinks");
+
+        migrationBuilder.DropTable(
+            name: "PositionCollectionLinks");
     }
 }

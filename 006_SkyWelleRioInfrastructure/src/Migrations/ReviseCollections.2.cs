@@ -1,10 +1,13 @@
 using System;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Sky.WelleRio.Infrastructure.Migrations
 {
     /// <inheritdoc />
+    [DbContext(typeof(DravelixDomainContext))]
+    [Migration("20240827131304_ReviseCollections")]
     public partial class ReviseCollections : Migration
     {
         /// <inheritdoc />

@@ -8,6 +8,150 @@ namespace Sky.WelleRio.Infrastructure.Migrations
     public partial class ReviseCollections : Migration
     {
         /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropForeignKey(
+                name: "FK_CompetencyRules_GradeSystemCollections",
+                table: "CompetencyRules");
+
+            migrationBuilder.DropForeignKey(
+                name: "FK_CompetencyRules_PositionSystemCollections",
+                table: "CompetencyRules");
+
+            migrationBuilder.DropTable(
+                name: "SystemCollectionGrades");
+
+            migrationBuilder.DropTable(
+                name: "SystemCollectionPositions");
+
+            migrationBuilder.DropTable(
+                name: "SystemCollections");
+
+            migrationBuilder.DropTable(
+                name: "SystemCollectionTypes");
+
+            migrationBuilder.RenameIndex(
+                name: "IX_PositionSystemCollection",
+                table: "CompetencyRules",
+                newName: "IX_PositionCollection");
+
+            migrationBuilder.RenameIndex(
+                name: "IX_GradeSystemCollection",
+                table: "CompetencyRules",
+                newName: "IX_GradeCollection");
+
+            migrationBuilder.CreateTable(
+                name: "GradeCollections",
+                columns: table => new
+                {
+                    PropertyId = table.Column<int>(type: "int", nullable: false),
+                    CollectionId = table.Column<int>(type: "int", nullable: false),
+                    CollectionName = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: false),
+                    CollectionNameAlternate = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_GradeCollections", x => new { x.PropertyId, x.CollectionId });
+                    table.ForeignKey(
+                        name: "FK_GradeCollections_Properties",
+                        column: x => x.PropertyId,
+                        principalTable: "Properties",
+                        principalColumn: "PropertyId");
+                });
+
+            migrationBuilder.CreateTable(
+                name: "PositionCollections",
+                columns: table => new
+                {
+                    PropertyId = table.Column<int>(type: "int", nullable: false),
+                    CollectionId = table.Column<int>(type: "int", nullable: false),
+                    CollectionName = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: false),
+                    CollectionNameAlternate = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_PositionCollections", x => new { x.PropertyId, x.CollectionId });
+                    table.ForeignKey(
+                        name: "FK_PositionCollections_Properties",
+                        column: x => x.PropertyId,
+                        principalTable: "Properties",
+                        principalColumn: "PropertyId");
+                });
+
+            migrationBuilder.CreateTable(
+                name: "GradeCollectionLinks",
+                columns: table => new
+                {
+                    PropertyId = table.Column<int>(type: "int", nullable: false),
+                    CollectionId = table.Column<int>(type: "int", nullable: false),
+                    GradeId = table.Column<int>(type: "int", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_GradeCollectionLinks", x => new { x.PropertyId, x.CollectionId, x.GradeId });
+                    table.ForeignKey(
+                        name: "FK_GradeCollectionLinks_GradeCollections",
+                        columns: x => new { x.PropertyId, x.CollectionId },
+                        principalTable: "GradeCollections",
+                        principalColumns: new[] { "PropertyId", "CollectionId" },
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_GradeCollectionLinks_Grades",
+                        columns: x => new { x.PropertyId, x.GradeId },
+                        principalTable: "Grades",
+                        principalColumns: new[] { "PropertyId", "GradeId" });
+                });
+
+            migrationBuilder.CreateTable(
+                name: "PositionCollectionLinks",
+                columns: table => new
+                {
+                    PropertyId = table.Column<int>(type: "int", nullable: false),
+                    CollectionId = table.Column<int>(type: "int", nullable: false),
+                    PositionId = table.Column<int>(type: "int", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_PositionCollectionLinks", x => new { x.PropertyId, x.CollectionId, x.PositionId });
+                    table.ForeignKey(
+                        name: "FK_PositionCollectionLinks_PositionCollections",
+                        columns: x => new { x.PropertyId, x.CollectionId },
+                        principalTable: "PositionCollections",
+                        principalColumns: new[] { "PropertyId", "CollectionId" },
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_PositionCollectionLinks_Positions",
+                        columns: x => new { x.PropertyId, x.PositionId },
+                        principalTable: "Positions",
+                        principalColumns: new[] { "PropertyId", "PositionId" });
+                });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_Grade",
+                table: "GradeCollectionLinks",
+                columns: new[] { "PropertyId", "GradeId" });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_Position",
+                table: "PositionCollectionLinks",
+                columns: new[] { "PropertyId", "PositionId" });
+
+            migrationBuilder.AddForeignKey(
+                name: "FK_CompetencyRules_GradeCollections",
+                table: "CompetencyRules",
+                columns: new[] { "PropertyId", "GradeCollectionId" },
+                principalTable: "GradeCollections",
+                principalColumns: new[] { "PropertyId", "CollectionId" });
+
+            migrationBuilder.AddForeignKey(
+                name: "FK_CompetencyRules_PositionCollections",
+                table: "CompetencyRules",
+                columns: new[] { "PropertyId", "PositionCollectionId" },
+                principalTable: "PositionCollections",
+                principalColumns: new[] { "PropertyId", "CollectionId" });
+        }
+
+        /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {
             // The rule keys must go before the collection tables they point at, or dropping those
@@ -105,7 +249,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     table.ForeignKey(
                         name: "FK_SystemCollectionGrades_GradeSystems_GradeId",
                         column: x => x.GradeId,
-                        principalTable: "GradeSystems",
+                        principalTable: "Grades",
                         principalColumn: "GradeId",
                         onDelete: ReferentialAction.Restrict);
                     table.ForeignKey(
@@ -129,13 +273,13 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     // As with grades, PropertyId alone is the key, so there is at most one
                     // position row per property.
                     table.PrimaryKey("PK_SystemCollectionPositions", x => x.PropertyId);
-                    // The principal column name must match the PositionSystems column exactly as
+                    // The principal column name must match the Positions column exactly as
                     // written, or the key cannot be created.
                     table.ForeignKey(
                         name: "FK_SystemCollectionPositions_PositionSystems_PositionId",
                         column: x => x.PositionId,
-                        principalTable: "PositionSystems",
-                        principalColumn: "PostionId",
+                        principalTable: "Positions",
+                        principalColumn: "PositionId",
                         onDelete: ReferentialAction.Restrict);
                     table.ForeignKey(
                         name: "FK_SystemCollectionPositions_SystemCollections_CollectionId",

@@ -10,8 +10,6 @@ using Sky.WelleRio.Infrastructure;
 
 namespace Sky.WelleRio.Infrastructure.Migrations
 {
-    [DbContext(typeof(DravelixDomainContext))]
-    [Migration("20240701101538_ReviseIndicatorStructure")]
     partial class ReviseIndicatorStructure
     {
         /// <inheritdoc />

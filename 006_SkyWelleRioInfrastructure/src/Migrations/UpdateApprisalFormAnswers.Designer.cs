@@ -20,7 +20,6 @@ using Sky.WelleRio.Domain.Questions;
 using Sky.WelleRio.Domain.RatingScales;
 using Sky.WelleRio.Domain.Roles;
 using Sky.WelleRio.Domain.Users;
-using Sky.WelleRio.Infrastructure.DatabaseContexts;
 using Sky.NetCore.Model.ValueObjects;
 
 #nullable disable

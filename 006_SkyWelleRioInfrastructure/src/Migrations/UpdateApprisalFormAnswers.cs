@@ -1,6 +1,5 @@
 using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore.Infrastructure;
-using Sky.WelleRio.Infrastructure.DatabaseContexts;
 using Sky.NetCore.Database;
 
 #nullable disable

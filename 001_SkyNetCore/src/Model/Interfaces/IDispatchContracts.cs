@@ -21,6 +21,6 @@ public interface IBatchCommand<TResult> : ICommand<TResult>
 }
 
 /// <summary>Marker for the root of an aggregate, the unit that repositories store.</summary>
-public interface IAggregateRoot
+public interface IAggregateRoot : IEntity
 {
 }

@@ -12,7 +12,7 @@ namespace Sky.NetCore.Model.ValueObjects;
 /// Positive integer identifier; zero and negatives are refused.
 /// </summary>
 [Owned]
-public class Id : ValueObject {
+public class Id : ValueObject, IComparable, IComparable<Id> {
     public int Value { get; private set; }
     private Id(int value) {
         Value = value;
@@ -64,6 +64,13 @@ public class Id : ValueObject {
     protected override IEnumerable<IComparable> GetEqualityComponents() {
         yield return Value;
     }
+
+    /// <summary>
+    /// Orders by Value; a null Id sorts first.
+    /// </summary>
+    public int CompareTo(Id other) => other == null ? 1 : Value.CompareTo(other.Value);
+
+    public int CompareTo(object obj) => CompareTo(obj as Id);
 
     public override string ToString() => Value.ToString();
 }

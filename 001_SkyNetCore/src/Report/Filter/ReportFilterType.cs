@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Resources;
-using Sky.NetCore.Exception.Resources;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.ValueObjects;
 

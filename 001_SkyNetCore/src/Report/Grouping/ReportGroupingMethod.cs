@@ -1,5 +1,4 @@
 using System.Resources;
-using Sky.NetCore.Exception.Resources;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.ValueObjects;
 

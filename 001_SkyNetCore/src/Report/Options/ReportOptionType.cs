@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Resources;
-using Sky.NetCore.Exception.Resources;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.ValueObjects;
 

@@ -1,7 +1,6 @@
 using FluentValidation;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Model.ValueObjects;
-using Sky.NetCore.Web.Validators;
 
 namespace Sky.WelleRio.Application.AdminUnits.Contracts
 {

@@ -1,6 +1,5 @@
 using FluentValidation;
 using Sky.WelleRio.Application.Employees.Contracts;
-using Sky.NetCore.Web.Validators;
 
 namespace Sky.WelleRio.Application.AdminUnits.Contracts
 {

@@ -5,18 +5,15 @@ using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.AdminUnits;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Properties;
-using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Web.Exceptions.Dispatcher;
 using System.Collections.Generic;
 namespace Sky.WelleRio.Application.AdminUnits.Queries;
 /// <summary>
-/// Query for the list of admin units within one property, with head details and counts. Here
-/// Handler has repositories but no Handle method.
+/// Query for the list of admin units within one property, with head details and counts.
 /// </summary>
 public static class GetAdminUnits
 {
@@ -92,9 +89,78 @@ public static class GetAdminUnits
             _getClusterPreferences = getClusterPreferences;
             _propertyReadRepo = propertyReadRepo;
         }
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            // A failed preferences lookup is passed back as the error, and no unit is read.
+            var preferences = _getClusterPreferences.GetData();
+            if (preferences.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(preferences.Error);
+
+            // Alternate names are used only when both the request and the cluster preferences
+            // allow it; a blank alternate falls back to the primary name.
+            bool isUseAlternateNames = query.DisplayAlternateNames && preferences.Value.UseAlternateNames;
+
+            var units = _adminUnitReadRepo
+                .GetAll()
+                .Where(unit => unit.PropertyId == query.PropertyId && (!query.IsActive.HasValue || unit.IsActive == query.IsActive))
+                .ToList();
+
+            // Every unit of the property takes part in the counts, whatever its active state, so a
+            // unit's counts do not change with the filter.
+            var allUnits = _adminUnitReadRepo
+                .GetAll()
+                .Where(unit => unit.PropertyId == query.PropertyId)
+                .Select(unit => new EmployeeDTO { propertyId = unit.PropertyId, adminUnitId = unit.AdminUnitId, NestedSet = unit.NestedSet })
+                .ToList();
+
+            var employeesPerUnit = _employeeReadRepo
+                .GetAll()
+                .Where(employee => employee.PropertyId == query.PropertyId && employee.AdminUnitId != null)
+                .Select(employee => employee.AdminUnitId)
+                .ToList()
+                .GroupBy(adminUnitId => (int)adminUnitId)
+                .ToDictionary(g => g.Key, g => g.Count());
+
+            // The head may be an employee of another property, so heads are matched on both the
+            // head property and the employee number.
+            var headNumbers = units.Where(unit => unit.AdminUnitHeadNumber != null).Select(unit => unit.AdminUnitHeadNumber).Distinct().ToList();
+            var heads = _employeeReadRepo.GetAll().Where(employee => headNumbers.Contains(employee.EmployeeNumber)).ToList();
+            var properties = _propertyReadRepo.GetAll().ToList();
+
+            var data = units.Select(unit =>
+            {
+                // A unit's subtree is the unit itself plus every unit its nested set contains, so
+                // the counts cover all levels below it.
+                var subtree = allUnits
+                    .Where(other => (int)other.adminUnitId == (int)unit.AdminUnitId
+                        || (unit.NestedSet != null && other.NestedSet != null && unit.NestedSet.Contains(other.NestedSet)))
+                    .ToList();
+                var headProperty = unit.AdminUnitHeadPropertyId == null ? null : properties.FirstOrDefault(p => (int)p.PropertyId == (int)unit.AdminUnitHeadPropertyId);
+                var head = unit.AdminUnitHeadPropertyId == null ? null : heads.FirstOrDefault(e => (int)e.PropertyId == (int)unit.AdminUnitHeadPropertyId && e.EmployeeNumber == unit.AdminUnitHeadNumber);
+                return new Data
+                {
+                    AdminUnitId = unit.AdminUnitId,
+                    ParentAdminUnitId = unit.ParentAdminUnitId,
+                    AdminUnitName = (isUseAlternateNames && !string.IsNullOrWhiteSpace(unit.AdminUnitNameAlternate)) ? unit.AdminUnitNameAlternate : unit.AdminUnitName,
+                    AdminUnitHeadPropertyName = headProperty == null ? null : (isUseAlternateNames && !string.IsNullOrWhiteSpace(headProperty.PropertyNameAlternate)) ? headProperty.PropertyNameAlternate : headProperty.PropertyName,
+                    AdminUnitHeadPropertySymbol = headProperty?.PropertySymbol,
+                    AdminUnitHeadEmployeeNumber = unit.AdminUnitHeadNumber,
+                    AdminUnitHeadEmployeeName = head == null ? null : (isUseAlternateNames && !string.IsNullOrWhiteSpace(head.EmployeeShortNameAlternate)) ? head.EmployeeShortNameAlternate : head.EmployeeShortName,
+                    IsActive = unit.IsActive,
+                    UnitsCount = subtree.Count - 1,
+                    EmployeesCount = subtree.Sum(other => employeesPerUnit.TryGetValue((int)other.adminUnitId, out var count) ? count : 0)
+                };
+            })
+            .OrderBy(unit => unit.AdminUnitName)
+            .ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(data);
+        }
         /// <summary>
-        /// This is a private projection holding integer property and unit ids with a NestedSet.
-        /// Handler does not use it anywhere.
+        /// This is a private projection holding integer property and unit ids with a NestedSet,
+        /// from which Handle counts the units and employees under each unit.
         /// </summary>
         private class EmployeeDTO
         {

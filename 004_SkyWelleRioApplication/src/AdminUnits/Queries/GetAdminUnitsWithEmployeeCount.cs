@@ -4,21 +4,17 @@ using Newtonsoft.Json;
 using NinjaNye.SearchExtensions;
 using Sky.WelleRio.Application.AdminUnits.Contracts;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.Core.Attributes;
 using Sky.WelleRio.Application.Employees.Contracts;
 using Sky.WelleRio.Domain.AdminUnits;
-using Sky.WelleRio.Domain.AdminUnits.Specifications;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Employees;
-using Sky.WelleRio.Resources.Localization;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Extensions;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
-using Sky.NetCore.Predicates;
 using Sky.NetCore.Repository.Interfaces;
 using System.Collections.Generic;
+using EmployeeState = Sky.WelleRio.Application.Employees.Contracts.EmployeeState;
 
 namespace Sky.WelleRio.Application.AdminUnits.Queries
 {

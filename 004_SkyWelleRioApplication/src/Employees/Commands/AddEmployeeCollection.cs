@@ -1,8 +1,6 @@
 using CSharpFunctionalExtensions;
 using FluentValidation;
 using MediatR;
-using Sky.WelleRio.Application.Constants;
-using Sky.WelleRio.Application.General;
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Positions;
@@ -19,7 +17,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Sky.WelleRio.Application.Localization;
 
 namespace Sky.WelleRio.Application.Employees.Commands
 {

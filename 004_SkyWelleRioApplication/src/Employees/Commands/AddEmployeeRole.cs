@@ -4,7 +4,6 @@ using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Domain.Roles;
 using Sky.WelleRio.Domain.Roles.Specifications;
 using Sky.WelleRio.Resources;
-using Sky.WelleRio.Resources.Models;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;

@@ -18,7 +18,6 @@ using System.Data.Common;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Sky.WelleRio.Application.Localization;
 
 namespace Sky.WelleRio.Application.Employees.Commands
 {

@@ -1,20 +1,16 @@
 using CSharpFunctionalExtensions;
 using MediatR;
-using Sky.NetCore.Commands.Handler;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Repository.Specifications;
-using Sky.WelleRio.Application.AppraisalRules.Specifications;
 using Sky.WelleRio.Domain;
 using Sky.WelleRio.Domain.AppraisalRules;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Properties.Specifications;
-using Sky.WelleRio.Resources.Errors;
 
 namespace Sky.WelleRio.Application.Employees.Commands
 {

@@ -2,18 +2,13 @@ using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Extensions;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Web.Sky.BadRequest;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.Employees.Specifications;
-using Sky.WelleRio.Domain.Locations;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Properties.Specifications;
-using Sky.WelleRio.Resources.Errors;
-using Sky.WelleRio.Application.Properties.Properties.Commands;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Positions;
 

@@ -2,7 +2,6 @@ using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.Employees;
-using Sky.WelleRio.Domain.Employees.Expressions;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Domain.Roles;

@@ -1,4 +1,3 @@
-using Sky.NetCore.Model.Helpers;
 using FluentValidation;
 using Sky.NetCore.Model.ValueObjects;
 

@@ -1,7 +1,5 @@
 using FluentValidation;
 using Sky.NetCore.Model.ValueObjects;
-using Sky.NetCore.Web.Data.Filters;
-using Sky.NetCore.Model.Helpers;
 
 namespace Sky.WelleRio.Application.Employees.Contracts
 {

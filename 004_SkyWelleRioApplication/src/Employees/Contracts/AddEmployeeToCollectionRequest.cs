@@ -1,5 +1,4 @@
 using FluentValidation;
-using Sky.NetCore.Model.Helpers;
 
 namespace Sky.WelleRio.Application.Employees.Contracts
 {

@@ -1,7 +1,6 @@
 namespace Sky.WelleRio.Application.Employees.Contracts;
 using FluentValidation;
 using Microsoft.Extensions.Localization;
-using Sky.WelleRio.Resources.Locales;
 using Sky.NetCore.Web.Data;
 
 public class UpdateEmployeeRoleRequest

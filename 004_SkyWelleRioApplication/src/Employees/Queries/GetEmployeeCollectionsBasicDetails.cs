@@ -6,15 +6,11 @@ using Sky.WelleRio.Domain.Clusters;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Domain.Properties;
-using Sky.WelleRio.Resources.Employees;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Localization.Interfaces;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
-using Sky.NetCore.Repository.Expressions;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Repository.Specifications;
 
 namespace Sky.WelleRio.Application.Employees.Queries
 {

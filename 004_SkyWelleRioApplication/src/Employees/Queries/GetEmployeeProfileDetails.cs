@@ -14,13 +14,10 @@ using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.RatingScales;
 using Sky.WelleRio.Domain.Roles;
-using Sky.WelleRio.Resources.Employees;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Localization.Interfaces;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
-using Sky.NetCore.Repository.Expressions;
 using Sky.NetCore.Repository.Interfaces;
 using Appraisal = Sky.WelleRio.Domain.Appraisals.Appraisal;
 

@@ -8,7 +8,6 @@ using Sky.WelleRio.Domain.Users;
 using Sky.WelleRio.Domain.Users.Specifications;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Properties.Specifications;
-using Sky.WelleRio.Translations;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;

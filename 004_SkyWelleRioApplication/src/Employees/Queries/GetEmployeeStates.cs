@@ -12,6 +12,7 @@ using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
+using EmployeeState = Sky.WelleRio.Domain.Employees.EmployeeState;
 
 namespace Sky.WelleRio.Application.Employees.Queries
 {

@@ -7,17 +7,12 @@ using Sky.NetCore.Model.Interfaces;
 using CSharpFunctionalExtensions;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Repository.Extensions;
 using Sky.WelleRio.Application.Employees.Contracts;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.WelleRio.Domain.Employees;
-using Sky.WelleRio.Domain.Employees.Repository.Conditions;
 using Sky.WelleRio.Domain.Positions;
-using Sky.WelleRio.Domain.Positions.Repository.Includes;
-using Sky.WelleRio.Domain.Positions.Repository.Conditions;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.NetCore.Web.Hateoas;
 
 namespace Sky.WelleRio.Application.Employees.Queries
 {

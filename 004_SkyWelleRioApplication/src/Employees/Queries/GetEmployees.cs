@@ -10,7 +10,6 @@ using Sky.WelleRio.Domain.Roles;
 using Sky.WelleRio.Domain.Users;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Locale;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;

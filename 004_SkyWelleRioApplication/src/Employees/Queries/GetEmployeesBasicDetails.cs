@@ -6,7 +6,6 @@ using Sky.WelleRio.Application.Employees.Contracts;
 using Sky.WelleRio.Domain.Employees;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Locale;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;

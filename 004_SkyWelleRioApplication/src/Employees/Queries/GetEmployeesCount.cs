@@ -4,13 +4,10 @@ using Sky.WelleRio.Application.Employees.Contracts;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Roles;
 using Sky.WelleRio.Domain.Users;
-using Sky.WelleRio.Resources.Employees;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Localization.Interfaces;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
-using Sky.NetCore.Repository.Expressions;
 using Sky.NetCore.Repository.Interfaces;
 using Sky.WelleRio.Domain.Properties;
 

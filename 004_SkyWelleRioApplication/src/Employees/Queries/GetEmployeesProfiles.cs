@@ -11,14 +11,8 @@ using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.NetCore.Web.Hateoas;
-using Sky.WelleRio.Domain.Employees.Repository.Conditions;
 using Sky.NetCore.Model;
-using Sky.WelleRio.Domain.Employees.Repository.Selects;
-using Sky.WelleRio.Domain.Employees.Repository.Includes;
-using Sky.NetCore.Repository.Extensions;
 using Sky.WelleRio.Resources;
-using Sky.WelleRio.Domain.Employees.Repository.Orders;
 
 
 namespace Sky.WelleRio.Application.Employees.Queries

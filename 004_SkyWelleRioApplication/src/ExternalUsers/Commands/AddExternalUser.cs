@@ -1,3 +1,13 @@
+using CSharpFunctionalExtensions;
+using MediatR;
+using Sky.WelleRio.Application.Clusters.Queries.Common;
+using Sky.WelleRio.Domain.Users;
+using Sky.NetCore.Dispatcher;
+using Sky.NetCore.Exception;
+using Sky.NetCore.Model.Interfaces;
+using Sky.NetCore.Model.ValueObjects;
+using Sky.NetCore.Repository.Interfaces;
+
 namespace Sky.WelleRio.Application.ExternalUsers.Commands
 {
     /// <summary>
@@ -46,6 +56,43 @@ namespace Sky.WelleRio.Application.ExternalUsers.Commands
                 _getClusterPreferences = getClusterPreferences;
 
             }
+
+            public Task<Result<int, Error>> Handle(CommandEnvelope<Command, Result<int, Error>> request, CancellationToken cancellationToken)
+            {
+                var command = request.Command;
+
+                // The new user belongs to the cluster of the cluster preferences; if they cannot be
+                // read, nothing is added.
+                var clusterPreferences = _getClusterPreferences.GetData();
+                if (clusterPreferences.IsFailure)
+                    return Task.FromResult<Result<int, Error>>(clusterPreferences.Error);
+
+                var canHandle = CanHandle(command);
+                if (canHandle.IsFailure)
+                    return Task.FromResult<Result<int, Error>>(canHandle.Error);
+
+                // The photo is uploaded only after every check has passed; no photo gives a null
+                // key.
+                string photoKey = null;
+                if (command.Photo != null)
+                {
+                    var photo = command.Photo.AddPhoto("User");
+                    if (photo.IsFailure)
+                        return Task.FromResult<Result<int, Error>>(photo.Error);
+                    photoKey = photo.Value;
+                }
+
+                var userId = _userRepo.GetNextId(u => u.UserId);
+                var user = User.Factory.Create(clusterPreferences.Value.ClusterId, userId, UserType.ExternalUser, command.UserInfo, command.LoginId, command.UserScopeId, photoKey);
+                if (user.IsFailure)
+                    return Task.FromResult<Result<int, Error>>(user.Error);
+
+                // The user is only handed to the repository; this handler does not save.
+                _userRepo.Add(user.Value);
+
+                return Task.FromResult<Result<int, Error>>((int)userId);
+            }
+
             /// <summary>
             /// Returns true only when the caller is an admin and no existing user shares the new
             /// user's name, login, e-mail or mobile number.

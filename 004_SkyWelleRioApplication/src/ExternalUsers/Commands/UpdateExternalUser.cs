@@ -1,15 +1,14 @@
 using CSharpFunctionalExtensions;
+using MediatR;
 using Microsoft.Extensions.Localization;
 using Newtonsoft.Json;
 using Sky.WelleRio.Domain.Users;
 using Sky.WelleRio.Domain.Users.Specifications;
-using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Web.Helpers;
 using System;
 using System.Linq;
 using System.Net.Http;
@@ -62,7 +61,7 @@ namespace Sky.WelleRio.Application.ExternalUsers.Commands
             }
         }
 
-        public sealed class Handler : ICommandHandler<Command, Result<bool, Error>>
+        public sealed class Handler : IRequestHandler<CommandEnvelope<Command, Result<bool, Error>>, Result<bool, Error>>
         {
             private readonly IRepository<User> _userRepo;
             private readonly IReadOnlyRepository<User> _userReadRepo;

@@ -1,12 +1,8 @@
 using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Domain.Roles.Specifications;
-using Sky.WelleRio.Domain.Scopes.Specifications;
 using Sky.WelleRio.Domain.Users.Specifications;
 using Sky.WelleRio.Domain.Users;
-using Sky.WelleRio.Resources.Common;
-using Sky.WelleRio.Translations;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;

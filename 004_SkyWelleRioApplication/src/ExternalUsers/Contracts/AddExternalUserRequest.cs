@@ -1,7 +1,6 @@
 using System;
 using FluentValidation;
 using Sky.NetCore.Model.ValueObjects;
-using Sky.NetCore.Utilities;
 
 namespace Sky.WelleRio.Application.ExternalUsers.Contracts
 {

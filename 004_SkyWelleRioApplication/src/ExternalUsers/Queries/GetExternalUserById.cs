@@ -1,3 +1,12 @@
+using CSharpFunctionalExtensions;
+using MediatR;
+using Sky.WelleRio.Domain.Users;
+using Sky.NetCore.Dispatcher;
+using Sky.NetCore.Exception;
+using Sky.NetCore.Model.Interfaces;
+using Sky.NetCore.Model.ValueObjects;
+using Sky.NetCore.Providers;
+using Sky.NetCore.Repository.Interfaces;
 using Sky.WelleRio.Application.ExternalUsers.Contracts;
 
 namespace Sky.WelleRio.Application.ExternalUsers.Queries

@@ -1,3 +1,14 @@
+using CSharpFunctionalExtensions;
+using MediatR;
+using Sky.WelleRio.Application.Clusters.Queries.Common;
+using Sky.WelleRio.Domain.Properties;
+using Sky.WelleRio.Domain.Roles;
+using Sky.WelleRio.Domain.Users;
+using Sky.NetCore.Dispatcher;
+using Sky.NetCore.Exception;
+using Sky.NetCore.Model.Interfaces;
+using Sky.NetCore.Model.ValueObjects;
+using Sky.NetCore.Repository.Interfaces;
 using Sky.WelleRio.Application.ExternalUsers.Contracts;
 
 namespace Sky.WelleRio.Application.ExternalUsers.Queries
@@ -68,6 +79,55 @@ namespace Sky.WelleRio.Application.ExternalUsers.Queries
                 _userRoleReadRepo = userRoleReadRepo;
                 _getClusterPreferences = getClusterPreferences;
                 _propertyReadRepo = propertyReadRepo;
+            }
+
+            public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+            {
+                var query = request.Query;
+
+                var clusterPreferences = _getClusterPreferences.GetData();
+                if (clusterPreferences.IsFailure)
+                    return Task.FromResult<Result<List<Data>, Error>>(clusterPreferences.Error);
+
+                // Alternate names are used only when both the caller and the cluster preferences
+                // ask for them; a blank alternate falls back to the primary name.
+                var useAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+                var userRoles = _userRoleReadRepo.GetAll().Where(ur => ur.UserId == query.UserId).ToList();
+                var roles = _roleReadRepo.GetAll().ToList();
+                var properties = _propertyReadRepo.GetAll().ToList();
+
+                // A role whose end date has passed is still listed, marked as expired.
+                var today = DateOnly.FromDateTime(DateTime.Today);
+                var data = userRoles
+                    .GroupBy(ur => (int)ur.PropertyId)
+                    .Select(group =>
+                    {
+                        var property = properties.First(p => (int)p.PropertyId == group.Key);
+                        return new Data
+                        {
+                            RolePropertyId = property.PropertyId,
+                            RolePropertyName = useAlternateNames && !string.IsNullOrWhiteSpace(property.PropertyNameAlternate) ? property.PropertyNameAlternate : property.PropertyName,
+                            ExternalUserRoles = group.Select(ur =>
+                            {
+                                var role = roles.First(r => (int)r.RoleId == (int)ur.RoleId);
+                                return new RoleDTO
+                                {
+                                    RoleId = role.RoleId,
+                                    RoleName = useAlternateNames && !string.IsNullOrWhiteSpace(role.RoleNameAlternate) ? role.RoleNameAlternate : role.RoleName,
+                                    StartDate = ur.DatePeriod.StartDate,
+                                    EndDate = ur.DatePeriod.EndDate,
+                                    IsExpired = ur.DatePeriod.EndDate.HasValue && ur.DatePeriod.EndDate.Value < today
+                                };
+                            })
+                            .OrderBy(r => r.RoleName)
+                            .ToList()
+                        };
+                    })
+                    .OrderBy(d => d.RolePropertyName)
+                    .ToList();
+
+                return Task.FromResult<Result<List<Data>, Error>>(data);
             }
         }
     }

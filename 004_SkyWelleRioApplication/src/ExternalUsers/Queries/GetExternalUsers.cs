@@ -1,3 +1,13 @@
+using CSharpFunctionalExtensions;
+using MediatR;
+using Sky.WelleRio.Application.Clusters.Queries.Common;
+using Sky.WelleRio.Domain.Roles;
+using Sky.WelleRio.Domain.Users;
+using Sky.NetCore.Dispatcher;
+using Sky.NetCore.Exception;
+using Sky.NetCore.Model.Interfaces;
+using Sky.NetCore.Model.ValueObjects;
+using Sky.NetCore.Repository.Interfaces;
 using Sky.WelleRio.Application.ExternalUsers.Contracts;
 
 namespace Sky.WelleRio.Application.ExternalUsers.Queries
@@ -63,6 +73,36 @@ namespace Sky.WelleRio.Application.ExternalUsers.Queries
                 _roleReadRepo = roleReadRepo;
                 _userRoleReadRepo = userRoleReadRepo;
                 _getClusterPreferences = getClusterPreferences;
+            }
+
+            public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+            {
+                // Only the users of the cluster in the cluster preferences are listed.
+                var clusterPreferences = _getClusterPreferences.GetData();
+                if (clusterPreferences.IsFailure)
+                    return Task.FromResult<Result<List<Data>, Error>>(clusterPreferences.Error);
+
+                var users = _userReadRepo.GetAll()
+                    .Where(u => u.ClusterId == clusterPreferences.Value.ClusterId && u.UserTypeId == UserType.ExternalUser)
+                    .ToList();
+                var userIds = users.Select(u => (int)u.UserId).ToList();
+                var userRoles = _userRoleReadRepo.GetAll().ToList().Where(ur => userIds.Contains(ur.UserId)).ToList();
+
+                // A property counts once however many roles the user holds there; every role
+                // assignment counts towards RolesCount.
+                var data = users.Select(u => new Data
+                {
+                    UserId = u.UserId,
+                    LoginId = u.LoginId,
+                    UserName = u.UserName,
+                    UserPhotoKey = u.PhotoKey,
+                    PropertiesCount = userRoles.Where(ur => (int)ur.UserId == (int)u.UserId).Select(ur => (int)ur.PropertyId).Distinct().Count(),
+                    RolesCount = userRoles.Count(ur => (int)ur.UserId == (int)u.UserId)
+                })
+                .OrderBy(u => u.UserName)
+                .ToList();
+
+                return Task.FromResult<Result<List<Data>, Error>>(data);
             }
         }
     }

@@ -6,7 +6,6 @@ using Sky.WelleRio.Domain.Grades;
 using Sky.WelleRio.Domain.Grades.Specifications;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Model.Constants;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;

@@ -1,7 +1,6 @@
 using CSharpFunctionalExtensions;
 using MediatR;
 using NinjaNye.SearchExtensions;
-using Sky.WelleRio.Application.Shared;
 using Sky.WelleRio.Domain.AppraisalRules.Specifications;
 using Sky.WelleRio.Domain.CompetencyRules.Specifications;
 using Sky.WelleRio.Domain.Grades.Specifications;
@@ -88,7 +87,7 @@ namespace Sky.WelleRio.Application.Grades.Commands
                 var command = request.Command;
 
                 // Check for existance of _gradeCollectionsReadRepo <command.CollectionId, command.PropertyId>
-                var gradeCollectionSpecification = new GradeCollectionByPropertypecification(command.PropertyId);
+                var gradeCollectionSpecification = new GradeCollectionByPropertySpecification(command.PropertyId);
                 // The lookup is limited to the requesting property, so a collection id that
                 // belongs to another property is reported as not found.
                 var _gradeCollections = _gradeCollectionsReadRepo.Find(gradeCollectionSpecification);

@@ -133,7 +133,7 @@ namespace Sky.WelleRio.Application.Grades.Commands
                 // Other collections of the same property; this collection is excluded so it may
                 // keep its own name and alternate.
                 var query = _gradeCollectionReadRepo
-                    .Find(new GradeCollectionByPropertypecification(command.PropertyId))
+                    .Find(new GradeCollectionByPropertySpecification(command.PropertyId))
                     .Where(x => x.CollectionId != command.CollectionId);
 
                 // Check CollectionName

@@ -1,5 +1,4 @@
 using FluentValidation;
-using Sky.NetCore.Extensions;
 using System.Collections.Generic;
 
 namespace Sky.WelleRio.Application.Grades.Contracts

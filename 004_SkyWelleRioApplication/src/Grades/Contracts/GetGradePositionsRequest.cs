@@ -1,5 +1,4 @@
 using FluentValidation;
-using Sky.NetCore.Extensions;
 using Sky.NetCore.Web.Data.LoadOptions;
 
 namespace Sky.WelleRio.Application.Grades.Contracts

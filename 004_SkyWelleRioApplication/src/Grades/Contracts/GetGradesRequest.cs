@@ -1,7 +1,6 @@
 using CSharpFunctionalExtensions;
 using FluentValidation;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Extensions;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Web.Data.LoadOptions;
 

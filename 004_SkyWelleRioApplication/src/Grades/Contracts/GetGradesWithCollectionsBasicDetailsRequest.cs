@@ -1,7 +1,6 @@
 using CSharpFunctionalExtensions;
 using FluentValidation;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Extensions;
 using Sky.NetCore.Model.ValueObjects;
 
 namespace Sky.WelleRio.Application.Grades.Contracts

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Sky.NetCore.Web.Converters;
 
 namespace Sky.WelleRio.Application.Grades.Contracts
 {

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Sky.NetCore.Model;
-using Sky.NetCore.Web.Converters;
 
 namespace Sky.WelleRio.Application.Grades.Contracts
 {

@@ -1,5 +1,4 @@
 using Sky.WelleRio.Domain.Grades;
-using Sky.WelleRio.Domain.Grades.Commands;
 using System.Collections.Generic;
 
 namespace Sky.WelleRio.Application.Grades.Contracts

@@ -2,12 +2,13 @@ using System.Linq.Expressions;
 using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.Grades.Contracts;
-using Sky.WelleRio.Application.Grades.Errors;
 using Sky.WelleRio.Domain.Grades;
 using Sky.NetCore.Dispatcher;
+using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using Grade = Sky.WelleRio.Domain.Grades.Grade;
 
 
 namespace Sky.WelleRio.Application.Grades.Queries;

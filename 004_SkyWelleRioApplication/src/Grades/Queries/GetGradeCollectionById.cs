@@ -1,16 +1,15 @@
 using CSharpFunctionalExtensions;
 using MediatR;
 using NinjaNye.SearchExtensions;
-using Sky.NetCore.Repository.Extensions;
-using Sky.WelleRio.Application.Applications.Enums;
 using Sky.WelleRio.Application.Grades.Contracts;
-using Sky.WelleRio.Application.Grades.Errors;
 using Sky.WelleRio.Domain.Grades;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
+using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using Grade = Sky.WelleRio.Domain.Grades.Grade;
 
 namespace Sky.WelleRio.Application.Grades.Queries;
 

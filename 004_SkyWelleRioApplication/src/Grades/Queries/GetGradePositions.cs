@@ -12,6 +12,8 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using Grade = Sky.WelleRio.Domain.Grades.Grade;
+using Position = Sky.WelleRio.Domain.Positions.Position;
 
 namespace Sky.WelleRio.Application.Grades.Queries;
 

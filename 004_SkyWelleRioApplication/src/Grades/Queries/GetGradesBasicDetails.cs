@@ -3,14 +3,13 @@ using MediatR;
 using NinjaNye.SearchExtensions;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.Grades.Contracts;
-using Sky.WelleRio.Application.Services;
 using Sky.WelleRio.Domain.Grades;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Exception.ExceptionKeys;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using Grade = Sky.WelleRio.Domain.Grades.Grade;
 
 namespace Sky.WelleRio.Application.Grades.Queries;
 /// <summary>

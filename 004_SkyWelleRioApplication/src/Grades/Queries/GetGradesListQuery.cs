@@ -10,6 +10,7 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using Grade = Sky.WelleRio.Domain.Grades.Grade;
 
 namespace Sky.WelleRio.Application.Grades.Queries;
 

@@ -2,7 +2,6 @@ using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.Grades.Contracts;
-using Sky.WelleRio.Application.Services;
 using Sky.WelleRio.Domain.Grades;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
@@ -10,6 +9,7 @@ using Sky.NetCore.Model;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using Grade = Sky.WelleRio.Domain.Grades.Grade;
 
 namespace Sky.WelleRio.Application.Grades.Queries;
 /// <summary>

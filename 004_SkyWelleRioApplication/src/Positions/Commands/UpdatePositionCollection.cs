@@ -7,7 +7,6 @@ using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Domain.Positions.Specifications;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.SystemCollections;
-using Sky.WelleRio.Resources.Bilingual;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;

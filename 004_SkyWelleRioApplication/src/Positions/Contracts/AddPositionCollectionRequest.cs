@@ -1,5 +1,4 @@
 using FluentValidation;
-using Sky.WelleRio.Domain.Resources;
 using Sky.NetCore.Model.ValueObjects;
 
 namespace Sky.WelleRio.Application.Positions.Contracts;

@@ -1,5 +1,4 @@
 using FluentValidation;
-using Sky.WelleRio.Domain.Resources;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Web.Data.LoadOptions;
 

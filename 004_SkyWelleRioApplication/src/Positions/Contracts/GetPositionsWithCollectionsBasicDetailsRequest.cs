@@ -1,4 +1,3 @@
-using Sky.WelleRio.Domain.Resources;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Web.Data.LoadOptions;
 using FluentValidation;

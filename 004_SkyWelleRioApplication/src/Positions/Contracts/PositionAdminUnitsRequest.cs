@@ -1,5 +1,4 @@
 using Sky.NetCore.Model.ValueObjects;
-using Sky.WelleRio.Domain.Resources;
 using FluentValidation;
 
 namespace Sky.WelleRio.Application.Positions.Contracts;

@@ -12,6 +12,7 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using PositionGrade = Sky.WelleRio.Domain.Positions.PositionGrade;
 
 namespace Sky.WelleRio.Application.Positions.Queries;
 

@@ -1,4 +1,3 @@
-using AutoMapper;
 using CSharpFunctionalExtensions;
 using FluentValidation;
 using MediatR;
@@ -6,10 +5,9 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Localization;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.Positions.Contracts;
-using Sky.WelleRio.Application.Validator;
 using Sky.WelleRio.Domain.Clusters;
 using Sky.WelleRio.Domain.Positions;
-using Sky.WelleRio.Resources.Lang;
+using Sky.WelleRio.Domain.Positions.Specifications;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
@@ -78,6 +76,44 @@ public static class GetPositionCollectionById
 			_positionCollectionReadRepo = positionCollectionReadRepo;
 			_positionReadRepo = positionReadRepo;
 			_getClusterPreferences = getClusterPreferences;
+		}
+
+		public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+		{
+			var query = request.Query;
+
+			var clusterPreferences = _getClusterPreferences.GetData();
+			if (clusterPreferences.IsFailure)
+				return Task.FromResult(Result.Failure<Data, Error>(clusterPreferences.Error));
+
+			var useAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+			var positionCollection = _positionCollectionReadRepo
+				.Find(new PositionCollectionPKSpecificationWithItems(query.PropertyId, query.CollectionId))
+				.TryFirst();
+
+			if (positionCollection.HasNoValue)
+				return Task.FromResult(Result.Failure<Data, Error>(Error.NotFound("PositionCollection", "PositionCollection", $"{query.PropertyId} - {query.CollectionId}")));
+
+			// Items whose position is missing from the property are dropped, as in
+			// GetEmployeeCollectionById.
+			var positionIds = positionCollection.Value.PositionCollectionItems.Select(item => item.PositionId).ToList();
+			var positions = _positionReadRepo.GetAll()
+				.Where(position => position.PropertyId == query.PropertyId && positionIds.Contains(position.PositionId))
+				.Select(position => new PositionBasicDetailsDTO
+				{
+					PositionId = position.PositionId,
+					PositionName = useAlternateNames && !string.IsNullOrWhiteSpace(position.PositionNameAlternate) ? position.PositionNameAlternate : position.PositionName
+				})
+				.OrderBy(p => p.PositionName)
+				.ToList();
+
+			return Task.FromResult(Result.Success<Data, Error>(new Data
+			{
+				CollectionName = positionCollection.Value.CollectionName,
+				CollectionNameAlternate = positionCollection.Value.CollectionNameAlternate,
+				Positions = positions
+			}));
 		}
 	}
 }

@@ -1,24 +1,20 @@
-using AutoMapper;
 using CSharpFunctionalExtensions;
 using FluentValidation;
 using MediatR;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Localization;
-using Sky.WelleRio.Application.Clusters.Commands.Common;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.Positions.Contracts;
-using Sky.WelleRio.Application.Validator;
 using Sky.WelleRio.Domain.Clusters;
 using Sky.WelleRio.Domain.Grades;
 using Sky.WelleRio.Domain.Positions;
-using Sky.WelleRio.Resources.Lang;
 using Sky.NetCore.Dispatcher;
-using Sky.NetCore.DomainService.Extensions;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using System.Linq.Expressions;
+using PositionGrade = Sky.WelleRio.Domain.Positions.PositionGrade;
 
 namespace Sky.WelleRio.Application.Positions.Queries;
 

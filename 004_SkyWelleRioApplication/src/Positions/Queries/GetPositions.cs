@@ -1,20 +1,16 @@
-using AutoMapper;
 using CSharpFunctionalExtensions;
+using MediatR;
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Localization;
 using Newtonsoft.Json;
 using NinjaNye.SearchExtensions;
-using Sky.WelleRio.Application.Clusters.Commands.Common;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.Positions.Contracts;
-using Sky.WelleRio.Application.Validator;
 using Sky.WelleRio.Domain.AdminUnits;
 using Sky.WelleRio.Domain.Clusters;
 using Sky.WelleRio.Domain.Positions;
-using Sky.WelleRio.Resources.Lang;
 using Sky.NetCore.Dispatcher;
-using Sky.NetCore.DomainService.Extensions;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
@@ -84,6 +80,46 @@ public static class GetPositions
 			_positionReadRepo = positionReadRepo;
 			_adminUnitPositionReadRepo = adminUnitPositionRepo;
 			_getClusterPreferences = getClusterPreferences;
+		}
+
+		public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request,
+													  CancellationToken cancellationToken)
+		{
+			var query = request.Query;
+			var res = _getClusterPreferences.GetData();
+			if (res.IsFailure)
+				return Task.FromResult<Result<List<Data>, Error>>(res.Error);
+
+			// Alternate names need both the caller flag and the cluster preference.
+			var isUseAlternateNames = (query.DisplayAlternateNames && res.Value.UseAlternateNames);
+
+			var adminUnitPositions = _adminUnitPositionReadRepo.GetAll().Where(link => link.PropertyId == query.PropertyId);
+
+			var positions = _positionReadRepo
+								.GetAll()
+								.Where(position =>
+									   position.PropertyId == query.PropertyId &&
+									   (!query.IsActive.HasValue || position.IsActive == query.IsActive))
+								.Select(position => new Data
+								{
+									PropertyId = position.PropertyId,
+									PositionId = position.PositionId,
+									PositionName = isUseAlternateNames &&
+										!string.IsNullOrWhiteSpace(position.PositionNameAlternate)
+										? position.PositionNameAlternate
+										: position.PositionName,
+									AdminUnitsCount = adminUnitPositions.Count(link => link.PositionId == position.PositionId)
+								})
+								.OrderBy(p => p.PositionName)
+								.ToList();
+
+			// Search runs in memory on the displayed name, as in GetPositionsBasicDetails.
+			if (!string.IsNullOrWhiteSpace(query.Search))
+				positions = positions.Where(d => d.SearchableText()
+												  .Contains(query.Search, StringComparison.OrdinalIgnoreCase))
+									 .ToList();
+
+			return Task.FromResult<Result<List<Data>, Error>>(positions);
 		}
 	}
 }

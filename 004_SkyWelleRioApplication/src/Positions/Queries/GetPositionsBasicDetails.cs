@@ -1,16 +1,12 @@
-using AutoMapper;
 using CSharpFunctionalExtensions;
+using MediatR;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Localization;
 using NinjaNye.SearchExtensions;
-using Sky.WelleRio.Application.Clusters.Commands.Common;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.Positions.Contracts;
-using Sky.WelleRio.Application.Validator;
 using Sky.WelleRio.Domain.Positions;
-using Sky.WelleRio.Resources.Lang;
 using Sky.NetCore.Dispatcher;
-using Sky.NetCore.DomainService.Extensions;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;

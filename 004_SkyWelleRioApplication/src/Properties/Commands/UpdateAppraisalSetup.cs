@@ -9,7 +9,6 @@ using Sky.WelleRio.Domain.Clusters;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Domain.Roles;
-using Sky.WelleRio.Domain.Roles.Specifications.Common;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;

@@ -112,16 +112,16 @@ public static class UpdateProperty
                     // FormatException here instead of returning an Error result.
                     var fileStream = new MemoryStream(Convert.FromBase64String(command.Logo));
                     var putResult = storageResult.Value.PutAsync("Property", logoPathKey, fileStream.ToArray(), command.LogoType);
-                    // Only a faulted task is checked. A task that completed with a failed Result
-                    // would still have its Value read.
-                    if (putResult.IsFaulted)
+                    // The storage client reports an HTTP failure as a failed Result, not a faulted
+                    // task, so the Result itself is checked before its Value is read.
+                    if (putResult.Result.IsFailure)
                         return Task.FromResult((Result<bool, Sky.NetCore.Exception.Error>)putResult.Result.Error);
                     URL = putResult.Result.Value;
                 }
                 else
                 {
                     var deleteResult = storageResult.Value.DeleteAsync(logoPathKey);
-                    if (deleteResult.IsFaulted)
+                    if (deleteResult.Result.IsFailure)
                         return Task.FromResult((Result<bool, Sky.NetCore.Exception.Error>)deleteResult.Result.Error);
                 }
             }
@@ -137,7 +137,7 @@ public static class UpdateProperty
 
                     var fileStream = new MemoryStream(Convert.FromBase64String(command.Logo));
                     var postResult = storageResult.Value.PostAsync("Property", fileStream.ToArray(), command.LogoType);
-                    if (postResult.IsFaulted)
+                    if (postResult.Result.IsFailure)
                         return Task.FromResult((Result<bool, Sky.NetCore.Exception.Error>)postResult.Result.Error);
                     URL = postResult.Result.Value;
                 }

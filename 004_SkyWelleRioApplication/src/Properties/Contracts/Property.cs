@@ -30,14 +30,6 @@ public class PropertyListDTO
     public string? Logo { get; set; }
 }
 
-public class PropertyMainDTO
-{
-    public int PropertyId { get; set; }
-    public string PropertyCode { get; set; }
-    public string ClusterCode { get; set; }
-    public string PropertyName { get; set; }
-}
-
 public class PropertySummaryDTO
 {
     public string PropertyName { get; set; }

@@ -11,6 +11,7 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using OverallRating = Sky.WelleRio.Domain.RatingScales.OverallRating;
 
 namespace Sky.WelleRio.Application.Properties.Queries;
 
@@ -95,6 +96,65 @@ public class GetAppraisalSetup
             _overallRatingModeReadRepo = overallRatingModeReadRepo;
             _roleReadRepo = roleReadRepo;
             _overallRatingReadRepo = overallRatingReadRepo;
+        }
+
+        public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult(Result.Failure<Data, Error>(clusterPreferences.Error));
+
+            // Alternate names are used only when the caller asks for them and the cluster enables
+            // them; a blank alternate falls back to the primary name.
+            var useAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            // A property of another cluster is reported as not found, the same as an unknown id.
+            var property = _propertyReadRepo.GetAll()
+                .Where(p => p.PropertyId == query.PropertyId && p.ClusterId == clusterPreferences.Value.ClusterId)
+                .TryFirst();
+            if (property.HasNoValue)
+                return Task.FromResult(Result.Failure<Data, Error>(Error.NotFound("Property", "Property", (int)query.PropertyId)));
+
+            var preferences = _propertyPreferencesReadRepo.GetAll().Where(p => p.PropertyId == query.PropertyId).TryFirst();
+            if (preferences.HasNoValue)
+                return Task.FromResult(Result.Failure<Data, Error>(Error.NotFound("PropertyPreferences", "PropertyPreferences", (int)query.PropertyId)));
+
+            var modeId = (int)preferences.Value.OverallRatingModeId;
+            var mode = _overallRatingModeReadRepo.GetAll().ToList().FirstOrDefault(m => (int)m.ID == modeId);
+
+            // A site that never chose a posting role shows none.
+            Role? postingRole = null;
+            if (preferences.Value.AppraisalPostingRoleId != null)
+                postingRole = _roleReadRepo.GetAll().Where(r => r.RoleId == preferences.Value.AppraisalPostingRoleId).FirstOrDefault();
+
+            // Bands are listed from the lowest limit up, the order UpdateAppraisalSetup numbers
+            // them in.
+            var overallRatings = _overallRatingReadRepo.GetAll()
+                .Where(r => r.PropertyId == query.PropertyId)
+                .ToList()
+                .OrderBy(r => r.OverallRatingLimit)
+                .Select(r => new OverallRatingDTO
+                {
+                    OverallRatingName = r.OverallRatingName,
+                    OverallRatingNameAlternate = r.OverallRatingNameAlternate,
+                    Color = r.Color?.HexCode,
+                    OverallRatingLimit = r.OverallRatingLimit
+                })
+                .ToList();
+
+            var data = new Data
+            {
+                PostingRoleId = postingRole == null ? null : (int)postingRole.RoleId,
+                PostingRoleName = postingRole == null ? null : useAlternateNames && !string.IsNullOrWhiteSpace(postingRole.RoleNameAlternate) ? postingRole.RoleNameAlternate : postingRole.RoleName,
+                OverallRatingModeId = modeId,
+                OverallRatingModeName = mode == null ? null : useAlternateNames && !string.IsNullOrWhiteSpace(mode.NameAlternate) ? mode.NameAlternate : mode.Name,
+                OverallRating = overallRatings,
+                AutoAcceptApprisal = preferences.Value.AutoAcceptApprisal
+            };
+
+            return Task.FromResult(Result.Success<Data, Error>(data));
         }
     }
 }

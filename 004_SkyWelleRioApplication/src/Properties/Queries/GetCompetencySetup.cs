@@ -86,5 +86,51 @@ public class GetCompetencySetup
             _weighingMethodReadRepo = weighingMethodReadRepo;
             _ratingScaleReadRepo = ratingScaleReadRepo;
         }
+
+        public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult(Result.Failure<Data, Error>(clusterPreferences.Error));
+
+            // Alternate names are used only when the caller asks for them and the cluster enables
+            // them; a blank alternate falls back to the primary name.
+            var useAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            // A property of another cluster is reported as not found, the same as an unknown id.
+            var property = _propertyReadRepo.GetAll()
+                .Where(p => p.PropertyId == query.PropertyId && p.ClusterId == clusterPreferences.Value.ClusterId)
+                .TryFirst();
+            if (property.HasNoValue)
+                return Task.FromResult(Result.Failure<Data, Error>(Error.NotFound("Property", "Property", (int)query.PropertyId)));
+
+            var preferences = _propertyPreferencesReadRepo.GetAll().Where(p => p.PropertyId == query.PropertyId).TryFirst();
+            if (preferences.HasNoValue)
+                return Task.FromResult(Result.Failure<Data, Error>(Error.NotFound("PropertyPreferences", "PropertyPreferences", (int)query.PropertyId)));
+
+            var weighingMethodId = (int)preferences.Value.WeighingMethodId;
+            var weighingMethod = _weighingMethodReadRepo.GetAll().ToList().FirstOrDefault(w => (int)w.ID == weighingMethodId);
+
+            // The scale is looked up within the same property; a site without one keeps both scale
+            // fields null.
+            RatingScale? ratingScale = null;
+            if (preferences.Value.CompetencyRatingScaleId != null)
+                ratingScale = _ratingScaleReadRepo.GetAll()
+                    .Where(r => r.PropertyId == query.PropertyId && r.RatingScaleId == preferences.Value.CompetencyRatingScaleId)
+                    .FirstOrDefault();
+
+            var data = new Data
+            {
+                UseCompetencyCategory = preferences.Value.UseCompetencyCategory,
+                WeighingMethodId = weighingMethodId,
+                WeighingMethodName = weighingMethod == null ? null : useAlternateNames && !string.IsNullOrWhiteSpace(weighingMethod.NameAlternate) ? weighingMethod.NameAlternate : weighingMethod.Name,
+                CompetencyRatingScaleId = ratingScale == null ? null : (int)ratingScale.RatingScaleId,
+                CompetencyRatingScaleName = ratingScale == null ? null : useAlternateNames && !string.IsNullOrWhiteSpace(ratingScale.RatingScaleNameAlternate) ? ratingScale.RatingScaleNameAlternate : ratingScale.RatingScaleName
+            };
+
+            return Task.FromResult(Result.Success<Data, Error>(data));
+        }
     }
 }

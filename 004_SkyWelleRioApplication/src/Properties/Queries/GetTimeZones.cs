@@ -1,5 +1,4 @@
 using MediatR;
-using Sky.WelleRio.Application.Basic.Contracts;
 using Sky.WelleRio.Application.Clusters.Commands;
 using Sky.WelleRio.Application.Properties.Contracts;
 using Sky.WelleRio.Domain.Properties;
@@ -7,7 +6,6 @@ using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.Interfaces;
-using Sky.NetCore.Repository.Extensions;
 using Sky.NetCore.Repository.Interfaces;
 using CSharpFunctionalExtensions;
 using System;

@@ -8,7 +8,6 @@ using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Roles;
 using Sky.WelleRio.Domain.Users;
-using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
@@ -88,6 +87,56 @@ public static class AddRole
       _employeeReadRepo = employeeReadRepo;
       _userReadRepo = userReadRepo;
       _getClusterPreferences = getClusterPreferences;
+    }
+
+    public Task<Result<int, Error>> Handle(CommandEnvelope<Command, Result<int, Error>> request, CancellationToken cancellationToken)
+    {
+      var command = request.Command;
+
+      // Whether alternate names are used comes from cluster preferences; if they cannot be read,
+      // nothing is added.
+      var clusterPreferences = _getClusterPreferences.GetData();
+      if (clusterPreferences.IsFailure)
+        return Task.FromResult<Result<int, Error>>(clusterPreferences.Error);
+      var useAlternateNames = clusterPreferences.Value.UseAlternateNames;
+
+      // Validation runs in order role name, properties, admin units, and the first failure is
+      // returned before anything is built.
+      var result = ValidateRole(command, useAlternateNames);
+      if (result.IsFailure)
+        return Task.FromResult<Result<int, Error>>(result.Error);
+
+      result = ValidateProperties(command);
+      if (result.IsFailure)
+        return Task.FromResult<Result<int, Error>>(result.Error);
+
+      result = ValidateAdminUnits(command);
+      if (result.IsFailure)
+        return Task.FromResult<Result<int, Error>>(result.Error);
+
+      var roleId = _roleRepo.GetNextId(r => r.RoleId);
+      var role = Role.Factory.Create(roleId, clusterPreferences.Value.ClusterId, command.RoleName, command.RoleNameAlternate, command.Description, command.MenuRights, true, useAlternateNames);
+      if (role.IsFailure)
+        return Task.FromResult<Result<int, Error>>(role.Error);
+
+      foreach (var roleProperty in command.RoleProperties)
+      {
+        var rolePropertyAdded = role.Value.AddRoleProperty(roleProperty.PropertyId);
+        if (rolePropertyAdded.IsFailure)
+          return Task.FromResult<Result<int, Error>>(rolePropertyAdded.Error);
+
+        foreach (var adminUnitId in roleProperty.RoleAdminUnitIds)
+        {
+          var roleAdminUnitAdded = rolePropertyAdded.Value.AddRoleAdminUnit(adminUnitId);
+          if (roleAdminUnitAdded.IsFailure)
+            return Task.FromResult<Result<int, Error>>(roleAdminUnitAdded.Error);
+        }
+      }
+
+      // The role is only handed to the repository; this handler does not save changes itself.
+      _roleRepo.Add(role.Value);
+
+      return Task.FromResult<Result<int, Error>>(role.Value.RoleId.Value);
     }
     /// <summary>
     /// Runs the existence check before the duplicate check, so a command with both faults reports

@@ -4,7 +4,6 @@ using Sky.WelleRio.Domain.Roles.Specifications;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
-using Sky.NetCore.Model.Localization.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using CSharpFunctionalExtensions;

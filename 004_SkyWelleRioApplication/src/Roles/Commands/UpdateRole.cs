@@ -9,11 +9,9 @@ using Sky.WelleRio.Domain.Roles.Specifications;
 using Sky.WelleRio.Domain.Users;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Localization;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Security;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -119,9 +117,8 @@ public static class UpdateRole
             // The specification loads RoleProperties so the removals and additions below work on
             // the tracked collection.
             var roleMaybe = _roleRepo.Find(new RolePKSpecificationWithRoleProperties(command.RoleId)).TryFirst();
-            // TryFirst returns a Maybe value rather than null, so this check may never be true;
-            // Value on an empty Maybe would throw below.
-            if (roleMaybe == null)
+            // An unknown role id is reported as NotFound before any validation.
+            if (roleMaybe.HasNoValue)
             {
                 return Task.FromResult<Result<int, Error>>(Error.NotFound("Role", "Role", $"{command.RoleId}"));
             }
@@ -154,7 +151,7 @@ public static class UpdateRole
             if (command.RoleProperties != null)
             {
                 // All property removals run before any additions or unit changes, so a Deleted
-                // entry and a Created entry for the same property end with a fresh link.
+                // entry and an Added entry for the same property end with a fresh link.
                 var rolePropertiesToRemove = command.RoleProperties.Where(p => p.State == EntityState.Deleted).ToList();
                 foreach (var roleProperty in rolePropertiesToRemove)
                 {
@@ -172,10 +169,13 @@ public static class UpdateRole
                     // ignored here.
                     if (roleProperty.State == EntityState.Updated)
                     {
-                        // First throws if the role has no link to this property;
                         // ValidateProperties only checks that the property exists, not that it is
-                        // linked to the role.
-                        var roleEntity = roleMaybe.Value.RoleProperties.Where(rp => rp.PropertyId == roleProperty.PropertyId).First();
+                        // linked to the role, so a missing link is reported here as not found.
+                        var roleEntity = roleMaybe.Value.RoleProperties.Where(rp => rp.PropertyId == roleProperty.PropertyId).FirstOrDefault();
+                        if (roleEntity == null)
+                        {
+                            return Task.FromResult<Result<int, Error>>(Error.NotFound("RoleProperty", "RoleProperty", $"{command.RoleId} - {roleProperty.PropertyId}"));
+                        }
 
                         foreach (var unit in roleProperty.RoleAdminUnits)
                         {
@@ -187,7 +187,7 @@ public static class UpdateRole
                                     return Task.FromResult<Result<int, Error>>(removed.Error);
                                 }
                             }
-                            else if (unit.State == EntityState.Created)
+                            else if (unit.State == EntityState.Added)
                             {
                                 var added = roleEntity.AddRoleAdminUnit(unit.AdminUnitId);
                                 if (added.IsFailure)
@@ -204,7 +204,7 @@ public static class UpdateRole
                             }
                         }
                     }
-                    else if (roleProperty.State == EntityState.Created)
+                    else if (roleProperty.State == EntityState.Added)
                     {
                         var rolePropertyAdded = roleMaybe.Value.AddRoleProperty(roleProperty.PropertyId);
                         if (rolePropertyAdded.IsFailure)
@@ -216,7 +216,7 @@ public static class UpdateRole
                         // units listed under it are ignored.
                         foreach (var unit in roleProperty.RoleAdminUnits)
                         {
-                            if (unit.State == EntityState.Created)
+                            if (unit.State == EntityState.Added)
                             {
                                 var roleAdminUnitAdded = rolePropertyAdded.Value.AddRoleAdminUnit(unit.AdminUnitId);
                                 if (roleAdminUnitAdded.IsFailure)
@@ -340,7 +340,7 @@ public static class UpdateRole
             var inactiveAdminUnit = command.RoleProperties
                 .SelectMany(roleProperty => roleProperty.RoleAdminUnits, (roleProperty, roleAdminUnit) => new { roleProperty, roleAdminUnit })
                 .Join(_adminUnitReadRepo.GetAll(), a => new { roleProperty = a.roleProperty.PropertyId, roleAdminUnit = a.roleAdminUnit.AdminUnitId }, adminUnit => new { roleProperty = adminUnit.PropertyId, roleAdminUnit = adminUnit.AdminUnitId }, (a, adminUnit) => new { a, adminUnit })
-                .Where(a => a.a.roleProperty.State != EntityState.Deleted && !a.adminUnit.IsActive && a.a.roleAdminUnit.State == EntityState.Created)
+                .Where(a => a.a.roleProperty.State != EntityState.Deleted && !a.adminUnit.IsActive && a.a.roleAdminUnit.State == EntityState.Added)
                 .Select(a => new { roleProperty = a.a.roleProperty.PropertyId, roleAdminUnit = a.a.roleAdminUnit.AdminUnitId })
                 .FirstOrDefault();
             if (inactiveAdminUnit != null)

@@ -1,4 +1,3 @@
-using Sky.WelleRio.Domain.Resources;
 using FluentValidation;
 using Microsoft.Extensions.Localization;
 

@@ -1,5 +1,4 @@
 using Sky.WelleRio.Application.Properties.Contracts;
-using Sky.WelleRio.Domain.Resources;
 using FluentValidation;
 using Microsoft.Extensions.Localization;
 

@@ -15,6 +15,7 @@ using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using Error = Sky.NetCore.Exception.Error;
+using Property = Sky.WelleRio.Domain.Properties.Property;
 
 namespace Sky.WelleRio.Application.Roles.Queries;
 

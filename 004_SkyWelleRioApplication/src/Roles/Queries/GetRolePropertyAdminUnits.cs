@@ -11,6 +11,7 @@ using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using Error = Sky.NetCore.Exception.Error;
+using AdminUnit = Sky.WelleRio.Domain.AdminUnits.AdminUnit;
 
 namespace Sky.WelleRio.Application.Roles.Queries;
 
@@ -85,6 +86,43 @@ public static class GetRolePropertyAdminUnits
             _roleAdminUnitReadRepo = roleAdminUnitReadRepo;
             _adminUnitReadRepo = adminUnitReadRepo;
             _getClusterPreferences = getClusterPreferences;
+        }
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreferences.Error);
+
+            // Alternate names are used only when both the caller and the cluster preferences ask
+            // for them; a blank alternate falls back to the primary name.
+            var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            // The units the role holds in this property; a role not linked to the property holds
+            // none, so every unit comes back unlinked.
+            var linkedAdminUnitIds = _roleAdminUnitReadRepo.GetAll()
+                .Where(roleAdminUnit => roleAdminUnit.RoleId == query.RoleId && roleAdminUnit.PropertyId == query.PropertyId)
+                .Select(roleAdminUnit => roleAdminUnit.AdminUnitId)
+                .ToList()
+                .Select(adminUnitId => (int)adminUnitId)
+                .ToHashSet();
+
+            var data = _adminUnitReadRepo.GetAll()
+                .Where(unit => unit.PropertyId == query.PropertyId)
+                .ToList()
+                .Select(unit => new Data
+                {
+                    AdminUnitId = unit.AdminUnitId,
+                    AdminUnitParentId = unit.ParentAdminUnitId,
+                    AdminUnitName = isUseAlternateNames && !string.IsNullOrWhiteSpace(unit.AdminUnitNameAlternate) ? unit.AdminUnitNameAlternate : unit.AdminUnitName,
+                    Linked = linkedAdminUnitIds.Contains(unit.AdminUnitId)
+                })
+                .OrderBy(unit => unit.AdminUnitName)
+                .ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(data);
         }
     }
 }

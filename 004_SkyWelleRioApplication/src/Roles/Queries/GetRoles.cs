@@ -14,6 +14,7 @@ using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using Error = Sky.NetCore.Exception.Error;
+using Property = Sky.WelleRio.Domain.Properties.Property;
 
 namespace Sky.WelleRio.Application.Roles.Queries;
 
@@ -94,6 +95,47 @@ public static class GetRoles
             _userRoleReadRepo = userRoleReadRepo;
             _employeeReadRepo = employeeReadRepo;
             _getClusterPreferences = getClusterPreferences;
+        }
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreferences.Error);
+
+            // Alternate names are used only when both the caller and the cluster preferences ask
+            // for them; a blank alternate falls back to the primary name.
+            var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            var roles = _roleReadRepo.GetAll()
+                .Where(role => role.ClusterId == clusterPreferences.Value.ClusterId && role.IsActive == query.IsActive)
+                .Select(role => new Data
+                {
+                    RoleId = role.RoleId,
+                    RoleName = isUseAlternateNames && !string.IsNullOrWhiteSpace(role.RoleNameAlternate) ? role.RoleNameAlternate : role.RoleName
+                });
+
+            // Search runs against the name shown, as in the other list queries.
+            if (!string.IsNullOrWhiteSpace(query.Search))
+                roles = roles.Search(role => role.RoleName).Containing(query.Search.Trim());
+
+            var data = roles.OrderBy(role => role.RoleName).ToList();
+
+            // An employee counts once per role, through the user the role is assigned to, however
+            // many properties the assignment covers.
+            var employeeUserIds = _employeeReadRepo.GetAll().Where(employee => employee.UserId != null).Select(employee => employee.UserId).ToList()
+                .Select(userId => (int)userId).ToHashSet();
+            var userRoles = _userRoleReadRepo.GetAll().ToList();
+            foreach (var role in data)
+                role.EmployeesCount = userRoles
+                    .Where(userRole => (int)userRole.RoleId == (int)role.RoleId && employeeUserIds.Contains(userRole.UserId))
+                    .Select(userRole => (int)userRole.UserId)
+                    .Distinct()
+                    .Count();
+
+            return Task.FromResult<Result<List<Data>, Error>>(data);
         }
     }
 }

@@ -1,4 +1,3 @@
-using Sky.WelleRio.Domain.Entities.Acl;
 using System.ComponentModel.DataAnnotations;
 
 namespace Sky.WelleRio.Application.Users.Contracts

@@ -2,30 +2,21 @@ using CSharpFunctionalExtensions;
 using MediatR;
 using Newtonsoft.Json.Linq;
 using NinjaNye.SearchExtensions;
-using Sky.WelleRio.Application.Employees.Commands;
-using Sky.WelleRio.Application.Interfaces;
 using Sky.WelleRio.Application.OverallRatings.Contracts;
-using Sky.WelleRio.Application.Positions.Queries;
-using Sky.WelleRio.Application.SystemSetting.Queries;
 using Sky.WelleRio.Application.Users.Contracts;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Roles;
-using Sky.WelleRio.Domain.SystemSetting;
 using Sky.WelleRio.Domain.Users;
 using Sky.WelleRio.Resources;
 using Sky.WelleRio.Resources.Properties;
-using Sky.NetCore.Authorization;
-using Sky.NetCore.Common;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
-using Sky.NetCore.Repository.Common;
 using Sky.NetCore.Repository.Interfaces;
 using Sky.NetCore.Resources;
-using Sky.NetCore.Web;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
@@ -82,8 +73,8 @@ public static class GetUserAuth
 	}
 
 	/// <summary>
-	/// Only the menu-building step is defined here. The repositories and cluster preferences are
-	/// injected for the profile lookup.
+	/// Reads the signed-in user's profile and properties; the repositories and cluster preferences
+	/// are injected for the profile lookup, and GetMenus builds each property's menu.
 	/// </summary>
 	public sealed class Handler : IRequestHandler<QueryEnvelope<Query, Result<Data, Error>>, Result<Data, Error>>
 	{
@@ -113,6 +104,91 @@ public static class GetUserAuth
 			_positionReadRepo = positionReadRepo;
 			_propertyPreferencesReadRepo = propertyPreferencesReadRepo;
 			_getClusterPreferences = getClusterPreferences;
+		}
+
+		public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+		{
+			var query = request.Query;
+
+			var clusterPreferences = _getClusterPreferences.GetData();
+			if (clusterPreferences.IsFailure)
+				return Task.FromResult(Result.Failure<Data, Error>(clusterPreferences.Error));
+
+			var user = _userReadRepo.GetAll().Where(u => u.UserId == query.LoggedInUserId).TryFirst();
+			if (user.HasNoValue)
+				return Task.FromResult(Result.Failure<Data, Error>(Error.NotFound("User", "User", $"{query.LoggedInUserId}")));
+
+			// An employee user carries the number, names and position of its employee record; an
+			// admin or external user has none.
+			var employee = _employeeReadRepo.GetAll().Where(e => e.UserId == query.LoggedInUserId).FirstOrDefault();
+			Position? position = employee == null ? null : _positionReadRepo.GetAll()
+				.Where(p => p.PropertyId == employee.PropertyId && p.PositionId == employee.PositionId).FirstOrDefault();
+
+			var clusterProperties = _propertyReadRepo.GetAll().Where(p => p.ClusterId == clusterPreferences.Value.ClusterId).ToList();
+			var preferences = _propertyPreferencesReadRepo.GetAll().ToList();
+
+			// An admin sees every property of the cluster with the whole menu. Other users see the
+			// properties where one of their roles is active today, with the rights of those roles
+			// merged digit by digit (the highest digit of each item wins).
+			bool isAdmin = user.Value.UserTypeId == UserType.Admin;
+			var today = DateOnly.FromDateTime(DateTime.UtcNow);
+			var rightsByProperty = new Dictionary<int, string>();
+			if (!isAdmin)
+			{
+				var activeRoleIds = _roleReadRepo.GetAll().Where(r => r.IsActive).Select(r => r.RoleId).ToList();
+				var userRoles = _userRoleReadRepo.GetAll().Where(ur => ur.UserId == query.LoggedInUserId).ToList()
+					.Where(ur => activeRoleIds.Contains(ur.RoleId) && today >= ur.DatePeriod.StartDate && (!ur.DatePeriod.EndDate.HasValue || today <= ur.DatePeriod.EndDate))
+					.ToList();
+				var roleIds = userRoles.Select(ur => (int)ur.RoleId).Distinct().ToList();
+				var roles = _roleReadRepo.GetAll().ToList().Where(r => roleIds.Contains(r.RoleId)).ToList();
+				foreach (var group in userRoles.GroupBy(ur => (int)ur.PropertyId))
+				{
+					var rights = roles.Where(r => group.Any(ur => (int)ur.RoleId == (int)r.RoleId)).Select(r => r.MenuRights ?? string.Empty).ToList();
+					var length = rights.Max(r => r.Length);
+					rightsByProperty[group.Key] = new string(Enumerable.Range(0, length)
+						.Select(i => rights.Select(r => i < r.Length ? r[i] : '0').Max()).ToArray());
+				}
+			}
+
+			var userProperties = clusterProperties
+				.Where(p => isAdmin || rightsByProperty.ContainsKey(p.PropertyId))
+				.Select(p =>
+				{
+					var propertyPreferences = preferences.FirstOrDefault(pp => (int)pp.PropertyId == (int)p.PropertyId);
+					var menuRights = isAdmin ? null : rightsByProperty[p.PropertyId];
+					return new Property
+					{
+						PropertyId = p.PropertyId,
+						PropertyName = p.PropertyName,
+						PropertyNameAlternate = p.PropertyNameAlternate,
+						WeighingMethodId = propertyPreferences == null ? 0 : (int)propertyPreferences.WeighingMethodId,
+						CompetencyRatingScaleId = propertyPreferences?.CompetencyRatingScaleId,
+						PropertyMenuRights = menuRights,
+						Menus = GetMenus(query.Culture, menuRights, isAdmin),
+						DefaultPageSize = propertyPreferences?.DefaultPageSize ?? 20,
+						OverallRatingMode = propertyPreferences?.OverallRatingModeId == null ? default : (OverallRatingModes)(int)propertyPreferences.OverallRatingModeId,
+						UseCompetencyCategory = propertyPreferences?.UseCompetencyCategory ?? false
+					};
+				})
+				.OrderBy(p => p.PropertyName)
+				.ToList();
+
+			var data = new Data
+			{
+				LoginId = user.Value.LoginId,
+				UserName = user.Value.UserName,
+				UserNameAlternate = employee?.EmployeeShortNameAlternate,
+				DefaultPropertyId = employee != null ? (int)employee.PropertyId : userProperties.Select(p => (int?)p.PropertyId).FirstOrDefault(),
+				UserPhotoKey = user.Value.PhotoKey ?? employee?.PhotoKey,
+				EmployeeNumber = employee?.EmployeeNumber,
+				PositionName = position?.PositionName,
+				PositionNameAlternate = position?.PositionNameAlternate,
+				UseAlternateNames = clusterPreferences.Value.UseAlternateNames,
+				ClusterPropertiesCount = clusterProperties.Count,
+				UserProperties = userProperties
+			};
+
+			return Task.FromResult(Result.Success<Data, Error>(data));
 		}
 
 		/// <summary>

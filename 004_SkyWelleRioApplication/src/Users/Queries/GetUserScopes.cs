@@ -57,5 +57,30 @@ public static class GetUserScopes
     {
         private IReadOnlyRepository<UserScope> _userScopeReadRepo = userScopeReadRepo;
         private readonly GetClusterPreferences _getClusterPreferences = getClusterPreferences;
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferencesResult = _getClusterPreferences.GetData();
+            if (clusterPreferencesResult.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreferencesResult.Error);
+
+            // Alternate names are used only when both the caller and the cluster preferences ask
+            // for them; a blank alternate falls back to the primary name.
+            var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+            var data = _userScopeReadRepo.GetAll()
+                .ToList()
+                .Select(scope => new Data
+                {
+                    ScopeId = scope.ID,
+                    ScopeName = isUseAlternateNames && !string.IsNullOrWhiteSpace(scope.NameAlternate) ? scope.NameAlternate : scope.Name
+                })
+                .OrderBy(scope => scope.ScopeId)
+                .ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(data);
+        }
     }
 }

@@ -5,8 +5,11 @@ using Sky.NetCore.Repository;
 namespace Sky.WelleRio.Domain.ProficiencyLevels.Specifications;
 
 /// <summary>
-/// Specification with no members of its own; any filtering comes from the base class.
+/// The proficiency level with the given id in the property.
 /// </summary>
 public class ProficiencyLevelPKSpecification : Specification<ProficiencyLevel>
 {
+    public ProficiencyLevelPKSpecification(Id propertyId, Id levelId) : base(x => x.PropertyId == propertyId && x.LevelId == levelId)
+    {
+    }
 }

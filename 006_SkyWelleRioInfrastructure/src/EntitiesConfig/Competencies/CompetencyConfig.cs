@@ -33,9 +33,9 @@ public class CompetencyConfig : IEntityTypeConfiguration<Competency>
 
         entity.HasIndex(e => new { e.PropertyId, e.CategoryId }).HasDatabaseName("IX_CompetencyCategory");
 
-        // When IsActive holds the CLR default false, EF omits the column on insert and the
-        // database stores true.
-        entity.Property(e => e.IsActive).HasDefaultValue(true);
+        // EF omits IsActive on insert only when it holds the sentinel true, so the database
+        // default never turns a false into true.
+        entity.Property(e => e.IsActive).HasDefaultValue(true).HasSentinel(true);
 
     }
 }

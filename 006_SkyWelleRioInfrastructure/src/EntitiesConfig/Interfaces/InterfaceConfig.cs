@@ -30,9 +30,9 @@ namespace Sky.WelleRio.Infrastructure.EntitiesConfig.Interfaces
                 .OnDelete(DeleteBehavior.ClientSetNull)
                 .HasConstraintName("FK_Interfaces_Clusters");
 
-            // The database fills IsActive with true only when the insert omits it; EF omits a bool
-            // left at false, so false may be stored as true.
-            entity.Property(b => b.IsActive).HasDefaultValue(true);
+            // The database fills IsActive with true only when the insert omits it; with true as the
+            // sentinel EF omits only true, so false is stored as false.
+            entity.Property(b => b.IsActive).HasDefaultValue(true).HasSentinel(true);
         }
     }
 }

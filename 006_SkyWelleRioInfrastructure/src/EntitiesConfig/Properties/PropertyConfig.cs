@@ -1,4 +1,3 @@
-using Sky.WelleRio.Domain.GradePropertyRange;
 using Sky.WelleRio.Domain.Grades;
 using Sky.WelleRio.Domain.Properties;
 using Sky.NetCore.Repository;

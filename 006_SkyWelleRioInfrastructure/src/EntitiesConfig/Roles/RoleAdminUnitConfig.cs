@@ -18,7 +18,7 @@ namespace Sky.WelleRio.Infrastructure.EntitiesConfig.Roles
             entity.HasOne(d => d.RoleProperty)
                 .WithMany(p => p.RoleAdminUnits)
                 .HasForeignKey(d => new { d.RoleId, d.PropertyId })
-                .OnDelete(DeleteBehavior.ClientCascade)
+                .OnDelete(DeleteBehavior.Cascade)
                 .HasConstraintName("FK_RoleAdminUnits_RoleProperties");
 
             // No delete behavior is set here, so the EF Core default for this relationship

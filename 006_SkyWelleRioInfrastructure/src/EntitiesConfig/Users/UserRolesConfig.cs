@@ -21,12 +21,12 @@ namespace Sky.WelleRio.Infrastructure.EntitiesConfig.Users
                 owned.Property(p => p.EndDate).HasColumnName("EndDate");
             });
 
-            // ClientCascade removes tracked assignments when their role property is deleted
-            // through the context; rows that are not loaded rely on the database constraint.
+            // Cascade removes tracked assignments when their role property is deleted through the
+            // context; rows that are not loaded go through the database constraint's cascade.
             entity.HasOne(d => d.RoleProperty)
                 .WithMany(p => p.UserRoles)
                 .HasForeignKey(d => new { d.RoleId, d.PropertyId })
-                .OnDelete(DeleteBehavior.ClientCascade)
+                .OnDelete(DeleteBehavior.Cascade)
                 .HasConstraintName("FK_UserRoles_RoleProperties");
 
             // The primary key starts with UserId, so lookups by role property need this separate
@@ -40,7 +40,7 @@ namespace Sky.WelleRio.Infrastructure.EntitiesConfig.Users
             entity.HasOne(d => d.User)
                 .WithMany()
                 .HasForeignKey(d => new { d.UserId })
-                .OnDelete(DeleteBehavior.ClientCascade)
+                .OnDelete(DeleteBehavior.Cascade)
                 .HasConstraintName("FK_UserRoles_Users");
         }
     }

@@ -9,7 +9,6 @@ using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Employees.Specifications;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.ValueObjects;
-using Sky.NetCore.PersistenceModel;
 using Sky.NetCore.Repository.Interfaces;
 
 namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
@@ -64,8 +63,8 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
                 if (adminUnits.Any())
                     index = adminUnits.Select(x => x.NestedSet.RightExtent).Max();
 
-                var parentNestedSetUpdateResult = adminUnit.UpdateNestedSet(index + 1, index + 2, 1);
-                if (parentNestedSetUpdateResult.IsFailure) return parentNestedSetUpdateResult.Error;
+                var rootNestedSetUpdateResult = adminUnit.UpdateNestedSet(index + 1, index + 2, 1);
+                if (rootNestedSetUpdateResult.IsFailure) return rootNestedSetUpdateResult.Error;
 
                 return true;
             }

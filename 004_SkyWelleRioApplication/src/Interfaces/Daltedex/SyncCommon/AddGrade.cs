@@ -1,6 +1,5 @@
 using CSharpFunctionalExtensions;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.Infrastructure.Services;
 using Sky.WelleRio.Application.Interfaces.DTO;
 using Sky.WelleRio.Domain.Clusters;
 using Sky.WelleRio.Domain.Grades;

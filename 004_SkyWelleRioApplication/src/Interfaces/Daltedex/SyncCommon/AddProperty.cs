@@ -1,20 +1,18 @@
 using CSharpFunctionalExtensions;
 using FluentValidation;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.Continents.Entities;
 using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;
 using Sky.NetCore.Repository.Interfaces;
-using AssociationsRoles = Sky.WelleRio.Domain.Shared.AssociationsRoles;
 
 namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
 {
   /// <summary>
   /// Validates a synchronised property before it is added.
   /// </summary>
-  public class AddProperty
+  public partial class AddProperty
   {
     readonly IReadOnlyRepository<Domain.Properties.Property> _propertyReadRepo;
 

@@ -5,7 +5,6 @@ using Sky.WelleRio.Domain.Employees.Specifications;
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Appraisals.Specifications;
 using Sky.WelleRio.Domain.Clusters;
-using Sky.WelleRio.Domain.Interfaces.Daltedex.SyncCommon.DTO;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.ValueObjects;
@@ -83,7 +82,7 @@ public class ArchiveEmployee
         {
             if (appraisal.StateId == AppraisalState.Assigned.StateId)
             {
-                var canCancel = appraisal.GetAppraisalState().Cancel(appraisal);
+                var canCancel = appraisal.GetAppraisalState().Cancel(appraisal, null);
 
                 if (canCancel.IsFailure)
                     return canCancel.Error;
@@ -93,7 +92,7 @@ public class ArchiveEmployee
             // discarded too only if its new state is still in this list.
             if (nonFinalStateIds.Contains(appraisal.StateId))
             {
-                var canDescard = appraisal.GetAppraisalState().Discard(appraisal);
+                var canDescard = appraisal.GetAppraisalState().Discard(appraisal, null);
 
                 // The first failure stops the loop; appraisals already cancelled or discarded
                 // before it keep their new state.

@@ -8,7 +8,6 @@ using Sky.WelleRio.Domain.Grades.Specifications;
 using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Domain.Positions.Specifications;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Exception.Types;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 

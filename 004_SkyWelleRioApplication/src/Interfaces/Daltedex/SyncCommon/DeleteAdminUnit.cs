@@ -1,5 +1,4 @@
 using CSharpFunctionalExtensions;
-using Sky.WelleRio.Domain.Administration;
 using Sky.WelleRio.Domain.AdminUnits;
 using Sky.WelleRio.Domain.AdminUnits.Specifications;
 using Sky.WelleRio.Domain.AppraisalRules;
@@ -7,10 +6,6 @@ using Sky.WelleRio.Domain.AppraisalRules.Specifications;
 using Sky.WelleRio.Domain.CompetencyRules;
 using Sky.WelleRio.Domain.CompetencyRules.Specifications;
 using Sky.WelleRio.Domain.Employees;
-using Sky.WelleRio.Domain.Payrolls;
-using Sky.WelleRio.Domain.Query.AppraisalRules;
-using Sky.WelleRio.Domain.Reports.AppraisalRules;
-using Sky.WelleRio.Domain.Reports.CompetencyRules;
 using Sky.WelleRio.Domain.Roles;
 using Sky.WelleRio.Domain.Roles.Specifications;
 using Sky.NetCore.Exception;

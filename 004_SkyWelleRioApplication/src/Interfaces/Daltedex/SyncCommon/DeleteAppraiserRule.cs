@@ -3,7 +3,6 @@ using CSharpFunctionalExtensions;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.AppraisalRules;
 using Sky.WelleRio.Domain.AppraisalRules.Specifications;
-using Sky.WelleRio.Domain.GlobalSettings;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.ValueObjects;
 using System.Collections.Generic;

@@ -130,7 +130,7 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
                     employeeName2Alternate: employeeInfo.EmployeeName2Alternate,
                     employeeName3Alternate: employeeInfo.EmployeeName3Alternate,
                     employeeName4Alternate: employeeInfo.EmployeeName4Alternate,
-                    employeeState: EmployeeState.Current.ID,
+                    employeeStateId: EmployeeState.Current.ID,
                     positionId: employeeInfo.PositionId,
                     adminUnitId: employeeInfo.AdminUnitId,
                     gradeId: employeeInfo.GradeId,
@@ -139,10 +139,10 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
                     email: employeeInfo.Email,
                     mobileNumber: employeeInfo.MobileNumber,
                     userId: createUserResult.Value,
-                    nationality: employeeInfo.NationalityCode,
-                    gender: gender,
+                    nationalityCode: employeeInfo.NationalityCode,
+                    genderId: gender,
                     employeeTypeId: employeeInfo.EmployeeTypeId,
-                    useAlternateNames: isUseAlternateNames);
+                    isUseAlternateNames: isUseAlternateNames);
 
             if (employeeCreateResult.IsFailure)
                 return employeeCreateResult.Error;
@@ -168,7 +168,7 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
             // fails here.
             if (alreadyExist.HasValue)
                 return Error.ValueAlreadyExist(nameof(Employee),
-                                               resource: "Employee",
+                                               "Employee",
                                                $"{employeeInfo.PropertyId} - {employeeInfo.EmployeeNumber}");
 
             var adminUnit =
@@ -193,8 +193,8 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
 
             // Not found is reported only after the state checks, which already needed a value.
             if (adminUnit.HasNoValue)
-                return Error.NotFound(resource: "AdminUnit",
-                                      ofType: "AdminUnit",
+                return Error.NotFound("AdminUnit",
+                                      "AdminUnit",
                                       $"{employeeInfo.PropertyId} - {employeeInfo.AdminUnitId}");
 
             var position =
@@ -207,8 +207,8 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
                                                 $"{employeeInfo.PropertyId} - {employeeInfo.PositionId}",
                                                 nameof(Position.IsActive));
             if (position.HasNoValue)
-                return Error.NotFound(resource: "Position",
-                                      ofType: "Position",
+                return Error.NotFound("Position",
+                                      "Position",
                                       $"{employeeInfo.PropertyId} - {employeeInfo.PositionId}");
 
             var grade =
@@ -222,8 +222,8 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
                                                 nameof(Grade.IsActive));
 
             if (grade.HasNoValue)
-                return Error.NotFound(resource: "Grade",
-                                      ofType: "Grade",
+                return Error.NotFound("Grade",
+                                      "Grade",
                                       $"{employeeInfo.PropertyId} - {employeeInfo.GradeId}");
 
 
@@ -243,8 +243,8 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
                                                 nameof(Domain.AdminUnits.AdminUnitPosition.IsActive));
 
             if (adminUnitPosition.HasNoValue)
-                return Error.NotFound(resource: "AdminUnitPosition",
-                                      ofType: "AdminUnitPosition",
+                return Error.NotFound("AdminUnitPosition",
+                                      "AdminUnitPosition",
                                       $"{employeeInfo.PropertyId} - {employeeInfo.AdminUnitId} - {employeeInfo.PositionId}");
 
             // The requested grade must be allowed for the requested position within the same
@@ -262,16 +262,16 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
                                                 nameof(PositionGrade.IsActive));
 
             if (positionGrade.HasNoValue)
-                return Error.NotFound(resource: "PositionGrade",
-                                      ofType: "PositionGrade",
+                return Error.NotFound("PositionGrade",
+                                      "PositionGrade",
                                       $"{employeeInfo.PropertyId} - {employeeInfo.PositionId} - {employeeInfo.GradeId}");
 
             // Country is matched on code alone, with no property filter and no active check; a
             // null code falls back to "" only in the error text.
             var country = _countryReadRepo.GetAll().Where(c => c.CountryCode == employeeInfo.NationalityCode).TryFirst();
             if (country.HasNoValue)
-                return Error.NotFound(resource: "Country",
-                      ofType: "Country",
+                return Error.NotFound("Country",
+                      "Country",
                       employeeInfo.NationalityCode ?? "");
 
             // The login must be unused by any user at all, not just within this property, because

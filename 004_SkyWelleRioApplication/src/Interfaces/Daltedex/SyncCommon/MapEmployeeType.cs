@@ -1,5 +1,4 @@
 using CSharpFunctionalExtensions;
-using Sky.WelleRio.Domain.Interfaces.Specifications;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;

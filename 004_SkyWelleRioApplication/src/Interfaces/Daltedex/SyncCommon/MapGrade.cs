@@ -3,7 +3,6 @@ using Sky.WelleRio.Domain.Grades.Specifications;
 using Sky.WelleRio.Domain.Interfaces;
 using Sky.NetCore;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Extensions;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using System.Linq;

@@ -1,13 +1,11 @@
 using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.Interfaces.Daltedex.DTO;
 using Sky.WelleRio.Application.Interfaces.DTO;
 using Sky.WelleRio.Domain.AdminUnits;
 using Sky.WelleRio.Domain.AdminUnits.Specifications;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Employees.Specifications;
-using Sky.WelleRio.Domain.Enums;
 using Sky.WelleRio.Domain.Grades;
 using Sky.WelleRio.Domain.Grades.Specifications;
 using Sky.WelleRio.Domain.Positions;

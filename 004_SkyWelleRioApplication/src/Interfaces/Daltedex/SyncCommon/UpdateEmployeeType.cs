@@ -4,7 +4,6 @@ using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Employees.Specifications;
 using Sky.WelleRio.Application.Interfaces.DTO;
 using Sky.WelleRio.Domain.Clusters;
-using Sky.WelleRio.Domain.Interfaces.Daltedex.SyncCommon.DTO;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.ValueObjects;

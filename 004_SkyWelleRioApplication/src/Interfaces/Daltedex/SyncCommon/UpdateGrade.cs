@@ -185,9 +185,9 @@ public class UpdateGrade
 
         if (existEmployee.HasValue)
             return Error.InvalidEntityState(
-                entityName: nameof(Employee),
-                entityId: $"{existEmployee.Value.PropertyId} - {existEmployee.Value.EmployeeNumber}",
-                entityState: $"{nameof(existEmployee.Value.PositionId)} - {nameof(existEmployee.Value.GradeId)}");
+                nameof(Employee),
+                $"{existEmployee.Value.PropertyId} - {existEmployee.Value.EmployeeNumber}",
+                $"{nameof(existEmployee.Value.PositionId)} - {nameof(existEmployee.Value.GradeId)}");
 
         return true;
     }
@@ -238,9 +238,9 @@ public class UpdateGrade
 
             if (newPositionId != null)
                 return Error.NotFound(
-                    entityName: nameof(Position),
-                    identityName: nameof(Position),
-                    identity: $"{gradeInfo.PropertyId} - {newPositionId}");
+                    nameof(Position),
+                    nameof(Position),
+                    $"{gradeInfo.PropertyId} - {newPositionId}");
         }
 
         return true;

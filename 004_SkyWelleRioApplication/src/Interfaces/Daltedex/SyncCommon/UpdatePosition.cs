@@ -1,6 +1,5 @@
 using CSharpFunctionalExtensions;
 using Sky.WelleRio.Application.Interfaces.DTO;
-using Sky.WelleRio.Application.Interfaces.Resources.Shared.TextLocalization;
 using Sky.WelleRio.Domain.AdminUnits;
 using Sky.WelleRio.Domain.AdminUnits.Specifications;
 using Sky.WelleRio.Domain.Employees;

@@ -2,12 +2,10 @@ using CSharpFunctionalExtensions;
 using Microsoft.Extensions.Localization;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.Properties.Specifications;
-using Sky.WelleRio.Domain.Shared;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using AssociationsRoles = Sky.WelleRio.Domain.Shared.AssociationsRoles;
 
 namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
 {

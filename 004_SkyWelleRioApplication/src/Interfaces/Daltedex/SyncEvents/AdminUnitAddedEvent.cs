@@ -3,7 +3,6 @@
 using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommands;
 using Sky.WelleRio.Application.Interfaces.Daltedex.SyncMessages;
 using Sky.WelleRio.Application.Interfaces.DTO;
 using Sky.WelleRio.Domain.AdminUnits.Specifications;
@@ -12,8 +11,6 @@ using Sky.WelleRio.Resources;
 using Sky.NetCore;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Logging.Serilog;
-using Sky.NetCore.Manager;
 using Sky.NetCore.Repository.Interfaces;
 #endregion
 

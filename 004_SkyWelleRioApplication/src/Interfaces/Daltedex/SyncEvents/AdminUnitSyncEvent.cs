@@ -20,9 +20,9 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents;
  /// Sync handler that creates or updates an administrative unit from the incoming data and records
  /// each new unit in the interface mapping.
  /// </summary>
- public static class AdminUnitSyncEvent
+ public static partial class AdminUnitSyncEvent
     {
-        public sealed class Handler : INotificationHandler<EventEnvelope<SyncMessages.AdminUnitSyncMessage>>
+        public sealed partial class Handler : INotificationHandler<EventEnvelope<SyncMessages.AdminUnitSyncMessage>>
         {
             private readonly IRepository<Domain.Interfaces.Interface> _interfaceRepo;
             private readonly IRepository<Domain.AdminUnits.AdminUnit> _adminUnitRepo;

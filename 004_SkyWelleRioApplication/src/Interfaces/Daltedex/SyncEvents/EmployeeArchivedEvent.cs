@@ -1,5 +1,6 @@
 namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents;
 
+using CSharpFunctionalExtensions;
 using Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon;
 using Sky.WelleRio.Application.Interfaces.Daltedex.SyncMessages;
 using Sky.WelleRio.Domain.Grades.Specifications;

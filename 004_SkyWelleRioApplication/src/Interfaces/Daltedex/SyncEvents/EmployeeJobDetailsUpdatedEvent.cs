@@ -8,7 +8,6 @@ using Sky.WelleRio.Domain.Interfaces;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Localization.Services.Abstract;
 using Sky.NetCore.Repository.Interfaces;
 
 

@@ -11,7 +11,6 @@ using Sky.WelleRio.Domain.Users.Specifications;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Localization.Services.Abstract;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using Sky.WelleRio.Domain.Clusters.Specifications;

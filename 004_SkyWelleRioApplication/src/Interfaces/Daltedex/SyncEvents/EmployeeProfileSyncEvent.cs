@@ -3,7 +3,6 @@ using MediatR;
 using Microsoft.Extensions.Localization;
 using Newtonsoft.Json;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.Employees.Common;
 using Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon;
 using Sky.WelleRio.Application.Interfaces.Daltedex.SyncMessages;
 using Sky.WelleRio.Domain.Clusters;
@@ -15,7 +14,6 @@ using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Web.Exceptions;
 
 namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents;
 /// <summary>

@@ -9,7 +9,6 @@ using Sky.WelleRio.Domain.Interfaces;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Repository.Specification;
 using System;
 using System.Linq;
 using System.Linq.Expressions;

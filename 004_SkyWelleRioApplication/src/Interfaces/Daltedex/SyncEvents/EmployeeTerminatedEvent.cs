@@ -2,7 +2,6 @@ using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon;
 using Sky.WelleRio.Application.Interfaces.Daltedex.SyncMessages;
-using Sky.WelleRio.Application.Settings.Query.Common;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Employees.Specifications;
 using Sky.WelleRio.Domain.Grades.Specifications;

@@ -4,7 +4,6 @@ using FluentValidation;
 using MediatR;
 using Microsoft.Extensions.Localization;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.Employees.Common;
 using Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon;
 using Sky.WelleRio.Application.Interfaces.Daltedex.SyncMessages;
 using Sky.WelleRio.Domain.Clusters;
@@ -14,7 +13,6 @@ using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Web.Exceptions;
 
 namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents;
 

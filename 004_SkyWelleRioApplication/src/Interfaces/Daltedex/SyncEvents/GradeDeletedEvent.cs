@@ -21,7 +21,6 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Specification.Operators;
 
 namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents;
 
@@ -67,7 +66,7 @@ public static class GradeDeletedEvent
             // Failures are returned as a faulted task rather than thrown, so the caller sees them
             // when it awaits. A missing active interface stops the event before any grade is
             // touched.
-            if (findInterface.HasNoValue) return Task.FromException(new Exception(Error.NotFound("Interface", "Interface", InterfaceType.Daltedex.Value).Message));
+            if (findInterface.HasNoValue) return Task.FromException(new Exception(Error.NotFound("Interface", "Interface", InterfaceType.Daltedex).Message));
 
             var findInterfaceProperty = findInterface.Value.InterfaceProperties.Where(f => f.MappingCode == request_.PropertyCode).TryFirst();
             // An inactive property mapping is rejected with its own error before the not-found

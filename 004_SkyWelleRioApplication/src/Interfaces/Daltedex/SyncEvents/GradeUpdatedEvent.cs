@@ -6,7 +6,6 @@ using MediatR;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.Interfaces.DTO;
 using Sky.WelleRio.Application.Interfaces.Daltedex.SyncMessages;
-using Sky.WelleRio.Application.Positions.Queries.Common;
 using Sky.WelleRio.Domain.Clusters;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Employees.Specifications;
@@ -18,7 +17,6 @@ using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.WelleRio.Domain.Interfaces.Specifications;
 using Sky.WelleRio.Domain.Interfaces;
 using System;
 

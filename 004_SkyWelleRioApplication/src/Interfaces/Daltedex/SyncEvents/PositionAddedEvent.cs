@@ -18,6 +18,7 @@ using Sky.WelleRio.Domain.Positions.Specifications;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
+using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 
 namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using MediatR;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Application.Interfaces.DTO;
-using Sky.WelleRio.Resources.Validation;
 using Error = Sky.NetCore.Exception.Error;
 using CSharpFunctionalExtensions;
 using Sky.WelleRio.Domain.Interfaces;

@@ -5,7 +5,6 @@ using Sky.WelleRio.Application.Interfaces.Daltedex.SyncMessages;
 using Sky.WelleRio.Application.Interfaces.DTO;
 using Sky.WelleRio.Domain.AdminUnits;
 using Sky.WelleRio.Domain.AdminUnits.Specifications;
-using Sky.WelleRio.Domain.Enums;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Employees.Specifications;
 using Sky.WelleRio.Domain.Grades;

@@ -1,7 +1,6 @@
 using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.Interfaces.Daltedex.SyncMessages;
-using Sky.WelleRio.Application.Settings.Query.Common;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Interfaces;
 using Sky.WelleRio.Domain.Positions;

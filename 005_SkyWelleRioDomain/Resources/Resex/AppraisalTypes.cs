@@ -1,0 +1,14 @@
+using System.Resources;
+
+namespace Sky.WelleRio.Resources.Resex;
+
+/// <summary>
+/// Names of the entries, keyed "I" and the id in two digits (I01, I02, ...).
+/// </summary>
+public class AppraisalTypes
+{
+    private static ResourceManager resourceManager;
+
+    public static ResourceManager ResourceManager =>
+        resourceManager ??= new ResourceManager("Sky.WelleRio.Resources.Resex.AppraisalTypes", typeof(AppraisalTypes).Assembly);
+}

@@ -1,0 +1,15 @@
+using System.Resources;
+
+namespace Sky.WelleRio.Resources.Resex;
+
+/// <summary>
+/// Nationality names, keyed by the 3-letter country code; a code with no entry takes the
+/// country name.
+/// </summary>
+public class Nationalities
+{
+    private static ResourceManager resourceManager;
+
+    public static ResourceManager ResourceManager =>
+        resourceManager ??= new ResourceManager("Sky.WelleRio.Resources.Resex.Nationalities", typeof(Nationalities).Assembly);
+}

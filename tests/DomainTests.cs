@@ -1,0 +1,66 @@
+using Sky.NetCore.Resources;
+using Sky.WelleRio.Domain.Positions;
+using Xunit;
+#if REPOSITORIES_BUILT
+using Microsoft.Extensions.DependencyInjection;
+using Sky.NetCore.Model.ValueObjects;
+using Sky.NetCore.Repository.Interfaces;
+using Sky.WelleRio.Domain.Grades;
+using Sky.WelleRio.Domain.Positions.Specifications;
+using Sky.WelleRio.Domain.Properties;
+using Sky.WelleRio.Domain.RatingScales;
+#endif
+
+namespace Sky.WelleRio.Tests;
+
+public class DomainTests
+{
+    /// <summary>
+    /// Enumeration.Localize finds the embedded resource of the enumeration and takes each name from
+    /// its key "I" + id in two digits; the alternate culture falls back to the neutral names.
+    /// </summary>
+    [Fact]
+    public void Enumeration_names_are_read_from_their_resource()
+    {
+        var states = new EnumerationResourceReader<PositionState>("en", "ar").GetAll().ToList();
+        var resource = PositionState.Probation.GetResourceManager();
+
+        Assert.Equal(["Probation", "In-Charge", "Permanent"], states.Select(s => s.Name));
+        Assert.All(states, s => Assert.Equal(resource.GetString($"I{s.ID.Value:00}"), s.NameAlternate));
+    }
+}
+
+#if REPOSITORIES_BUILT
+// Out of the test build until 006's repositories are registered (remove this guard then).
+public class SpecificationTests(AppFactory app) : IClassFixture<AppFactory>
+{
+    /// <summary>
+    /// A specification's includes load the children from MariaDB through the program's repository:
+    /// the grades of a position come with PositionWithGradesSpecification and not with the plain
+    /// primary-key specification.
+    /// </summary>
+    [Fact]
+    public async Task Position_with_grades_specification_loads_the_grades()
+    {
+        await app.Sql("insert into Companies (CompanyId, CompanyCode, CompanyName) values (1, 'C1', 'Company')");
+        await app.Sql("insert into Clusters (ClusterId, ClusterCode, ClusterName, CompanyId) values (1, 'CL1', 'Cluster', 1)");
+        var p = Id.Of(1);
+        await app.InScope(sp =>
+        {
+            var unitOfWork = sp.GetRequiredService<IUnitOfWork>();
+            var preferences = PropertyPreferencesInfo.Create(p, OverallRatingMode.ScoreOnly.ID).Value;
+            unitOfWork.Repository<Property>().Add(Property.Factory.Create(Id.Of(1), p, "P1", "Alpha", null, "A", null, preferences, false).Value);
+            unitOfWork.Repository<Grade>().Add(Grade.Factory.Create(p, Id.Of(1), "G1", null, false).Value);
+            unitOfWork.Repository<Position>().Add(Position.Factory.Create(p, Id.Of(1), "Clerk", null, [Id.Of(1)], true, false).Value);
+            return unitOfWork.SaveChangesAsync(default);
+        });
+
+        // Each read in a scope of its own, so no tracked position lends its grades to the other.
+        Task<int> GradesOf(ISpecification<Position> specification) => app.InScope(sp =>
+            Task.FromResult(sp.GetRequiredService<IReadOnlyRepository<Position>>().Find(specification).Single().PositionGrades.Count));
+        var withGrades = await GradesOf(new PositionWithGradesSpecification(p, Id.Of(1)));
+        var plain = await GradesOf(new PositionPKSpecification(p, Id.Of(1)));
+        Assert.Equal((1, 0), (withGrades, plain));
+    }
+}
+#endif

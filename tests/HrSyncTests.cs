@@ -1,0 +1,95 @@
+using CSharpFunctionalExtensions;
+using Sky.NetCore.Exception;
+using Sky.NetCore.Model.Interfaces;
+using Sky.NetCore.Model.ValueObjects;
+using Sky.WelleRio.Application.AdminUnits.Queries;
+using Sky.WelleRio.Application.Clusters.Queries;
+using Sky.WelleRio.Application.Employees.Queries;
+using Sky.WelleRio.Application.Grades.Queries;
+using Sky.WelleRio.Application.Positions.Queries;
+using Sky.WelleRio.Application.Properties.Queries;
+using Xunit;
+using EmployeeState = Sky.WelleRio.Application.Employees.Contracts.EmployeeState;
+
+namespace Sky.WelleRio.Tests;
+
+/// <summary>
+/// HR notices posted to the program's HR notice entry build a property's organisation, hire and
+/// terminate; what they store is read back through the application's queries. The company,
+/// cluster and active Daltedex interface are rows of their own that no notice makes.
+/// </summary>
+public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
+{
+    private const string Property = "H9";
+    private static Task? _seeded;
+
+    private Task Seed() => _seeded ??= SeedRows();
+
+    private async Task SeedRows()
+    {
+        await app.Sql("insert into Companies (CompanyId, CompanyCode, CompanyName) values (1, 'C9', 'Company')");
+        await app.Sql("insert into Clusters (ClusterId, ClusterCode, ClusterName, CompanyId) values (1, 'CL9', 'Cluster', 1)");
+        await app.Sql("insert into ClusterPreferences (ClusterId, UseAlternateNames, DefaultLanguageCode) select 1, 0, LanguageCode from SystemLanguages limit 1");
+        await app.Sql("insert into Interfaces (InterfaceId, InterfaceName, IsActive, InterfaceTypeId, ClusterId) values (1, 'Daltedex', 1, 1, 1)");
+    }
+
+    private async Task Notice(string type, object message)
+    {
+        var response = await app.PostNotice(type, message);
+        Assert.True(response.IsSuccessStatusCode, $"{type}: {await response.Content.ReadAsStringAsync()}");
+    }
+
+    private async Task<T> Get<T>(IQuery<Result<T, Error>> query)
+    {
+        var result = await app.Dispatch(d => d.Dispatch(query));
+        Assert.True(result.IsSuccess, result.IsFailure ? result.Error.Message : null);
+        return result.Value;
+    }
+
+    private static object Hire(string number, string name, string? nationality) => new
+    {
+        PropertyCode = Property, EmployeeNumber = number, EmployeeName1 = name, EmployeeName4 = "Nine",
+        PositionCode = "RCP", AdminUnitCode = "FO", GradeCode = "G1", EmployeeTypeCode = "FT", PositionState = "probation",
+        JoiningDate = new DateTime(2024, 1, 15), Gender = "female", Email = $"{number}@nine.example", NationalityCode = nationality
+    };
+
+    [Fact]
+    public async Task Notices_build_the_organisation_hire_and_terminate()
+    {
+        await Seed();
+        var language = (string?)await app.Sql("select DefaultLanguageCode from ClusterPreferences");
+        var nationality = (string?)await app.Sql("select CountryCode from Countries order by CountryCode desc limit 1");
+        await Notice("PropertyAdded", new { PropertyCode = Property, PropertyName = "Hotel Nine" });
+        await Notice("ClusterUpdated", new { ClusterCode = "CL9", ClusterName = "Group Nine", DefaultLanguageCode = language, UseAlternateNames = false });
+        await Notice("AdminUnitLevelAdded", new { PropertyCode = Property, LevelNumber = 1, LevelName = "Department" });
+        await Notice("AdminUnitAdded", new { PropertyCode = Property, AdminUnitCode = "FO", AdminUnitName = "Front Office", UnitLevel = 1, IsActive = true });
+        await Notice("GradeAdded", new { PropertyCode = Property, GradeCode = "G1", GradeName = "Grade One" });
+        await Notice("PositionAdded", new { PropertyCode = Property, PositionCode = "RCP", PositionName = "Receptionist", GradeCodes = new[] { "G1" }, AdminUnitCodes = new[] { "FO" }, IsActive = true });
+        await Notice("EmployeeTypeAdded", new { PropertyCode = Property, EmployeeTypeCode = "FT", EmployeeTypeName = "Full time" });
+        await Notice("EmployeeHired", Hire("1001", "Lina", nationality));
+        await Notice("EmployeeHired", Hire("1002", "Omar", nationality));
+
+        var propertyId = Id.Of((await Get(GetProperties.Query.Create(false, null))).Single(p => p.PropertyName == "Hotel Nine").PropertyId);
+        Assert.Equal("Group Nine", (await Get(GetCluster.Query.Create())).ClusterName);
+        Assert.Equal(["Front Office"], (await Get(GetAdminUnits.Query.Create(propertyId, false, null))).Select(u => u.AdminUnitName));
+        Assert.Equal(["Grade One"], (await Get(GetGradesListQuery.Query.Create(propertyId, true, false, null))).Select(g => g.GradeName));
+        Assert.Equal(["Receptionist"], (await Get(GetPositions.Query.Create(propertyId, false, null, null))).Select(p => p.PositionName));
+        Assert.Equal(["1001", "1002"], (await Get(GetEmployees.Query.Create(propertyId, null, null, null, false, null))).Select(e => e.EmployeeNumber).Order());
+        var hired = (await Get(GetEmployeeProfileDetails.Query.Create(propertyId, "1002", false, null))).MainDetails!;
+        Assert.Equal(("Full time", EmployeeState.Current), (hired.EmployeeTypeName, hired.EmployeeState));
+
+        await Notice("EmployeeTerminated", new { PropertyCode = Property, EmployeeNumber = "1002", TerminationDate = new DateTime(2024, 6, 30) });
+        var terminated = (await Get(GetEmployeeProfileDetails.Query.Create(propertyId, "1002", false, null))).MainDetails!;
+        Assert.Equal((EmployeeState.Terminated, new DateOnly(2024, 6, 30)), (terminated.EmployeeState, terminated.TerminationDate));
+    }
+
+    [Fact]
+    public async Task A_notice_for_an_unknown_property_is_refused_and_stores_nothing()
+    {
+        await Seed();
+        var response = await app.PostNotice("GradeAdded", new { PropertyCode = "ZZ", GradeCode = "G7", GradeName = "Stray grade" });
+        Assert.False(response.IsSuccessStatusCode);
+        Assert.Contains("ZZ", await response.Content.ReadAsStringAsync());
+        Assert.Equal(0L, Convert.ToInt64(await app.Sql("select count(*) from Grades where GradeName = @p0", "Stray grade")));
+    }
+}

@@ -1,0 +1,40 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.Extensions.Configuration;
+using Sky.NetCore.Database;
+using Sky.WelleRio.Infrastructure;
+using Xunit;
+
+namespace Sky.WelleRio.Tests;
+
+public class MigrationTests
+{
+    private const string Chain = "InitialModel ChangeWeightToDecimalAndActiveToCompetencyLevel CompetencyRevise ReviseIndicatorStructure " +
+        "RemoveUniqueIndex ReviseIndexes Forms ReviseForm ReviseFormsFK ReviseApprisalTypeMethodLength PropertyTimeZone EmployeesAndUsers " +
+        "ReviseRoles AddSystemCollections DBChanges DBChanges2 ChangeDecimalPoints ReviseCollections RenameCollectionLinkToCollectionItemTables " +
+        "AppraisalStructure AppraisalStructureRevise RenameApprisalScore ReviseEmployeeUserRelation ReviseApprisalStructure " +
+        "UpdateApprisalFormAnswers ReviseapprisalSections ReviseApprisalIndexs RevisePropertySymbole CompetencyCategory AddCategoryToCompetency " +
+        "AddCategoryToCompetencyNotNull AddUseCompetencyCategory AddOverAllRating AddExternalUserDetails AddInterfacesStructure " +
+        "AddApprisalPostingRole RenamApprisalPostingRole FixInterfacesStructureBugs FixInterfacesStructureBugs2 ReviseEmployeeStructure " +
+        "SetEmployeeTypeNotNull FillCountriesTable AppraiserRules EmployeeCollection AddFirstSyncMissingFields ReviseEmployeesStructure " +
+        "AddAutoAcceptApprisal RenameAppriaserRules RenameAppriaserRulesRelations Sync2";
+
+    // The chain is SQL Server's: its whole Up and Down scripts are generated without a server.
+    [Fact]
+    public void The_migration_chain_is_complete_in_id_order_and_scripts_both_ways_for_SQL_Server()
+    {
+        using var context = new ApplicationDbContextFactory(null, new ConfigurationBuilder().Build())
+            .CreateDbContext("Server=none;Database=none", DatabaseEngine.MSSQL_SERVER);
+        var ids = context.Database.GetMigrations().ToList();
+
+        Assert.Equal(ids.Order(StringComparer.Ordinal), ids);
+        Assert.Equal(Chain.Split(' '), ids.Select(id => id[(id.IndexOf('_') + 1)..]));
+
+        var migrator = context.GetService<IMigrator>();
+        var up = migrator.GenerateScript(Migration.InitialDatabase, ids[^1]);
+        var down = migrator.GenerateScript(ids[^1], Migration.InitialDatabase);
+        Assert.All(ids, id => { Assert.Contains($"N'{id}'", up); Assert.Contains($"N'{id}'", down); });
+        Assert.Contains("REFERENCES [Grades] ([PropertyId], [GradeId])", up);
+    }
+}
