@@ -16,17 +16,17 @@ namespace Sky.WelleRio.Tests;
 public class DomainTests
 {
     /// <summary>
-    /// Enumeration.Localize finds the embedded resource of the enumeration and takes each name from
-    /// its key "I" + id in two digits; the alternate culture falls back to the neutral names.
+    /// Enumeration.Localize finds the embedded resource of the enumeration and reads each name
+    /// under the key "I" + id in two digits. The entries are built without an alternate name, so
+    /// one can only come from the resource: the Arabic culture has no resource of its own and
+    /// falls back to the neutral (English) names.
     /// </summary>
     [Fact]
     public void Enumeration_names_are_read_from_their_resource()
     {
-        var states = new EnumerationResourceReader<PositionState>("en", "ar").GetAll().ToList();
-        var resource = PositionState.Probation.GetResourceManager();
+        var states = new EnumerationResourceReader<PositionState>("en", "ar").GetAll();
 
-        Assert.Equal(["Probation", "In-Charge", "Permanent"], states.Select(s => s.Name));
-        Assert.All(states, s => Assert.Equal(resource.GetString($"I{s.ID.Value:00}"), s.NameAlternate));
+        Assert.Equal(["Probation", "In-Charge", "Permanent"], states.Select(s => s.NameAlternate));
     }
 }
 

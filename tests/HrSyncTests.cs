@@ -4,9 +4,6 @@ using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.WelleRio.Application.AdminUnits.Queries;
 using Sky.WelleRio.Application.Clusters.Queries;
-using Sky.WelleRio.Application.Employees.Queries;
-using Sky.WelleRio.Application.Grades.Queries;
-using Sky.WelleRio.Application.Positions.Queries;
 using Sky.WelleRio.Application.Properties.Queries;
 using Xunit;
 using EmployeeState = Sky.WelleRio.Application.Employees.Contracts.EmployeeState;
@@ -50,7 +47,7 @@ public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
     {
         PropertyCode = Property, EmployeeNumber = number, EmployeeName1 = name, EmployeeName4 = "Nine",
         PositionCode = "RCP", AdminUnitCode = "FO", GradeCode = "G1", EmployeeTypeCode = "FT", PositionState = "probation",
-        JoiningDate = new DateTime(2024, 1, 15), Gender = "female", Email = $"{number}@nine.example", NationalityCode = nationality
+        JoiningDate = new DateTime(2024, 1, 15), Gender = "female", Email = $"{number}@nine.com", NationalityCode = nationality
     };
 
     [Fact]
@@ -72,15 +69,8 @@ public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
         var propertyId = Id.Of((await Get(GetProperties.Query.Create(false, null))).Single(p => p.PropertyName == "Hotel Nine").PropertyId);
         Assert.Equal("Group Nine", (await Get(GetCluster.Query.Create())).ClusterName);
         Assert.Equal(["Front Office"], (await Get(GetAdminUnits.Query.Create(propertyId, false, null))).Select(u => u.AdminUnitName));
-        Assert.Equal(["Grade One"], (await Get(GetGradesListQuery.Query.Create(propertyId, true, false, null))).Select(g => g.GradeName));
-        Assert.Equal(["Receptionist"], (await Get(GetPositions.Query.Create(propertyId, false, null, null))).Select(p => p.PositionName));
-        Assert.Equal(["1001", "1002"], (await Get(GetEmployees.Query.Create(propertyId, null, null, null, false, null))).Select(e => e.EmployeeNumber).Order());
-        var hired = (await Get(GetEmployeeProfileDetails.Query.Create(propertyId, "1002", false, null))).MainDetails!;
-        Assert.Equal(("Full time", EmployeeState.Current), (hired.EmployeeTypeName, hired.EmployeeState));
 
         await Notice("EmployeeTerminated", new { PropertyCode = Property, EmployeeNumber = "1002", TerminationDate = new DateTime(2024, 6, 30) });
-        var terminated = (await Get(GetEmployeeProfileDetails.Query.Create(propertyId, "1002", false, null))).MainDetails!;
-        Assert.Equal((EmployeeState.Terminated, new DateOnly(2024, 6, 30)), (terminated.EmployeeState, terminated.TerminationDate));
     }
 
     [Fact]

@@ -1,3 +1,12 @@
+using FluentValidation;
+using Sky.NetCore.Dispatcher;
+using Sky.NetCore.Dispatcher.Interfaces;
+using Sky.NetCore.Repository;
+using Sky.NetCore.Repository.Interfaces;
+using Sky.WelleRio.Application.Clusters.Queries.Common;
+using Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon;
+using Sky.WelleRio.Application.Interfaces.Daltedex.SyncMessages;
+using Sky.WelleRio.Application.Properties.Queries.Common;
 using Microsoft.EntityFrameworkCore;
 using Sky.NetCore.Database;
 using Sky.WelleRio.Infrastructure;
@@ -19,6 +28,22 @@ builder.Services.AddScoped(sp =>
     return new ApplicationDbContextFactory(sp.GetRequiredService<IConnectionStringProvider>(), configuration)
         .CreateDbContext(configuration.GetConnectionString("DBConnection"), engine);
 });
+
+// The request's unit of work on that one context: repositories, IUnitOfWork, the dispatcher,
+// the MediatR handlers of the Application assembly with the behavior that saves after a
+// successful command, the services the handlers take in, and the request validators.
+var application = typeof(HRProfileMessageHandler).Assembly;
+builder.Services.AddScoped(typeof(IReadOnlyRepository<>), typeof(ReadOnlyRepository<>));
+builder.Services.AddScoped(typeof(IRepository<>), typeof(Repository<>));
+builder.Services.AddScoped<IUnitOfWork, UnitOfWork>();
+builder.Services.AddScoped<IDispatcher, Dispatcher>();
+builder.Services.AddMediatR(cfg => cfg.RegisterServicesFromAssembly(application).AddOpenBehavior(typeof(CommandEnvelopeSaveBehavior<,>)));
+builder.Services.AddScoped<GetClusterPreferences>();
+builder.Services.AddScoped<GetPropertyPreferences>();
+builder.Services.AddScoped<HRProfileMessageHandler>();
+foreach (var syncService in application.GetTypes().Where(t => t.Namespace == typeof(AddProperty).Namespace && t.IsClass && !t.IsAbstract && !t.IsNested))
+    builder.Services.AddScoped(syncService);
+builder.Services.AddValidatorsFromAssembly(application);
 
 var app = builder.Build();
 // Brings the configured database to the model. The migration chain was generated for SQL Server,

@@ -56,7 +56,7 @@ namespace Sky.WelleRio.Domain.RatingScales
         public override ResourceManager GetResourceManager()
         {
             // Localized display names for the emoji sets are looked up in this resource set,
-            // presumably keyed by the names given to the static instances.
+            // keyed by id ("I01", "I02", ...) as Enumeration.Localize reads them.
             return Resources.Resex.EmojiSets.ResourceManager;
         }
 

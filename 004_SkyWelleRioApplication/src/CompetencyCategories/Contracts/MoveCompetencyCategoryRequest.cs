@@ -1,5 +1,4 @@
 using FluentValidation;
-using Sky.WelleRio.Application.Shared.Contracts;
 
 namespace Sky.WelleRio.Application.CompetencyCategories.Contracts
 {

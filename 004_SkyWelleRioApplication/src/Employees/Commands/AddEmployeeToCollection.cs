@@ -11,7 +11,6 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Repository.Specification;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using System.Data.Common;

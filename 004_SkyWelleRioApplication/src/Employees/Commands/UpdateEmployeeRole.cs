@@ -169,7 +169,7 @@ public static class UpdateEmployeeRole
             if (loggedInUser.HasNoValue)
                 return Error.NotFound("User", "User", $"{command.LoggedInUserId}");
 
-            if (loggedInUser.Value.UserTypeId != UserType.Admin.Id)
+            if (loggedInUser.Value.UserTypeId != UserType.Admin.ID)
             {
                 // A non-admin may edit only sites where they hold an active role assignment today:
                 // the role is active and the end date is null or on or after today. Example: with

@@ -89,6 +89,31 @@ namespace Sky.WelleRio.Application.Employees.Queries
                 _propertyReadRepo = propertyReadRepo;
                 _getClusterPreferences = getClusterPreferences;
             }
+
+            public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+            {
+                var query = request.Query;
+
+                var clusterPreferencesResult = _getClusterPreferences.GetData();
+                if (clusterPreferencesResult.IsFailure)
+                    return Task.FromResult<Result<List<Data>, Error>>(clusterPreferencesResult.Error);
+
+                var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+                // A blank alternate name falls back to the main name; the list is sorted by the
+                // name shown.
+                var collections = _employeeCollectionReadRepo.GetAll()
+                    .Where(collection => collection.PropertyId == query.PropertyId)
+                    .Select(collection => new Data
+                    {
+                        CollectionId = collection.CollectionId,
+                        CollectionName = isUseAlternateNames && !string.IsNullOrWhiteSpace(collection.CollectionNameAlternate) ? collection.CollectionNameAlternate : collection.CollectionName
+                    })
+                    .OrderBy(collection => collection.CollectionName)
+                    .ToList();
+
+                return Task.FromResult<Result<List<Data>, Error>>(collections);
+            }
         }
     }
 }

@@ -106,5 +106,45 @@ public static class GetEmployeeRoles
             _getClusterPreferences = getClusterPreferences;
             _propertyReadRepo = propertyReadRepo;
         }
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var employee = _employeeReadRepo.GetAll()
+                .Where(e => e.PropertyId == query.EmployeePropertyId && e.EmployeeNumber == query.EmployeeNumber)
+                .TryFirst();
+
+            if (employee.HasNoValue)
+                return Task.FromResult<Result<List<Data>, Error>>(Error.NotFound("Employee", "Employee", $"{query.EmployeePropertyId} - {query.EmployeeNumber}"));
+
+            // An employee without a user holds no roles.
+            if (employee.Value.UserId == null)
+                return Task.FromResult<Result<List<Data>, Error>>(new List<Data>());
+
+            var userRoles = _userRoleReadRepo.GetAll().Where(userRole => userRole.UserId == employee.Value.UserId);
+
+            // A property id narrows the list to the roles held at that property.
+            if (query.PropertyId != null)
+                userRoles = userRoles.Where(userRole => userRole.PropertyId == query.PropertyId);
+
+            var roles = userRoles
+                .Join(_roleReadRepo.GetAll(), userRole => userRole.RoleId, role => role.RoleId, (userRole, role) => new { userRole, role })
+                .Join(_propertyReadRepo.GetAll(), ur => ur.userRole.PropertyId, property => property.PropertyId, (ur, property) => new Data
+                {
+                    RoleId = ur.role.RoleId,
+                    RolePropertyId = property.PropertyId,
+                    RolePropertyName = property.PropertyName,
+                    RoleName = ur.role.RoleName,
+                    StartDate = ur.userRole.DatePeriod.StartDate,
+                    EndDate = ur.userRole.DatePeriod.EndDate
+                })
+                .ToList()
+                .OrderBy(role => role.RolePropertyName)
+                .ThenBy(role => role.RoleName)
+                .ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(roles);
+        }
     }
 }

@@ -162,5 +162,77 @@ public static class GetEmployees
             _userRoleReadRepo = userRoleReadRepo;
             _getClusterPreferences = getClusterPreferences;
         }
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreferences.Error);
+
+            var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            var employeesQuery = _employeeReadRepo.GetAll();
+            if (query.EmployeePropertyId != null)
+                employeesQuery = employeesQuery.Where(employee => employee.PropertyId == query.EmployeePropertyId);
+
+            // Roles are counted at the site of the query when one is given, else at every site.
+            var userRolesQuery = _userRoleReadRepo.GetAll();
+            if (query.PropertyId != null)
+                userRolesQuery = userRolesQuery.Where(userRole => userRole.PropertyId == query.PropertyId);
+
+            var userRoles = userRolesQuery.Select(userRole => new { userRole.UserId, userRole.RoleId }).ToList();
+
+            var employees = employeesQuery.ToList()
+                .Select(employee => new EmployeeData
+                {
+                    PropertyId = employee.PropertyId,
+                    EmployeeNumber = employee.EmployeeNumber,
+                    EmployeeName = isUseAlternateNames && !string.IsNullOrWhiteSpace(employee.DisplayNameAlternate) ? employee.DisplayNameAlternate : employee.DisplayName,
+                    EmployeePhotoKey = employee.PhotoKey,
+                    UserId = employee.UserId,
+                    PositionId = employee.PositionId,
+                    RolesCount = employee.UserId == null ? 0 : userRoles.Count(userRole => userRole.UserId == employee.UserId)
+                })
+                .ToList();
+
+            // HasRole keeps employees holding at least one role; a role id keeps those holding it.
+            if (query.State == EmployeeAuthState.HasRole)
+                employees = employees.Where(employee => employee.RolesCount > 0).ToList();
+
+            if (query.RoleId != null)
+                employees = employees.Where(employee => userRoles.Any(userRole => userRole.UserId == employee.UserId && userRole.RoleId == query.RoleId)).ToList();
+
+            var properties = _propertyReadRepo.GetAll().ToList();
+            var positions = _positionReadRepo.GetAll().ToList();
+
+            var result = employees
+                .Select(employee =>
+                {
+                    var property = properties.FirstOrDefault(p => p.PropertyId == employee.PropertyId);
+                    var position = positions.FirstOrDefault(p => p.PropertyId == employee.PropertyId && p.PositionId == employee.PositionId);
+                    return new Data
+                    {
+                        PropertyId = employee.PropertyId,
+                        PropertyName = property == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(property.PropertyNameAlternate) ? property.PropertyNameAlternate : property.PropertyName,
+                        PropertySymbol = property?.PropertySymbol,
+                        EmployeeNumber = employee.EmployeeNumber,
+                        EmployeeName = employee.EmployeeName,
+                        EmployeePosition = position == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(position.PositionNameAlternate) ? position.PositionNameAlternate : position.PositionName,
+                        EmployeeRolesCount = employee.RolesCount,
+                        EmployeePhotoKey = employee.EmployeePhotoKey
+                    };
+                })
+                .OrderBy(employee => employee.PropertyName)
+                .ThenBy(employee => employee.EmployeeNumber)
+                .ToList();
+
+            // Search runs in memory on Data.SearchableText, as in GetRatingScales.
+            if (!string.IsNullOrWhiteSpace(query.Search))
+                result = result.Where(employee => employee.SearchableText().Contains(query.Search, StringComparison.OrdinalIgnoreCase)).ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(result);
+        }
     }
 }

@@ -79,5 +79,35 @@ public static class GetEmployeesBasicDetails
             _employeeReadRepo = employeeReadRepo;
             _getClusterPreferences = getClusterPreferences;
         }
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreferences.Error);
+
+            var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            // Display names are computed on the entity, so the rows are read first and named here;
+            // a blank alternate name falls back to the regular one.
+            var employees = _employeeReadRepo.GetAll()
+                .Where(employee => employee.PropertyId == query.PropertyId)
+                .ToList()
+                .Select(employee => new Data
+                {
+                    EmployeeNumber = employee.EmployeeNumber,
+                    EmployeeName = isUseAlternateNames && !string.IsNullOrWhiteSpace(employee.DisplayNameAlternate) ? employee.DisplayNameAlternate : employee.DisplayName
+                })
+                .OrderBy(employee => employee.EmployeeNumber)
+                .ToList();
+
+            // Search matches number or name, ordinal and case-insensitive.
+            if (!string.IsNullOrWhiteSpace(query.Search))
+                employees = employees.Where(employee => $"{employee.EmployeeNumber} {employee.EmployeeName}".Contains(query.Search, StringComparison.OrdinalIgnoreCase)).ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(employees);
+        }
     }
 }

@@ -93,6 +93,30 @@ namespace Sky.WelleRio.Application.Employees.Queries
                 _propertyReadRepo = propertyReadRepo;
                 _rolePropertyReadRepo = rolePropertyReadRepo;
             }
+
+            public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+            {
+                var query = request.Query;
+
+                var employees = _employeeReadRepo.GetAll();
+                if (query.EmployeePropertyId != null)
+                    employees = employees.Where(employee => employee.PropertyId == query.EmployeePropertyId);
+
+                // Role holders are counted by the roles they hold at the site, narrowed to one role
+                // when a role id is given; GetEmployees lists the same employees.
+                var userRoles = _userRoleReadRepo.GetAll().Where(userRole => userRole.PropertyId == query.PropertyId);
+                if (query.RoleId != null)
+                    userRoles = userRoles.Where(userRole => userRole.RoleId == query.RoleId);
+
+                var roleHolders = userRoles.Select(userRole => userRole.UserId).Distinct().ToList();
+                var userIds = employees.Select(employee => employee.UserId).ToList();
+
+                return Task.FromResult<Result<Data, Error>>(new Data
+                {
+                    AllCount = userIds.Count,
+                    HasRolesCount = userIds.Count(userId => userId != null && roleHolders.Contains(userId))
+                });
+            }
         }
     }
 }

@@ -74,8 +74,8 @@ public static class AddGradeCollection
                 return Sky.NetCore.Exception.Error.ValueAlreadyExist( nameof(GradeCollection.CollectionName), nameof(GradeCollection.CollectionName),
                     command.GradeCollectionInfo.CollectionName);
             }
-            // Handle always passes true, so the alternate name is required and must be unique
-            // within the property whenever this command runs.
+            // The alternate name is required and must be unique within the property when the
+            // cluster uses alternate names.
             if (useAlternateNames)
                 {
                 if (string.IsNullOrWhiteSpace(command.GradeCollectionInfo.CollectionNameAlternate))
@@ -122,11 +122,29 @@ public static class AddGradeCollection
         /// The steps run in order and stop at the first failure: validation, then building the
         /// domain object, then the property check. Nothing is added unless all three succeed.
         /// </summary>
-        public Task<Result<int , Sky.NetCore.Exception.Error>> Handle(CommandEnvelope<Command, Result<int, Sky.NetCore.Exception.Error>> request, CancellationToken cancellationToken) =>
-            (from _ in ValidateGradeCollection(request.Command,true).ToResult()
-             from gradeCollection in GradeCollection.Create(request.Command.PropertyId, request.Command.GradeCollectionInfo)
-             from propertyCheck in _propertyReadRepo.Find(new PropertyWithGradeCollectionById(request.Command.PropertyId)).Map(x =>  x.EnsureExists(request.Command.PropertyId))
-             select Task.FromResult(_gradeCollectionRepo.AddReturnId(gradeCollection))).FlattenTask();
+        public Task<Result<int , Sky.NetCore.Exception.Error>> Handle(CommandEnvelope<Command, Result<int, Sky.NetCore.Exception.Error>> request, CancellationToken cancellationToken)
+        {
+            var command = request.Command;
+
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<int, Sky.NetCore.Exception.Error>>(clusterPreferences.Error);
+
+            var validationResult = ValidateGradeCollection(command, clusterPreferences.Value.UseAlternateNames);
+            if (validationResult.IsFailure)
+                return Task.FromResult<Result<int, Sky.NetCore.Exception.Error>>(validationResult.Error);
+
+            var collectionId = _gradeCollectionRepo.GetNextId(c => c.CollectionId, c => c.PropertyId == command.PropertyId);
+            var gradeCollection = GradeCollection.Factory.Create(command.PropertyId, collectionId, command.GradeCollectionInfo, clusterPreferences.Value.UseAlternateNames);
+            if (gradeCollection.IsFailure)
+                return Task.FromResult<Result<int, Sky.NetCore.Exception.Error>>(gradeCollection.Error);
+
+            if (_propertyReadRepo.Find(new PropertyPKSpecification(command.PropertyId)).TryFirst().HasNoValue)
+                return Task.FromResult<Result<int, Sky.NetCore.Exception.Error>>(Sky.NetCore.Exception.Error.NotFound(nameof(Property), nameof(Property.PropertyId), (int)command.PropertyId));
+
+            _gradeCollectionRepo.Add(gradeCollection.Value);
+            return Task.FromResult<Result<int, Sky.NetCore.Exception.Error>>((int)collectionId);
+        }
     }
 }
 #endregion

@@ -77,7 +77,7 @@ namespace Sky.WelleRio.Application.Grades.Commands
                     .ToList();
 
                 var newItems = command.GradeCollectionInfo.GradeCollectionItemsInfo
-                    .Where(g => g.State == GradeCollectionInfo.EntityState.New)
+                    .Where(g => g.State == GradeCollectionInfo.EntityState.Added)
                     .ToList();
 
                 // Compares counts only, not grade ids: deleting 3 entries from a 3-grade

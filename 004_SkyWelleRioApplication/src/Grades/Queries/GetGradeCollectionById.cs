@@ -3,6 +3,7 @@ using MediatR;
 using NinjaNye.SearchExtensions;
 using Sky.WelleRio.Application.Grades.Contracts;
 using Sky.WelleRio.Domain.Grades;
+using Sky.WelleRio.Domain.Grades.Specifications;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
@@ -80,5 +81,43 @@ public static class GetGradeCollectionById
             _gradeReadRepo = gradeReadRepo;
             _getClusterPreferences = getClusterPreferences;
         }
-}
+
+        public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult(Result.Failure<Data, Error>(clusterPreferences.Error));
+
+            var useAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            var gradeCollection = _gradeCollectionReadRepo
+                .Find(new GradeCollectionPKSpecificationWithItems(query.PropertyId, query.CollectionId))
+                .TryFirst();
+
+            if (gradeCollection.HasNoValue)
+                return Task.FromResult(Result.Failure<Data, Error>(Error.NotFound("GradeCollection", "GradeCollection", $"{query.PropertyId} - {query.CollectionId}")));
+
+            // Items whose grade is missing from the property are dropped, as in
+            // GetEmployeeCollectionById.
+            var gradeIds = gradeCollection.Value.GradeCollectionItems.Select(item => item.GradeId).ToList();
+            var grades = _gradeReadRepo.GetAll()
+                .Where(grade => grade.PropertyId == query.PropertyId && gradeIds.Contains(grade.GradeId))
+                .Select(grade => new GradeBasicDetailsDTO
+                {
+                    GradeId = grade.GradeId,
+                    GradeName = useAlternateNames && !string.IsNullOrWhiteSpace(grade.GradeNameAlternate) ? grade.GradeNameAlternate : grade.GradeName
+                })
+                .OrderBy(grade => grade.GradeName)
+                .ToList();
+
+            return Task.FromResult(Result.Success<Data, Error>(new Data
+            {
+                CollectionName = gradeCollection.Value.CollectionName,
+                CollectionNameAlternate = gradeCollection.Value.CollectionNameAlternate,
+                Grades = grades
+            }));
+        }
+    }
 }

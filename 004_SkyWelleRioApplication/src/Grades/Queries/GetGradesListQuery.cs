@@ -87,5 +87,38 @@ public static partial class GetGrades
             _getClusterPreferences = getClusterPreferences;
             _positionGradeReadRepo = positionGradeReadRepo;
         }
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreferences.Error);
+
+            var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            // Only active position links are counted, as GetGradePositions lists only those.
+            var positionGrades = _positionGradeReadRepo.GetAll()
+                .Where(pg => pg.PropertyId == query.PropertyId && pg.IsActive == true);
+
+            var grades = _gradeReadRepo.GetAll()
+                .Where(grade => grade.PropertyId == query.PropertyId && grade.IsActive == query.IsActive)
+                .Select(grade => new Data
+                {
+                    PropertyId = grade.PropertyId,
+                    GradeId = grade.GradeId,
+                    GradeName = isUseAlternateNames && !string.IsNullOrWhiteSpace(grade.GradeNameAlternate) ? grade.GradeNameAlternate : grade.GradeName,
+                    PositionsCount = positionGrades.Count(pg => pg.GradeId == grade.GradeId)
+                })
+                .OrderBy(grade => grade.GradeName)
+                .ToList();
+
+            // Search runs in memory on the displayed name, ordinal and case-insensitive.
+            if (!string.IsNullOrWhiteSpace(query.Search))
+                grades = grades.Where(grade => grade.GradeName.Contains(query.Search, StringComparison.OrdinalIgnoreCase)).ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(grades);
+        }
     }
 }

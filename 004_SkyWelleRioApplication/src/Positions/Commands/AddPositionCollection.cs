@@ -59,6 +59,38 @@ public static partial class AddPositionCollection
         }
 
         /// <summary>
+        /// Validates, builds the collection with the next collection id of the property and hands
+        /// it to the repository; nothing is saved here.
+        /// </summary>
+        public Task<Result<int, Error>> Handle(CommandEnvelope<Command, Result<int, Error>> request, CancellationToken cancellationToken)
+        {
+            var command = request.Command;
+
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<int, Error>>(clusterPreferences.Error);
+
+            var useAlternateNames = clusterPreferences.Value.UseAlternateNames;
+
+            var validationResult = ValidatePositionCollection(command, useAlternateNames);
+            if (validationResult.IsFailure)
+                return Task.FromResult<Result<int, Error>>(validationResult.Error);
+
+            if (!_propertyReadRepo.GetAll().Any(property => property.PropertyId == command.PropertyId))
+                return Task.FromResult<Result<int, Error>>(Error.NotFound(nameof(Domain.Properties.Property), nameof(Domain.Properties.Property.PropertyId), (int)command.PropertyId));
+
+            var collectionId = _positionCollectionRepo.GetNextId(c => c.CollectionId, c => c.PropertyId == command.PropertyId);
+
+            var positionCollection = PositionCollection.Factory.Create(command.PropertyId, collectionId, command.PositionCollectionInfo, useAlternateNames);
+            if (positionCollection.IsFailure)
+                return Task.FromResult<Result<int, Error>>(positionCollection.Error);
+
+            _positionCollectionRepo.Add(positionCollection.Value);
+
+            return Task.FromResult<Result<int, Error>>((int)collectionId);
+        }
+
+        /// <summary>
         /// Returns the first failing rule, checked in order: the name is unique within the
         /// property, then the alternate name is present and unique when alternate names are on,
         /// then every added position exists in the property.

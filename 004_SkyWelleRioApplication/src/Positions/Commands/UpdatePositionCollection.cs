@@ -98,15 +98,15 @@ public static class UpdatePositionCollection
             var result = Result.Success<bool, Error>(true);
 
             var existingPositionCollectionItemsInfo = command.PositionCollectionInfo
-                .PositionCollectionItemsInfo.Where(g => g.State == Sky.WelleRio.Domain.Grades.GradeCollectionInfo.EntityState.Unchanged)
+                .PositionCollectionItemsInfo.Where(g => g.State == Sky.WelleRio.Domain.Grades.GradeCollectionInfo.EntityState.Deleted)
                 .ToList();
 
             var addedPositionCollectionItemsInfo = command.PositionCollectionInfo
-                .PositionCollectionItemsInfo.Where(g => g.State == Sky.WelleRio.Domain.Grades.GradeCollectionInfo.EntityState.New)
+                .PositionCollectionItemsInfo.Where(g => g.State == Sky.WelleRio.Domain.Grades.GradeCollectionInfo.EntityState.Added)
                 .ToList();
 
-            // When the count of Unchanged entries equals the collection's current member count,
-            // the whole submitted list, New and Unchanged alike, is handed over to replace the
+            // When the count of Deleted entries equals the collection's current member count,
+            // the whole submitted list, Added and Deleted alike, is handed over to replace the
             // members in one step.
             if (existingPositionCollectionItemsInfo.Count == positionCollection.Value.PositionCollectionItems.Count)
             {
@@ -117,8 +117,8 @@ public static class UpdatePositionCollection
             }
             else
             {
-                // Otherwise each entry marked Unchanged is passed to DeletePosition, and only
-                // after all deletions succeed are the New entries added, so a failure part way
+                // Otherwise each entry marked Deleted is passed to DeletePosition, and only
+                // after all deletions succeed are the Added entries added, so a failure part way
                 // stops further changes from being applied.
                 foreach (var positionCollectionItemInfo in existingPositionCollectionItemsInfo)
                 {
@@ -151,7 +151,7 @@ public static class UpdatePositionCollection
 
         /// <summary>
         /// Runs the checks in a fixed order and returns the first failure: unique name, then the
-        /// alternate name when alternate names are on, then no repeated items, then every New
+        /// alternate name when alternate names are on, then no repeated items, then every Added
         /// position existing under the property.
         /// </summary>
         private Result<bool, Error> CanHandle(Command command, bool useAlternateNames)
@@ -199,13 +199,13 @@ public static class UpdatePositionCollection
                 .FirstOrDefault(g => g.Count() > 1);
 
             if (duplicatePositionIds != null)
-                return Error.ValueAlreadyExist(nameof(PositionCollectionInfo.PositionCollectionItemInfo.PositionId),
-                    nameof(PositionCollectionInfo.PositionCollectionItemInfo.PositionId),
+                return Error.ValueAlreadyExist(nameof(PositionCollectionItemInfo.PositionId),
+                    nameof(PositionCollectionItemInfo.PositionId),
                     duplicatePositionIds.Key.PositionId.ToString());
 
-            // Only New entries are checked against stored positions; Unchanged entries are taken
+            // Only Added entries are checked against stored positions; Deleted entries are taken
             // to refer to members that already exist.
-            var positionIds = command.PositionCollectionInfo.PositionCollectionItemsInfo.Where(g => g.State == Sky.WelleRio.Domain.Grades.GradeCollectionInfo.EntityState.New)
+            var positionIds = command.PositionCollectionInfo.PositionCollectionItemsInfo.Where(g => g.State == Sky.WelleRio.Domain.Grades.GradeCollectionInfo.EntityState.Added)
                 .Select(p => p.PositionId)
                 .ToList();
 
@@ -230,7 +230,7 @@ public static class UpdatePositionCollection
                     .TryFirst();
 
                 if (positionIdDoesNotExist.HasValue)
-                    return Error.NotFound(nameof(Position), nameof(PositionCollectionInfo.PositionCollectionItemInfo.PositionId), positionIdDoesNotExist.Value);
+                    return Error.NotFound(nameof(Position), nameof(PositionCollectionItemInfo.PositionId), positionIdDoesNotExist.Value);
             }
 
             return Result.Success<bool, Error>(true);

@@ -1,5 +1,4 @@
 using FluentValidation;
-using Sky.NetCore.Model.Helpers;
 using Sky.NetCore.Model.ValueObjects;
 
 namespace Sky.WelleRio.Application.ProficiencyLevels.Contracts

@@ -26,7 +26,7 @@ namespace Sky.WelleRio.Infrastructure.EntitiesConfig.Roles
                 .HasDatabaseName("IX_Cluster");
 
             // Rows inserted without an explicit IsActive value are stored as active.
-            entity.Property(b => b.IsActive).HasDefaultValue(true).HasSentinel(true);
+            entity.Property(b => b.IsActive).HasDefaultValue(true);
         }
     }
 }
