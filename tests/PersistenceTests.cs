@@ -46,12 +46,12 @@ public class PersistenceTests : IClassFixture<AppFactory>
     [Fact]
     public async Task An_HR_notice_is_stored_and_a_refused_one_stores_nothing()
     {
-        var notice = new { PropertyCode = "P01", PropertyName = "Main site" };
-        var r = await _app.PostNotice("PropertyAdded", notice); Assert.True(r.IsSuccessStatusCode, await r.Content.ReadAsStringAsync());
+        var notice = new { PropertyCode = "P01", PropertyName = "Main site", PropertyNameAlternate = "Main site (alt)" };
+        Assert.True((await _app.PostNotice("PropertyAdded", notice)).IsSuccessStatusCode);
         Assert.Equal("P01", await _app.Sql("SELECT MappingCode FROM InterfaceProperties p JOIN Properties q ON q.PropertyId = p.PropertyId WHERE q.PropertyName = 'Main site'"));
 
         // The same code again is refused (400) and adds no second property.
-        Assert.Equal(400, (int)(await _app.PostNotice("PropertyAdded", notice with { PropertyName = "Other site" })).StatusCode);
+        Assert.Equal(400, (int)(await _app.PostNotice("PropertyAdded", notice with { PropertyName = "Other site", PropertyNameAlternate = "Other (alt)" })).StatusCode);
         Assert.Equal(1L, await _app.Sql("SELECT COUNT(*) FROM Properties"));
     }
 }

@@ -61,6 +61,32 @@ public static class AddProficiencyLevel
             _propertyReadRepo = propertyReadRepo;
         }
 
+        public Task<Result<bool, Error>> Handle(CommandEnvelope<Command, Result<bool, Error>> request, CancellationToken cancellationToken)
+        {
+            var command = request.Command;
+
+            // UseAlternateNames decides whether the alternate name is required, checked and stored.
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<bool, Error>>(clusterPreferences.Error);
+
+            var isUseAlternateNames = clusterPreferences.Value.UseAlternateNames;
+
+            var canHandle = CanHandle(command, isUseAlternateNames);
+            if (canHandle.IsFailure)
+                return Task.FromResult<Result<bool, Error>>(canHandle.Error);
+
+            // Level ids are numbered within the property.
+            var levelId = _proficiencyLevelsRepo.GetNextId(p => p.LevelId, p => p.PropertyId == command.PropertyId);
+            var proficiencyLevel = isUseAlternateNames
+                ? ProficiencyLevel.Factory.Create(command.PropertyId, levelId, command.LevelNumber, command.LevelName, command.Color, command.LevelNameAlternate)
+                : ProficiencyLevel.Factory.Create(command.PropertyId, levelId, command.LevelNumber, command.LevelName, command.Color);
+
+            _proficiencyLevelsRepo.Add(proficiencyLevel);
+
+            return Task.FromResult<Result<bool, Error>>(true);
+        }
+
         /// <summary>
         /// Runs the checks in order and returns the first error found: property exists, level
         /// number, name, colour, then alternate name.
@@ -69,7 +95,7 @@ public static class AddProficiencyLevel
         {
             var property = _propertyReadRepo.Find(new PropertyPKSpecification(command.PropertyId)).TryFirst();
             if (property.HasNoValue)
-                return Error.NotFound(errorCode: "Property", $"Property", (int)command.PropertyId);
+                return Error.NotFound("Property", $"Property", (int)command.PropertyId);
 
             var proficiencyLevels = _proficiencyLevelsReadRepo
                 .Find(new ProficiencyLevelByPropertySpecification(command.PropertyId)).ToList();
