@@ -71,6 +71,8 @@ public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
         Assert.Equal(["Front Office"], (await Get(GetAdminUnits.Query.Create(propertyId, false, null))).Select(u => u.AdminUnitName));
 
         await Notice("EmployeeTerminated", new { PropertyCode = Property, EmployeeNumber = "1002", TerminationDate = new DateTime(2024, 6, 30) });
+        Assert.Equal("2|1|1|1|1|2|2024-06-30|H9-1|Lina Nine", string.Join("|", await app.Sql("select count(*) from Employees"), await app.Sql("select count(*) from Positions where IsActive"), await app.Sql("select count(*) from PositionGrades"), await app.Sql("select count(*) from AdminUnitPositions"), await app.Sql("select count(*) from EmployeeTypes"),
+          await app.Sql("select EmployeeStateId from Employees where EmployeeNumber='1002'"), ((DateTime)(await app.Sql("select TerminationDate from Employees where EmployeeNumber='1002'"))!).ToString("yyyy-MM-dd"), await app.Sql("select concat(PropertyCode,'-',(select count(*) from InterfaceProperties))  from Properties"), await app.Sql("select UserName from Users order by UserId limit 1")));
     }
 
     [Fact]

@@ -15,8 +15,6 @@ using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Extension;
-using Sky.NetCore.Model.Constants;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;

@@ -7,7 +7,6 @@ using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Web.Exceptions;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;

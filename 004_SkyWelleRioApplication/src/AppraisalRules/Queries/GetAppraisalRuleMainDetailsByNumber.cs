@@ -3,7 +3,6 @@ using MediatR;
 using NinjaNye.SearchExtensions;
 using Sky.WelleRio.Application.AppraisalRules.Contracts;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.Extensions.Queries.GetLookupItemByNumber;
 using Sky.WelleRio.Domain.AdminUnits;
 using Sky.WelleRio.Domain.Clusters;
 using Sky.WelleRio.Domain.Employees;

@@ -2,7 +2,6 @@ using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.AppraisalRules.Contracts;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.Extensions.ErrorDescriptor;
 using Sky.WelleRio.Domain.AdminUnits;
 using Sky.WelleRio.Domain.AppraisalRules;
 using Sky.WelleRio.Domain.Clusters;

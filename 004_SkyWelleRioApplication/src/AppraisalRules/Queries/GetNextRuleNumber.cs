@@ -5,15 +5,11 @@ using Sky.WelleRio.Domain.AppraisalRules.Specifications;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Properties.Specifications;
-using Sky.WelleRio.Domain.Root;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Extension;
-using Sky.NetCore.Model.Constants;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
-using Sky.NetCore.Paging.Models;
 using Sky.NetCore.Repository.Interfaces;
 
 

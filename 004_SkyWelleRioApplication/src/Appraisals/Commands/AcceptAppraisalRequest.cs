@@ -1,13 +1,11 @@
 using CSharpFunctionalExtensions;
 using FluentValidation;
 using MediatR;
-using Sky.WelleRio.Application.Appraisals.Resources;
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Appraisals.Specifications;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
-using Sky.NetCore.Dispatcher.Attributes;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;

@@ -15,7 +15,6 @@ using Sky.WelleRio.Domain.RatingScales;
 using Sky.WelleRio.Domain.RatingScales.Specifications;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Model.Extensions;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;

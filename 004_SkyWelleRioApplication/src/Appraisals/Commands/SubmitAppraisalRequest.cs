@@ -24,19 +24,14 @@ using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Resources.Localization;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Model.Factories.Classes;
 using Sky.NetCore.Model.Interfaces;
-using Sky.NetCore.Model.Specification;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Net;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Security.Classes;
-using Sky.NetCore.Security.Interfaces;
 using MediatR;
 using CSharpFunctionalExtensions;
 using NinjaNye.SearchExtensions;
 using Microsoft.Extensions.Localization;
-using Sky.WelleRio.Domain.Tracks;
 
 #endregion
 

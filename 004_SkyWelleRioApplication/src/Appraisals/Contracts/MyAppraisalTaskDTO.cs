@@ -1,6 +1,3 @@
-using Sky.WelleRio.Domain.Entities;
-using Sky.WelleRio.Domain.Entities.FormsEntities;
-
 namespace Sky.WelleRio.Application.Appraisals.Contracts
 {
     /// <summary>

@@ -1,6 +1,4 @@
 using Sky.WelleRio.Application.Forms.Contracts;
-using Sky.WelleRio.Domain.Entities;
-using static Sky.WelleRio.Application.Forms.Contracts.FormBasicInfoParam;
 
 namespace Sky.WelleRio.Application.Appraisals.Contracts;
 

@@ -1,5 +1,3 @@
-using Sky.WelleRio.Domain.Entities;
-
 namespace Sky.WelleRio.Application.Appraisals.Contracts;
 
 /// <summary>

@@ -7,7 +7,7 @@ using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using CSharpFunctionalExtensions;
-using Categories = Sky.WelleRio.Domain.Competencies;
+using CompetencyCategory = Sky.WelleRio.Domain.Competencies.CompetencyCategory;
 
 namespace Sky.WelleRio.Application.Categories.Queries;
 
@@ -55,9 +55,9 @@ public static class GetCompetencyCategoryById
 
     public sealed class Handler : IRequestHandler<QueryEnvelope<Query, Result<Data, Error>>, Result<Data, Error>>
     {
-        private IReadOnlyRepository<Categories.CompetencyCategory> _competencyCategoryReadRepo;
+        private IReadOnlyRepository<CompetencyCategory> _competencyCategoryReadRepo;
 
-        public Handler(IReadOnlyRepository<Categories.CompetencyCategory> competencyCategoryReadRepo)
+        public Handler(IReadOnlyRepository<CompetencyCategory> competencyCategoryReadRepo)
         {
             _competencyCategoryReadRepo = competencyCategoryReadRepo;
         }
@@ -79,7 +79,7 @@ public static class GetCompetencyCategoryById
             // The not-found error names the key as "property - category" so both parts appear in
             // the message.
             if (dataMaybe.HasNoValue)
-                return Task.FromResult<Result<Data, Error>>(Error.NotFound(nameof(Categories.CompetencyCategory), nameof(Categories.CompetencyCategory), $"{query.PropertyId} - {query.CategoryId}"));
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound(nameof(CompetencyCategory), nameof(CompetencyCategory), $"{query.PropertyId} - {query.CategoryId}"));
 
             return Task.FromResult<Result<Data, Error>>(dataMaybe.Value);
         }

@@ -12,6 +12,7 @@ using Sky.WelleRio.Domain.Competencies;
 using Sky.WelleRio.Domain.Competencies.Specifications;
 using Sky.WelleRio.Domain.ProficiencyLevels;
 using Sky.WelleRio.Domain.Properties;
+using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
@@ -71,6 +72,42 @@ public static class AddCompetency
             _competencyReadRepo = competencyReadRepo;
             _getClusterPreferences = getClusterPreferences;
             _competencyCategoryReadRepo = competencyCategoryReadRepo;
+        }
+
+        public Task<Result<int, Error>> Handle(CommandEnvelope<Command, Result<int, Error>> request, CancellationToken cancellationToken)
+        {
+            var command = request.Command;
+            var property = _propertyReadRepo.Find(new PropertyPkWithPreferencesSpecification(command.PropertyId)).TryFirst();
+            if (property.HasNoValue)
+                return Task.FromResult<Result<int, Error>>(Error.NotFound("Property", "Property", (int)command.PropertyId));
+
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<int, Error>>(clusterPreferences.Error);
+
+            // Weighing method and category use come from the property's preferences.
+            var propertyPreferences = property.Value.PropertyPreferences;
+            if (propertyPreferences == null)
+                return Task.FromResult<Result<int, Error>>(Error.NotFound("PropertyPreferences", "PropertyPreferences", (int)command.PropertyId));
+
+            bool useAlternateNames = clusterPreferences.Value.UseAlternateNames;
+            bool displayAlternateNames = command.DisplayAlternateNames && useAlternateNames;
+
+            var validation = ValidateCompetency(command, useAlternateNames, displayAlternateNames, propertyPreferences);
+            if (validation.IsFailure)
+                return Task.FromResult<Result<int, Error>>(validation.Error);
+
+            // Competency ids are numbered within the property.
+            var competencyId = _competencyRepo.GetNextId(c => c.CompetencyId, c => c.PropertyId == command.PropertyId);
+            var competency = Competency.Factory.Create(command.PropertyId, command.CategoryId, competencyId, command.CompetencyName,
+                command.ProficiencyLevels, command.CompetencyNameAlternate, command.Description,
+                propertyPreferences.WeighingMethodId, useAlternateNames, propertyPreferences.UseCompetencyCategory);
+            if (competency.IsFailure)
+                return Task.FromResult<Result<int, Error>>(competency.Error);
+
+            _competencyRepo.Add(competency.Value);
+
+            return Task.FromResult(Result.Success<int, Error>(competencyId.Value));
         }
 
         /// <summary>

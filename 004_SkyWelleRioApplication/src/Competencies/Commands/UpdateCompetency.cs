@@ -198,7 +198,7 @@ public static class UpdateCompetency
                             return Task.FromResult(Result.Failure<bool, Error>(result!.Error));
                         }
                     }
-                    else if (levelInfo.EntityState == EntityState.Edited)
+                    else if (levelInfo.EntityState == EntityState.Updated)
                     {
                         // An edited level must already belong to the competency; ids are matched
                         // against the competency's own level list, not the property's.
@@ -497,7 +497,7 @@ public static class UpdateCompetency
             {
                 // Only Edited levels can be emptied; for new levels no stored indicators exist to
                 // compare against.
-                if (competencyProficiencyLevelInfo.EntityState == EntityState.Edited)
+                if (competencyProficiencyLevelInfo.EntityState == EntityState.Updated)
                 {
                     var proficiencyLevelEntity =
                         competency.CompetencyProficiencyLevels.Where(l =>

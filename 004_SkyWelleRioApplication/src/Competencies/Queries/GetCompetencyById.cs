@@ -12,6 +12,7 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using ProficiencyLevel = Sky.WelleRio.Domain.ProficiencyLevels.ProficiencyLevel;
 
 namespace Sky.WelleRio.Application.Competencies.Queries;
 
@@ -79,7 +80,7 @@ public static class GetCompetencyById
     }
 
 
-    public sealed class Handler : IQueryHandler<Query, Result<Data, Error>>
+    public sealed class Handler : IRequestHandler<QueryEnvelope<Query, Result<Data, Error>>, Result<Data, Error>>
     {
         private readonly GetClusterPreferences _getClusterPreferences;
         private readonly IReadOnlyRepository<CompetencyCategory> _competencyCategoryReadRepo;

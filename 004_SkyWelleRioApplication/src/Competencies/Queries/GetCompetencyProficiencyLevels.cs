@@ -11,6 +11,7 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using ProficiencyLevel = Sky.WelleRio.Domain.ProficiencyLevels.ProficiencyLevel;
 
 namespace Sky.WelleRio.Application.Competencies.Queries;
 

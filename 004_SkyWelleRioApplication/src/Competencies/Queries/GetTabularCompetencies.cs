@@ -11,10 +11,10 @@ using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Linq;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using ProficiencyLevel = Sky.WelleRio.Domain.ProficiencyLevels.ProficiencyLevel;
 
 namespace Sky.WelleRio.Application.Competencies.Queries;
 

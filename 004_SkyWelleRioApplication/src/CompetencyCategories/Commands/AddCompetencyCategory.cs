@@ -7,7 +7,6 @@ using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Extentions;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
@@ -51,6 +50,32 @@ namespace Sky.WelleRio.Application.CompetencyCategories.Commands
                 _propertyReadRepo = propertyReadRepo;
                 _getClusterPreferences = getClusterPreferences;
             }
+            public Task<Result<int, Error>> Handle(CommandEnvelope<Command, Result<int, Error>> request, CancellationToken cancellationToken)
+            {
+                var command = request.Command;
+
+                // Cluster preferences decide whether an alternate name is required and checked for
+                // duplicates.
+                var preferences = _getClusterPreferences.GetData();
+                if (preferences.IsFailure)
+                    return Task.FromResult<Result<int, Error>>(preferences.Error);
+
+                var validation = CanHandle(command, preferences.Value.UseAlternateNames);
+                if (validation.IsFailure)
+                    return Task.FromResult<Result<int, Error>>(validation.Error);
+
+                // Category ids are numbered within the site.
+                var categoryId = _competencyCategoryRepo.GetNextId(c => c.CategoryId, c => c.PropertyId == command.PropertyId);
+                var category = CompetencyCategory.Factory.Create(command.PropertyId, categoryId, command.CategoryOrder,
+                    command.CategoryName, preferences.Value.UseAlternateNames, command.CategoryNameAlternate);
+                if (category.IsFailure)
+                    return Task.FromResult<Result<int, Error>>(category.Error);
+
+                _competencyCategoryRepo.Add(category.Value);
+
+                return Task.FromResult(Result.Success<int, Error>(categoryId.Value));
+            }
+
             /// <summary>
             /// Returns true when the command passes every check, otherwise the first error found;
             /// checks run in order: site, order, main name, alternate name.

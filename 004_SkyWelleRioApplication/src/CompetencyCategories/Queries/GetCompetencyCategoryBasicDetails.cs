@@ -3,7 +3,6 @@ using CSharpFunctionalExtensions;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.CompetencyCategories.Contracts;
 using Sky.WelleRio.Domain.Competencies;
-using Sky.WelleRio.Domain.Competencies.Aggregates;
 using Sky.WelleRio.Domain.Competencies.Specifications;
 using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.NetCore.Dispatcher;

@@ -7,11 +7,12 @@ using System.Threading.Tasks;
 using CSharpFunctionalExtensions;
 using Domain.CompetencyRules;
 using Domain.CompetencyRules.Specifications;
-using Exception;
+using Sky.NetCore.Exception;
 using MediatR;
-using Model.Interfaces;
-using Model.ValueObjects;
-using Repository.Interfaces;
+using Sky.NetCore.Model.Interfaces;
+using Sky.NetCore.Model.ValueObjects;
+using Sky.NetCore.Repository.Interfaces;
+using Dispatcher = Sky.NetCore.Dispatcher;
 
 public static class DeleteCompetencyRule
 {

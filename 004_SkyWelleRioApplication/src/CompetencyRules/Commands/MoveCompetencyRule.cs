@@ -8,11 +8,12 @@ using System.Collections.Generic;
 
 using CSharpFunctionalExtensions;
 using Domain.CompetencyRules;
-using Exception;
+using Sky.NetCore.Exception;
 using MediatR;
-using Model.Interfaces;
-using Model.ValueObjects;
-using Repository.Interfaces;
+using Sky.NetCore.Model.Interfaces;
+using Sky.NetCore.Model.ValueObjects;
+using Sky.NetCore.Repository.Interfaces;
+using Dispatcher = Sky.NetCore.Dispatcher;
 using Domain.CompetencyRules.Specifications;
 
 public static class MoveCompetencyRule

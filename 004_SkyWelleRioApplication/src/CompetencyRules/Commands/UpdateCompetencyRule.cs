@@ -1,5 +1,4 @@
 using MediatR;
-using Sky.WelleRio.Application.Common.ErrorCodes;
 using Sky.WelleRio.Domain.AdminUnits.Specifications;
 using Sky.WelleRio.Domain.CompetencyRules;
 using Sky.WelleRio.Domain.CompetencyRules.Specifications;
@@ -9,7 +8,6 @@ using Sky.WelleRio.Domain.Grades;
 using Sky.WelleRio.Domain.Grades.Specifications;
 using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Domain.Positions.Specifications;
-using Sky.WelleRio.Domain.Properties.Enum.Workflow;
 using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
@@ -17,8 +15,6 @@ using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using CSharpFunctionalExtensions;
-
-using static Sky.WelleRio.Domain.CompetencyRules.Specifications.CompetencyRuleSpecifications;
 
 namespace Sky.WelleRio.Application.CompetencyRules.Commands;
 
@@ -141,6 +137,50 @@ public static partial class UpdateCompetencyRule
             // Success carries no payload beyond true; every failure path returns an Error instead.
             return Task.FromResult<Result<bool, Error>>(true);
 
+        }
+
+        /// <summary>
+        /// Returns the first failure: every key of the rule's scope must exist in the property, every
+        /// outcome kept must name a level its competency holds, and weights must follow
+        /// HasEqualWeightCompetencies (none with equal weights, one each otherwise).
+        /// </summary>
+        private Result<bool, Error> CanHandle(Command command, Id weighingMethodId)
+        {
+            var info = command.CompetencyRuleInfo;
+
+            if (info.AdminUnitId != null && _adminUnitReadRepo.Find(new AdminUnitByPropertyAdminUnitIdSpecification(command.PropertyId, info.AdminUnitId)).TryFirst().HasNoValue)
+                return Error.NotFound(nameof(Domain.AdminUnits.AdminUnit), nameof(Domain.AdminUnits.AdminUnit), info.AdminUnitId);
+
+            // A position or grade key names either one item or a collection of the property.
+            if (info.Position != null && (info.Position.Type == Sky.NetCore.Model.KeyType.Item
+                    ? !_positionReadRepo.Find(new PositionPKSpecification(command.PropertyId, Id.Of(info.Position.Key))).Any()
+                    : !_positionCollectionReadRepo.Find(new PositionCollectionByPropertySpecification(command.PropertyId)).Any(x => x.CollectionId == Id.Of(info.Position.Key))))
+                return Error.NotFound("Position/PositionCollection", "Position/PositionCollection", info.Position.Key);
+
+            if (info.Grade != null && (info.Grade.Type == Sky.NetCore.Model.KeyType.Item
+                    ? !_gradeReadRepo.Find(new GradePKSpecification(command.PropertyId, Id.Of(info.Grade.Key))).Any()
+                    : !_gradeCollectionReadRepo.Find(new GradeCollectionByPropertySpecification(command.PropertyId)).Any(x => x.CollectionId == Id.Of(info.Grade.Key))))
+                return Error.NotFound("Grade/GradeCollection", "Grade/GradeCollection", info.Grade.Key);
+
+            if (info.PositionStateId != null && !_positionStateReadRepo.GetAll().Any(x => x.ID == info.PositionStateId))
+                return Error.NotFound(nameof(PositionState), nameof(PositionState), info.PositionStateId);
+
+            var levels = _competencyProficiencyLevelReadRepo.Find(new CompetencyProficiencyLevelByPropertySpecification(command.PropertyId))
+                .Select(x => new { x.CompetencyId, x.ProficiencyLevelId }).ToList();
+
+            foreach (var outcome in info.CompetencyRuleOutcomes.Where(x => x.EntityState != EntityState.Deleted))
+            {
+                if (!levels.Any(x => x.CompetencyId == outcome.CompetencyId && x.ProficiencyLevelId == outcome.ProficiencyLevelId))
+                    return Error.NotFound(nameof(CompetencyProficiencyLevel), nameof(CompetencyProficiencyLevel), $"{outcome.CompetencyId} - {outcome.ProficiencyLevelId}");
+
+                if (info.HasEqualWeightCompetencies && outcome.Weight is not null)
+                    return CompetencyRuleOutcome.WeightShouldBeNullWhenHasEqualWeightTrue();
+
+                if (!info.HasEqualWeightCompetencies && outcome.Weight is null)
+                    return Error.ValueRequired("Weight", "Weight");
+            }
+
+            return true;
         }
     }
 }

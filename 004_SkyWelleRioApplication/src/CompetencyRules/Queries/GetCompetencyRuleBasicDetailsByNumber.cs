@@ -3,7 +3,6 @@ using CSharpFunctionalExtensions;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using NinjaNye.SearchExtensions;
-using Sky.WelleRio.Application.AdminUnits.Specifications;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.CompetencyRules.Contracts;
 using Sky.WelleRio.Domain.AdminUnits;
@@ -14,23 +13,16 @@ using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Employees.Specifications;
 using Sky.WelleRio.Domain.Grades;
 using Sky.WelleRio.Domain.Positions;
-using Sky.WelleRio.Domain.PropertySettings;
-using Sky.WelleRio.Domain.PropertySettings.Specifications;
 using Sky.WelleRio.Domain.ProficiencyLevels;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Mapper.Common.Helpers;
 using Sky.NetCore.Model;
-using Sky.NetCore.Model.Enums;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Security.Models;
-using Sky.NetCore.Web.Helpers.InstantDatabase;
-using Sky.NetCore.Web.Helpers.InstantDatabase.Extensions;
 
 namespace Sky.WelleRio.Application.CompetencyRules.Queries;
 
@@ -153,6 +145,57 @@ public static class GetCompetencyRuleBasicDetailsByNumber
             _getClusterPreferences = getClusterPreferences;
             _gradeCollectionReadRepo = gradeCollectionReadRepo;
             _positionCollectionReadRepo = positionCollectionReadRepo;
+        }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// Looks the rule up by its number within the property and turns each key of its scope into
+        /// the name shown (the alternate one when asked for, allowed and present).
+        /// </summary>
+        public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<Data, Error>>(clusterPreferences.Error);
+
+            var useAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            var rule = _competencyRuleReadRepo.Find(new CompetencyRuleByPropertySpecification(query.PropertyId))
+                .Where(r => r.RuleNumber == query.RuleNumber).TryFirst();
+            if (rule.HasNoValue)
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound(nameof(CompetencyRule), nameof(CompetencyRule), query.RuleNumber));
+
+            var r = rule.Value;
+            var data = new Data
+            {
+                PropertyId = r.PropertyId,
+                RuleId = r.RuleId,
+                RuleNumber = r.RuleNumber,
+                AdminUnitName = r.AdminUnitId == null ? null : _adminUnitReadRepo.GetAll()
+                    .Where(a => a.PropertyId == r.PropertyId && a.AdminUnitId == r.AdminUnitId)
+                    .Select(a => useAlternateNames && !string.IsNullOrWhiteSpace(a.AdminUnitNameAlternate) ? a.AdminUnitNameAlternate : a.AdminUnitName).FirstOrDefault(),
+                PositionName = r.PositionId == null ? null : _positionReadRepo.GetAll()
+                    .Where(p => p.PropertyId == r.PropertyId && p.PositionId == r.PositionId)
+                    .Select(p => useAlternateNames && !string.IsNullOrWhiteSpace(p.PositionNameAlternate) ? p.PositionNameAlternate : p.PositionName).FirstOrDefault(),
+                PositionCollectionName = r.PositionCollectionId == null ? null : _positionCollectionReadRepo.GetAll()
+                    .Where(c => c.PropertyId == r.PropertyId && c.CollectionId == r.PositionCollectionId)
+                    .Select(c => useAlternateNames && !string.IsNullOrWhiteSpace(c.CollectionNameAlternate) ? c.CollectionNameAlternate : c.CollectionName).FirstOrDefault(),
+                GradeName = r.GradeId == null ? null : _gradeReadRepo.GetAll()
+                    .Where(g => g.PropertyId == r.PropertyId && g.GradeId == r.GradeId)
+                    .Select(g => useAlternateNames && !string.IsNullOrWhiteSpace(g.GradeNameAlternate) ? g.GradeNameAlternate : g.GradeName).FirstOrDefault(),
+                GradeCollectionName = r.GradeCollectionId == null ? null : _gradeCollectionReadRepo.GetAll()
+                    .Where(c => c.PropertyId == r.PropertyId && c.CollectionId == r.GradeCollectionId)
+                    .Select(c => useAlternateNames && !string.IsNullOrWhiteSpace(c.CollectionNameAlternate) ? c.CollectionNameAlternate : c.CollectionName).FirstOrDefault(),
+                PositionStateName = r.PositionStateId == null ? null : _positionStateReadRepo.GetAll()
+                    .Where(s => s.ID == r.PositionStateId)
+                    .Select(s => useAlternateNames && !string.IsNullOrWhiteSpace(s.NameAlternate) ? s.NameAlternate : s.Name).FirstOrDefault(),
+            };
+
+            return Task.FromResult<Result<Data, Error>>(data);
         }
 
         #endregion

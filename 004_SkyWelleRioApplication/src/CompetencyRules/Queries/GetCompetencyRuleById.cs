@@ -2,7 +2,6 @@ using System.Linq.Expressions;
 using CSharpFunctionalExtensions;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
-using Sky.WelleRio.Application.AdminUnits.Specifications;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.CompetencyRules.Contracts;
 using Sky.WelleRio.Domain.AdminUnits;
@@ -13,23 +12,16 @@ using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Employees.Specifications;
 using Sky.WelleRio.Domain.Grades;
 using Sky.WelleRio.Domain.Positions;
-using Sky.WelleRio.Domain.PropertySettings;
-using Sky.WelleRio.Domain.PropertySettings.Specifications;
 using Sky.WelleRio.Domain.ProficiencyLevels;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Mapper.Common.Helpers;
 using Sky.NetCore.Model;
-using Sky.NetCore.Model.Enums;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Security.Models;
-using Sky.NetCore.Web.Helpers.InstantDatabase;
-using Sky.NetCore.Web.Helpers.InstantDatabase.Extensions;
 
 namespace Sky.WelleRio.Application.CompetencyRules.Queries;
 
@@ -172,6 +164,97 @@ public static class GetCompetencyRuleById
             _gradeCollectionReadRepo = gradeCollectionReadRepo;
             _getClusterPreferences = getClusterPreferences;
 
+        }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// Reads the rule with its outcomes; a position or grade is given back as the key it was
+        /// stored under (item or collection) with its name, and each outcome with its competency
+        /// and level names.
+        /// </summary>
+        public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<Data, Error>>(clusterPreferences.Error);
+
+            var useAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            var rule = _competencyRuleReadRepo.Find(new CompetencyRulePKSpecificationWithOutcomes(query.PropertyId, query.RuleId)).TryFirst();
+            if (rule.HasNoValue)
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound(nameof(CompetencyRule), nameof(CompetencyRule), $"{query.PropertyId} - {query.RuleId}"));
+
+            var r = rule.Value;
+            var data = new Data
+            {
+                PropertyId = r.PropertyId,
+                RuleNumber = r.RuleNumber,
+                AdminUnitId = r.AdminUnitId,
+                AdminUnitName = r.AdminUnitId == null ? null : _adminUnitReadRepo.GetAll()
+                    .Where(a => a.PropertyId == r.PropertyId && a.AdminUnitId == r.AdminUnitId)
+                    .Select(a => useAlternateNames && !string.IsNullOrWhiteSpace(a.AdminUnitNameAlternate) ? a.AdminUnitNameAlternate : a.AdminUnitName).FirstOrDefault(),
+                PositionStateId = r.PositionStateId,
+                PositionStateName = r.PositionStateId == null ? null : _positionStateReadRepo.GetAll()
+                    .Where(s => s.ID == r.PositionStateId)
+                    .Select(s => useAlternateNames && !string.IsNullOrWhiteSpace(s.NameAlternate) ? s.NameAlternate : s.Name).FirstOrDefault(),
+                HasEqualWeightCompetencies = r.HasEqualWeightCompetencies,
+            };
+
+            if (r.PositionId != null)
+            {
+                data.PositionKey = new CollectionItemKey<int> { Type = KeyType.Item, Key = r.PositionId };
+                data.PositionName = _positionReadRepo.GetAll().Where(p => p.PropertyId == r.PropertyId && p.PositionId == r.PositionId)
+                    .Select(p => useAlternateNames && !string.IsNullOrWhiteSpace(p.PositionNameAlternate) ? p.PositionNameAlternate : p.PositionName).FirstOrDefault();
+            }
+            else if (r.PositionCollectionId != null)
+            {
+                data.PositionKey = new CollectionItemKey<int> { Type = KeyType.Collection, Key = r.PositionCollectionId };
+                data.PositionName = _positionCollectionReadRepo.GetAll().Where(c => c.PropertyId == r.PropertyId && c.CollectionId == r.PositionCollectionId)
+                    .Select(c => useAlternateNames && !string.IsNullOrWhiteSpace(c.CollectionNameAlternate) ? c.CollectionNameAlternate : c.CollectionName).FirstOrDefault();
+            }
+
+            if (r.GradeId != null)
+            {
+                data.GradeKey = new CollectionItemKey<int> { Type = KeyType.Item, Key = r.GradeId };
+                data.GradeName = _gradeReadRepo.GetAll().Where(g => g.PropertyId == r.PropertyId && g.GradeId == r.GradeId)
+                    .Select(g => useAlternateNames && !string.IsNullOrWhiteSpace(g.GradeNameAlternate) ? g.GradeNameAlternate : g.GradeName).FirstOrDefault();
+            }
+            else if (r.GradeCollectionId != null)
+            {
+                data.GradeKey = new CollectionItemKey<int> { Type = KeyType.Collection, Key = r.GradeCollectionId };
+                data.GradeName = _gradeCollectionReadRepo.GetAll().Where(c => c.PropertyId == r.PropertyId && c.CollectionId == r.GradeCollectionId)
+                    .Select(c => useAlternateNames && !string.IsNullOrWhiteSpace(c.CollectionNameAlternate) ? c.CollectionNameAlternate : c.CollectionName).FirstOrDefault();
+            }
+
+            var competencies = _competencyReadRepo.GetAll().Where(c => c.PropertyId == r.PropertyId)
+                .Select(c => new { c.CompetencyId, Name = useAlternateNames && !string.IsNullOrWhiteSpace(c.CompetencyNameAlternate) ? c.CompetencyNameAlternate : c.CompetencyName })
+                .ToList();
+            var levels = _proficiencyLevelReadRepo.GetAll().Where(l => l.PropertyId == r.PropertyId)
+                .Select(l => new { l.LevelId, Name = useAlternateNames && !string.IsNullOrWhiteSpace(l.LevelNameAlternate) ? l.LevelNameAlternate : l.LevelName, l.Color })
+                .ToList();
+
+            data.Competencies = r.CompetencyRuleOutcomes.OrderBy(o => (int)o.RuleOutcomeId).Select(o =>
+            {
+                var level = levels.FirstOrDefault(l => l.LevelId == o.ProficiencyLevelId);
+                return new CompetencyRuleOutcomeDTO
+                {
+                    RuleOutcomeId = o.RuleOutcomeId,
+                    CompetencyId = o.CompetencyId,
+                    CompetencyName = competencies.FirstOrDefault(c => c.CompetencyId == o.CompetencyId)?.Name,
+                    ProficiencyLevelId = o.ProficiencyLevelId,
+                    ProficiencyLevelName = level?.Name,
+                    ProficiencyLevelColor = level?.Color?.HexCode,
+                    Weight = o.Weight,
+                    MustPass = o.MustPass,
+                    MustPassPreviousLevel = o.MustPassPreviousLevel,
+                };
+            }).ToList();
+
+            return Task.FromResult<Result<Data, Error>>(data);
         }
 
         #endregion

@@ -3,7 +3,6 @@ using CSharpFunctionalExtensions;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using NinjaNye.SearchExtensions;
-using Sky.WelleRio.Application.AdminUnits.Specifications;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.CompetencyRules.Contracts;
 using Sky.WelleRio.Domain.AdminUnits;
@@ -14,23 +13,16 @@ using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Employees.Specifications;
 using Sky.WelleRio.Domain.Grades;
 using Sky.WelleRio.Domain.Positions;
-using Sky.WelleRio.Domain.PropertySettings;
-using Sky.WelleRio.Domain.PropertySettings.Specifications;
 using Sky.WelleRio.Domain.ProficiencyLevels;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Mapper.Common.Helpers;
 using Sky.NetCore.Model;
-using Sky.NetCore.Model.Enums;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Security.Models;
-using Sky.NetCore.Web.Helpers.InstantDatabase;
-using Sky.NetCore.Web.Helpers.InstantDatabase.Extensions;
 
 namespace Sky.WelleRio.Application.CompetencyRules.Queries;
 
@@ -198,6 +190,84 @@ public static class GetCompetencyRules
             _getClusterPreferences = getClusterPreferences;
             _positionCollectionReadRepo = positionCollectionReadRepo;
             _gradeCollectionReadRepo = gradeCollectionReadRepo;
+        }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// Reads the property's rules with their outcomes, by rule number, turning every key into
+        /// the name shown; the search then runs in memory on Data.SearchableText.
+        /// </summary>
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreferences.Error);
+
+            var useAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+            var propertyId = query.PropertyId;
+
+            // Names are read once per kind and looked up by id.
+            var adminUnits = _adminUnitReadRepo.GetAll().Where(a => a.PropertyId == propertyId)
+                .Select(a => new { Id = a.AdminUnitId, Name = useAlternateNames && !string.IsNullOrWhiteSpace(a.AdminUnitNameAlternate) ? a.AdminUnitNameAlternate : a.AdminUnitName }).ToList()
+                .ToDictionary(x => (int)x.Id, x => x.Name);
+            var positions = _positionReadRepo.GetAll().Where(p => p.PropertyId == propertyId)
+                .Select(p => new { Id = p.PositionId, Name = useAlternateNames && !string.IsNullOrWhiteSpace(p.PositionNameAlternate) ? p.PositionNameAlternate : p.PositionName }).ToList()
+                .ToDictionary(x => (int)x.Id, x => x.Name);
+            var positionCollections = _positionCollectionReadRepo.GetAll().Where(c => c.PropertyId == propertyId)
+                .Select(c => new { Id = c.CollectionId, Name = useAlternateNames && !string.IsNullOrWhiteSpace(c.CollectionNameAlternate) ? c.CollectionNameAlternate : c.CollectionName }).ToList()
+                .ToDictionary(x => (int)x.Id, x => x.Name);
+            var grades = _gradeReadRepo.GetAll().Where(g => g.PropertyId == propertyId)
+                .Select(g => new { Id = g.GradeId, Name = useAlternateNames && !string.IsNullOrWhiteSpace(g.GradeNameAlternate) ? g.GradeNameAlternate : g.GradeName }).ToList()
+                .ToDictionary(x => (int)x.Id, x => x.Name);
+            var gradeCollections = _gradeCollectionReadRepo.GetAll().Where(c => c.PropertyId == propertyId)
+                .Select(c => new { Id = c.CollectionId, Name = useAlternateNames && !string.IsNullOrWhiteSpace(c.CollectionNameAlternate) ? c.CollectionNameAlternate : c.CollectionName }).ToList()
+                .ToDictionary(x => (int)x.Id, x => x.Name);
+            var positionStates = _positionStateReadRepo.GetAll()
+                .Select(s => new { Id = s.ID, Name = useAlternateNames && !string.IsNullOrWhiteSpace(s.NameAlternate) ? s.NameAlternate : s.Name }).ToList()
+                .ToDictionary(x => (int)x.Id, x => x.Name);
+            var competencies = _competencyReadRepo.GetAll().Where(c => c.PropertyId == propertyId)
+                .Select(c => new { Id = c.CompetencyId, Name = useAlternateNames && !string.IsNullOrWhiteSpace(c.CompetencyNameAlternate) ? c.CompetencyNameAlternate : c.CompetencyName }).ToList()
+                .ToDictionary(x => (int)x.Id, x => x.Name);
+            var levels = _proficiencyLevelReadRepo.GetAll().Where(l => l.PropertyId == propertyId)
+                .Select(l => new { Id = l.LevelId, Name = useAlternateNames && !string.IsNullOrWhiteSpace(l.LevelNameAlternate) ? l.LevelNameAlternate : l.LevelName, l.Color }).ToList()
+                .ToDictionary(x => (int)x.Id);
+
+            string NameOf(Dictionary<int, string> names, Id? id) => id != null && names.TryGetValue(id, out var name) ? name : null;
+
+            var data = _competencyRuleReadRepo.Find(new CompetencyRuleByPropertySpecificationWithOutcomes(propertyId)).ToList()
+                .OrderBy(r => r.RuleNumber)
+                .Select(r => new Data
+                {
+                    PropertyId = r.PropertyId,
+                    RuleId = r.RuleId,
+                    RuleNumber = r.RuleNumber,
+                    AdminUnitName = NameOf(adminUnits, r.AdminUnitId),
+                    PositionName = NameOf(positions, r.PositionId),
+                    PositionCollectionName = NameOf(positionCollections, r.PositionCollectionId),
+                    GradeName = NameOf(grades, r.GradeId),
+                    GradeCollectionName = NameOf(gradeCollections, r.GradeCollectionId),
+                    PositionStateName = NameOf(positionStates, r.PositionStateId),
+                    HasEqualWeightCompetencies = r.HasEqualWeightCompetencies,
+                    Competencies = r.CompetencyRuleOutcomes.OrderBy(o => (int)o.RuleOutcomeId).Select(o => new CompetencyRuleOutcomeListDTO
+                    {
+                        CompetencyName = NameOf(competencies, o.CompetencyId),
+                        ProficiencyLevelName = levels.TryGetValue(o.ProficiencyLevelId, out var level) ? level.Name : null,
+                        ProficiencyLevelColor = levels.TryGetValue(o.ProficiencyLevelId, out var colored) ? colored.Color?.HexCode : null,
+                        Weight = o.Weight,
+                        MustPass = o.MustPass,
+                        MustPassPreviousLevel = o.MustPassPreviousLevel,
+                    }).ToList(),
+                }).ToList();
+
+            // A null or empty search returns every rule; the match ignores case.
+            if (!string.IsNullOrEmpty(query.Search))
+                data = data.Where(d => d.SearchableText().Contains(query.Search, StringComparison.OrdinalIgnoreCase)).ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(data);
         }
 
         #endregion

@@ -13,7 +13,6 @@ using Sky.NetCore.Model;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Security.Models;
 
 namespace Sky.WelleRio.Application.CompetencyRules.Queries;
 

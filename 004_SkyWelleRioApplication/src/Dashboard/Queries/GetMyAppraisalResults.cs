@@ -5,15 +5,20 @@ using Sky.WelleRio.Application.Appraisals.Queries.Common;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.Dashboard.Contracts;
 using Sky.WelleRio.Domain.Appraisals;
+using Sky.WelleRio.Domain.Appraisals.Specifications;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Forms;
 using Sky.WelleRio.Domain.Properties;
+using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Domain.RatingScales;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using AppraisalInfo = Sky.WelleRio.Application.Dashboard.Contracts.AppraisalInfo;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
+using Form = Sky.WelleRio.Domain.Forms.Form;
 
 namespace Sky.WelleRio.Application.Dashboard.Queries;
 
@@ -122,6 +127,88 @@ public class GetMyAppraisalResults
             _ratingScaleScoresReadRepo = ratingScaleScoresReadRepo;
             _getClusterPreferences = getClusterPreferences;
             _getOverallScore = getOverallScore;
+        }
+
+        public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferencesResult = _getClusterPreferences.GetData();
+            if (clusterPreferencesResult.IsFailure)
+                return Task.FromResult<Result<Data, Error>>(clusterPreferencesResult.Error);
+
+            var displayAlternateNames = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+            // The caller's employee records (one per property at most) give the employee numbers
+            // the appraisals are filed under.
+            var employees = _employeeReadRepo.GetAll()
+                .Where(e => e.UserId == query.UserId)
+                .Select(e => new { e.PropertyId, e.EmployeeNumber })
+                .ToList();
+
+            // The latest request raised for the caller as appraisee, whatever its state.
+            var latest = employees
+                .SelectMany(e => _appraisalReadRepo.GetAll()
+                    .Where(a => a.PropertyId == e.PropertyId && a.EmployeeNumber == e.EmployeeNumber)
+                    .Join(_appraisalRequestReadRepo.GetAll(),
+                        appraisal => new { appraisal.PropertyId, appraisal.RequestId },
+                        appraisalRequest => new { appraisalRequest.PropertyId, appraisalRequest.RequestId },
+                        (appraisal, appraisalRequest) => new { e.EmployeeNumber, appraisalRequest.PropertyId, appraisalRequest.RequestId, appraisalRequest.RequestedOn })
+                    .ToList())
+                .OrderByDescending(x => x.RequestedOn)
+                .TryFirst();
+            if (latest.HasNoValue)
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound("AppraisalRequest", "AppraisalRequest", query.UserId));
+
+            var appraisalRequest = _appraisalRequestReadRepo
+                .Find(new AppraisalRequestPKSpecificationWithAppraisal(latest.Value.PropertyId, latest.Value.RequestId))
+                .First();
+            var employeeNumber = latest.Value.EmployeeNumber;
+            var appraisals = appraisalRequest.Appraisals.Where(a => a.EmployeeNumber == employeeNumber).ToList();
+
+            var propertyMaybe = _propertyReadRepo.Find(new PropertyPkWithPreferencesSpecification(appraisalRequest.PropertyId)).TryFirst();
+            if (propertyMaybe.HasNoValue)
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound("Property", "Property", appraisalRequest.PropertyId));
+
+            // The overall score is computed as in GetRequestOverallScore: appraisals past Assigned,
+            // scaled against the top score of the property's competency rating scale.
+            var assessedAppraisalIds = appraisals.Where(a => a.StateId != AppraisalState.Assigned.StateId).Select(a => a.AppraisalId).ToList();
+            decimal? score = assessedAppraisalIds.Count > 0 ? appraisalRequest.CalculateRequestOverallScore(employeeNumber, assessedAppraisalIds) : null;
+            var maxScore = _ratingScaleScoresReadRepo.GetAll()
+                .Where(x => x.PropertyId == appraisalRequest.PropertyId && x.RatingScaleId == propertyMaybe.Value.PropertyPreferences.CompetencyRatingScaleId)
+                .Select(x => x.Score).ToList().Max();
+            var overallRatings = _overallRatingReadRepo.GetAll().Where(x => x.PropertyId == appraisalRequest.PropertyId).ToList();
+
+            var overallScoreResult = _getOverallScore.GetData(propertyMaybe.Value, overallRatings, maxScore, score, displayAlternateNames);
+            if (overallScoreResult.IsFailure)
+                return Task.FromResult<Result<Data, Error>>(overallScoreResult.Error);
+
+            var formIds = appraisals.Select(a => a.FormId).Distinct().ToList();
+            var forms = _formReadRepo.GetAll()
+                .Where(f => f.PropertyId == appraisalRequest.PropertyId && formIds.Contains(f.FormId))
+                .Select(f => new { f.FormId, f.AppraisalTypeId })
+                .ToList();
+
+            var data = new Data
+            {
+                PropertyId = (int)appraisalRequest.PropertyId,
+                EmployeeNumber = employeeNumber,
+                RequestId = (int)appraisalRequest.RequestId,
+                RequestReason = appraisalRequest.RequestReason,
+                AppraisalOverallScore = score,
+                OverallScore = overallScoreResult.Value,
+                // The request can be accepted once every one of its appraisals is reviewed, the
+                // rule AppraisalRequest.Accept enforces.
+                CanAccept = appraisals.Count > 0 && appraisals.All(a => a.StateId == AppraisalState.Reviewed.StateId),
+                DueDate = appraisals.Max(a => a.DueDate),
+                Appraisals = appraisals.Select(a => new AppraisalInfo
+                {
+                    AppraisalType = (AppraisalTypes)(int)forms.First(f => f.FormId == a.FormId).AppraisalTypeId,
+                    IsCompleted = a.StateId != AppraisalState.Assigned.StateId
+                }).ToList()
+            };
+
+            return Task.FromResult<Result<Data, Error>>(data);
         }
     }
 }

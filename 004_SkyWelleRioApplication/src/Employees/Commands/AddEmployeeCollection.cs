@@ -170,35 +170,37 @@ namespace Sky.WelleRio.Application.Employees.Commands
                 var command = request.Command;
 
                 // get cluster for the properties
-                var result = _getClusterPreferences.Handle(new GetClusterPreferences.Query(request.TransactionId), CancellationToken.None).Result;
+                var result = _getClusterPreferences.GetData();
 
                 // Any failure of the cluster query is reported as a missing cluster value, and the
                 // original error is dropped.
-                if (result.IsFailure) return EmployeeCollection.MustEnterValue<int>("Cluster");
+                if (result.IsFailure) return Error.ValueRequired("Cluster", "Cluster");
 
                 var clusterSettings = result.Value;
 
                 // validation of inputs
-                var validationResult = ValidateEmployeeCollection(request.Command, clusterSettings.UseAlternateNames.Value);
+                var validationResult = ValidateEmployeeCollection(request.Command, clusterSettings.UseAlternateNames);
                 if (validationResult.IsFailure) return validationResult.Error;
 
 
                 // save collection with employees
-                var employeeCollectionResult = EmployeeCollection.Create(
+                var collectionId = _employeeCollectionRepo.GetNextId(c => c.CollectionId, c => c.PropertyId == command.PropertyId);
+                var employeeCollectionResult = EmployeeCollection.Factory.Create(
                     command.PropertyId,
+                    collectionId,
                     command.CollectionName,
                     command.CollectionNameAlternate,
-                    command.EmployeeNumbers);
+                    command.EmployeeNumbers,
+                    clusterSettings.UseAlternateNames);
                 // The domain error from Create is replaced by a generic required-value error.
-                if (employeeCollectionResult.IsFailure) return Error.MustEnterValue("EmployeeCollection", "Employee Collection");
+                if (employeeCollectionResult.IsFailure) return Error.ValueRequired("EmployeeCollection", "Employee Collection");
 
                 var employeeCollection = employeeCollectionResult.Value;
 
-                _employeeCollectionRepo.Store(employeeCollection);
+                _employeeCollectionRepo.Add(employeeCollection);
 
-                // The id is read straight after Store; whether it is already set depends on the
-                // repository.
-                return await Task.FromResult(employeeCollection.Id);
+                // The id is the one given to the collection above; nothing is saved here.
+                return await Task.FromResult((int)collectionId);
             }
 
 

@@ -85,8 +85,8 @@ namespace Sky.WelleRio.Application.Employees.Queries
                 #region Use Cluster Preferences
                 // If the preferences lookup fails, its error is returned and no employees are
                 // read.
-                Result<ClusterPreferencesDTO, Error?> clusterPreferences = await _getClusterPreferences.Execute(Employee.RepoSettings.AppId);
-                if (clusterPreferences.IsFailure) return clusterPreferences.ConvertFailure<List<Data>>();
+                var clusterPreferences = _getClusterPreferences.GetData();
+                if (clusterPreferences.IsFailure) return clusterPreferences.Error;
 
                 // Both the request and the cluster preference must allow alternate names before
                 // they are used.
@@ -95,14 +95,24 @@ namespace Sky.WelleRio.Application.Employees.Queries
 
                 // This reads every employee of the site, with no deleted or state filter; search
                 // and sort then run in memory.
-                List<Data> searchableDataList = await _employeeReadRepo
-                    .GetAll(_employeeReadRepo.Where().PropertyId.IsEqual(envelope.Query.PropertyId))
+                List<Data> searchableDataList = _employeeReadRepo
+                    .GetAll().Where(e => e.PropertyId == envelope.Query.PropertyId).ToList()
                     .Select(e => new Data()
                     {
-                        EmployeeName = e.GetEmployeeName(isUseAlternateNames),
-                        EmployeeKey = CollectionItemKey<string>.CreateKeyOfType(KeyType.Entity, e.EmployeeNumber.Value),
+                        EmployeeName = isUseAlternateNames && !string.IsNullOrWhiteSpace(e.DisplayNameAlternate) ? e.DisplayNameAlternate : e.DisplayName,
+                        EmployeeKey = new CollectionItemKey<string> { Type = KeyType.Item, Key = e.EmployeeNumber },
                     })
-                    .ToListAsync(cancellationToken);
+                    .ToList();
+
+                // The site's employee groups join the list as collection keys, searched by name
+                // only.
+                searchableDataList.AddRange(_employeeCollectionReadRepo
+                    .GetAll().Where(c => c.PropertyId == envelope.Query.PropertyId).ToList()
+                    .Select(c => new Data()
+                    {
+                        EmployeeName = isUseAlternateNames && !string.IsNullOrWhiteSpace(c.CollectionNameAlternate) ? c.CollectionNameAlternate : c.CollectionName,
+                        EmployeeKey = new CollectionItemKey<string> { Type = KeyType.Collection, Key = ((int)c.CollectionId).ToString() },
+                    }));
 
                 #region Get Data
                 // For entity keys the name and the key are joined with no space between them. A
@@ -110,9 +120,9 @@ namespace Sky.WelleRio.Application.Employees.Queries
                 // "1024" gives "Sara1024", which matches "ra10".
                 List<Data> dataList = [.. searchableDataList
                     .Where(employee =>
-                        (employee.EmployeeKey.Type == KeyType.Entity ?
+                        (employee.EmployeeKey.Type == KeyType.Item ?
                             employee.EmployeeName + employee.EmployeeKey.Key : employee.EmployeeName)
-                        .Contains(envelope.Query.Search, StringComparison.OrdinalIgnoreCase))
+                        .Contains(envelope.Query.Search ?? string.Empty, StringComparison.OrdinalIgnoreCase))
                     .OrderBy(e => e.EmployeeName)];
                 #endregion Get Data
 

@@ -13,6 +13,7 @@ using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.NetCore.Model;
 using Sky.WelleRio.Resources;
+using EmployeeState = Sky.WelleRio.Application.Employees.Contracts.EmployeeState;
 
 
 namespace Sky.WelleRio.Application.Employees.Queries
@@ -109,8 +110,8 @@ namespace Sky.WelleRio.Application.Employees.Queries
 
 
         /// <summary>
-        /// Filter and sort options. Each null date bound adds no condition, and EmployeeState.All
-        /// adds no state condition.
+        /// Filter and sort options. Each null date bound adds no condition, and an unset
+        /// EmployeeState (0) adds no state condition.
         /// </summary>
         public class GetEmployeeProfilesInfo
         {
@@ -164,10 +165,10 @@ namespace Sky.WelleRio.Application.Employees.Queries
             public async Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> envelope, CancellationToken cancellationToken)
             {
                 #region Use Cluster Preferences
-                // Preferences are read for the employee application; if this lookup fails, its
-                // error is returned and no employees are read.
-                Result<ClusterPreferencesDTO, Error?> clusterPreferences = await _getClusterPreferences.Execute(Employee.RepoSettings.AppId);
-                if (clusterPreferences.IsFailure) return clusterPreferences.ConvertFailure<List<Data>>();
+                // If the preferences lookup fails, its error is returned and no employees are
+                // read.
+                var clusterPreferences = _getClusterPreferences.GetData();
+                if (clusterPreferences.IsFailure) return clusterPreferences.Error;
 
                 // Both the request and the cluster preference must allow alternate names before
                 // they are used for employee and admin unit names.
@@ -175,87 +176,79 @@ namespace Sky.WelleRio.Application.Employees.Queries
                 #endregion Use Cluster Preferences
 
                 #region Update Conditions
-                // Every later condition is added with And, so each filter narrows the site's
+                // Every later condition is added with Where, so each filter narrows the site's
                 // employees and none widens them.
-                AddCondition condition = _employeeReadRepo.Where()
-                    .PropertyId.IsEqual(envelope.Query.PropertyId);
+                var info = envelope.Query.EmployeeProfilesInfo;
+                var employees = _employeeReadRepo.GetAll().Where(e => e.PropertyId == envelope.Query.PropertyId);
 
-                if (envelope.Query.EmployeeProfilesInfo.AdminUnitId != null)
-                    condition.And.AdminUnitId.IsEqual(envelope.Query.EmployeeProfilesInfo.AdminUnitId.Value);
+                if (info.AdminUnitId != null)
+                {
+                    var adminUnitId = Id.Of(info.AdminUnitId.Value);
+                    employees = employees.Where(e => e.AdminUnitId == adminUnitId);
+                }
 
-                if (envelope.Query.EmployeeProfilesInfo.EmployeeState != EmployeeState.All)
-                    condition.And.IsTerminated.Is(envelope.Query.EmployeeProfilesInfo.EmployeeState == EmployeeState.Active);
+                // An unset state (0, no member) plays the part of "all" and adds no condition.
+                if (info.EmployeeState != default)
+                {
+                    var employeeStateId = Id.Of((int)info.EmployeeState);
+                    employees = employees.Where(e => e.EmployeeStateId == employeeStateId);
+                }
 
                 // The from and to bounds are inclusive, so equal from and to dates match exactly
                 // that one day.
-                if (envelope.Query.EmployeeProfilesInfo.FromJoiningDate != null)
-                    condition.And.JoiningDate.IsGreaterThanOrEquals(envelope.Query.EmployeeProfilesInfo.FromJoiningDate.Value);
+                if (info.FromJoiningDate != null)
+                    employees = employees.Where(e => e.JoiningDate >= info.FromJoiningDate.Value);
 
-                if (envelope.Query.EmployeeProfilesInfo.ToJoiningDate != null)
-                    condition.And.JoiningDate.IsLessThanOrEquals(envelope.Query.EmployeeProfilesInfo.ToJoiningDate.Value);
+                if (info.ToJoiningDate != null)
+                    employees = employees.Where(e => e.JoiningDate <= info.ToJoiningDate.Value);
 
                 // A termination date range only matches employees whose termination date is set
                 // and inside the range.
-                if (envelope.Query.EmployeeProfilesInfo.FromTerminationDate != null)
-                    condition.And.TerminationDate.IsGreaterThanOrEquals(envelope.Query.EmployeeProfilesInfo.FromTerminationDate.Value);
+                if (info.FromTerminationDate != null)
+                    employees = employees.Where(e => e.TerminationDate != null && e.TerminationDate >= info.FromTerminationDate.Value);
 
-                if (envelope.Query.EmployeeProfilesInfo.ToTerminationDate != null)
-                    condition.And.TerminationDate.IsLessThanOrEquals(envelope.Query.EmployeeProfilesInfo.ToTerminationDate.Value);
+                if (info.ToTerminationDate != null)
+                    employees = employees.Where(e => e.TerminationDate != null && e.TerminationDate <= info.ToTerminationDate.Value);
                 #endregion Update Conditions
 
-                #region Update Select
-                // Only these columns are read. The name parts and alternate name parts are needed
-                // to build the shown name, and AdminUnitId is needed for the admin unit include.
-                var selector = _employeeReadRepo.Select()
-                    .EmployeeId
-                    .EmployeeNumber
-                    .EmployeeName1
-                    .EmployeeName2
-                    .EmployeeName3
-                    .EmployeeName4
-                    .EmployeeNameAlternate1
-                    .EmployeeNameAlternate2
-                    .EmployeeNameAlternate3
-                    .EmployeeNameAlternate4
-                    .EmployeePhotoKey
-                    .AdminUnitId
-                    .JoiningDate
-                    .TerminationDate;
-                #endregion Update Select
-
                 #region Get Data
-                // Deleted employees are always left out. AdminUnit is included because its name is
-                // read for each row.
-                List<Data> dataList = await _employeeReadRepo
-                    .GetAll(condition.AndNot.IsDeleted, new EmployeeIncludes().AdminUnit(), selector)
-                    .Select(e => new Data()
+                // The admin units of the site are read once, because each row shows its unit's
+                // name.
+                var adminUnits = _adminUnitReadRepo.GetAll().Where(a => a.PropertyId == envelope.Query.PropertyId).ToList();
+
+                List<Data> dataList = employees.ToList()
+                    .Select(e =>
                     {
-                        EmployeeNumber = e.EmployeeNumber,
-                        EmployeeName = e.GetEmployeeNameIncludesNumber(isUseAlternateNames).Value,
+                        var adminUnit = adminUnits.FirstOrDefault(a => e.AdminUnitId != null && a.AdminUnitId == e.AdminUnitId);
+                        return new Data()
+                        {
+                            EmployeeNumber = e.EmployeeNumber,
+                            EmployeeName = e.EmployeeNumber + " | " + (isUseAlternateNames && !string.IsNullOrWhiteSpace(e.DisplayNameAlternate) ? e.DisplayNameAlternate : e.DisplayName),
 
-                        EmployeePhotoKey = "",
-                        AdminUnitName = e.AdminUnit!.GetAdminUnitName(isUseAlternateNames).Value,
-                        PositionName = "",
-                        PositionStateName = "",
-                        GradeName = "",
+                            EmployeePhotoKey = "",
+                            AdminUnitName = adminUnit == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(adminUnit.AdminUnitNameAlternate) ? adminUnit.AdminUnitNameAlternate : adminUnit.AdminUnitName,
+                            PositionName = "",
+                            PositionStateName = "",
+                            GradeName = "",
 
-                        JoiningDate = e.JoiningDate!.Value,
-                        TerminationDate = e.TerminationDate
+                            JoiningDate = e.JoiningDate,
+                            TerminationDate = e.TerminationDate
+                        };
                     })
-                    .ToListAsync(cancellationToken);
+                    .ToList();
                 #endregion Get Data
 
                 #region Search
                 // The search runs after the rows are loaded, so every row that passes the filters
                 // is read before it is matched.
                 dataList = [.. dataList
-                    .Where(e => e.SearchableText().Contains(envelope.Query.Search, StringComparison.OrdinalIgnoreCase))];
+                    .Where(e => e.SearchableText().Contains(envelope.Query.Search ?? string.Empty, StringComparison.OrdinalIgnoreCase))];
                 #endregion Search
 
                 #region Sorting
                 // Only SortBy.EmployeeName changes the order. Any other value keeps the order the
                 // rows came back in.
-                if (envelope.Query.EmployeeProfilesInfo.SortDirection == SortDirection.Asc)
+                if (envelope.Query.EmployeeProfilesInfo.SortDirection == SortDirection.Ascending)
                 {
                     switch (envelope.Query.EmployeeProfilesInfo.SortBy)
                     {
@@ -269,7 +262,7 @@ namespace Sky.WelleRio.Application.Employees.Queries
                     switch (envelope.Query.EmployeeProfilesInfo.SortBy)
                     {
                         case SortBy.EmployeeName:
-                            // Any direction other than Asc sorts by name from Z to A.
+                            // Any direction other than Ascending sorts by name from Z to A.
                             dataList = [.. dataList.OrderByDescending(e => e.EmployeeName)];
                             break;
                     }

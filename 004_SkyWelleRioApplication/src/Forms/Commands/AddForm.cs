@@ -2,16 +2,16 @@ using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.Forms.Contracts;
-using Sky.WelleRio.Application.Translations;
 using Sky.WelleRio.Domain.Forms;
 using Sky.WelleRio.Domain.Properties;
+using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Domain.Questions;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Extension;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using Question = Sky.WelleRio.Domain.Questions.Question;
 
 namespace Sky.WelleRio.Application.Forms.Commands;
 
@@ -88,6 +88,38 @@ public static class AddForm
             _propertyReadRepo = propertyReadRepo;
             _questionReadRepo = questionReadRepo;
             _getClusterPreferences = getClusterPreferences;
+        }
+
+        public Task<Result<int, Error>> Handle(CommandEnvelope<Command, Result<int, Error>> request, CancellationToken cancellationToken)
+        {
+            var command = request.Command;
+
+            var propResult = _propertyReadRepo.Find(new PropertyPkWithPreferencesSpecification(command.PropertyId)).TryFirst();
+            if (propResult.HasNoValue)
+                return Task.FromResult<Result<int, Error>>(Error.NotFound("Property", "Property", command.PropertyId));
+
+            var propertyPreferences = propResult.Value.PropertyPreferences;
+            if (propertyPreferences is null)
+                return Task.FromResult<Result<int, Error>>(Error.NotFound("PropertyPreferences", "PropertyPreferences", command.PropertyId));
+
+            var preferencesResult = _getClusterPreferences.GetData();
+            if (preferencesResult.IsFailure)
+                return Task.FromResult<Result<int, Error>>(preferencesResult.Error);
+
+            var validationResult = ValidateForm(command, preferencesResult.Value.UseAlternateNames, propertyPreferences);
+            if (validationResult.IsFailure)
+                return Task.FromResult<Result<int, Error>>(validationResult.Error);
+
+            // Form ids are numbered within the property.
+            formId = _formRepo.GetNextId(f => f.FormId, f => f.PropertyId == command.PropertyId);
+            var form = Form.Factory.Create(command.PropertyId, formId, command.FormName, command.FormNameAlternate,
+                command.AppraisalTypeId, command.FormSections, preferencesResult.Value.UseAlternateNames);
+            if (form.IsFailure)
+                return Task.FromResult<Result<int, Error>>(form.Error);
+
+            _formRepo.Add(form.Value);
+
+            return Task.FromResult<Result<int, Error>>(formId.Value);
         }
 
         /// <summary>

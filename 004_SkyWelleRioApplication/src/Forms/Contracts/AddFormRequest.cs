@@ -1,7 +1,5 @@
 using FluentValidation;
 using System.Collections.Generic;
-using Sky.WelleRio.Domain.Forms.ValueObjects;
-using Sky.WelleRio.Domain.FormQuestions.ValueObjects;
 using Sky.NetCore.Model.ValueObjects;
 
 namespace Sky.WelleRio.Application.Forms.Contracts

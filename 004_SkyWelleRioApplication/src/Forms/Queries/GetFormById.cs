@@ -1,3 +1,18 @@
+using CSharpFunctionalExtensions;
+using MediatR;
+using Sky.WelleRio.Application.Clusters.Queries.Common;
+using Sky.WelleRio.Application.Forms.Contracts;
+using Sky.WelleRio.Domain.Appraisals;
+using Sky.WelleRio.Domain.Forms;
+using Sky.WelleRio.Domain.Forms.Specifications;
+using Sky.WelleRio.Domain.Questions;
+using Sky.NetCore.Dispatcher;
+using Sky.NetCore.Exception;
+using Sky.NetCore.Model.Interfaces;
+using Sky.NetCore.Model.ValueObjects;
+using Sky.NetCore.Repository.Interfaces;
+using Question = Sky.WelleRio.Domain.Questions.Question;
+
 namespace Sky.WelleRio.Application.Forms.Queries;
 
 public static class GetFormById

@@ -99,5 +99,45 @@ public static class GetForms
             _appraisalTypeReadRepo = appraisalTypeReadRepo;
             _getClusterPreferences = getClusterPreferences;
         }
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult(Result.Failure<List<Data>, Error>(clusterPreferences.Error));
+
+            // Alternate names are used only when both the caller asks for them and the cluster
+            // allows them.
+            var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            // A null appraisal type lists the forms of every type.
+            var forms = _formReadRepo.GetAll()
+                .Where(f => f.PropertyId == query.PropertyId && (query.AppraisalTypeId == null || f.AppraisalTypeId == query.AppraisalTypeId))
+                .Join(_appraisalTypeReadRepo.GetAll(),
+                    form => form.AppraisalTypeId,
+                    appraisalType => appraisalType.ID,
+                    (form, appraisalType) => new Data
+                    {
+                        PropertyId = form.PropertyId,
+                        FormId = form.FormId,
+                        FormName = isUseAlternateNames && !string.IsNullOrWhiteSpace(form.FormNameAlternate)
+                            ? form.FormNameAlternate
+                            : form.FormName,
+                        AppraisalTypeName = isUseAlternateNames && !string.IsNullOrWhiteSpace(appraisalType.NameAlternate)
+                            ? appraisalType.NameAlternate
+                            : appraisalType.Name
+                    })
+                .OrderBy(f => f.FormName)
+                .ToList();
+
+            // The search runs in memory over the names already chosen for display.
+            if (!string.IsNullOrWhiteSpace(query.Search))
+                forms = forms.Where(f => f.FormName.Contains(query.Search, StringComparison.OrdinalIgnoreCase)
+                    || f.AppraisalTypeName.Contains(query.Search, StringComparison.OrdinalIgnoreCase)).ToList();
+
+            return Task.FromResult(Result.Success<List<Data>, Error>(forms));
+        }
     }
 }

@@ -1,5 +1,4 @@
 using FluentValidation;
-using Sky.NetCore.Extensions;
 
 namespace Sky.WelleRio.Application.OverallRatings.Contracts
 {

@@ -4,7 +4,6 @@ using Sky.WelleRio.Application.ProficiencyLevels.Contracts;
 using Sky.WelleRio.Domain.ProficiencyLevels;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Extensions.String;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;

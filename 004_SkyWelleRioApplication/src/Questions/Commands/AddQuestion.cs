@@ -60,6 +60,30 @@ public static partial class AddQuestion
             _getClusterPreferences = getClusterPreferences;
         }
 
+        public Task<Result<int, Error>> Handle(CommandEnvelope<Command, Result<int, Error>> request, CancellationToken cancellationToken)
+        {
+            var command = request.Command;
+
+            // The cluster preference decides whether an alternate text is required and stored.
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult((Result<int, Error>)clusterPreferences.Error);
+
+            var resultValidation = CanHandel(command, clusterPreferences.Value.UseAlternateNames);
+            if (resultValidation.IsFailure)
+                return Task.FromResult((Result<int, Error>)resultValidation.Error);
+
+            // Question ids are numbered within the property.
+            var questionId = _questionRepo.GetNextId(q => q.QuestionId, q => q.PropertyId == command.PropertyId);
+            var question = Question.Factory.Create(command.PropertyId, questionId, command.QuestionText, command.AppraisalMethodId,
+                command.QuestionTextAlternate, command.AnswerMaximumCharactersCount, clusterPreferences.Value.UseAlternateNames);
+            if (question.IsFailure)
+                return Task.FromResult((Result<int, Error>)question.Error);
+
+            _questionRepo.Add(question.Value);
+            return Task.FromResult((Result<int, Error>)questionId.Value);
+        }
+
         /// <summary>
         /// Checks run in a fixed order and the first failure wins, so a caller sees one error at a
         /// time.

@@ -14,7 +14,6 @@ using Sky.WelleRio.Domain.Questions.Specifications;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Model.Enumerations.Basic;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Repository.Interfaces;

@@ -3,8 +3,6 @@ using CSharpFunctionalExtensions;
 using MediatR;
 
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.RealEstates.Queries.Common;
-using Sky.WelleRio.Application.UsersManagements.Queries.Common;
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Questions;
 using Sky.WelleRio.Domain.Questions.Specifications;

@@ -3,20 +3,11 @@ using MediatR;
 using Newtonsoft.Json;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.Clusters;
-using Sky.WelleRio.Domain.Common;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.RatingScales;
 using Sky.WelleRio.Domain.Users;
-using Sky.WelleRio.Domain.Users.Extensions;
-using Sky.WelleRio.Domain.UserSettings;
-using Sky.WelleRio.Resources.Clusters;
-using Sky.WelleRio.Resources.Identity;
-using Sky.WelleRio.Resources.PropertyPrerequisites;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Logging.Interfaces;
-using Sky.NetCore.Localization;
-using Sky.NetCore.Localization.Extensions;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
@@ -77,6 +68,30 @@ namespace Sky.WelleRio.Application.RatingScales.Commands
                 _ratingScaleReadRepo = ratingScaleReadRepo;
                 _getClusterPreferences = getClusterPreferences;
                 _propertyReadRepo = propertyReadRepo;
+            }
+
+            public Task<Result<bool, Error>> Handle(CommandEnvelope<Command, Result<bool, Error>> request, CancellationToken cancellationToken)
+            {
+                var command = request.Command;
+
+                // Cluster preferences decide whether the alternate name is required and checked.
+                var clusterPreferencesResult = _getClusterPreferences.GetData();
+                if (clusterPreferencesResult.IsFailure) return Task.FromResult<Result<bool, Error>>(clusterPreferencesResult.Error);
+
+                var isUseAlternateNames = clusterPreferencesResult.Value.UseAlternateNames;
+
+                var canHandle = CanHandle(command, isUseAlternateNames);
+                if (canHandle.IsFailure) return Task.FromResult<Result<bool, Error>>(canHandle.Error);
+
+                // Scale ids are numbered within the property.
+                var ratingScaleId = _ratingScaleRepo.GetNextId(r => r.RatingScaleId, r => r.PropertyId == command.PropertyId);
+                var ratingScale = RatingScale.Factory.CreateLikertRatingScale(command.PropertyId, ratingScaleId, command.RatingScaleName,
+                    command.NumberOfScores, command.RatingScaleScores, command.RatingScaleNameAlternate, isUseAlternateNames);
+                if (ratingScale.IsFailure) return Task.FromResult<Result<bool, Error>>(ratingScale.Error);
+
+                _ratingScaleRepo.Add(ratingScale.Value);
+
+                return Task.FromResult<Result<bool, Error>>(true);
             }
 
             /// <summary>

@@ -1,15 +1,9 @@
 using FluentValidation;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.Clusters;
-using Sky.WelleRio.Domain.Common;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Users;
-using Sky.WelleRio.Domain.Users.Extensions;
-using Sky.WelleRio.Domain.UserSettings;
-using Sky.WelleRio.Resources.Identity;
-using Sky.WelleRio.Resources.PropertyPrerequisites;
 using Sky.WelleRio.Resources.Validations;
-using Sky.NetCore.Localization.Extensions;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 

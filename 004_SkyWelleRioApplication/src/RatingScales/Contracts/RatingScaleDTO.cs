@@ -1,5 +1,4 @@
 using Sky.WelleRio.Domain.Clusters;
-using Sky.WelleRio.Domain.Common;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using System.Collections.Generic;

@@ -9,6 +9,7 @@ using Sky.NetCore.Repository.Interfaces;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.RatingScales;
 using Sky.WelleRio.Application.RatingScales.Contracts;
+using RatingScaleScore = Sky.WelleRio.Domain.RatingScales.RatingScaleScore;
 
 namespace Sky.WelleRio.Application.RatingScales.Queries;
 /// <summary>

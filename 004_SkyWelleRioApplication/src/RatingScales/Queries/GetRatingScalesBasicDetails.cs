@@ -81,5 +81,32 @@ public static class GetRatingScalesBasicDetails
             _ratingScalesReadRepo = ratingScalesReadRepo;
             _getClusterPreferences = getClusterPreferences; 
         }
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            Query query = request.Query;
+
+            var clusterPreference = _getClusterPreferences.GetData();
+            if (clusterPreference.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreference.Error);
+
+            // Alternate names are used only when both the request asks for them and the cluster
+            // preference allows them.
+            bool isUseAlternateNames = query.DisplayAlternateNames && clusterPreference.Value.UseAlternateNames;
+
+            var ratingScales = _ratingScalesReadRepo.GetAll()
+                .Where(r => r.PropertyId.Equals(query.PropertyId))
+                .Select(r => new Data()
+                {
+                    RatingScaleId = r.RatingScaleId,
+                    RatingScaleName = isUseAlternateNames && !string.IsNullOrWhiteSpace(r.RatingScaleNameAlternate)
+                                        ? r.RatingScaleNameAlternate
+                                        : r.RatingScaleName
+                })
+                .OrderBy(r => r.RatingScaleName)
+                .ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(ratingScales);
+        }
     }
 }
