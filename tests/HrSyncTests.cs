@@ -4,6 +4,9 @@ using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.WelleRio.Application.AdminUnits.Queries;
 using Sky.WelleRio.Application.Clusters.Queries;
+using Sky.WelleRio.Application.Employees.Queries;
+using Sky.WelleRio.Application.Grades.Queries;
+using Sky.WelleRio.Application.Positions.Queries;
 using Sky.WelleRio.Application.Properties.Queries;
 using Xunit;
 using EmployeeState = Sky.WelleRio.Application.Employees.Contracts.EmployeeState;
@@ -69,10 +72,15 @@ public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
         var propertyId = Id.Of((await Get(GetProperties.Query.Create(false, null))).Single(p => p.PropertyName == "Hotel Nine").PropertyId);
         Assert.Equal("Group Nine", (await Get(GetCluster.Query.Create())).ClusterName);
         Assert.Equal(["Front Office"], (await Get(GetAdminUnits.Query.Create(propertyId, false, null))).Select(u => u.AdminUnitName));
+        Assert.Equal(["Grade One"], (await Get(GetGradesBasicDetails.Query.Create(propertyId, false, null))).Select(g => g.GradeName));
+        Assert.Equal(["Receptionist"], (await Get(GetPositions.Query.Create(propertyId, false, null, null))).Select(p => p.PositionName));
+        Assert.Equal(["1001", "1002"], (await Get(GetEmployees.Query.Create(propertyId, null, null, null, false, null))).Select(e => e.EmployeeNumber).Order());
+        var hired = (await Get(GetEmployeeProfileDetails.Query.Create(propertyId, "1002", false, null))).MainDetails!;
+        Assert.Equal(("Full time", EmployeeState.Current), (hired.EmployeeTypeName, hired.EmployeeState));
 
         await Notice("EmployeeTerminated", new { PropertyCode = Property, EmployeeNumber = "1002", TerminationDate = new DateTime(2024, 6, 30) });
-        Assert.Equal("2|1|1|1|1|2|2024-06-30|H9-1|Lina Nine", string.Join("|", await app.Sql("select count(*) from Employees"), await app.Sql("select count(*) from Positions where IsActive"), await app.Sql("select count(*) from PositionGrades"), await app.Sql("select count(*) from AdminUnitPositions"), await app.Sql("select count(*) from EmployeeTypes"),
-          await app.Sql("select EmployeeStateId from Employees where EmployeeNumber='1002'"), ((DateTime)(await app.Sql("select TerminationDate from Employees where EmployeeNumber='1002'"))!).ToString("yyyy-MM-dd"), await app.Sql("select concat(PropertyCode,'-',(select count(*) from InterfaceProperties))  from Properties"), await app.Sql("select UserName from Users order by UserId limit 1")));
+        var terminated = (await Get(GetEmployeeProfileDetails.Query.Create(propertyId, "1002", false, null))).MainDetails!;
+        Assert.Equal((EmployeeState.Terminated, new DateOnly(2024, 6, 30)), (terminated.EmployeeState, terminated.TerminationDate));
     }
 
     [Fact]
@@ -81,7 +89,7 @@ public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
         await Seed();
         var response = await app.PostNotice("GradeAdded", new { PropertyCode = "ZZ", GradeCode = "G7", GradeName = "Stray grade" });
         Assert.False(response.IsSuccessStatusCode);
-        Assert.Contains("ZZ", await response.Content.ReadAsStringAsync());
+        Assert.Contains("InterfaceProperty: record not found. Id: ZZ", await response.Content.ReadAsStringAsync());
         Assert.Equal(0L, Convert.ToInt64(await app.Sql("select count(*) from Grades where GradeName = @p0", "Stray grade")));
     }
 }

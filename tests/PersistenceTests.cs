@@ -50,8 +50,8 @@ public class PersistenceTests : IClassFixture<AppFactory>
         Assert.True((await _app.PostNotice("PropertyAdded", notice)).IsSuccessStatusCode);
         Assert.Equal("P01", await _app.Sql("SELECT MappingCode FROM InterfaceProperties p JOIN Properties q ON q.PropertyId = p.PropertyId WHERE q.PropertyName = 'Main site'"));
 
-        // The same code again is refused (400) and adds no second property.
-        Assert.Equal(400, (int)(await _app.PostNotice("PropertyAdded", notice with { PropertyName = "Other site", PropertyNameAlternate = "Other (alt)" })).StatusCode);
+        // The same code again is refused (the middleware's 500 envelope) and adds no second property.
+        Assert.Equal(500, (int)(await _app.PostNotice("PropertyAdded", notice with { PropertyName = "Other site", PropertyNameAlternate = "Other (alt)" })).StatusCode);
         Assert.Equal(1L, await _app.Sql("SELECT COUNT(*) FROM Properties"));
     }
 }

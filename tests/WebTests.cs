@@ -22,4 +22,16 @@ public class WebTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Equal("page", error.GetProperty("source").GetString());
         Assert.Equal("The value 'abc' is not valid.", error.GetProperty("message").GetString());
     }
+
+    [Fact]
+    public async Task A_request_whose_handling_throws_comes_back_as_the_middleware_envelope()
+    {
+        using var app = new AppFactory();
+        var response = await app.PostNotice("NoSuchNotice", new { });
+        Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
+
+        var error = JsonDocument.Parse(await response.Content.ReadAsStringAsync())
+            .RootElement.GetProperty("responseData").GetProperty("errors")[0];
+        Assert.Equal("INTERNAL_SERVER_ERROR", error.GetProperty("type").GetString());
+    }
 }

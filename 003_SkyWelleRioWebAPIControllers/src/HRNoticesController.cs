@@ -24,19 +24,12 @@ public class HRNoticesController : ControllerBase
     /// <summary>
     /// Hands the notice to HRProfileMessageHandler and commits the unit of work when the handling
     /// succeeds; a notice that fails (unknown DetailType, or a faulted sync handler) saves nothing
-    /// and answers 400 with the handler's message.
+    /// and its exception comes back through ErrorHandlerMiddleware as the 500 envelope.
     /// </summary>
     [HttpPost]
     public async Task<IActionResult> Post([FromBody] HRProfileMessageBase notice, CancellationToken cancellationToken)
     {
-        try
-        {
-            await _handler.Handle(notice);
-        }
-        catch (Exception exception)
-        {
-            return BadRequest(exception.Message);
-        }
+        await _handler.Handle(notice);
 
         await _unitOfWork.SaveChangesAsync(cancellationToken);
         return Ok();

@@ -40,6 +40,7 @@ builder.Services.AddScoped<IDispatcher, Dispatcher>();
 builder.Services.AddMediatR(cfg => cfg.RegisterServicesFromAssembly(application).AddOpenBehavior(typeof(CommandEnvelopeSaveBehavior<,>)));
 builder.Services.AddScoped<GetClusterPreferences>();
 builder.Services.AddScoped<GetPropertyPreferences>();
+builder.Services.AddScoped<Sky.WelleRio.Application.Appraisals.Queries.Common.GetOverallScore>();
 builder.Services.AddScoped<HRProfileMessageHandler>();
 foreach (var syncService in application.GetTypes().Where(t => t.Namespace == typeof(AddProperty).Namespace && t.IsClass && !t.IsAbstract && !t.IsNested))
     builder.Services.AddScoped(syncService);

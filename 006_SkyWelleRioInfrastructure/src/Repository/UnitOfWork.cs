@@ -27,8 +27,9 @@ public class UnitOfWork : IUnitOfWork
     public Task<int> SaveChangesAsync(CancellationToken cancellationToken) => _context.SaveChangesAsync(cancellationToken);
 
     /// <summary>
-    /// The transaction calls run through the context's execution strategy, as EF requires of
-    /// a context configured to retry.
+    /// The transaction calls run through the context's execution strategy. Under a retrying
+    /// strategy (ApplicationDbContextFactory) EF refuses saves inside such a transaction, so
+    /// commands rely on the one SaveChanges after them instead; nothing opens one today.
     /// </summary>
     public void CreateTransaction()
         => _transaction = _context.Database.CreateExecutionStrategy().Execute(() => _context.Database.BeginTransaction());

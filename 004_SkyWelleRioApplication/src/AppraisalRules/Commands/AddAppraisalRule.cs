@@ -15,6 +15,7 @@ using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
+using Sky.NetCore.Model;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
@@ -118,7 +119,11 @@ namespace Sky.WelleRio.Application.AppraisalRules.Commands
                         appraiserRuleToPush.UpdateRuleNumber(appraiserRuleToPush.RuleNumber + 1);
                     // The new rule is added only after the shift, so two rules never share the
                     // requested number within this handler.
-                    _appraisalRuleRepo.Add(AppraisalRule.Create(command.PropertyId, command.RuleNumber, command.AppraisalRuleInfo));
+                    var appraisalRule = AppraisalRule.Factory.Create(command.PropertyId,
+                        _appraisalRuleRepo.GetNextId(r => r.RuleId, r => r.PropertyId == command.PropertyId), command.RuleNumber, command.AppraisalRuleInfo);
+                    if (appraisalRule.IsFailure)
+                        return Task.FromResult<Result<bool, Error>>(appraisalRule.Error);
+                    _appraisalRuleRepo.Add(appraisalRule.Value);
                     return Task.FromResult<Result<bool, Error>>(true);
                 }
                 else
@@ -130,36 +135,40 @@ namespace Sky.WelleRio.Application.AppraisalRules.Commands
             /// </summary>
             private Result<bool, Error> CanHandle(Command command, List<AppraisalRule> appraiserRules)
             {
-                // The requested number must already be in use by this property. A number past the
-                // end is rejected here and is not treated as an append.
-                if (!appraiserRules.Where(x => x.RuleNumber == command.RuleNumber).Any())
+                // The requested number must already be in use by this property, or be the next
+                // number after the last rule (an append, as Handle expects when no rule holds it).
+                if (!appraiserRules.Where(x => x.RuleNumber == command.RuleNumber).Any() && command.RuleNumber != appraiserRules.Count + 1)
                     return Result.Failure<bool, Error>(Error.NotFound("AppraisalRule", "AppraisalRule", command.RuleNumber));
                 // The appraisee is looked up by the Key of its employee key. The error reports the
                 // whole key as JSON so that every part of it can be seen.
-                var appraisee = _employeeReadRepo.Find(new EmployeeByEmpnoSpecification(command.AppraisalRuleInfo.AppraiseeEmployeeKey.Key)).TryFirst();
-                if (appraisee.HasNoValue)
+                // Each part of the rule is checked only when the rule gives it: a rule names either
+                // an appraisee or a scope, and either an appraiser employee or a unit level.
+                var appraisee = _employeeReadRepo.Find(new EmployeeByEmpnoSpecification(command.AppraisalRuleInfo.AppraiseeEmployeeKey?.Key)).TryFirst();
+                if (command.AppraisalRuleInfo.AppraiseeEmployeeKey?.Type == KeyType.Item && appraisee.HasNoValue)
                     return Result.Failure<bool, Error>(Error.NotFound("Employee", "Employee", JsonConvert.SerializeObject(command.AppraisalRuleInfo.AppraiseeEmployeeKey)));
                 var appraiser = _employeeReadRepo.Find(new EmployeeByEmpnoSpecification(command.AppraisalRuleInfo.AppraiserEmployeeNumber)).TryFirst();
-                if (appraiser.HasNoValue)
+                if (command.AppraisalRuleInfo.AppraiserEmployeeNumber != null && appraiser.HasNoValue)
                     return Result.Failure<bool, Error>(Error.NotFound("Employee", "Employee", command.AppraisalRuleInfo.AppraiserEmployeeNumber));
                 // The admin unit must belong to the same property as the rule.
                 var adminunit = _adminUnitReadRepo.Find(new AdminUnitByPropertyAdminUnitIdSpecification(command.PropertyId, command.AppraisalRuleInfo.AdminUnitId)).TryFirst();
-                if (adminunit.HasNoValue)
+                if (command.AppraisalRuleInfo.AdminUnitId != null && adminunit.HasNoValue)
                     return Result.Failure<bool, Error>(Error.NotFound("AdminUnit", "AdminUnit", command.AppraisalRuleInfo.AdminUnitId));
                 // The position key may name either a single position or a position collection of
                 // this property. Both are looked up by the same key value.
-                var position = _positionReadRepo.Find(new PositionByPropertySpecification(command.PropertyId)).Where(x => x.PositionId == command.AppraisalRuleInfo.PositionKey.Key).TryFirst();
-                var positionCollection = _positionCollectionReadRepo.Find(new PositionCollectionByPropertySpecification(command.PropertyId)).Where(x => x.CollectionId == command.AppraisalRuleInfo.PositionKey.Key).TryFirst();
+                var positionKey = command.AppraisalRuleInfo.PositionKey?.Key ?? 0;
+                var position = _positionReadRepo.Find(new PositionByPropertySpecification(command.PropertyId)).Where(x => x.PositionId == positionKey).TryFirst();
+                var positionCollection = _positionCollectionReadRepo.Find(new PositionCollectionByPropertySpecification(command.PropertyId)).Where(x => x.CollectionId == positionKey).TryFirst();
 
                 // Fails only when neither a position nor a position collection matches.
-                if (position.HasNoValue && positionCollection.HasNoValue)
+                if (command.AppraisalRuleInfo.PositionKey != null && position.HasNoValue && positionCollection.HasNoValue)
                     return Result.Failure<bool, Error>(Error.NotFound("Position/PositionCollection", "Position/PositionCollection", command.AppraisalRuleInfo.PositionKey.ToString()));
                 // The grade key works like the position key: either a grade or a grade collection
                 // of this property is enough.
-                var grade = _gradeReadRepo.Find(new GradeByPropertySpecification(command.PropertyId)).Where(x => x.GradeId == command.AppraisalRuleInfo.GradeKey.Key).TryFirst();
-                var gradeCollection = _gradeCollectionReadRepo.Find(new GradeCollectionByPropertySpecification(command.PropertyId)).Where(x => x.CollectionId == command.AppraisalRuleInfo.GradeKey.Key).TryFirst();
+                var gradeKey = command.AppraisalRuleInfo.GradeKey?.Key ?? 0;
+                var grade = _gradeReadRepo.Find(new GradeByPropertySpecification(command.PropertyId)).Where(x => x.GradeId == gradeKey).TryFirst();
+                var gradeCollection = _gradeCollectionReadRepo.Find(new GradeCollectionByPropertySpecification(command.PropertyId)).Where(x => x.CollectionId == gradeKey).TryFirst();
 
-                if (grade.HasNoValue && gradeCollection.HasNoValue)
+                if (command.AppraisalRuleInfo.GradeKey != null && grade.HasNoValue && gradeCollection.HasNoValue)
                     return Result.Failure<bool, Error>(Error.NotFound("Grade/GradeCollection", "Grade/GradeCollection", command.AppraisalRuleInfo.GradeKey.ToString()));
 
                 return Result.Success<bool, Error>(true);

@@ -4,6 +4,10 @@ using Sky.WelleRio.Domain;
 using Sky.WelleRio.Domain.AdminUnits;
 using Sky.WelleRio.Domain.AdminUnits.Specifications;
 using Sky.WelleRio.Domain.AppraisalRules;
+using Sky.WelleRio.Domain.AppraisalRules.Specifications;
+using Sky.WelleRio.Domain.Employees.Specifications;
+using Sky.WelleRio.Domain.Grades.Specifications;
+using Sky.WelleRio.Domain.Positions.Specifications;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Grades;
 using Sky.WelleRio.Domain.Positions;
@@ -11,6 +15,7 @@ using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.SystemCollections;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
+using Sky.NetCore.Model;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
@@ -138,98 +143,79 @@ namespace Sky.WelleRio.Application.AppraisalRules.Commands
                 // Lookups are scoped by property first, so a rule id from another property is
                 // reported as not found.
                 var appraisalRule =
-                    _appraisalRuleRepo.Find(new AppraisalRulePKSpecification(command.PropertyId)).FirstOrDefault(x => x.AppraisalRuleId == command.AppraiserRuleId);
+                    _appraisalRuleRepo.Find(new AppraisalRulePKSpecification(command.PropertyId)).FirstOrDefault(x => x.RuleId == command.AppraiserRuleId);
 
                 if (appraisalRule is null)
                 {
-                    // The not-found message carries the incoming rule name, not the id that failed
-                    // to match.
-                    return Error.NotFound("AppraisalRule", "AppraisalRule", $"{command.AppraiserRuleInfo.Name}");
+                    return Error.NotFound("AppraisalRule", "AppraisalRule", $"{command.AppraiserRuleId}");
                 }
 
-                // The appraisee and appraiser employees are not checked for null; a missing
-                // employee is passed on to SyncNavigations as null.
+                // The appraisee and appraiser employees are looked up but not checked; a missing
+                // employee stays null.
+                var appraiseeNumber = command.AppraiserRuleInfo.AppraiseeEmployeeKey?.Key;
                 var positionAppraiseeEmployee = _employeeReadRepo.Find(new EmployeePKSpecification(command.PropertyId))
-                                                                 .FirstOrDefault(x => x.EmployeeNumber == command.AppraiserRuleInfo.AppraiseeEmployeeKey.Key);
+                                                                 .FirstOrDefault(x => x.EmployeeNumber == appraiseeNumber);
 
                 var positionAppraiserEmployee = _employeeReadRepo.Find(new EmployeePKSpecification(command.PropertyId))
                                                                  .FirstOrDefault(x => x.EmployeeNumber == command.AppraiserRuleInfo.AppraiserEmployeeNumber);
 
-                // Designation, admin unit and admin unit level must exist; each missing one stops
-                // the update before anything is changed.
-                var designation = _designationReadRepo.Find(new DesignationPKSpecification(command.PropertyId))
-                                                      .FirstOrDefault(x => x.DesignationId == command.AppraiserRuleInfo.DesignationKey.Key);
+                // Designation, admin unit and admin unit level must exist when the rule gives them;
+                // each missing one stops the update before anything is changed.
+                var designation = command.AppraiserRuleInfo.DesignationId == null ? null :
+                                  _designationReadRepo.Find(new DesignationPKSpecification(command.AppraiserRuleInfo.DesignationId)).FirstOrDefault();
 
 
-                if (designation is null) return Error.NotFound("Designation", "Designation", command.AppraiserRuleInfo.DesignationKey.Key.ToString());
+                if (command.AppraiserRuleInfo.DesignationId != null && designation is null) return Error.NotFound("Designation", "Designation", command.AppraiserRuleInfo.DesignationId.ToString());
 
                 var adminUnit = _adminUnitReadRepo.Find(new AdminUnitPKSpecification(command.PropertyId))
                                                   .FirstOrDefault(x => x.PropertyId == command.PropertyId && x.AdminUnitId == command.AppraiserRuleInfo.AdminUnitId);
 
-                if (adminUnit is null) return Error.NotFound("AdminUnit", "AdminUnit", command.AppraiserRuleInfo.AdminUnitId.ToString());
+                if (command.AppraiserRuleInfo.AdminUnitId != null && adminUnit is null) return Error.NotFound("AdminUnit", "AdminUnit", command.AppraiserRuleInfo.AdminUnitId.ToString());
+
+                var positionKey = command.AppraiserRuleInfo.PositionKey?.Key ?? 0;
+                var gradeKey = command.AppraiserRuleInfo.GradeKey?.Key ?? 0;
 
                 // PositionKey may point to a single position or to a position collection, and
                 // GradeKey works the same way for grades, so both tables are searched with the
                 // same key.
                 var position = _positionReadRepo.Find(new PositionPKSpecification(command.PropertyId))
-                                                .FirstOrDefault(x => x.PropertyId == command.PropertyId && x.PositionId == command.AppraiserRuleInfo.PositionKey.Key);
+                                                .FirstOrDefault(x => x.PropertyId == command.PropertyId && x.PositionId == positionKey);
 
                 var positionCollection = _positionCollectionReadRepo.Find(new PositionCollectionPKSpecification(command.PropertyId))
-                                                      .FirstOrDefault(x => x.PropertyId == command.PropertyId && x.CollectionId == command.AppraiserRuleInfo.PositionKey.Key);
+                                                      .FirstOrDefault(x => x.PropertyId == command.PropertyId && x.CollectionId == positionKey);
 
                 var grade = _gradeReadRepo.Find(new GradePKSpecification(command.PropertyId))
-                                          .FirstOrDefault(x => x.PropertyId == command.PropertyId && x.GradeId == command.AppraiserRuleInfo.GradeKey.Key);
+                                          .FirstOrDefault(x => x.PropertyId == command.PropertyId && x.GradeId == gradeKey);
 
                 var gradeCollection = _gradeCollectionReadRepo.Find(new GradeCollectionPKSpecification(command.PropertyId))
-                                                              .FirstOrDefault(x => x.PropertyId == command.PropertyId && x.CollectionId == command.AppraiserRuleInfo.GradeKey.Key);
+                                                              .FirstOrDefault(x => x.PropertyId == command.PropertyId && x.CollectionId == gradeKey);
 
                 // Exactly one of position or position collection must match, and likewise for
                 // grade. A key that matches in both tables is ambiguous and is rejected; a key
                 // that matches in neither is reported as not found.
                 if (position is not null && positionCollection is not null) return Error.RecordAlreadyExist("AppraisalRule", "AppraisalRule", $"the combination of position and position collection");
                 if (grade is not null && gradeCollection is not null) return Error.RecordAlreadyExist("AppraisalRule", "AppraisalRule", $"the combination of grade and grade collection");
-                if (position is null && positionCollection is null) return Error.NotFound("AppraisalRule", "AppraisalRule", $"{command.AppraiserRuleInfo.PositionKey}");
-                if (grade is null && gradeCollection is null) return Error.NotFound("AppraisalRule", "AppraisalRule", $"{command.AppraiserRuleInfo.GradeKey}");
+                if (command.AppraiserRuleInfo.PositionKey != null && position is null && positionCollection is null) return Error.NotFound("AppraisalRule", "AppraisalRule", $"{command.AppraiserRuleInfo.PositionKey}");
+                if (command.AppraiserRuleInfo.GradeKey != null && grade is null && gradeCollection is null) return Error.NotFound("AppraisalRule", "AppraisalRule", $"{command.AppraiserRuleInfo.GradeKey}");
 
-                if (_adminUnitLevelReadRepo.Find(new AdminUnitLevelPKSpecification(command.PropertyId))
-                                           .FirstOrDefault(x => x.AdminUnitLevelId == command.AppraiserRuleInfo.AdminUnitLevelKey.Key) == null)
+                if (command.AppraiserRuleInfo.AdminUnitLevelNumber != null && _adminUnitLevelReadRepo.Find(new AdminUnitLevelPKSpecification(command.PropertyId))
+                                           .FirstOrDefault(x => x.LevelNumber == command.AppraiserRuleInfo.AdminUnitLevelNumber) == null)
                 {
-                    return Error.NotFound("AppraisalRule", "AppraisalRule", $"{command.AppraiserRuleInfo.AdminUnitLevelKey.Key}");
+                    return Error.NotFound("AppraisalRule", "AppraisalRule", $"{command.AppraiserRuleInfo.AdminUnitLevelNumber}");
                 }
 
                 #endregion
                 #region Update Command
                 // Values are applied only after all checks pass, so a failed check never leaves
                 // the tracked entity half changed.
-                appraisalRule.Update(command.AppraiserRuleInfo);
+                var updateResult = appraisalRule.UpdateAppraisalRule(command.AppraiserRuleInfo);
+                if (updateResult.IsFailure)
+                    return updateResult.Error;
                 #endregion
 
                 #region Repository Updates
-                // The repository result is kept but checked only after the navigations are synced,
-                // so the navigations are synced even when the update fails.
-                var updateResultAppraiseeEmployee = _appraisalRuleRepo.Update(appraisalRule);
-
+                _appraisalRuleRepo.Update(appraisalRule);
                 #endregion
-
-
-                #region Resync Associations
-
-                // Each navigation is synced with the entity just looked up. For position and
-                // grade, one of the pair is always null, which keeps only the kind the key
-                // matched.
-                appraisalRule.SyncNavigations(positionAppraiseeEmployee, fa => fa.AppraiseeEmployee);
-                appraisalRule.SyncNavigations(adminUnit, fa => fa.AdminUnit);
-                appraisalRule.SyncNavigations(positionAppraiserEmployee, fa => fa.AppraiserEmployee);
-                appraisalRule.SyncNavigations(designation, fa => fa.Designation);
-                appraisalRule.SyncNavigations(position, fa => fa.Position);
-                appraisalRule.SyncNavigations(positionCollection, fa => fa.PositionCollection);
-                appraisalRule.SyncNavigations(grade, fa => fa.Grade);
-                appraisalRule.SyncNavigations(gradeCollection, fa => fa.GradeCollection);
-
-                #endregion
-
-                if (updateResultAppraiseeEmployee.IsFailure)
-                    return updateResultAppraiseeEmployee.Error;
 
                 return true;
             }

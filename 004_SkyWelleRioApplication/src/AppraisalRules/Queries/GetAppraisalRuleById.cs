@@ -195,7 +195,86 @@ _getClusterPreferences = getClusterPreferences;
                 _employeeCollectionReadRepo = employeeCollectionReadRepo;
             }
 
-           
+            /// <summary>
+            /// The rule's scope as keys (an item or a collection) with the display name of each;
+            /// an unknown rule id gives NotFound.
+            /// </summary>
+            public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+            {
+                var query = request.Query;
+                var clusterPreferences = _getClusterPreferences.GetData();
+                if (clusterPreferences.IsFailure)
+                    return Task.FromResult(Result.Failure<Data, Error>(clusterPreferences.Error));
+                var useAlt = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+                string Pick(string name, string alt) => useAlt && !string.IsNullOrWhiteSpace(alt) ? alt : name;
+
+                var appraisalRule = _appraisalRuleReadRepo.Find(new Domain.AppraisalRules.Specifications.AppraisalRulePKSpecification(query.PropertyId, query.RuleId)).TryFirst();
+                if (appraisalRule.HasNoValue)
+                    return Task.FromResult(Result.Failure<Data, Error>(Error.NotFound("AppraisalRule", "AppraisalRule", $"{query.PropertyId} - {query.RuleId}")));
+                var rule = appraisalRule.Value;
+
+                string EmployeeName(Id propertyId, string number) => number == null ? null : _employeeReadRepo.GetAll()
+                    .Where(e => e.PropertyId == propertyId && e.EmployeeNumber == number).ToList()
+                    .Select(e => Pick(e.EmployeeName1 + " " + e.EmployeeName4, e.EmployeeName1Alternate + " " + e.EmployeeName4Alternate)).FirstOrDefault();
+
+                var data = new Data
+                {
+                    PropertyId = rule.PropertyId,
+                    RuleNumber = rule.RuleNumber,
+                    AdminUnitId = rule.AdminUnitId,
+                    AdminUnitName = _adminUnitReadRepo.GetAll().Where(x => x.PropertyId == rule.PropertyId && x.AdminUnitId == rule.AdminUnitId).ToList()
+                        .Select(x => Pick(x.AdminUnitName, x.AdminUnitNameAlternate)).FirstOrDefault(),
+                    PositionStateId = rule.PositionStateId,
+                    PositionStateName = _positionStateReadRepo.GetAll().Where(x => x.ID == rule.PositionStateId).ToList().Select(x => Pick(x.Name, x.NameAlternate)).FirstOrDefault(),
+                    AppraiserPropertyId = rule.AppraiserPropertyId,
+                    AppraiserEmployeeNumber = rule.AppraiserEmployeeNumber,
+                    AppraiserEmployeeName = EmployeeName(rule.AppraiserPropertyId, rule.AppraiserEmployeeNumber),
+                    AdminUnitLevelNumber = rule.AdminUnitLevelNumber,
+                    AdminUnitLevelName = _adminUnitLevelReadRepo.GetAll().Where(x => x.PropertyId == rule.PropertyId && x.LevelNumber == rule.AdminUnitLevelNumber).ToList()
+                        .Select(x => Pick(x.LevelName, x.LevelNameAlternate)).FirstOrDefault(),
+                    DesignationId = rule.DesignationId,
+                    DesignationName = _designationReadRepo.GetAll().Where(x => x.ID == rule.DesignationId).ToList().Select(x => Pick(x.Name, x.NameAlternate)).FirstOrDefault(),
+                };
+
+                // Each key names either one item or a collection, as the rule holds one or the other.
+                if (rule.PositionId != null)
+                {
+                    data.PositionKey = new CollectionItemKey<int> { Type = KeyType.Item, Key = rule.PositionId };
+                    data.PositionName = _positionReadRepo.GetAll().Where(x => x.PropertyId == rule.PropertyId && x.PositionId == rule.PositionId).ToList()
+                        .Select(x => Pick(x.PositionName, x.PositionNameAlternate)).FirstOrDefault();
+                }
+                else if (rule.PositionCollectionId != null)
+                {
+                    data.PositionKey = new CollectionItemKey<int> { Type = KeyType.Collection, Key = rule.PositionCollectionId };
+                    data.PositionName = _positionCollectionReadRepo.GetAll().Where(x => x.PropertyId == rule.PropertyId && x.CollectionId == rule.PositionCollectionId).ToList()
+                        .Select(x => Pick(x.CollectionName, x.CollectionNameAlternate)).FirstOrDefault();
+                }
+                if (rule.GradeId != null)
+                {
+                    data.GradeKey = new CollectionItemKey<int> { Type = KeyType.Item, Key = rule.GradeId };
+                    data.GradeName = _gradeReadRepo.GetAll().Where(x => x.PropertyId == rule.PropertyId && x.GradeId == rule.GradeId).ToList()
+                        .Select(x => Pick(x.GradeName, x.GradeNameAlternate)).FirstOrDefault();
+                }
+                else if (rule.GradeCollectionId != null)
+                {
+                    data.GradeKey = new CollectionItemKey<int> { Type = KeyType.Collection, Key = rule.GradeCollectionId };
+                    data.GradeName = _gradeCollectionReadRepo.GetAll().Where(x => x.PropertyId == rule.PropertyId && x.CollectionId == rule.GradeCollectionId).ToList()
+                        .Select(x => Pick(x.CollectionName, x.CollectionNameAlternate)).FirstOrDefault();
+                }
+                if (rule.AppraiseeEmployeeNumber != null)
+                {
+                    data.AppraiseeEmployeeKey = new CollectionItemKey<string> { Type = KeyType.Item, Key = rule.AppraiseeEmployeeNumber };
+                    data.AppraiseeEmployeeName = EmployeeName(rule.PropertyId, rule.AppraiseeEmployeeNumber);
+                }
+                else if (rule.EmployeeCollectionId != null)
+                {
+                    data.AppraiseeEmployeeKey = new CollectionItemKey<string> { Type = KeyType.Collection, Key = rule.EmployeeCollectionId.ToString() };
+                    data.AppraiseeEmployeeName = _employeeCollectionReadRepo.GetAll().Where(x => x.PropertyId == rule.PropertyId && x.CollectionId == rule.EmployeeCollectionId).ToList()
+                        .Select(x => Pick(x.CollectionName, x.CollectionNameAlternate)).FirstOrDefault();
+                }
+
+                return Task.FromResult(Result.Success<Data, Error>(data));
+            }
         }
 
     }

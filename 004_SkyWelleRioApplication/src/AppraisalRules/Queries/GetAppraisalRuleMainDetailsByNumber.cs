@@ -166,6 +166,47 @@ namespace Sky.WelleRio.Application.AppraisalRules.Queries
                 _employeeCollectionReadRepo = employeeCollectionReadRepo;
             }
 
+            /// <summary>
+            /// Names only of the rule holding the number; a number no rule holds gives NotFound.
+            /// </summary>
+            public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+            {
+                var query = request.Query;
+                var clusterPreferences = _getClusterPreferences.GetData();
+                if (clusterPreferences.IsFailure)
+                    return Task.FromResult(Result.Failure<Data, Error>(clusterPreferences.Error));
+                var useAlt = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+                string Pick(string name, string alt) => useAlt && !string.IsNullOrWhiteSpace(alt) ? alt : name;
+
+                var appraisalRule = _appraisalRuleReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId && x.RuleNumber == query.RuleNumber).TryFirst();
+                if (appraisalRule.HasNoValue)
+                    return Task.FromResult(Result.Failure<Data, Error>(Error.NotFound("AppraisalRule", "AppraisalRule", $"{query.PropertyId} - {query.RuleNumber}")));
+                var rule = appraisalRule.Value;
+
+                var data = new Data
+                {
+                    PropertyId = rule.PropertyId,
+                    RuleId = rule.RuleId,
+                    AdminUnitName = _adminUnitReadRepo.GetAll().Where(x => x.PropertyId == rule.PropertyId && x.AdminUnitId == rule.AdminUnitId).ToList()
+                        .Select(x => Pick(x.AdminUnitName, x.AdminUnitNameAlternate)).FirstOrDefault(),
+                    PositionName = _positionReadRepo.GetAll().Where(x => x.PropertyId == rule.PropertyId && x.PositionId == rule.PositionId).ToList()
+                        .Select(x => Pick(x.PositionName, x.PositionNameAlternate)).FirstOrDefault(),
+                    PositionCollectionName = _positionCollectionReadRepo.GetAll().Where(x => x.PropertyId == rule.PropertyId && x.CollectionId == rule.PositionCollectionId).ToList()
+                        .Select(x => Pick(x.CollectionName, x.CollectionNameAlternate)).FirstOrDefault(),
+                    GradeName = _gradeReadRepo.GetAll().Where(x => x.PropertyId == rule.PropertyId && x.GradeId == rule.GradeId).ToList()
+                        .Select(x => Pick(x.GradeName, x.GradeNameAlternate)).FirstOrDefault(),
+                    GradeCollectionName = _gradeCollectionReadRepo.GetAll().Where(x => x.PropertyId == rule.PropertyId && x.CollectionId == rule.GradeCollectionId).ToList()
+                        .Select(x => Pick(x.CollectionName, x.CollectionNameAlternate)).FirstOrDefault(),
+                    PositionStateName = _positionStateReadRepo.GetAll().Where(x => x.ID == rule.PositionStateId).ToList().Select(x => Pick(x.Name, x.NameAlternate)).FirstOrDefault(),
+                    AppraiseeEmployeeNumber = rule.AppraiseeEmployeeNumber,
+                    AppraiseeEmployeeName = _employeeReadRepo.GetAll().Where(e => e.PropertyId == rule.PropertyId && e.EmployeeNumber == rule.AppraiseeEmployeeNumber).ToList()
+                        .Select(e => Pick(e.EmployeeName1 + " " + e.EmployeeName4, e.EmployeeName1Alternate + " " + e.EmployeeName4Alternate)).FirstOrDefault(),
+                    AppraiseeEmployeeCollectionName = _employeeCollectionReadRepo.GetAll().Where(x => x.PropertyId == rule.PropertyId && x.CollectionId == rule.EmployeeCollectionId).ToList()
+                        .Select(x => Pick(x.CollectionName, x.CollectionNameAlternate)).FirstOrDefault(),
+                };
+
+                return Task.FromResult(Result.Success<Data, Error>(data));
+            }
         }
     }
 }

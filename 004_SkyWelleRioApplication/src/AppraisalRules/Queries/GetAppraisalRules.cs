@@ -206,6 +206,61 @@ namespace Sky.WelleRio.Application.AppraisalRules.Queries
               _employeeReadRepo = employeeReadRepo; 
               _employeeCollectionReadRepo = employeeCollectionReadRepo;
             }
+
+            /// <summary>
+            /// Rules in number order, each scope key turned into its display name; the search is
+            /// matched in memory against SearchableText.
+            /// </summary>
+            public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+            {
+                var query = request.Query;
+                var clusterPreferences = _getClusterPreferences.GetData();
+                if (clusterPreferences.IsFailure)
+                    return Task.FromResult(Result.Failure<List<Data>, Error>(clusterPreferences.Error));
+                var useAlt = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+                string Pick(string name, string alt) => useAlt && !string.IsNullOrWhiteSpace(alt) ? alt : name;
+
+                var adminUnits = _adminUnitReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId).ToList();
+                var positions = _positionReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId).ToList();
+                var positionCollections = _positionCollectionReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId).ToList();
+                var grades = _gradeReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId).ToList();
+                var gradeCollections = _gradeCollectionReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId).ToList();
+                var employeeCollections = _employeeCollectionReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId).ToList();
+                var levels = _adminUnitLevelReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId).ToList();
+                var positionStates = _positionStateReadRepo.GetAll().ToList();
+                var designations = _designationReadRepo.GetAll().ToList();
+                var properties = _propertyReadRepo.GetAll().ToList();
+                var employees = _employeeReadRepo.GetAll().ToList();
+                string EmployeeName(Id propertyId, string number) => employees.Where(e => e.PropertyId == propertyId && e.EmployeeNumber == number)
+                    .Select(e => Pick(e.EmployeeName1 + " " + e.EmployeeName4, e.EmployeeName1Alternate + " " + e.EmployeeName4Alternate)).FirstOrDefault();
+
+                var data = _appraiserRuleReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId).OrderBy(x => x.RuleNumber).ToList()
+                    .Select(rule => new Data
+                    {
+                        PropertyId = rule.PropertyId,
+                        RuleId = rule.RuleId,
+                        RuleNumber = rule.RuleNumber,
+                        AdminUnitName = adminUnits.Where(x => x.AdminUnitId == rule.AdminUnitId).Select(x => Pick(x.AdminUnitName, x.AdminUnitNameAlternate)).FirstOrDefault(),
+                        PositionName = positions.Where(x => x.PositionId == rule.PositionId).Select(x => Pick(x.PositionName, x.PositionNameAlternate)).FirstOrDefault(),
+                        PositionCollectionName = positionCollections.Where(x => x.CollectionId == rule.PositionCollectionId).Select(x => Pick(x.CollectionName, x.CollectionNameAlternate)).FirstOrDefault(),
+                        PositionStateName = positionStates.Where(x => x.ID == rule.PositionStateId).Select(x => Pick(x.Name, x.NameAlternate)).FirstOrDefault(),
+                        GradeName = grades.Where(x => x.GradeId == rule.GradeId).Select(x => Pick(x.GradeName, x.GradeNameAlternate)).FirstOrDefault(),
+                        GradeCollectionName = gradeCollections.Where(x => x.CollectionId == rule.GradeCollectionId).Select(x => Pick(x.CollectionName, x.CollectionNameAlternate)).FirstOrDefault(),
+                        AppraiseeEmployeeNumber = rule.AppraiseeEmployeeNumber,
+                        AppraiseeEmployeeName = rule.AppraiseeEmployeeNumber == null ? null : EmployeeName(rule.PropertyId, rule.AppraiseeEmployeeNumber),
+                        AppraiseeCollectionName = employeeCollections.Where(x => x.CollectionId == rule.EmployeeCollectionId).Select(x => Pick(x.CollectionName, x.CollectionNameAlternate)).FirstOrDefault(),
+                        AppraiserPropertyId = rule.AppraiserPropertyId,
+                        AppraiserPropertySymbol = properties.Where(x => x.PropertyId == rule.AppraiserPropertyId).Select(x => x.PropertySymbol).FirstOrDefault(),
+                        AppraiserEmployeeNumber = rule.AppraiserEmployeeNumber,
+                        AppraiserEmployeeName = rule.AppraiserEmployeeNumber == null ? null : EmployeeName(rule.AppraiserPropertyId, rule.AppraiserEmployeeNumber),
+                        AdminUnitLevelName = levels.Where(x => x.LevelNumber == rule.AdminUnitLevelNumber).Select(x => Pick(x.LevelName, x.LevelNameAlternate)).FirstOrDefault(),
+                        DesignationName = designations.Where(x => x.ID == rule.DesignationId).Select(x => Pick(x.Name, x.NameAlternate)).FirstOrDefault(),
+                    })
+                    .Where(d => string.IsNullOrWhiteSpace(query.Search) || d.SearchableText().Contains(query.Search, StringComparison.OrdinalIgnoreCase))
+                    .ToList();
+
+                return Task.FromResult(Result.Success<List<Data>, Error>(data));
+            }
         }
     }
 }

@@ -17,6 +17,8 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using Question = Sky.WelleRio.Domain.Questions.Question;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 
 namespace Sky.WelleRio.Application.Appraisals.Commands;
 
@@ -70,7 +72,7 @@ public static class AnswerEssayQuestions
             var commandValidationResult = CanHandle(command);
 
             if (commandValidationResult.IsFailure)
-                return Task.FromResult(commandValidationResult.Error);
+                return Task.FromResult<Result<bool, Error>>(commandValidationResult.Error);
 
             // Loads the appraisal with its question answers and keeps it only if it has a section
             // with the requested number, so a wrong property, appraisal or section all end in the
@@ -81,16 +83,16 @@ public static class AnswerEssayQuestions
                 .TryFirst();
 
             if (appraisal.HasNoValue)
-                return Task.FromResult(
+                return Task.FromResult<Result<bool, Error>>(
                     Error.NotFound("AppraisalSection", "AppraisalSection", $"{command.PropertyId}-{command.AppraisalId}-{command.SectionNumber}"));
 
             // Answers may only be recorded while the appraisal is in the Assigned state.
             if (appraisal.Value.StateId != AppraisalState.Assigned.StateId)
-                return Task.FromResult(Appraisal.AppraisalStateNotAssigned());
+                return Task.FromResult<Result<bool, Error>>(Appraisal.AppraisalStateNotAssigned());
 
             // Only the appraiser the appraisal is assigned to may answer it.
             if (appraisal.Value.AppraiserUserId != command.UserId)
-                return Task.FromResult(Appraisal.AppraisalAssignedToOtherUser());
+                return Task.FromResult<Result<bool, Error>>(Appraisal.AppraisalAssignedToOtherUser());
 
             var essayAppraisalSection =
                 appraisal.Value.AppraisalSections.Where(x => x.SectionNumber == command.SectionNumber).FirstOrDefault();
@@ -98,7 +100,7 @@ public static class AnswerEssayQuestions
             // The section found above always exists here, because the appraisal was kept only when
             // it had a section with this number.
             if (essayAppraisalSection.AppraisalMethodId != AppraisalMethod.Essay)
-                return Task.FromResult(Appraisal.AppraisalMethodNotEssay());
+                return Task.FromResult<Result<bool, Error>>(Appraisal.AppraisalMethodNotEssay());
 
             var essayAppraisalQuestionAnswerList = essayAppraisalSection.AppraisalQuestionAnswers.ToList();
 
@@ -116,7 +118,7 @@ public static class AnswerEssayQuestions
                 var appraisalQuestionAnswer = essayAppraisalQuestionAnswerList.Where(x => (int)x.QuestionId == essayQuestion.QuestionId).TryFirst();
 
                 if (appraisalQuestionAnswer.HasNoValue)
-                    return Task.FromResult(
+                    return Task.FromResult<Result<bool, Error>>(
                         Error.NotFound("AppraisalEssayQuestion", "AppraisalEssayQuestion",
                             $"{command.PropertyId}-{command.AppraisalId}-{command.SectionNumber}-{essayQuestion.QuestionId}"));
 
@@ -137,7 +139,7 @@ public static class AnswerEssayQuestions
                         // accepted for it.
                         if (maximumCharactersCount is not null &&
                             essayQuestion.EssayAnswer.Length > maximumCharactersCount.GetValueOrDefault())
-                            return Task.FromResult(
+                            return Task.FromResult<Result<bool, Error>>(
                                 AppraisalQuestionAnswer.InvalidQuestionAnswerMaximumCharactersCount(
                                     Id.Of(essayQuestion.QuestionId), maximumCharactersCount.Value));
                     }
@@ -145,7 +147,7 @@ public static class AnswerEssayQuestions
                     commandValidationResult = appraisalQuestionAnswer.Value.AnswerEssayQuestion(essayQuestion.EssayAnswer);
 
                     if (commandValidationResult.IsFailure)
-                        return Task.FromResult(commandValidationResult.Error);
+                        return Task.FromResult<Result<bool, Error>>(commandValidationResult.Error);
                 }
             }
 

@@ -18,6 +18,7 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 
 namespace Sky.WelleRio.Application.Appraisals.Commands;
 
@@ -106,7 +107,7 @@ public static class AnswerIndicators
         {
             var command = request.Command;
             var commandValidationResult = CanHandle(command);
-            if (commandValidationResult.IsFailure) return Task.FromResult(commandValidationResult.Error);
+            if (commandValidationResult.IsFailure) return Task.FromResult<Result<bool, Error>>(commandValidationResult.Error);
 
             // Unlike the essay command, this uses the plain primary-key specification, so the
             // loaded appraisal has to already include its indicator answers.
@@ -115,22 +116,22 @@ public static class AnswerIndicators
                 .TryFirst();
 
             if (appraisal.HasNoValue)
-                return Task.FromResult(
+                return Task.FromResult<Result<bool, Error>>(
                     Error.NotFound("AppraisalSection", "AppraisalSection", $"{command.PropertyId}-{command.AppraisalId}-{command.SectionNumber}"));
 
             if (appraisal.Value.StateId != AppraisalState.Assigned.StateId)
-                return Task.FromResult(Appraisal.AppraisalStateNotAssigned());
+                return Task.FromResult<Result<bool, Error>>(Appraisal.AppraisalStateNotAssigned());
 
             if (appraisal.Value.AppraiserUserId != command.UserId)
-                return Task.FromResult(Appraisal.AppraisalAssignedToOtherUser());
+                return Task.FromResult<Result<bool, Error>>(Appraisal.AppraisalAssignedToOtherUser());
 
             var appraisalMethod = appraisal.Value.AppraisalSections.Where(x => x.SectionNumber == command.SectionNumber)
                 .FirstOrDefault()
                 .AppraisalMethodId;
 
-            // Only sections whose method is Indicators accept indicator scores.
-            if (appraisalMethod != AppraisalMethod.Indicators)
-                return Task.FromResult(Appraisal.AppraisalMethodNotIndicators());
+            // Only sections whose method is Competency accept indicator scores.
+            if (appraisalMethod != AppraisalMethod.Competency)
+                return Task.FromResult<Result<bool, Error>>(Appraisal.AppraisalMethodNotCompetency());
 
             var appraisalSection =
                 appraisal.Value.AppraisalSections.FirstOrDefault(x => x.SectionNumber == command.SectionNumber);
@@ -149,7 +150,7 @@ public static class AnswerIndicators
                     currentIndicatorAnswers.Where(x => (int)x.IndicatorId == indicatorAnswer.IndicatorId).TryFirst();
 
                    if (appraisalIndicatorAnswer.HasNoValue)
-                    return Task.FromResult(
+                    return Task.FromResult<Result<bool, Error>>(
                         Error.NotFound("AppraisalIndicator", "AppraisalIndicator",
                             $"{command.PropertyId}-{command.AppraisalId}-{command.SectionNumber}-{command.ProficiencyLevelId}-{command.CompetncyId}-{indicatorAnswer.IndicatorId}"));
 
@@ -167,29 +168,31 @@ public static class AnswerIndicators
                         .Where(x => (int)x.IndicatorId == indicatorAnswer.IndicatorId).ToList();
 
                     if (competencyIndicator.TryFirst().HasNoValue)
-                        return Task.FromResult(
+                        return Task.FromResult<Result<bool, Error>>(
                             Error.NotFound("CompetencyIndicator", "CompetencyIndicator",
                                 $"{command.CompetncyId}-{command.ProficiencyLevelId}-{indicatorAnswer.IndicatorId}"));
 
-                    // The allowed scores come from the rating scale linked to this indicator, and
+                    // The allowed scores come from the property's competency rating scale, and
                     // the given score must equal one of them exactly.
-                    var scores = _ratingScaleRepo.Find(new RatingScaleIndicatorSpecification((int)Id.Of(indicatorAnswer.IndicatorId)))
-                    .Select(x => x.Score).ToList();
+                    var ratingScaleId = _propertyReadRepo.Find(new PropertyPkWithPreferencesSpecification(command.PropertyId))
+                        .Select(x => x.PropertyPreferences.CompetencyRatingScaleId).FirstOrDefault();
+                    var scores = _ratingScaleRepo.Find(new RatingScalePKSpecificationWithScores(command.PropertyId, ratingScaleId)).ToList()
+                    .SelectMany(x => x.RatingScaleScores).Select(x => (int?)x.Score.Value).ToList();
 
                     // A null score matches only if the scale has a null entry, and the error then
                     // reports 0 through GetValueOrDefault.
                     if (scores.TryFirst(s => s == indicatorAnswer.Score).HasNoValue)
-                        return Task.FromResult(
+                        return Task.FromResult<Result<bool, Error>>(
                             Error.NotFound("GradeScore", "GradeScore", indicatorAnswer.Score.GetValueOrDefault()));
 
                     // The score here has already matched an entry on the scale, so
                     // GetValueOrDefault only supplies 0 in the case where the scale itself has a
                     // null entry.
-                    commandValidationResult = appraisalIndicatorAnswer.Value.AnswerIndicator
-                        (indicatorAnswer.Score.GetValueOrDefault(), command.CompetncyId, command.ProficiencyLevelId);
+                    commandValidationResult = appraisalIndicatorAnswer.Value.Answer
+                        (ratingScaleId, Score.Of(indicatorAnswer.Score.GetValueOrDefault()));
 
                     if (commandValidationResult.IsFailure)
-                        return Task.FromResult(commandValidationResult.Error);
+                        return Task.FromResult<Result<bool, Error>>(commandValidationResult.Error);
                 }
             }
 

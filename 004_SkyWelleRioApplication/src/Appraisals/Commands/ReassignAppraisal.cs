@@ -72,16 +72,16 @@ public static class ReassignAppraisal
                 new AppraisalPKSpecificationWithIndicatorAnswers(
                     propertyId: command.PropertyId, appraisalId: command.AppraisalId)).TryFirst();
             if (appraisalResult.HasNoValue)
-                return Error.NotFound(propName: "Appraisal", typeName: "Appraisal",
-                    value: $"{command.PropertyId}-{command.AppraisalId}");
+                return Error.NotFound(source: "Appraisal", entityName: "Appraisal",
+                    id: $"{command.PropertyId}-{command.AppraisalId}");
 
             var requestResult = _requestRepo.GetAll().
                 Where(r => r.PropertyId == appraisalResult.Value.PropertyId &&
                     r.RequestId == appraisalResult.Value.RequestId).TryFirst();
             if (requestResult.HasNoValue)
-                return Error.NotFound(propName: "AppraisalRequest",
-                    typeName: "AppraisalRequest",
-                    value: $"{appraisalResult.Value.PropertyId}-{appraisalResult.Value.RequestId}");
+                return Error.NotFound(source: "AppraisalRequest",
+                    entityName: "AppraisalRequest",
+                    id: $"{appraisalResult.Value.PropertyId}-{appraisalResult.Value.RequestId}");
 
             // Only the user who raised the appraisal request may hand the appraisal to someone
             // else; any other caller is refused even if every record exists.
@@ -92,8 +92,8 @@ public static class ReassignAppraisal
                 Where(f => f.PropertyId == appraisalResult.Value.PropertyId &&
                     f.FormId == appraisalResult.Value.FormId).TryFirst();
             if (formResult.HasNoValue)
-                return Error.NotFound(propName: "Form", typeName: "Form",
-                    value: $"{appraisalResult.Value.PropertyId}-{appraisalResult.Value.FormId}");
+                return Error.NotFound(source: "Form", entityName: "Form",
+                    id: $"{appraisalResult.Value.PropertyId}-{appraisalResult.Value.FormId}");
 
             // Self-appraisals are rejected here, before the evaluator is looked up, so a
             // self-appraisal fails with this error even when the employee number is also invalid.
@@ -104,8 +104,8 @@ public static class ReassignAppraisal
                 Where(e => e.PropertyId == command.EmployeePropertyId &&
                     e.EmployeeNumber == command.EmployeeNumber).TryFirst();
             if (employeeResult.HasNoValue)
-                return Error.NotFound(propName: "Employee", typeName: "Employee",
-                    value: $"{command.EmployeePropertyId}-{command.EmployeeNumber}");
+                return Error.NotFound(source: "Employee", entityName: "Employee",
+                    id: $"{command.EmployeePropertyId}-{command.EmployeeNumber}");
             // The evaluator must be a current employee; a found record in any other state is
             // refused and the employee number is named in the error.
             if (employeeResult.Value.EmployeeStateId != (Id)EmployeeState.Current)

@@ -21,6 +21,10 @@ using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Roles;
 using Sky.WelleRio.Domain.Users;
 using Sky.WelleRio.Domain.Positions;
+using Sky.WelleRio.Domain.AppraisalRules.Specifications;
+using Sky.WelleRio.Domain.CompetencyRules.Specifications;
+using Sky.WelleRio.Domain.Forms.Specifications;
+using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Resources.Localization;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
@@ -32,6 +36,7 @@ using MediatR;
 using CSharpFunctionalExtensions;
 using NinjaNye.SearchExtensions;
 using Microsoft.Extensions.Localization;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 
 #endregion
 
@@ -166,6 +171,164 @@ public static class SubmitAppraisalRequest
         private readonly IReadOnlyRepository<EmployeeCollectionItem> _employeeCollectionItemReadRepo = employeeCollectionItemReadRepo;
         private readonly IReadOnlyRepository<AppraisalRule> _appraisalRuleReadRepo = appraisalRuleReadRepo;
         private readonly GetClusterPreferences _getClusterPreferences = getClusterPreferences;
+
+        /// <summary>
+        /// Checks the forms, then for each requested employee under the requester's units finds an
+        /// appraiser per form (self forms: the employee; other forms: the appraisal rules, then the
+        /// unit heads) and builds the sections. An employee that fails gets one Feedback item and no
+        /// appraisal; the others get theirs under one new request. Nothing is saved here.
+        /// </summary>
+        public Task<Result<ResponseEnvelope<Feedback>, Error>> Handle(
+            CommandEnvelope<Command, Result<ResponseEnvelope<Feedback>, Error>> request,
+            CancellationToken cancellationToken)
+        {
+            var command = request.Command;
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<ResponseEnvelope<Feedback>, Error>>(clusterPreferences.Error);
+            var useAlternateNames = command.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            var property = _propertyReadRepo.Find(new PropertyPkWithPreferencesSpecification(command.PropertyId)).TryFirst();
+            if (property.HasNoValue)
+                return Task.FromResult<Result<ResponseEnvelope<Feedback>, Error>>(Error.NotFound("Property", "Property", (int)command.PropertyId));
+
+            var formsResult = ValidateForms(command);
+            if (formsResult.IsFailure)
+                return Task.FromResult<Result<ResponseEnvelope<Feedback>, Error>>(formsResult.Error);
+
+            // The request is made first, so a missing reason fails the whole command.
+            var requestId = _appraisalRequestRepo.GetNextId(r => r.RequestId, r => r.PropertyId == command.PropertyId);
+            var appraisalRequest = AppraisalRequest.Factory.Create(command.PropertyId, requestId, command.RequestedByUserId, command.RequestReason);
+            if (appraisalRequest.IsFailure)
+                return Task.FromResult<Result<ResponseEnvelope<Feedback>, Error>>(appraisalRequest.Error);
+
+            // The requester's units come from the roles held today in this property, as in PostAppraisals.
+            var currentDate = DateOnly.FromDateTime(DateTime.UtcNow);
+            var roleIds = _userRoleReadRepo.GetAll()
+                .Where(x => x.PropertyId == command.PropertyId && x.UserId == command.RequestedByUserId && currentDate >= x.DatePeriod.StartDate &&
+                            (!x.DatePeriod.EndDate.HasValue || currentDate <= x.DatePeriod.EndDate.Value)).Select(x => x.RoleId).ToList();
+            var roleAdminUnitIds = _roleAdminUnitReadRepo.GetAll().Where(x => x.PropertyId == command.PropertyId && roleIds.Contains(x.RoleId)).Select(x => x.AdminUnitId).ToList();
+
+            var parentAdminUnits = _adminUnitsReadRepo.GetAll().Where(x => x.PropertyId == command.PropertyId).ToList();
+            var authAdminUnits = parentAdminUnits.Where(x => roleAdminUnitIds.Contains(x.AdminUnitId)).ToList();
+            var employeesList = _employeeReadRepo.GetAll()
+                .Where(x => x.PropertyId == command.PropertyId && roleAdminUnitIds.Contains(x.AdminUnitId) && command.EmployeeNumbers.Contains(x.EmployeeNumber)).ToList();
+
+            var appraiserRulesList = _appraisalRuleReadRepo.Find(new AppraisalRuleByPropertySpecification(command.PropertyId)).OrderBy(x => x.RuleNumber).ToList();
+            // Unit heads and rule appraisers, the people an appraiser user id is taken from.
+            var headNumbers = parentAdminUnits.Where(x => x.AdminUnitHeadNumber != null).Select(x => x.AdminUnitHeadNumber)
+                .Concat(appraiserRulesList.Where(x => x.AppraiserEmployeeNumber != null).Select(x => x.AppraiserEmployeeNumber)).Distinct().ToList();
+            var employeesParentAdminUnitsHeadNumbers = _employeeReadRepo.GetAll().Where(x => headNumbers.Contains(x.EmployeeNumber)).ToList();
+
+            var competencyRulesList = _competencyRuleReadRepo.Find(new CompetencyRuleByPropertySpecificationWithOutcomes(command.PropertyId)).OrderBy(x => x.RuleNumber).ToList();
+            var competencyIndicatorsList = _competencyIndicatorReadRepo.GetAll().Where(x => x.PropertyId == command.PropertyId).ToList();
+            var positionCollections = _PositionCollectionItemReadRepo.GetAll().Where(x => x.PropertyId == command.PropertyId).ToList();
+            var gradeCollections = _gradeCollectionItemReadRepo.GetAll().Where(x => x.PropertyId == command.PropertyId).ToList();
+            var employeeCollections = _employeeCollectionItemReadRepo.GetAll().Where(x => x.PropertyId == command.PropertyId).ToList();
+            var finalStates = new List<Id> { AppraisalState.Posted.StateId, AppraisalState.Canceled.StateId, AppraisalState.Discarded.StateId };
+            var inProcessNumbers = _appraisalReadRepo.GetAll()
+                .Where(x => x.PropertyId == command.PropertyId && command.EmployeeNumbers.Contains(x.EmployeeNumber) && !finalStates.Contains(x.StateId))
+                .Select(x => x.EmployeeNumber).ToList();
+
+            var responseEnvelope = new ResponseEnvelope<Feedback>();
+            ValidateEmployees(command, employeesList, responseEnvelope);
+
+            var appraisals = new List<Appraisal>();
+            foreach (var employee in employeesList)
+            {
+                Error employeeError = null;
+                if (employee.EmployeeStateId != (Id)EmployeeState.Current)
+                    employeeError = Appraisal.EmployeeNotCurrentEmployee(employee.EmployeeNumber);
+                else if (inProcessNumbers.Contains(employee.EmployeeNumber))
+                    employeeError = Appraisal.EmployeeHasAlreadyInProccessAppraisal(employee.EmployeeNumber);
+
+                var employeeAppraisals = new List<Appraisal>();
+                foreach (var requestForm in command.Forms)
+                {
+                    if (employeeError != null)
+                        break;
+                    var form = formsResult.Value.First(x => x.FormId == requestForm.FormId);
+
+                    Id appraiserUserId = employee.UserId;
+                    if (form.AppraisalTypeId != AppraisalType.Self.ID)
+                    {
+                        var appraiserResult = ApplyAppraiserRule(command, employee, employeesParentAdminUnitsHeadNumbers, appraiserRulesList,
+                            parentAdminUnits, parentAdminUnits, positionCollections, gradeCollections, employeeCollections, responseEnvelope);
+                        if (appraiserResult.IsSuccess && appraiserResult.Value is null)
+                            appraiserResult = GetAppraiserUserIdBasedOnAdminunit(command, employee, employeesParentAdminUnitsHeadNumbers,
+                                employeesParentAdminUnitsHeadNumbers, parentAdminUnits, parentAdminUnits, responseEnvelope);
+                        if (appraiserResult.IsFailure)
+                        {
+                            employeeError = appraiserResult.Error;
+                            break;
+                        }
+                        appraiserUserId = appraiserResult.Value;
+                    }
+                    if (appraiserUserId is null)
+                    {
+                        employeeError = Appraisal.EmployeeDosentHaveHead(employee.EmployeeNumber);
+                        break;
+                    }
+
+                    var sections = PrepareAppraisalSectionsInfo(form.FormSections, employee, authAdminUnits, parentAdminUnits, employeesList,
+                        competencyRulesList, competencyIndicatorsList, positionCollections, gradeCollections, property.Value.PropertyPreferences.WeighingMethodId);
+                    if (sections.IsFailure)
+                    {
+                        employeeError = sections.Error;
+                        break;
+                    }
+
+                    var appraisal = AppraisalInfo.Create(employee.EmployeeNumber, appraiserUserId, form.FormId, command.DueDate, requestForm.Weight, sections.Value)
+                        .Bind(info => Appraisal.Factory.Create(command.PropertyId, requestId,
+                            Id.Of(_appraisalRepo.GetNextId(a => a.AppraisalId, a => a.PropertyId == command.PropertyId) + employeeAppraisals.Count + appraisals.Count),
+                            info, useAlternateNames));
+                    if (appraisal.IsFailure)
+                    {
+                        employeeError = appraisal.Error;
+                        break;
+                    }
+                    employeeAppraisals.Add(appraisal.Value);
+                }
+
+                // At most one Feedback per employee: the helpers may already have added it.
+                if (responseEnvelope.ResponseData.Any(x => x.Body.EmployeeNumber == employee.EmployeeNumber))
+                    continue;
+                if (employeeError != null)
+                {
+                    responseEnvelope.AddResponseItem(Feedback.Create(employee.EmployeeNumber, command.stringLocalizer[employeeError.Message]),
+                        HttpStatusCode.BadRequest, employeeError);
+                    continue;
+                }
+                appraisals.AddRange(employeeAppraisals);
+                responseEnvelope.AddResponseItem(Feedback.Create(employee.EmployeeNumber, null), HttpStatusCode.OK);
+            }
+
+            if (appraisals.Count > 0)
+            {
+                _appraisalRequestRepo.Add(appraisalRequest.Value);
+                _appraisalRepo.AddRange(appraisals);
+            }
+
+            return Task.FromResult<Result<ResponseEnvelope<Feedback>, Error>>(responseEnvelope);
+        }
+
+        /// <summary>
+        /// Every form must be a form of the property, no two of the same appraisal type, and the
+        /// weights must add up to 100.
+        /// </summary>
+        private Result<List<Domain.Forms.Form>, Error> ValidateForms(Command command)
+        {
+            if (command.Forms.Sum(x => x.Weight) != 100)
+                return Appraisal.InvalidSummationOfWeight();
+            var formIds = command.Forms.Select(x => x.FormId).ToList();
+            var forms = _formReadRepo.Find(new FormByPropertySpecificationWithSections(command.PropertyId)).Where(x => formIds.Contains(x.FormId)).ToList();
+            var missing = formIds.Where(id => !forms.Any(x => x.FormId == id)).TryFirst();
+            if (missing.HasValue)
+                return Error.NotFound("Form", "Form", missing.Value);
+            if (forms.GroupBy(x => x.AppraisalTypeId).Any(g => g.Count() > 1))
+                return Appraisal.DuplicatedFormApprisalType();
+            return forms;
+        }
 
         /// <summary>
         /// Finds the appraiser from the first appraisal rule that matches the employee. If no rule

@@ -19,7 +19,7 @@ public class GetRequestOverallResultCompetenciesSectionParamValidator : Abstract
         RuleLevelCascadeMode = CascadeMode.Stop;
 
         // Rejects a null or empty request object before any property rule runs.
-        this.NotEmpty(x => x);
+        RuleFor(x => x).NotEmpty();
 
         RuleFor(x => x.CategoryId)
             .MustBeValueObject(id => Id.Create(id!.Value, nameof(GetRequestOverallResultCompetenciesSectionParam.CategoryId)))

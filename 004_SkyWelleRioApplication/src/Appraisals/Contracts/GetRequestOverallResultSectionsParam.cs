@@ -14,7 +14,7 @@ public class GetRequestOverallResultSectionsParamValidator : AbstractValidator<G
         RuleLevelCascadeMode = CascadeMode.Stop;
 
         // The whole request must be present before the employee number is checked.
-        this.NotEmpty(x => x);
+        RuleFor(x => x).NotEmpty();
 
         RuleFor(x => x.EmployeeNumber)
         .NotNull();

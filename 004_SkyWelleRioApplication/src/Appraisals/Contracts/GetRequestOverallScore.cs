@@ -16,7 +16,7 @@ public class GetRequestOverallScoreValidator : AbstractValidator<GetRequestOvera
         // Each rule stops at its first failure.
         RuleLevelCascadeMode = CascadeMode.Stop;
 
-        this.NotEmpty(x => x);
+        RuleFor(x => x).NotEmpty();
 
         RuleFor(x => x.EmployeeNumber)
             .NotNull();

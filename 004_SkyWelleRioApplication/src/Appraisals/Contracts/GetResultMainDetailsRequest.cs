@@ -14,7 +14,7 @@ public class GetResultMainDetailsRequestValidator : AbstractValidator<GetResultM
         RuleLevelCascadeMode = CascadeMode.Stop;
 
         // A null request fails here before the property rules run.
-        this.NotEmpty(x => x);
+        RuleFor(x => x).NotEmpty();
 
         RuleFor(x => x.EmployeeNumber)
             .NotEmpty();

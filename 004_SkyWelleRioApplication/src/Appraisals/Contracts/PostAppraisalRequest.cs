@@ -26,7 +26,7 @@ public class AppraisalPostRequestValidator : AbstractValidator<PostAppraisalRequ
     public AppraisalPostRequestValidator()
     {
         // Reject a null or empty request body.
-        this.NotEmpty(x => x)
+        RuleFor(x => x).NotEmpty()
             .NotNull();
 
         RuleFor(x => x.PropertyId)
@@ -38,7 +38,7 @@ public class AppraisalPostRequestValidator : AbstractValidator<PostAppraisalRequ
             .NotNull()
             .ChildRules(rule =>
             {
-                rule.NotEmpty(x => x);
+                rule.RuleFor(x => x).NotEmpty();
                 rule.RuleFor(x => x.RequestId)
                     .MustBeValueObject(id => Id.Create(id, nameof(RequestKeys.RequestId)))
                     .NotNull();

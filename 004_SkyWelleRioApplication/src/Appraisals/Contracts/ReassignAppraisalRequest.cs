@@ -16,7 +16,7 @@ public class ReassignAppraisalRequestValidator : AbstractValidator<ReassignAppra
         // Each rule stops at its first failing check.
         RuleLevelCascadeMode = CascadeMode.Stop;
 
-        this.NotEmpty(x => x);
+        RuleFor(x => x).NotEmpty();
 
         RuleFor(x => x.PropertyId)
             .MustBeValueObject(id => Id.Create(id, nameof(ReassignAppraisalRequest.PropertyId)))

@@ -3,18 +3,14 @@ using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Sky.WelleRio.Application.Appraisals.Contracts;
 using Sky.WelleRio.Application.Appraisals.ViewResult.Contracts;
-using Sky.WelleRio.Application.Appraisals.ViewResult.Queries.Common;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.Properties;
-using Sky.WelleRio.Resources.Errors;
 using Sky.NetCore.Dispatcher;
-using Sky.NetCore.Extensions;
 using Sky.NetCore.Model.Interfaces;
-using Sky.NetCore.Model.Paging;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using System.ComponentModel.DataAnnotations;
-using static Sky.WelleRio.Application.Appraisals.Contracts.GetOtherAppraisalMethodDetailsDTO;
+using CompetencyDTO = Sky.WelleRio.Application.Appraisals.ViewResult.Contracts.CompetencyDTO;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 /// <summary>
@@ -112,6 +108,77 @@ public static class GetAppraisalCompetencyIndicators
             _proficiencyLevelReadRepo = proficiencyLevelReadRepo;
             _indicatorReadRepo = indicatorReadRepo;
             _getClusterPreferences = getClusterPreferences;
+        }
+
+        /// <summary>
+        /// Runs synchronously and wraps the outcome in a completed task, as the methods query does.
+        /// </summary>
+        public Task<Result<Data, NetCore.Exception.Error>> Handle(QueryEnvelope<Query, Result<Data, NetCore.Exception.Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<Data, NetCore.Exception.Error>>(clusterPreferences.Error);
+            var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            var appraisal = _appraisalReadRepo.GetAll()
+                .Where(a => a.PropertyId == query.PropertyId && a.AppraisalId == query.AppraisalId)
+                .TryFirst();
+            if (appraisal.HasNoValue)
+                return Task.FromResult<Result<Data, NetCore.Exception.Error>>(NetCore.Exception.Error.NotFound("Appraisal", "Appraisal", $"{query.PropertyId}-{query.AppraisalId}"));
+
+            var section = _appraisalSectionReadRepo.GetAll()
+                .Where(s => s.PropertyId == query.PropertyId && s.AppraisalId == query.AppraisalId && s.SectionNumber == query.SectionNumber)
+                .TryFirst();
+            if (section.HasNoValue)
+                return Task.FromResult<Result<Data, NetCore.Exception.Error>>(NetCore.Exception.Error.NotFound("AppraisalSection", "AppraisalSection", query.SectionNumber));
+
+            // The answers of the competency in this section carry its level and indicators.
+            var answers = _appraisalIndicatorAnswerReadRepo.GetAll()
+                .Where(a => a.PropertyId == query.PropertyId && a.AppraisalId == query.AppraisalId
+                    && a.SectionNumber == query.SectionNumber && a.CompetencyId == query.CompetencyId)
+                .OrderBy(a => a.IndicatorNumber)
+                .ToList();
+            var competency = _competencyReadRepo.GetAll()
+                .Where(c => c.PropertyId == query.PropertyId && c.CompetencyId == query.CompetencyId)
+                .TryFirst();
+            if (answers.Count == 0 || competency.HasNoValue)
+                return Task.FromResult<Result<Data, NetCore.Exception.Error>>(NetCore.Exception.Error.NotFound("Competency", "Competency", query.CompetencyId));
+
+            var levelId = answers.First().ProficiencyLevelId;
+            var level = _proficiencyLevelReadRepo.GetAll()
+                .Where(l => l.PropertyId == query.PropertyId && l.LevelId == levelId)
+                .TryFirst();
+            if (level.HasNoValue)
+                return Task.FromResult<Result<Data, NetCore.Exception.Error>>(NetCore.Exception.Error.NotFound("ProficiencyLevel", "ProficiencyLevel", levelId));
+
+            var indicators = _indicatorReadRepo.GetAll()
+                .Where(i => i.PropertyId == query.PropertyId && i.CompetencyId == query.CompetencyId && i.ProficiencyLevelId == levelId)
+                .ToList();
+
+            var data = new Data
+            {
+                SectionTitle = isUseAlternateNames && !string.IsNullOrWhiteSpace(section.Value.SectionTitleAlternate) ? section.Value.SectionTitleAlternate : section.Value.SectionTitle,
+                CompetencyName = isUseAlternateNames && !string.IsNullOrWhiteSpace(competency.Value.CompetencyNameAlternate) ? competency.Value.CompetencyNameAlternate : competency.Value.CompetencyName,
+                LevelId = (int)level.Value.LevelId,
+                LevelName = isUseAlternateNames && !string.IsNullOrWhiteSpace(level.Value.LevelNameAlternate) ? level.Value.LevelNameAlternate : level.Value.LevelName,
+                LevelColor = level.Value.Color?.HexCode,
+                Indicators = answers
+                    .Join(indicators, a => a.IndicatorId, i => i.IndicatorId, (a, i) => new IndicatorDTO
+                    {
+                        IndicatorId = (int)i.IndicatorId,
+                        IndicatorNumber = a.IndicatorNumber,
+                        IndicatorName = isUseAlternateNames && !string.IsNullOrWhiteSpace(i.IndicatorNameAlternate) ? i.IndicatorNameAlternate : i.IndicatorName,
+                        Notes = a.Notes,
+                        IsNAAnswer = a.IsNA,
+                        AcceptNAAnswer = i.AcceptNAAnswer,
+                        Score = a.Score
+                    })
+                    .ToList()
+            };
+
+            return Task.FromResult<Result<Data, NetCore.Exception.Error>>(data);
         }
     }
 

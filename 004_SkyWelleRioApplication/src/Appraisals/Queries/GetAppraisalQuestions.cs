@@ -2,14 +2,10 @@ using CSharpFunctionalExtensions;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Sky.WelleRio.Application.Appraisals.Contracts;
-using Sky.WelleRio.Application.Appraisals.ViewResult.Queries.Common;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.Properties;
-using Sky.WelleRio.Resources.Errors;
 using Sky.NetCore.Dispatcher;
-using Sky.NetCore.Extensions;
 using Sky.NetCore.Model.Interfaces;
-using Sky.NetCore.Model.Paging;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 
@@ -85,6 +81,48 @@ public static class GetAppraisalQuestions
             _appraisalSectionReadRepo = appraisalSectionReadRepo;
             _questionReadRepo = questionReadRepo;
             _getClusterPreferences = getClusterPreferences;
+        }
+
+        public Task<Result<Data, NetCore.Exception.Error>> Handle(QueryEnvelope<Query, Result<Data, NetCore.Exception.Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return Task.FromResult<Result<Data, NetCore.Exception.Error>>(clusterPreferences.Error);
+            var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            // The section is read with its essay answers; a missing section is NotFound.
+            var section = _appraisalSectionReadRepo.GetAll()
+                .Include("AppraisalQuestionAnswers")
+                .Where(s => s.PropertyId == query.PropertyId && s.AppraisalId == query.AppraisalId && s.SectionNumber == query.SectionNumber)
+                .TryFirst();
+            if (section.HasNoValue)
+                return Task.FromResult<Result<Data, NetCore.Exception.Error>>(NetCore.Exception.Error.NotFound("AppraisalSection", "AppraisalSection", $"{query.AppraisalId}-{query.SectionNumber}"));
+
+            var questionIds = section.Value.AppraisalQuestionAnswers.Select(a => a.QuestionId).ToList();
+            var questions = _questionReadRepo.GetAll()
+                .Where(q => q.PropertyId == query.PropertyId && questionIds.Contains(q.QuestionId))
+                .ToList();
+
+            var data = new Data
+            {
+                SectionTitle = isUseAlternateNames && !string.IsNullOrWhiteSpace(section.Value.SectionTitleAlternate) ? section.Value.SectionTitleAlternate : section.Value.SectionTitle,
+                Questions = section.Value.AppraisalQuestionAnswers
+                    .Join(questions, a => a.QuestionId, q => q.QuestionId, (a, q) => new Question
+                    {
+                        QuestionId = (int)q.QuestionId,
+                        QuestionNumber = a.QuestionNumber,
+                        QuestionText = isUseAlternateNames && !string.IsNullOrWhiteSpace(q.QuestionTextAlternate) ? q.QuestionTextAlternate : q.QuestionText,
+                        EssayAnswer = a.EssayAnswer,
+                        IsNAAnswer = a.IsNA,
+                        AnswerMaximumCharactersCount = q.AnswerMaximumCharactersCount
+                    })
+                    .OrderBy(q => q.QuestionNumber)
+                    .ToList()
+            };
+
+            return Task.FromResult<Result<Data, NetCore.Exception.Error>>(data);
         }
 
 

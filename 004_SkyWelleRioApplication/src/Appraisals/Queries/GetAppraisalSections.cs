@@ -1,6 +1,5 @@
 using CSharpFunctionalExtensions;
 using MediatR;
-using Microsoft.Extensions.Localization;
 using Sky.WelleRio.Application.CompetencyCategories.Contracts;
 using Sky.WelleRio.Application.Competencies.Contracts;
 using Sky.WelleRio.Application.Forms.Contracts;
@@ -16,6 +15,8 @@ using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Application.Appraisals.Contracts;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.Properties.Specifications;
+using Microsoft.EntityFrameworkCore;
+using Competency = Sky.WelleRio.Domain.Competencies.Competency;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 
@@ -142,5 +143,80 @@ public static partial class GetAppraisalSections
             // awaited.
             return Task.FromResult<Result<List<Data>, Error>>(result);
         }
+
+        /// <summary>
+        /// One Data per section, listing the categories of the competencies answered in it, in
+        /// category order. Essay sections come with empty lists.
+        /// </summary>
+        private List<Data> GetSectionsByCompetencyCategories(IQueryable<AppraisalSection> appraisalSections, IQueryable<Competency> competencies, bool isUseAlternateNames, Query query)
+        {
+            var competencyList = competencies.ToList();
+            var categories = _competencyCategoryReadRepo.GetAll().Where(c => c.PropertyId == query.PropertyId).ToList();
+
+            return appraisalSections
+                .Include("AppraisalIndicatorAnswers")
+                .OrderBy(s => s.SectionNumber)
+                .ToList()
+                .Select(section =>
+                {
+                    var sectionCompetencies = GetSectionCompetencies(section, competencyList);
+                    return new Data
+                    {
+                        SectionNumber = section.SectionNumber,
+                        SectionTitle = GetSectionTitle(section, isUseAlternateNames),
+                        AppraisalMethod = (AppraisalMethods)(int)section.AppraisalMethodId,
+                        CompetencyCategories = categories
+                            .Where(category => sectionCompetencies.Any(c => c.CategoryId == category.CategoryId))
+                            .OrderBy(category => category.CategoryOrder)
+                            .Select(category => new CompetencyCategoryBasicDetailsDTO
+                            {
+                                CategoryId = (int)category.CategoryId,
+                                CategoryName = isUseAlternateNames && !string.IsNullOrWhiteSpace(category.CategoryNameAlternate) ? category.CategoryNameAlternate : category.CategoryName
+                            })
+                            .ToList(),
+                        Competencies = new List<CompetencyBasicDetailsDTO>()
+                    };
+                })
+                .ToList();
+        }
+
+        /// <summary>
+        /// One Data per section, listing the competencies answered in it by name. Essay sections
+        /// come with empty lists.
+        /// </summary>
+        private List<Data> GetSectionsByCompetencies(IQueryable<AppraisalSection> appraisalSections, IQueryable<Competency> competencies, bool isUseAlternateNames)
+        {
+            var competencyList = competencies.ToList();
+
+            return appraisalSections
+                .Include("AppraisalIndicatorAnswers")
+                .OrderBy(s => s.SectionNumber)
+                .ToList()
+                .Select(section => new Data
+                {
+                    SectionNumber = section.SectionNumber,
+                    SectionTitle = GetSectionTitle(section, isUseAlternateNames),
+                    AppraisalMethod = (AppraisalMethods)(int)section.AppraisalMethodId,
+                    CompetencyCategories = new List<CompetencyCategoryBasicDetailsDTO>(),
+                    Competencies = GetSectionCompetencies(section, competencyList)
+                        .Select(competency => new CompetencyBasicDetailsDTO
+                        {
+                            CompetencyId = (int)competency.CompetencyId,
+                            CompetencyName = isUseAlternateNames && !string.IsNullOrWhiteSpace(competency.CompetencyNameAlternate) ? competency.CompetencyNameAlternate : competency.CompetencyName
+                        })
+                        .OrderBy(competency => competency.CompetencyName)
+                        .ToList()
+                })
+                .ToList();
+        }
+
+        private static List<Competency> GetSectionCompetencies(AppraisalSection section, List<Competency> competencies)
+        {
+            var competencyIds = section.AppraisalIndicatorAnswers.Select(a => a.CompetencyId).Distinct().ToList();
+            return competencies.Where(c => competencyIds.Contains(c.CompetencyId)).ToList();
+        }
+
+        private static string GetSectionTitle(AppraisalSection section, bool isUseAlternateNames)
+            => isUseAlternateNames && !string.IsNullOrWhiteSpace(section.SectionTitleAlternate) ? section.SectionTitleAlternate : section.SectionTitle;
     }
 }

@@ -10,6 +10,7 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 

@@ -1,6 +1,5 @@
 using CSharpFunctionalExtensions;
 using MediatR;
-using Microsoft.Extensions.Localization;
 using Sky.WelleRio.Application.Appraisals.Contracts;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.Appraisals;
@@ -10,6 +9,7 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using Competency = Sky.WelleRio.Domain.Competencies.Competency;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 
@@ -80,6 +80,45 @@ public static partial class GetApprisalCompetencies
             _appraisalSectionReadRepo = appraisalSectionReadRepo;
             _competencyReadRepo = competencyReadRepo;
             _getClusterPreferences = getClusterPreferences;
+        }
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferencesResult = _getClusterPreferences.GetData();
+            if (clusterPreferencesResult.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreferencesResult.Error);
+            var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+            var section = _appraisalSectionReadRepo.GetAll()
+                .Where(s => s.PropertyId == query.PropertyId && s.AppraisalId == query.AppraisalId && s.SectionNumber == query.SectionNumber)
+                .TryFirst();
+            if (section.HasNoValue)
+                return Task.FromResult<Result<List<Data>, Error>>(Error.NotFound("AppraisalSection", "AppraisalSection", $"{query.AppraisalId}-{query.SectionNumber}"));
+
+            var answers = _appraisalIndicatorAnswerReadRepo.GetAll()
+                .Where(a => a.PropertyId == query.PropertyId && a.AppraisalId == query.AppraisalId && a.SectionNumber == query.SectionNumber)
+                .ToList();
+            var competencyIds = answers.Select(a => a.CompetencyId).Distinct().ToList();
+            var competencies = _competencyReadRepo.GetAll()
+                .Where(c => c.PropertyId == query.PropertyId && competencyIds.Contains(c.CompetencyId))
+                .ToList();
+
+            // A competency is completed when every one of its indicators has a score, a score
+            // scale or is marked not applicable, as Assess counts an answered indicator.
+            var result = answers
+                .GroupBy(a => a.CompetencyId)
+                .Join(competencies, g => g.Key, c => c.CompetencyId, (g, c) => new Data
+                {
+                    CompetencyId = (int)c.CompetencyId,
+                    CompetencyName = isUseAlternateNames && !string.IsNullOrWhiteSpace(c.CompetencyNameAlternate) ? c.CompetencyNameAlternate : c.CompetencyName,
+                    Completed = g.All(a => a.Score != null || a.ScoreScaleId != null || a.IsNA)
+                })
+                .OrderBy(d => d.CompetencyName)
+                .ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(result);
         }
     }
 }

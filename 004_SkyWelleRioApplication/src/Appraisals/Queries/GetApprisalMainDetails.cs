@@ -2,15 +2,13 @@ using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.Appraisals.Contracts;
 using Sky.WelleRio.Application.Appraisals.Queries.Common;
-using Sky.WelleRio.Application.Appraisals.Queries.Common.Validations;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.Common.Queries;
-using Sky.WelleRio.Application.Common.Queries.Validations;
 using Sky.WelleRio.Domain.Appraisals;
+using Sky.WelleRio.Domain.Appraisals.Specifications;
 using Sky.WelleRio.Domain.Employees;
-using Sky.WelleRio.Domain.Helpers;
 using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Domain.Properties;
+using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Domain.RatingScales;
 using Sky.WelleRio.Domain.Users;
 using Sky.WelleRio.Resources;
@@ -19,7 +17,6 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Web.Handlers;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 
@@ -162,6 +159,77 @@ public static class GetApprisalMainDetails
             _overallRatingReadRepo = overallRatingReadRepo;
             _getClusterPreferences = getClusterPreferences;
             _getOverallScore = getOverallScore;
+        }
+
+        public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferencesResult = _getClusterPreferences.GetData();
+            if (clusterPreferencesResult.IsFailure)
+                return Task.FromResult<Result<Data, Error>>(clusterPreferencesResult.Error);
+            var displayAlternateNames = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+            var appraisalMaybe = _appraisalReadRepo.GetAll()
+                .Where(a => a.PropertyId == query.PropertyId && a.AppraisalId == query.AppraisalId)
+                .TryFirst();
+            if (appraisalMaybe.HasNoValue)
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound("Appraisal", "Appraisal", $"{query.PropertyId}-{query.AppraisalId}"));
+            var appraisal = appraisalMaybe.Value;
+
+            var appraisalRequestMaybe = _appraisalRequestReadRepo.GetAll()
+                .Where(r => r.PropertyId == query.PropertyId && r.RequestId == appraisal.RequestId)
+                .TryFirst();
+            if (appraisalRequestMaybe.HasNoValue)
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound("AppraisalRequest", "AppraisalRequest", $"{query.PropertyId}-{appraisal.RequestId}"));
+
+            var propertyMaybe = _propertyReadRepo.Find(new PropertyPkWithPreferencesSpecification(query.PropertyId)).TryFirst();
+            if (propertyMaybe.HasNoValue)
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound("Property", "Property", query.PropertyId));
+            var property = propertyMaybe.Value;
+
+            var employeeMaybe = _employeeReadRepo.GetAll()
+                .Where(e => e.PropertyId == query.PropertyId && e.EmployeeNumber == appraisal.EmployeeNumber)
+                .TryFirst();
+            if (employeeMaybe.HasNoValue)
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound("Employee", "Employee", appraisal.EmployeeNumber));
+            var employee = employeeMaybe.Value;
+
+            var position = _positionReadRepo.GetAll()
+                .Where(p => p.PropertyId == employee.PropertyId && p.PositionId == employee.PositionId)
+                .TryFirst();
+            var requestedByUser = _userReadRepo.GetAll()
+                .Where(u => u.UserId == appraisalRequestMaybe.Value.RequestedByUserId)
+                .TryFirst();
+
+            // The appraisal's own score is mapped against the top score of the property's
+            // competency rating scale and its overall rating bands.
+            var maxScore = _ratingScaleScoreReadRepo.GetAll()
+                .Where(x => x.PropertyId == query.PropertyId && x.RatingScaleId == property.PropertyPreferences.CompetencyRatingScaleId)
+                .Select(x => x.Score).ToList().Max();
+            var overallRatings = _overallRatingReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId).ToList();
+            var overallScoreResult = _getOverallScore.GetData(property, overallRatings, maxScore, appraisal.OverallScore, displayAlternateNames);
+            if (overallScoreResult.IsFailure)
+                return Task.FromResult<Result<Data, Error>>(overallScoreResult.Error);
+
+            var data = new Data
+            {
+                RequestReason = appraisalRequestMaybe.Value.RequestReason,
+                EmployeeNumber = employee.EmployeeNumber,
+                EmployeeName = displayAlternateNames && !string.IsNullOrWhiteSpace(employee.DisplayNameAlternate) ? employee.DisplayNameAlternate : employee.DisplayName,
+                EmployeePositionName = position.HasNoValue ? null
+                    : displayAlternateNames && !string.IsNullOrWhiteSpace(position.Value.PositionNameAlternate) ? position.Value.PositionNameAlternate : position.Value.PositionName,
+                RequestedByUserName = requestedByUser.HasValue ? requestedByUser.Value.UserName : null,
+                RequestedOn = appraisalRequestMaybe.Value.RequestedOn,
+                PropertyName = displayAlternateNames && !string.IsNullOrWhiteSpace(property.PropertyNameAlternate) ? property.PropertyNameAlternate : property.PropertyName,
+                PropertySymbol = property.PropertySymbol,
+                EmployeePhotoKey = employee.PhotoKey,
+                AppraisalOverallScore = appraisal.OverallScore,
+                OverallScore = overallScoreResult.Value,
+                StateId = appraisal.StateId
+            };
+
+            return Task.FromResult<Result<Data, Error>>(data);
         }
     }
 }

@@ -1,17 +1,14 @@
 using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.Appraisals.Contracts;
-using Sky.WelleRio.Application.Appraisals.Queries.Common.Validations;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.Common.Queries;
-using Sky.WelleRio.Application.Common.Queries.Validations;
 using Sky.WelleRio.Domain.Appraisals;
-using Sky.WelleRio.Domain.Helpers;
+using Sky.WelleRio.Domain.Appraisals.Specifications;
 using Sky.WelleRio.Domain.Properties;
+using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Model.Extension;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
@@ -114,6 +111,50 @@ public static class GetApprisalSectionsMainDetails
             _appraisalMethodReadRepo = appraisalMethodReadRepo;
             _propertyReadRepo = propertyReadRepo;
             _getClusterPreferences = getClusterPreferences;
+        }
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferencesResult = _getClusterPreferences.GetData();
+            if (clusterPreferencesResult.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreferencesResult.Error);
+            var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+            var property = _propertyReadRepo.Find(new PropertyPKSpecification(query.PropertyId)).TryFirst();
+            if (property.HasNoValue)
+                return Task.FromResult<Result<List<Data>, Error>>(Error.NotFound("Property", "Property", query.PropertyId));
+
+            // The appraisal is read with every section and its answers, so progress is counted
+            // from what the appraiser has saved so far.
+            var appraisal = _appraisalReadRepo.Find(new AppraisalPKSpecificationWithAnswers(query.PropertyId, query.AppraisalId)).TryFirst();
+            if (appraisal.HasNoValue)
+                return Task.FromResult<Result<List<Data>, Error>>(Error.NotFound("Appraisal", "Appraisal", $"{query.PropertyId}-{query.AppraisalId}"));
+
+            var methods = _appraisalMethodReadRepo.GetAll().ToList();
+
+            // An essay question counts as answered when it has text or is marked not applicable;
+            // an indicator when it has a score, a score scale or is marked not applicable.
+            var result = appraisal.Value.AppraisalSections
+                .Join(methods, s => s.AppraisalMethodId, m => m.ID, (s, m) => new Data
+                {
+                    SectionNumber = s.SectionNumber,
+                    SectionTitle = isUseAlternateNames && !string.IsNullOrWhiteSpace(s.SectionTitleAlternate) ? s.SectionTitleAlternate : s.SectionTitle,
+                    AppraisalMethodId = (int)m.ID,
+                    AppraisalMethodName = isUseAlternateNames && !string.IsNullOrWhiteSpace(m.NameAlternate) ? m.NameAlternate : m.Name,
+                    LastModifiedOn = s.LastModifiedOn,
+                    AnsweredQuestions = s.AppraisalMethodId == AppraisalMethod.Essay.ID
+                        ? s.AppraisalQuestionAnswers.Count(a => a.EssayAnswer != null || a.IsNA)
+                        : s.AppraisalIndicatorAnswers.Count(a => a.Score != null || a.ScoreScaleId != null || a.IsNA),
+                    TotalQuestions = s.AppraisalMethodId == AppraisalMethod.Essay.ID
+                        ? s.AppraisalQuestionAnswers.Count
+                        : s.AppraisalIndicatorAnswers.Count
+                })
+                .OrderBy(d => d.SectionNumber)
+                .ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(result);
         }
     }
 }

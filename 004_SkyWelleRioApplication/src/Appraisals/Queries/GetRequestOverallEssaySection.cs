@@ -16,6 +16,8 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Form = Sky.WelleRio.Domain.Forms.Form;
+using Question = Sky.WelleRio.Domain.Questions.Question;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries
 {
@@ -175,6 +177,77 @@ namespace Sky.WelleRio.Application.Appraisals.Queries
                 public string AppraiserName { get; set; } = null;
 
                 public string AppraiserPhotoKey { get; set; }
+            }
+
+            /// <summary>
+            /// The answered essay questions of the query's section keys, one Data per question with
+            /// every appraiser's answer. Blank answers that are not marked N/A are left out.
+            /// </summary>
+            private List<Data> GetEssaySectionAnswers(Query query, bool isUseAlternateNames)
+            {
+                var appraisalIds = query.SectionKeys.Select(k => Id.Of(k.AppraisalId)).Distinct().ToList();
+                var appraisals = _appraisalReadRepo.GetAll()
+                    .Where(a => a.PropertyId == query.PropertyId && a.RequestId == query.RequestId
+                        && a.EmployeeNumber == query.EmployeeNumber && appraisalIds.Contains(a.AppraisalId))
+                    .ToList();
+
+                var formIds = appraisals.Select(a => a.FormId).Distinct().ToList();
+                var forms = _formReadRepo.GetAll()
+                    .Where(f => f.PropertyId == query.PropertyId && formIds.Contains(f.FormId))
+                    .ToList();
+                var appraiserUserIds = appraisals.Select(a => a.AppraiserUserId).Distinct().ToList();
+                var appraisers = _employeeReadRepo.GetAll()
+                    .Where(e => e.UserId != null && appraiserUserIds.Contains(e.UserId))
+                    .ToList();
+
+                var appraisalDTOs = appraisals.Select(a =>
+                {
+                    var appraiser = appraisers.FirstOrDefault(e => e.UserId == a.AppraiserUserId);
+                    return new AppraisalDTO
+                    {
+                        PropertyId = a.PropertyId,
+                        AppraisalId = a.AppraisalId,
+                        AppraisalTypeId = forms.FirstOrDefault(f => f.FormId == a.FormId)?.AppraisalTypeId,
+                        AppraiserName = appraiser == null ? null
+                            : isUseAlternateNames && !string.IsNullOrWhiteSpace(appraiser.DisplayNameAlternate) ? appraiser.DisplayNameAlternate : appraiser.DisplayName,
+                        AppraiserPhotoKey = appraiser?.PhotoKey
+                    };
+                }).ToList();
+
+                var foundAppraisalIds = appraisals.Select(a => a.AppraisalId).ToList();
+                var answers = _appraisalQuestionAnswerReadRepo.GetAll()
+                    .Where(q => q.PropertyId == query.PropertyId && foundAppraisalIds.Contains(q.AppraisalId))
+                    .ToList()
+                    .Where(q => query.SectionKeys.Any(k => k.AppraisalId == (int)q.AppraisalId && k.SectionNumber == q.SectionNumber))
+                    .Where(q => q.IsNA || !string.IsNullOrWhiteSpace(q.EssayAnswer))
+                    .ToList();
+
+                var questionIds = answers.Select(a => a.QuestionId).Distinct().ToList();
+                var questions = _questionReadRepo.GetAll()
+                    .Where(q => q.PropertyId == query.PropertyId && questionIds.Contains(q.QuestionId))
+                    .ToList();
+
+                return answers
+                    .Join(questions, a => a.QuestionId, q => q.QuestionId, (answer, question) => new { answer, question })
+                    .Join(appraisalDTOs, a => a.answer.AppraisalId, d => d.AppraisalId, (a, appraisal) => new { a.answer, a.question, appraisal })
+                    .GroupBy(a => a.question.QuestionId)
+                    .Select(questionGroup => new Data
+                    {
+                        QuestionText = isUseAlternateNames && !string.IsNullOrWhiteSpace(questionGroup.First().question.QuestionTextAlternate)
+                            ? questionGroup.First().question.QuestionTextAlternate
+                            : questionGroup.First().question.QuestionText,
+                        EssayAnswers = questionGroup
+                            .Select(a => new QuestionAnswer
+                            {
+                                AppraiserName = a.appraisal.AppraiserName,
+                                AppraiserPhotoKey = a.appraisal.AppraiserPhotoKey,
+                                EssayAnswer = a.answer.EssayAnswer,
+                                IsNAAnswer = a.answer.IsNA
+                            })
+                            .OrderBy(a => a.AppraiserName)
+                            .ToList()
+                    })
+                    .ToList();
             }
 
            

@@ -14,12 +14,13 @@ using Sky.WelleRio.Domain.Competencies;
 using Sky.WelleRio.Domain.Properties;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Helpers;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
+using Microsoft.EntityFrameworkCore;
+using Competency = Sky.WelleRio.Domain.Competencies.Competency;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries
 {
@@ -240,6 +241,97 @@ namespace Sky.WelleRio.Application.Appraisals.Queries
                 // request has no sections.
                 return Task.FromResult<Result<List<Data>, Error>>(data);
             }
+
+            /// <summary>
+            /// One row per section of the employee's appraisals in the request, with the categories
+            /// of the competencies answered in it.
+            /// </summary>
+            private List<SectionDTO> GetSectionsByCompetencyCategories(IQueryable<AppraisalRequest> requestsList, IQueryable<AppraisalSection> appraisalSections,
+                IQueryable<Competency> competencies, bool useAlternateName, Query query)
+            {
+                var competencyList = competencies.ToList();
+                var categories = _competencyCategoryReadRepo.GetAll().Where(c => c.PropertyId == query.PropertyId).ToList();
+
+                return GetEmployeeSections(requestsList, appraisalSections, query)
+                    .Select(section =>
+                    {
+                        var sectionCompetencies = GetSectionCompetencies(section, competencyList);
+                        return new SectionDTO
+                        {
+                            SectionKey = new SectionKey { AppraisalId = (int)section.AppraisalId, SectionNumber = section.SectionNumber },
+                            SectionTitle = GetSectionTitle(section, useAlternateName),
+                            AppraisalMethod = (AppraisalMethods)(int)section.AppraisalMethodId,
+                            CompetencyCategories = categories
+                                .Where(category => sectionCompetencies.Any(c => c.CategoryId == category.CategoryId))
+                                .OrderBy(category => category.CategoryOrder)
+                                .Select(category => new CompetencyCategoryBasicDetailsDTO
+                                {
+                                    CategoryId = (int)category.CategoryId,
+                                    CategoryName = useAlternateName && !string.IsNullOrWhiteSpace(category.CategoryNameAlternate) ? category.CategoryNameAlternate : category.CategoryName
+                                })
+                                .ToList(),
+                            Competencies = new List<CompetencyBasicDetailsDTO>()
+                        };
+                    })
+                    .ToList();
+            }
+
+            /// <summary>
+            /// One row per section of the employee's appraisals in the request, with the
+            /// competencies answered in it.
+            /// </summary>
+            private List<SectionDTO> GetSectionsByCompetencies(IQueryable<AppraisalRequest> requestsList, IQueryable<AppraisalSection> appraisalSections,
+                IQueryable<Competency> competencies, bool useAlternateName, Query query)
+            {
+                var competencyList = competencies.ToList();
+
+                return GetEmployeeSections(requestsList, appraisalSections, query)
+                    .Select(section => new SectionDTO
+                    {
+                        SectionKey = new SectionKey { AppraisalId = (int)section.AppraisalId, SectionNumber = section.SectionNumber },
+                        SectionTitle = GetSectionTitle(section, useAlternateName),
+                        AppraisalMethod = (AppraisalMethods)(int)section.AppraisalMethodId,
+                        CompetencyCategories = new List<CompetencyCategoryBasicDetailsDTO>(),
+                        Competencies = GetSectionCompetencies(section, competencyList)
+                            .Select(competency => new CompetencyBasicDetailsDTO
+                            {
+                                CompetencyId = (int)competency.CompetencyId,
+                                CompetencyName = useAlternateName && !string.IsNullOrWhiteSpace(competency.CompetencyNameAlternate) ? competency.CompetencyNameAlternate : competency.CompetencyName
+                            })
+                            .OrderBy(competency => competency.CompetencyName)
+                            .ToList()
+                    })
+                    .ToList();
+            }
+
+            /// <summary>
+            /// The sections, with their indicator answers, of every appraisal of the query's
+            /// employee in the request.
+            /// </summary>
+            private static List<AppraisalSection> GetEmployeeSections(IQueryable<AppraisalRequest> requestsList, IQueryable<AppraisalSection> appraisalSections, Query query)
+            {
+                var appraisalIds = requestsList.ToList()
+                    .SelectMany(r => r.Appraisals)
+                    .Where(a => a.EmployeeNumber == query.EmployeeNumber)
+                    .Select(a => a.AppraisalId)
+                    .ToList();
+
+                return appraisalSections
+                    .Include("AppraisalIndicatorAnswers")
+                    .Where(s => appraisalIds.Contains(s.AppraisalId))
+                    .ToList()
+                    .OrderBy(s => s.AppraisalId.Value).ThenBy(s => s.SectionNumber)
+                    .ToList();
+            }
+
+            private static List<Competency> GetSectionCompetencies(AppraisalSection section, List<Competency> competencies)
+            {
+                var competencyIds = section.AppraisalIndicatorAnswers.Select(a => a.CompetencyId).Distinct().ToList();
+                return competencies.Where(c => competencyIds.Contains(c.CompetencyId)).ToList();
+            }
+
+            private static string GetSectionTitle(AppraisalSection section, bool useAlternateName)
+                => useAlternateName && !string.IsNullOrWhiteSpace(section.SectionTitleAlternate) ? section.SectionTitleAlternate : section.SectionTitle;
 
             /// <summary>
             /// This holds one row per appraisal section before rows are merged or grouped into Data

@@ -4,7 +4,6 @@ using Sky.WelleRio.Application.Appraisals.Queries.Common;
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Appraisals.Specifications;
 using Sky.WelleRio.Domain.Clusters;
-using Sky.WelleRio.Domain.Clusters.Specifications.PropertyPreferences;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Employees.Specifications;
 using Sky.WelleRio.Domain.Properties;

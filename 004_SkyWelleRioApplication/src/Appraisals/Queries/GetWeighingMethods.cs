@@ -7,7 +7,6 @@ using Sky.WelleRio.Application.Appraisals.Contracts;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Clusters;
-using Sky.WelleRio.Domain.Common;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;

@@ -20,6 +20,9 @@ using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using Appraisal = Sky.WelleRio.Domain.Appraisals.Appraisal;
+using Form = Sky.WelleRio.Domain.Forms.Form;
+using Sky.WelleRio.Domain.Appraisals.Specifications;
+using Sky.WelleRio.Domain.Properties.Specifications;
 
 namespace Sky.WelleRio.Application.Employees.Queries
 {
@@ -163,6 +166,126 @@ namespace Sky.WelleRio.Application.Employees.Queries
                 _getOverallScore = getOverallScore;
             }
 
+            public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+            {
+                var query = request.Query;
+
+                var clusterPreferences = _getClusterPreferences.GetData();
+                if (clusterPreferences.IsFailure)
+                    return Task.FromResult<Result<Data, Error>>(clusterPreferences.Error);
+
+                var useAlternateNames = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+                string Name(string name, string? alternate) => useAlternateNames && !string.IsNullOrWhiteSpace(alternate) ? alternate : name;
+
+                var employeeMaybe = _employeeReadRepo.GetAll()
+                    .Where(e => e.PropertyId == query.PropertyId && e.EmployeeNumber == query.EmployeeNumber)
+                    .TryFirst();
+                if (employeeMaybe.HasNoValue)
+                    return Task.FromResult<Result<Data, Error>>(Error.NotFound("Employee", "Employee", $"{query.PropertyId} - {query.EmployeeNumber}"));
+
+                var propertyMaybe = _propertyReadRepo.Find(new PropertyPkWithPreferencesSpecification(query.PropertyId)).TryFirst();
+                if (propertyMaybe.HasNoValue)
+                    return Task.FromResult<Result<Data, Error>>(Error.NotFound("Property", "Property", query.PropertyId));
+
+                var employee = employeeMaybe.Value;
+                var employeeType = _employeeTypeReadRepo.GetAll().Where(t => t.PropertyId == query.PropertyId && t.EmployeeTypeId == employee.EmployeeTypeId).TryFirst();
+                var adminUnit = employee.AdminUnitId == null ? Maybe<AdminUnit>.None
+                    : _adminUnitReadRepo.GetAll().Where(a => a.PropertyId == query.PropertyId && a.AdminUnitId == employee.AdminUnitId).TryFirst();
+                var position = _positionReadRepo.GetAll().Where(p => p.PropertyId == query.PropertyId && p.PositionId == employee.PositionId).TryFirst();
+                var grade = _gradeReadRepo.GetAll().Where(g => g.PropertyId == query.PropertyId && g.GradeId == employee.GradeId).TryFirst();
+                var gender = _genderReadRepo.GetAll().ToList().TryFirst(g => g.ID == employee.GenderId);
+                var country = _countryReadRepo.GetAll().Where(c => c.CountryCode == employee.NationalityCode).TryFirst();
+
+                // The groups the employee belongs to, by name.
+                var collectionIds = _employeeCollectionItemReadRepo.GetAll()
+                    .Where(i => i.PropertyId == query.PropertyId && i.EmployeeNumber == query.EmployeeNumber)
+                    .Select(i => i.CollectionId).ToList();
+                var collections = _employeeCollectionReadRepo.GetAll()
+                    .Where(c => c.PropertyId == query.PropertyId && collectionIds.Contains(c.CollectionId)).ToList()
+                    .Select(c => new Collection { CollectionId = c.CollectionId, CollectionName = Name(c.CollectionName, c.CollectionNameAlternate) })
+                    .OrderBy(c => c.CollectionName).ToList();
+
+                var data = new Data
+                {
+                    MainDetails = new EmployeeMainDetails
+                    {
+                        EmployeeNumber = employee.EmployeeNumber,
+                        EmployeeName1 = employee.EmployeeName1,
+                        EmployeeName2 = employee.EmployeeName2,
+                        EmployeeName3 = employee.EmployeeName3,
+                        EmployeeName4 = employee.EmployeeName4,
+                        EmployeeNameAlternate1 = employee.EmployeeName1Alternate,
+                        EmployeeNameAlternate2 = employee.EmployeeName2Alternate,
+                        EmployeeNameAlternate3 = employee.EmployeeName3Alternate,
+                        EmployeeNameAlternate4 = employee.EmployeeName4Alternate,
+                        EmployeePhotoKey = employee.PhotoKey,
+                        EmployeeTypeName = employeeType.HasValue ? Name(employeeType.Value.EmployeeTypeName, employeeType.Value.EmployeeTypeNameAlternate) : null,
+                        AdminUnitName = adminUnit.HasValue ? Name(adminUnit.Value.AdminUnitName, adminUnit.Value.AdminUnitNameAlternate) : null,
+                        PositionName = position.HasValue ? Name(position.Value.PositionName, position.Value.PositionNameAlternate) : null,
+                        GradeName = grade.HasValue ? Name(grade.Value.GradeName, grade.Value.GradeNameAlternate) : null,
+                        JoiningDate = employee.JoiningDate,
+                        TerminationDate = employee.TerminationDate,
+                        GenderName = gender.HasValue ? Name(gender.Value.Name, gender.Value.NameAlternate) : null,
+                        NationalityName = country.HasValue ? Name(country.Value.NationalityName, country.Value.NationalityNameAlternate) : null,
+                        BusinessEmail = employee.BusinessEmail?.ToString(),
+                        MobileNumber = employee.MobileNumber,
+                        EmployeeCollections = collections,
+                        EmployeeState = (Contracts.EmployeeState)(int)employee.EmployeeStateId
+                    }
+                };
+
+                // Last appraisals: the requests holding posted appraisals of the employee, newest
+                // year first, each with its overall score.
+                var postedAppraisals = _appraisalReadRepo.GetAll()
+                    .Where(a => a.PropertyId == query.PropertyId && a.EmployeeNumber == query.EmployeeNumber && a.StateId == Domain.Appraisals.AppraisalState.Posted.StateId)
+                    .ToList();
+                if (postedAppraisals.Count == 0)
+                    return Task.FromResult<Result<Data, Error>>(data);
+
+                var requestIds = postedAppraisals.Select(a => a.RequestId).Distinct().ToList();
+                var appraisalRequests = _appraisalRequestReadRepo.GetAll()
+                    .Where(r => r.PropertyId == query.PropertyId && requestIds.Contains(r.RequestId)).ToList()
+                    .Select(r => _appraisalRequestReadRepo.Find(new AppraisalRequestPKSpecificationWithAppraisal(query.PropertyId, r.RequestId)).First())
+                    .ToList();
+                var formIds = postedAppraisals.Select(a => a.FormId).Distinct().ToList();
+                var forms = _formReadRepo.GetAll().Where(f => f.PropertyId == query.PropertyId && formIds.Contains(f.FormId)).ToList();
+                var appraisalTypes = _appraisalTypeReadRepo.GetAll().ToList();
+                var overallRatings = _overallRatingReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId).ToList();
+                var maxScore = _ratingScaleScoresReadRepo.GetAll()
+                    .Where(x => x.PropertyId == query.PropertyId && x.RatingScaleId == propertyMaybe.Value.PropertyPreferences.CompetencyRatingScaleId)
+                    .ToList().Select(x => x.Score).Max();
+
+                foreach (var year in appraisalRequests.GroupBy(r => r.RequestedOn.Year).OrderByDescending(g => g.Key))
+                {
+                    var lastAppraisals = new LastAppraisals { Year = year.Key.ToString() };
+                    foreach (var appraisalRequest in year.OrderByDescending(r => r.RequestedOn))
+                    {
+                        var requestAppraisals = postedAppraisals.Where(a => a.RequestId == appraisalRequest.RequestId).ToList();
+                        var score = appraisalRequest.CalculateRequestOverallScore(query.EmployeeNumber, requestAppraisals.Select(a => a.AppraisalId).ToList());
+                        var overallScore = _getOverallScore.GetData(propertyMaybe.Value, overallRatings, maxScore, score, useAlternateNames);
+                        if (overallScore.IsFailure)
+                            return Task.FromResult<Result<Data, Error>>(overallScore.Error);
+
+                        var typeNames = requestAppraisals
+                            .Select(a => forms.FirstOrDefault(f => f.FormId == a.FormId)?.AppraisalTypeId)
+                            .Select(typeId => appraisalTypes.FirstOrDefault(type => type.ID == typeId))
+                            .Where(type => type != null)
+                            .Select(type => Name(type.Name, type.NameAlternate))
+                            .Distinct();
+
+                        lastAppraisals.Appraisals.Add(new Contracts.Appraisal
+                        {
+                            RequestId = appraisalRequest.RequestId,
+                            Reason = appraisalRequest.RequestReason,
+                            Type = string.Join(", ", typeNames),
+                            OverallScore = overallScore.Value
+                        });
+                    }
+                    data.LastAppraisals.Add(lastAppraisals);
+                }
+
+                return Task.FromResult<Result<Data, Error>>(data);
+            }
         }
     }
 }

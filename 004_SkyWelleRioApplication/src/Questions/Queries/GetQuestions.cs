@@ -163,7 +163,7 @@ namespace Sky.WelleRio.Application.Questions.Queries
                                 ? x.appraisalMethod.NameAlternate
                                 : x.appraisalMethod.Name,
 
-                            FormsCount = formSectionQuestionQuery.Where(y=>y.QuestionId==x.question.QuestionId).Select(y=>y.FormId).Distinct().Count()
+                            FormsCount = formSectionQuestionQuery.Where(y=>y.QuestionId==x.question.QuestionId).GroupBy(y=>y.QuestionId).Select(g=>g.Select(y=>y.FormId).Distinct().Count()).FirstOrDefault()
                         });
 
                 // The search runs over the names already chosen for display, so it matches

@@ -52,7 +52,7 @@ namespace Sky.WelleRio.Infrastructure.EntitiesConfig.AdminUnits
             entity.HasIndex(e => new { e.AdminUnitHeadPropertyId, e.AdminUnitHeadNumber }).HasDatabaseName("IX_AdminUnitHead");
 
             // Rows inserted without an explicit IsActive value are stored as active.
-            entity.Property(b => b.IsActive).HasDefaultValue(true).HasSentinel(true);
+            entity.Property(b => b.IsActive).HasDefaultValue(true);
 
             // NoAction means a sync state still referenced by units cannot be deleted.
             entity.HasOne<SyncState>().WithMany()

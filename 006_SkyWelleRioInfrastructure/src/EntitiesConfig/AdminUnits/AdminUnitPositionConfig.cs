@@ -37,7 +37,7 @@ namespace Sky.WelleRio.Infrastructure.EntitiesConfig.AdminUnits
             entity.HasIndex(e => new { e.PropertyId, e.PositionId }).HasDatabaseName("IX_Position");
 
             // Links inserted without an explicit IsActive value are stored as active.
-            entity.Property(b => b.IsActive).HasDefaultValue(true).HasSentinel(true);
+            entity.Property(b => b.IsActive).HasDefaultValue(true);
         }
     }
 }

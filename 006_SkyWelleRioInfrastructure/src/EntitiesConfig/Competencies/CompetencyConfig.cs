@@ -33,9 +33,9 @@ public class CompetencyConfig : IEntityTypeConfiguration<Competency>
 
         entity.HasIndex(e => new { e.PropertyId, e.CategoryId }).HasDatabaseName("IX_CompetencyCategory");
 
-        // EF omits IsActive on insert only when it holds the sentinel true, so the database
-        // default never turns a false into true.
-        entity.Property(e => e.IsActive).HasDefaultValue(true).HasSentinel(true);
+        // EF takes the default true as the sentinel: it omits IsActive on insert only when it is
+        // true, so a false is stored as false.
+        entity.Property(e => e.IsActive).HasDefaultValue(true);
 
     }
 }

@@ -45,10 +45,10 @@ namespace Sky.WelleRio.Infrastructure.EntitiesConfig.Competencies
 
             // Both flags default to true for rows inserted without a value.
             entity.Property(b => b.HasEqualWeightIndicators)
-                .HasDefaultValue(true).HasSentinel(true);
+                .HasDefaultValue(true);
 
             entity.Property(b => b.IsActive)
-                .HasDefaultValue(true).HasSentinel(true);
+                .HasDefaultValue(true);
         }
     }
 }

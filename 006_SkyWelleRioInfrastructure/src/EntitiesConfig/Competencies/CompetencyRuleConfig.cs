@@ -84,7 +84,7 @@ namespace Sky.WelleRio.Infrastructure.EntitiesConfig.Competencies
 
             // Rules inserted without a value weight their competencies equally.
             entity.Property(b => b.HasEqualWeightCompetencies)
-                .HasDefaultValue(true).HasSentinel(true);
+                .HasDefaultValue(true);
         }
     }
 }

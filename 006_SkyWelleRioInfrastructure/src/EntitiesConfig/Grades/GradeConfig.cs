@@ -24,7 +24,7 @@ public class GradeConfig : IEntityTypeConfiguration<Grade>
             .HasConstraintName("FK_Grades_Properties");
 
         // The database fills IsActive with true only when the column is omitted from an insert.
-        entity.Property(b => b.IsActive).HasDefaultValue(true).HasSentinel(true);
+        entity.Property(b => b.IsActive).HasDefaultValue(true);
 
         // SyncStateId is a single-column key, not property-scoped like the others.
         entity.HasOne<SyncState>()

@@ -30,9 +30,9 @@ namespace Sky.WelleRio.Infrastructure.EntitiesConfig.Interfaces
                 .OnDelete(DeleteBehavior.ClientSetNull)
                 .HasConstraintName("FK_Interfaces_Clusters");
 
-            // The database fills IsActive with true only when the insert omits it; with true as the
-            // sentinel EF omits only true, so false is stored as false.
-            entity.Property(b => b.IsActive).HasDefaultValue(true).HasSentinel(true);
+            // The database fills IsActive with true only when the insert omits it; EF takes the
+            // default true as the sentinel and omits only true, so false is stored as false.
+            entity.Property(b => b.IsActive).HasDefaultValue(true);
         }
     }
 }

@@ -30,9 +30,9 @@ namespace Sky.WelleRio.Infrastructure.EntitiesConfig.Interfaces
                 .OnDelete(DeleteBehavior.ClientSetNull)
                 .HasConstraintName("FK_InterfaceProperties_Properties");
 
-            // The database default applies only when EF omits the column; with true as the
-            // sentinel EF omits only true, so a false value is sent and stored.
-            entity.Property(b => b.IsActive).HasDefaultValue(true).HasSentinel(true);
+            // The database default applies only when EF omits the column; EF takes the default true
+            // as the sentinel, so only true is omitted and a false value is sent.
+            entity.Property(b => b.IsActive).HasDefaultValue(true);
         }
     }
 }

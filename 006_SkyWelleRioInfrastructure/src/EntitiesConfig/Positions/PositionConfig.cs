@@ -23,7 +23,7 @@ namespace Sky.WelleRio.Infrastructure.EntitiesConfig.Positions
                 .HasConstraintName("FK_Positions_Properties");
 
             // New rows inserted without IsActive start active.
-            entity.Property(b => b.IsActive).HasDefaultValue(true).HasSentinel(true);
+            entity.Property(b => b.IsActive).HasDefaultValue(true);
 
             entity.HasOne<SyncState>().WithMany()
                 .HasForeignKey(d => d.SyncStateId)

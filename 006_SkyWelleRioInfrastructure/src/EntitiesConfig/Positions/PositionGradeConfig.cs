@@ -32,7 +32,7 @@ namespace Sky.WelleRio.Infrastructure.EntitiesConfig.Positions
                 .HasDatabaseName("IX_Grade");
 
             // Link rows inserted without IsActive start active.
-            entity.Property(b => b.IsActive).HasDefaultValue(true).HasSentinel(true);
+            entity.Property(b => b.IsActive).HasDefaultValue(true);
         }
     }
 }

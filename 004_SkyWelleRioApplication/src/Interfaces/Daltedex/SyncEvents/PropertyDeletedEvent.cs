@@ -13,7 +13,8 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents;
 
 /// <summary>
 /// Deletes a mapped property and removes its mapping. Nothing here deletes what the property
-/// still holds, so the database refuses the delete when anything else refers to the property.
+/// still holds, so a property that still holds mapped units, positions or other rows is refused
+/// and nothing is deleted.
 /// </summary>
 public static class PropertyDeletedEvent
 {
