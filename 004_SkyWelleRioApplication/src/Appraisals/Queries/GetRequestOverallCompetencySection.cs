@@ -13,6 +13,8 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using Competency = Sky.WelleRio.Domain.Competencies.Competency;
+using Form = Sky.WelleRio.Domain.Forms.Form;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries
 {
@@ -137,6 +139,149 @@ namespace Sky.WelleRio.Application.Appraisals.Queries
                 _competencyCategoriesReadRepo = competencyCategoriesReadRepo;
                 _getClusterPreferences = getClusterPreferences;
                 _propertyPreferences = propertyPreferences;
+            }
+
+            public Task<Result<List<Data>, NetCore.Exception.Error>> Handle(QueryEnvelope<Query, Result<List<Data>, NetCore.Exception.Error>> request, CancellationToken cancellationToken)
+            {
+                var query = request.Query;
+
+                var clusterPreferencesResult = _getClusterPreferences.GetData();
+                if (clusterPreferencesResult.IsFailure)
+                    return Task.FromResult<Result<List<Data>, NetCore.Exception.Error>>(clusterPreferencesResult.Error);
+                var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+                var propertyPreferencesResult = _propertyPreferences.GetData(query.PropertyId);
+                if (propertyPreferencesResult.IsFailure)
+                    return Task.FromResult<Result<List<Data>, NetCore.Exception.Error>>(propertyPreferencesResult.Error);
+
+                var appraisalRequest = _requestReadRepo.GetAll()
+                    .Where(r => r.PropertyId == query.PropertyId && r.RequestId == query.RequestId)
+                    .TryFirst();
+                if (appraisalRequest.HasNoValue)
+                    return Task.FromResult<Result<List<Data>, NetCore.Exception.Error>>(NetCore.Exception.Error.NotFound(nameof(AppraisalRequest), nameof(AppraisalRequest), $"{query.PropertyId}-{query.RequestId}"));
+
+                // As for the overall score, only appraisals that have moved past Assigned count.
+                var appraisals = _appraisalReadRepo.GetAll()
+                    .Where(a => a.PropertyId == query.PropertyId && a.RequestId == query.RequestId
+                        && a.EmployeeNumber == query.EmployeeNumber && a.StateId != AppraisalState.Assigned.StateId)
+                    .ToList();
+                var appraisalDTOs = GetAppraisers(appraisals, query, isUseAlternateNames);
+
+                var appraisalIds = appraisals.Select(a => a.AppraisalId).ToList();
+                var answers = _appraisalIndicatorAnswerReadRepo.GetAll()
+                    .Where(a => a.PropertyId == query.PropertyId && appraisalIds.Contains(a.AppraisalId))
+                    .ToList()
+                    .Where(a => query.CompetencyId == null || a.CompetencyId == query.CompetencyId)
+                    .ToList();
+
+                var competencyIds = answers.Select(a => a.CompetencyId).Distinct().ToList();
+                var competencies = _competencyReadRepo.GetAll()
+                    .Where(c => c.PropertyId == query.PropertyId && competencyIds.Contains(c.CompetencyId))
+                    .ToList()
+                    .Where(c => query.CategoryId == null || c.CategoryId == query.CategoryId)
+                    .ToList();
+                var categories = _competencyCategoriesReadRepo.GetAll().Where(c => c.PropertyId == query.PropertyId).ToList();
+                var levels = _proficiencyLevelReadRepo.GetAll().Where(l => l.PropertyId == query.PropertyId).ToList();
+                var indicators = _indicatorReadRepo.GetAll()
+                    .Where(i => i.PropertyId == query.PropertyId && competencyIds.Contains(i.CompetencyId))
+                    .ToList();
+
+                // Without competency categories in the property's preferences all competencies
+                // come in one group with no category name.
+                var useCompetencyCategory = propertyPreferencesResult.Value.UseCompetencyCategory;
+                var result = competencies
+                    .GroupBy(c => useCompetencyCategory ? c.CategoryId : null)
+                    .Select(categoryGroup => new
+                    {
+                        Category = categories.FirstOrDefault(c => c.CategoryId == categoryGroup.Key),
+                        Competencies = categoryGroup
+                    })
+                    .OrderBy(g => g.Category?.CategoryOrder)
+                    .Select(g => new Data
+                    {
+                        CategoryName = g.Category == null ? null
+                            : isUseAlternateNames && !string.IsNullOrWhiteSpace(g.Category.CategoryNameAlternate) ? g.Category.CategoryNameAlternate : g.Category.CategoryName,
+                        Competencies = g.Competencies
+                            .Select(competency => GetCompetency(competency, answers.Where(a => a.CompetencyId == competency.CompetencyId).ToList(),
+                                levels, indicators, appraisalDTOs, isUseAlternateNames))
+                            .OrderBy(c => c.CompetencyName)
+                            .ToList()
+                    })
+                    .ToList();
+
+                return Task.FromResult<Result<List<Data>, NetCore.Exception.Error>>(result);
+            }
+
+            /// <summary>
+            /// The appraiser of each appraisal is the employee linked to its appraiser user; the
+            /// appraisal type comes from the appraisal's form.
+            /// </summary>
+            private List<AppraisalDTO> GetAppraisers(List<Appraisal> appraisals, Query query, bool isUseAlternateNames)
+            {
+                var formIds = appraisals.Select(a => a.FormId).Distinct().ToList();
+                var forms = _formReadRepo.GetAll().Where(f => f.PropertyId == query.PropertyId && formIds.Contains(f.FormId)).ToList();
+                var appraiserUserIds = appraisals.Select(a => a.AppraiserUserId).Distinct().ToList();
+                var appraisers = _employeeReadRepo.GetAll().Where(e => e.UserId != null && appraiserUserIds.Contains(e.UserId)).ToList();
+
+                return appraisals.Select(a =>
+                {
+                    var appraiser = appraisers.FirstOrDefault(e => e.UserId == a.AppraiserUserId);
+                    return new AppraisalDTO
+                    {
+                        PropertyId = a.PropertyId,
+                        AppraisalId = a.AppraisalId,
+                        AppraisalTypeId = forms.FirstOrDefault(f => f.FormId == a.FormId)?.AppraisalTypeId,
+                        AppraiserUserId = a.AppraiserUserId,
+                        AppraiserName = appraiser == null ? null
+                            : isUseAlternateNames && !string.IsNullOrWhiteSpace(appraiser.DisplayNameAlternate) ? appraiser.DisplayNameAlternate : appraiser.DisplayName,
+                        AppraiserPhotoKey = appraiser?.PhotoKey
+                    };
+                }).ToList();
+            }
+
+            /// <summary>
+            /// One competency with its level and, per indicator, every appraiser's score and the
+            /// average of the scores given (N/A and unscored answers left out).
+            /// </summary>
+            private static OverllCompetencyDTO GetCompetency(Competency competency, List<AppraisalIndicatorAnswer> answers, List<ProficiencyLevel> levels,
+                List<CompetencyIndicator> indicators, List<AppraisalDTO> appraisals, bool isUseAlternateNames)
+            {
+                var level = levels.FirstOrDefault(l => answers.Count > 0 && l.LevelId == answers[0].ProficiencyLevelId);
+                return new OverllCompetencyDTO
+                {
+                    CompetencyName = isUseAlternateNames && !string.IsNullOrWhiteSpace(competency.CompetencyNameAlternate) ? competency.CompetencyNameAlternate : competency.CompetencyName,
+                    LevelName = level == null ? null
+                        : isUseAlternateNames && !string.IsNullOrWhiteSpace(level.LevelNameAlternate) ? level.LevelNameAlternate : level.LevelName,
+                    LevelColor = level?.Color?.HexCode,
+                    Indicators = answers
+                        .GroupBy(a => a.IndicatorId)
+                        .Select(indicatorGroup =>
+                        {
+                            var indicator = indicators.FirstOrDefault(i => i.IndicatorId == indicatorGroup.Key && i.CompetencyId == competency.CompetencyId);
+                            var scores = indicatorGroup.Where(a => !a.IsNA && a.Score != null).Select(a => (decimal)(int)a.Score).ToList();
+                            return new CompetencyIndicatorDTO
+                            {
+                                IndicatorNumber = indicatorGroup.First().IndicatorNumber,
+                                IndicatorName = indicator == null ? null
+                                    : isUseAlternateNames && !string.IsNullOrWhiteSpace(indicator.IndicatorNameAlternate) ? indicator.IndicatorNameAlternate : indicator.IndicatorName,
+                                AvgScore = scores.Count > 0 ? scores.Average() : null,
+                                Scores = indicatorGroup
+                                    .Join(appraisals, a => a.AppraisalId, d => d.AppraisalId, (a, d) => new IndicatorScoreDTO
+                                    {
+                                        AppraiserName = d.AppraiserName,
+                                        AppraiserPhotoKey = d.AppraiserPhotoKey,
+                                        AppraisalType = (AppraisalTypes)(int)d.AppraisalTypeId,
+                                        IsNAAnswer = a.IsNA,
+                                        Score = a.Score,
+                                        Notes = a.Notes
+                                    })
+                                    .OrderBy(s => s.AppraisalType)
+                                    .ToList()
+                            };
+                        })
+                        .OrderBy(i => i.IndicatorNumber)
+                        .ToList()
+                };
             }
 
             /// <summary>
