@@ -1,7 +1,6 @@
 using Sky.NetCore.Resources;
 using Sky.WelleRio.Domain.Positions;
 using Xunit;
-#if REPOSITORIES_BUILT
 using Microsoft.Extensions.DependencyInjection;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
@@ -9,7 +8,6 @@ using Sky.WelleRio.Domain.Grades;
 using Sky.WelleRio.Domain.Positions.Specifications;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.RatingScales;
-#endif
 
 namespace Sky.WelleRio.Tests;
 
@@ -30,8 +28,6 @@ public class DomainTests
     }
 }
 
-#if REPOSITORIES_BUILT
-// Out of the test build until 006's repositories are registered (remove this guard then).
 public class SpecificationTests(AppFactory app) : IClassFixture<AppFactory>
 {
     /// <summary>
@@ -63,4 +59,3 @@ public class SpecificationTests(AppFactory app) : IClassFixture<AppFactory>
         Assert.Equal((1, 0), (withGrades, plain));
     }
 }
-#endif

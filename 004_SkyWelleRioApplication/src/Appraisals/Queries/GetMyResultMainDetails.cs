@@ -4,33 +4,24 @@ using Microsoft.EntityFrameworkCore;
 using Sky.WelleRio.Application.Appraisals.Contracts;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.AdminUnits;
-using Sky.WelleRio.Domain.AdminUnits.Rules;
 using Sky.WelleRio.Domain.Appraisals;
-using Sky.WelleRio.Domain.Appraisals.Rules;
 using Sky.WelleRio.Domain.Employees;
-using Sky.WelleRio.Domain.Employees.Rules;
-using Sky.WelleRio.Domain.Forms.Rules;
 using Sky.WelleRio.Domain.Positions;
-using Sky.WelleRio.Domain.Positions.Rules;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Extension;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Security;
-using Sky.NetCore.Security.Interface;
-using Sky.NetCore.Web.Constants;
-using Sky.NetCore.Web.HttpCalls;
 using System.Linq.Expressions;
 using System.Net.Http.Headers;
 using System.Text.Json;
-using Sky.WelleRio.Application.Users.Queries.Common;
 using Sky.WelleRio.Domain.Forms;
 using Sky.WelleRio.Domain.Users;
 using Sky.WelleRio.Domain.Clusters;
+using Form = Sky.WelleRio.Domain.Forms.Form;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 
@@ -190,6 +181,100 @@ public static class GetMyResultMainDetails
             _positionStateReadRepo = positionStateReadRepo;
             _formReadRepo = formReadRepo;
             _userReadRepo = userReadRepo;
+        }
+
+        public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferencesResult = _getClusterPreferences.GetData();
+            if (clusterPreferencesResult.IsFailure)
+                return Task.FromResult<Result<Data, Error>>(clusterPreferencesResult.Error);
+            var displayAlternateNames = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+            var appraisalRequest = _appraisalRequestReadRepo.GetAll()
+                .Where(r => r.PropertyId == query.PropertyId && r.RequestId == query.RequestId)
+                .TryFirst();
+            if (appraisalRequest.HasNoValue)
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound("AppraisalRequest", "AppraisalRequest", $"{query.PropertyId}-{query.RequestId}"));
+
+            var properties = _propertyReadRepo.GetAll().ToList();
+            var property = properties.FirstOrDefault(p => p.PropertyId == query.PropertyId);
+            if (property == null)
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound("Property", "Property", query.PropertyId));
+
+            var employee = _employeeReadRepo.GetAll()
+                .Where(e => e.PropertyId == query.PropertyId && e.EmployeeNumber == query.EmployeeNumber)
+                .TryFirst();
+            var appraisals = _appraisalReadRepo.GetAll()
+                .Where(a => a.PropertyId == query.PropertyId && a.RequestId == query.RequestId && a.EmployeeNumber == query.EmployeeNumber)
+                .ToList();
+            if (employee.HasNoValue || appraisals.Count == 0)
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound("Employee", "Employee", query.EmployeeNumber));
+
+            var formIds = appraisals.Select(a => a.FormId).Distinct().ToList();
+            var forms = _formReadRepo.GetAll().Where(f => f.PropertyId == query.PropertyId && formIds.Contains(f.FormId)).ToList();
+            var appraiserUserIds = appraisals.Select(a => a.AppraiserUserId).Distinct().ToList();
+            var appraisers = _employeeReadRepo.GetAll().Where(e => e.UserId != null && appraiserUserIds.Contains(e.UserId)).ToList();
+            var positionIds = appraisers.Select(e => e.PositionId).Append(employee.Value.PositionId).Distinct().ToList();
+            var positions = _positionReadRepo.GetAll().Where(p => positionIds.Contains(p.PositionId)).ToList();
+            var adminUnit = _adminUnitReadRepo.GetAll()
+                .Where(u => u.PropertyId == query.PropertyId && u.AdminUnitId == employee.Value.AdminUnitId)
+                .TryFirst();
+            var positionState = _positionStateReadRepo.GetAll().Where(s => s.ID == employee.Value.PositionStateId).TryFirst();
+            var requester = _userReadRepo.GetAll().Where(u => u.UserId == appraisalRequest.Value.RequestedByUserId).TryFirst();
+
+            string PositionName(Employee e)
+            {
+                var position = positions.FirstOrDefault(p => p.PropertyId == e.PropertyId && p.PositionId == e.PositionId);
+                return position == null ? null
+                    : displayAlternateNames && !string.IsNullOrWhiteSpace(position.PositionNameAlternate) ? position.PositionNameAlternate : position.PositionName;
+            }
+
+            // The employee may accept once every appraisal of theirs is assessed or reviewed.
+            var visibleActions = new List<RequestAction>();
+            if (employee.Value.UserId == query.LoggedInUserId
+                && appraisals.All(a => a.StateId == AppraisalState.Assessed.StateId || a.StateId == AppraisalState.Reviewed.StateId))
+                visibleActions.Add(RequestAction.Accept);
+
+            var data = new Data
+            {
+                RequestedByUserName = requester.HasValue ? requester.Value.UserName : null,
+                RequestedOn = DateOnly.FromDateTime(appraisalRequest.Value.RequestedOn),
+                PropertyName = displayAlternateNames && !string.IsNullOrWhiteSpace(property.PropertyNameAlternate) ? property.PropertyNameAlternate : property.PropertyName,
+                PropertySymbol = property.PropertySymbol,
+                RequestReason = appraisalRequest.Value.RequestReason,
+                EmployeeNumber = employee.Value.EmployeeNumber,
+                EmployeeName = displayAlternateNames && !string.IsNullOrWhiteSpace(employee.Value.DisplayNameAlternate) ? employee.Value.DisplayNameAlternate : employee.Value.DisplayName,
+                EmployeePhotoKey = employee.Value.PhotoKey,
+                EmployeeJoiningDate = employee.Value.JoiningDate,
+                EmployeeAdminUnitName = adminUnit.HasNoValue ? null
+                    : displayAlternateNames && !string.IsNullOrWhiteSpace(adminUnit.Value.AdminUnitNameAlternate) ? adminUnit.Value.AdminUnitNameAlternate : adminUnit.Value.AdminUnitName,
+                EmployeePositionName = PositionName(employee.Value),
+                EmployeePositionStateName = positionState.HasNoValue ? null
+                    : displayAlternateNames && !string.IsNullOrWhiteSpace(positionState.Value.NameAlternate) ? positionState.Value.NameAlternate : positionState.Value.Name,
+                VisibleActions = visibleActions,
+                CanViewOverallResults = appraisals.Any(a => a.StateId != AppraisalState.Assigned.StateId && a.StateId != AppraisalState.Canceled.StateId && a.StateId != AppraisalState.Discarded.StateId),
+                Appraisers = appraisals.Select(a =>
+                {
+                    var appraiser = appraisers.FirstOrDefault(e => e.UserId == a.AppraiserUserId);
+                    var appraiserProperty = appraiser == null ? null : properties.FirstOrDefault(p => p.PropertyId == appraiser.PropertyId);
+                    return new AppraiserDetailsDTO
+                    {
+                        AppraisalId = (int)a.AppraisalId,
+                        EmployeeNumber = appraiser?.EmployeeNumber,
+                        PropertyName = appraiserProperty == null ? null
+                            : displayAlternateNames && !string.IsNullOrWhiteSpace(appraiserProperty.PropertyNameAlternate) ? appraiserProperty.PropertyNameAlternate : appraiserProperty.PropertyName,
+                        PropertySymbol = appraiserProperty?.PropertySymbol,
+                        EmployeeName = appraiser == null ? null
+                            : displayAlternateNames && !string.IsNullOrWhiteSpace(appraiser.DisplayNameAlternate) ? appraiser.DisplayNameAlternate : appraiser.DisplayName,
+                        EmployeePositionName = appraiser == null ? null : PositionName(appraiser),
+                        AppraisalType = (AppraisalTypes)(int)forms.First(f => f.FormId == a.FormId).AppraisalTypeId
+                    };
+                }).OrderBy(a => a.AppraisalType).ToList()
+            };
+
+            return Task.FromResult<Result<Data, Error>>(data);
         }
     }
 }

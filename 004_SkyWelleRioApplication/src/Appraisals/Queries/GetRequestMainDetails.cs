@@ -1,7 +1,6 @@
 using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.Appraisals.Contracts;
-using Sky.WelleRio.Application.Appraisals.Contracts.Request;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Employees;
@@ -9,13 +8,13 @@ using Sky.WelleRio.Domain.Forms;
 using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Users;
-using Sky.WelleRio.Resources.Appraisal.Appraisal;
-using Sky.WelleRio.Resources.Appraisal.Request;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using Form = Sky.WelleRio.Domain.Forms.Form;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 
@@ -124,6 +123,51 @@ public static class GetRequestMainDetails
             _appraisalTypeReadRepo = appraisalTypeReadRepo;
             _formReadRepo = formReadRepo;
             _getClusterPreferences = getClusterPreferences;
+        }
+
+        public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferencesResult = _getClusterPreferences.GetData();
+            if (clusterPreferencesResult.IsFailure)
+                return Task.FromResult<Result<Data, Error>>(clusterPreferencesResult.Error);
+            var displayAlternateNames = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+            var appraisalRequest = _appraisalRequestReadRepo.GetAll()
+                .Where(r => r.PropertyId == query.PropertyId && r.RequestId == query.RequestId)
+                .TryFirst();
+            if (appraisalRequest.HasNoValue)
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound("AppraisalRequest", "AppraisalRequest", $"{query.PropertyId}-{query.RequestId}"));
+
+            var property = _propertyReadRepo.GetAll().Where(p => p.PropertyId == query.PropertyId).TryFirst();
+            if (property.HasNoValue)
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound("Property", "Property", query.PropertyId));
+
+            var requester = _userReadRepo.GetAll().Where(u => u.UserId == appraisalRequest.Value.RequestedByUserId).TryFirst();
+            var appraisals = _appraisalReadRepo.GetAll()
+                .Where(a => a.PropertyId == query.PropertyId && a.RequestId == query.RequestId)
+                .ToList();
+
+            // Only the requester sees actions: Cancel while every appraisal is still open
+            // (Assigned or Assessed), Cancel Remaining once some have moved on and others are open.
+            var visibleActions = new List<RequestAction>();
+            var openAppraisals = appraisals.Count(a => a.StateId == AppraisalState.Assigned.StateId || a.StateId == AppraisalState.Assessed.StateId);
+            if (appraisalRequest.Value.RequestedByUserId == query.LoggedInUserId && openAppraisals > 0)
+                visibleActions.Add(openAppraisals == appraisals.Count ? RequestAction.Cancel : RequestAction.CancelRemaining);
+
+            var data = new Data
+            {
+                PropertyName = displayAlternateNames && !string.IsNullOrWhiteSpace(property.Value.PropertyNameAlternate) ? property.Value.PropertyNameAlternate : property.Value.PropertyName,
+                PropertySymbol = property.Value.PropertySymbol,
+                RequestReason = appraisalRequest.Value.RequestReason,
+                RequesterName = requester.HasValue ? requester.Value.UserName : null,
+                RequestedOn = DateOnly.FromDateTime(appraisalRequest.Value.RequestedOn),
+                DueDate = appraisals.Count > 0 ? appraisals.Max(a => a.DueDate) : default,
+                VisibleActions = visibleActions
+            };
+
+            return Task.FromResult<Result<Data, Error>>(data);
         }
     }
 }

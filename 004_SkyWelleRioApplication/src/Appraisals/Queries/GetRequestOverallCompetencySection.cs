@@ -15,6 +15,7 @@ using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using Competency = Sky.WelleRio.Domain.Competencies.Competency;
 using Form = Sky.WelleRio.Domain.Forms.Form;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries
 {

@@ -2,16 +2,12 @@ using CSharpFunctionalExtensions;
 using FluentValidation;
 using MediatR;
 using Sky.WelleRio.Application.Appraisals.Contracts;
-using Sky.WelleRio.Application.Appraisals.Resources;
-using Sky.WelleRio.Application.Appraisals.Specifications;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.Properties.Queries.Common;
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Clusters;
-using Sky.WelleRio.Domain.Common;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Forms;
-using Sky.WelleRio.Domain.Misc;
 using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Users;
@@ -23,6 +19,8 @@ using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using System;
 using System.Collections.Generic;
+using Form = Sky.WelleRio.Domain.Forms.Form;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries
 {
@@ -184,6 +182,84 @@ namespace Sky.WelleRio.Application.Appraisals.Queries
             #endregion
 
             #region Methods
+            public Task<Result<Data, Error>> Handle(QueryEnvelope<Query, Result<Data, Error>> request, CancellationToken cancellationToken)
+            {
+                var query = request.Query;
+
+                var clusterPreferencesResult = _getClusterPreferences.GetData();
+                if (clusterPreferencesResult.IsFailure)
+                    return Task.FromResult<Result<Data, Error>>(clusterPreferencesResult.Error);
+                var displayAlternateNames = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+                var appraisalRequest = _appraisalRequestReadRepo.GetAll()
+                    .Where(r => r.PropertyId == query.PropertyId && r.RequestId == query.RequestId)
+                    .TryFirst();
+                if (appraisalRequest.HasNoValue)
+                    return Task.FromResult<Result<Data, Error>>(Error.NotFound("AppraisalRequest", "AppraisalRequest", $"{query.PropertyId}-{query.RequestId}"));
+
+                var property = _propertyReadRepo.GetAll().Where(p => p.PropertyId == query.PropertyId).TryFirst();
+                if (property.HasNoValue)
+                    return Task.FromResult<Result<Data, Error>>(Error.NotFound("Property", "Property", query.PropertyId));
+
+                var employee = _employeeReadRepo.GetAll()
+                    .Where(e => e.PropertyId == query.PropertyId && e.EmployeeNumber == query.EmployeeNumber)
+                    .TryFirst();
+                var appraisals = _appraisalReadRepo.GetAll()
+                    .Where(a => a.PropertyId == query.PropertyId && a.RequestId == query.RequestId && a.EmployeeNumber == query.EmployeeNumber)
+                    .ToList();
+                if (employee.HasNoValue || appraisals.Count == 0)
+                    return Task.FromResult<Result<Data, Error>>(Error.NotFound("Employee", "Employee", query.EmployeeNumber));
+
+                var position = _positionReadRepo.GetAll()
+                    .Where(p => p.PropertyId == employee.Value.PropertyId && p.PositionId == employee.Value.PositionId)
+                    .TryFirst();
+                var requester = _userReadRepo.GetAll().Where(u => u.UserId == appraisalRequest.Value.RequestedByUserId).TryFirst();
+
+                var formIds = appraisals.Select(a => a.FormId).Distinct().ToList();
+                var forms = _formReadRepo.GetAll().Where(f => f.PropertyId == query.PropertyId && formIds.Contains(f.FormId)).ToList();
+                var appraiserUserIds = appraisals.Select(a => a.AppraiserUserId).Distinct().ToList();
+                var appraisers = _employeeReadRepo.GetAll().Where(e => e.UserId != null && appraiserUserIds.Contains(e.UserId)).ToList();
+
+                // The requester may cancel while any of the employee's appraisals is still open;
+                // the employee may accept once every appraisal is assessed or reviewed.
+                var visibleActions = new List<Contracts.RequestAction>();
+                if (appraisalRequest.Value.RequestedByUserId == query.LoggedInUserId
+                    && appraisals.Any(a => a.StateId == AppraisalState.Assigned.StateId || a.StateId == AppraisalState.Assessed.StateId))
+                    visibleActions.Add(Contracts.RequestAction.Cancel);
+                var canAccept = employee.Value.UserId == query.LoggedInUserId
+                    && appraisals.All(a => a.StateId == AppraisalState.Assessed.StateId || a.StateId == AppraisalState.Reviewed.StateId);
+
+                var data = new Data
+                {
+                    PropertyName = displayAlternateNames && !string.IsNullOrWhiteSpace(property.Value.PropertyNameAlternate) ? property.Value.PropertyNameAlternate : property.Value.PropertyName,
+                    PropertySymbol = property.Value.PropertySymbol,
+                    RequestReason = appraisalRequest.Value.RequestReason,
+                    EmployeeNumber = employee.Value.EmployeeNumber,
+                    EmployeeName = displayAlternateNames && !string.IsNullOrWhiteSpace(employee.Value.DisplayNameAlternate) ? employee.Value.DisplayNameAlternate : employee.Value.DisplayName,
+                    EmployeePositionName = position.HasNoValue ? null
+                        : displayAlternateNames && !string.IsNullOrWhiteSpace(position.Value.PositionNameAlternate) ? position.Value.PositionNameAlternate : position.Value.PositionName,
+                    RequestedByUserName = requester.HasValue ? requester.Value.UserName : null,
+                    RequestedOn = DateOnly.FromDateTime(appraisalRequest.Value.RequestedOn),
+                    EmployeePhotoKey = employee.Value.PhotoKey,
+                    VisibleActions = visibleActions,
+                    CanAccept = canAccept,
+                    CanViewOverallResults = appraisals.Any(a => a.StateId != AppraisalState.Assigned.StateId && a.StateId != AppraisalState.Canceled.StateId && a.StateId != AppraisalState.Discarded.StateId),
+                    Appraisers = appraisals.Select(a =>
+                    {
+                        var appraiser = appraisers.FirstOrDefault(e => e.UserId == a.AppraiserUserId);
+                        return new AppraiserDTO
+                        {
+                            AppraisalId = (int)a.AppraisalId,
+                            EmployeeNumber = appraiser?.EmployeeNumber,
+                            EmployeeName = appraiser == null ? null
+                                : displayAlternateNames && !string.IsNullOrWhiteSpace(appraiser.DisplayNameAlternate) ? appraiser.DisplayNameAlternate : appraiser.DisplayName,
+                            AppraisalType = (AppraisalTypes)(int)forms.First(f => f.FormId == a.FormId).AppraisalTypeId
+                        };
+                    }).OrderBy(a => a.AppraisalType).ToList()
+                };
+
+                return Task.FromResult<Result<Data, Error>>(data);
+            }
             #endregion
         }
         #endregion

@@ -101,7 +101,7 @@ public class GetPositionById
 
             // A missing position yields NotFound with "property - position" as the key.
             if (position.HasNoValue)
-                return Task.FromResult<Result<Data, Error>>(Error.NotFound("RatingScale", "RatingScale",
+                return Task.FromResult<Result<Data, Error>>(Error.NotFound("Position", "Position",
                     $"{query.PropertyId} - {query.PositionId}"));
 
             // Only links flagged active for this property and position are kept, so inactive grade

@@ -1,0 +1,171 @@
+using CSharpFunctionalExtensions;
+using Sky.NetCore.Exception;
+using Sky.NetCore.Model;
+using Sky.NetCore.Model.Interfaces;
+using Sky.NetCore.Model.ValueObjects;
+using Sky.WelleRio.Application.Dashboard.Queries;
+using Sky.WelleRio.Application.Forms.Commands;
+using Sky.WelleRio.Application.Forms.Queries;
+using Sky.WelleRio.Application.OverallRatings.Contracts;
+using Sky.WelleRio.Application.OverallRatings.Queries;
+using Sky.WelleRio.Application.Properties.Commands;
+using Sky.WelleRio.Application.Properties.Queries;
+using Sky.WelleRio.Application.Questions.Commands;
+using Sky.WelleRio.Application.Questions.Queries;
+using Sky.WelleRio.Application.RatingScales.Commands;
+using Sky.WelleRio.Application.RatingScales.Queries;
+using Sky.WelleRio.Application.Roles.Commands;
+using Sky.WelleRio.Domain.Appraisals;
+using Sky.WelleRio.Domain.Forms;
+using Sky.WelleRio.Domain.RatingScales;
+using Xunit;
+using Band = Sky.WelleRio.Application.Properties.Contracts.OverallRating;
+
+namespace Sky.WelleRio.Tests;
+
+/// <summary>
+/// Jobs of rating scales, overall ratings, questions, forms and the dashboard, dispatched through
+/// the program's IDispatcher on MariaDB. The property "Alpha" comes in as an HR notice; scales,
+/// questions and forms are made by the jobs themselves.
+/// </summary>
+public class RatingFormJobsTests(AppFactory app) : IClassFixture<AppFactory>
+{
+    private static Task? _seeded;
+    private const int Admin = 1;
+
+    private Task Seeded() => _seeded ??= Seed();
+
+    private async Task Seed()
+    {
+        await app.Sql("insert into Companies (CompanyId, CompanyCode, CompanyName) values (1, 'C1', 'Company')");
+        await app.Sql("insert into Clusters (ClusterId, ClusterCode, ClusterName, CompanyId) values (1, 'CL1', 'Cluster', 1)");
+        await app.Sql("insert into ClusterPreferences (ClusterId, UseAlternateNames, DefaultLanguageCode) select 1, 0, LanguageCode from SystemLanguages limit 1");
+        await app.Sql("insert into Interfaces (InterfaceId, InterfaceName, IsActive, InterfaceTypeId, ClusterId) values (1, 'HR', 1, 1, 1)");
+        await app.Sql("insert into Users (UserId, ClusterId, UserTypeId, LoginId, UserName, UserScopeId, Email) values (@p0, 1, 1, 'admin', 'Admin', 1, 'admin@example.com')", Admin);
+        Assert.True((await app.PostNotice("PropertyAdded", new { PropertyCode = "P1", PropertyName = "Alpha" })).IsSuccessStatusCode);
+        Assert.True((await app.PostNotice("PropertyAdded", new { PropertyCode = "P2", PropertyName = "Beta" })).IsSuccessStatusCode);
+    }
+
+    private async Task<T> Get<T>(IQuery<Result<T, Error>> query)
+    {
+        await Seeded();
+        var result = await app.Dispatch(d => d.Dispatch(query));
+        Assert.True(result.IsSuccess, result.IsFailure ? result.Error.Message : null);
+        return result.Value;
+    }
+
+    private async Task<Result<bool, Error>> Run(ICommand<Result<bool, Error>> command) { await Seeded(); return await app.Dispatch(d => d.Dispatch(command)); }
+    private async Task<Result<int, Error>> Run(ICommand<Result<int, Error>> command) { await Seeded(); return await app.Dispatch(d => d.Dispatch(command)); }
+
+    private async Task<bool> Ok(ICommand<Result<bool, Error>> command) => Ok(await Run(command));
+    private async Task<int> Ok(ICommand<Result<int, Error>> command) => Ok(await Run(command));
+
+    private static T Ok<T>(Result<T, Error> result)
+    {
+        Assert.True(result.IsSuccess, result.IsFailure ? result.Error.Message : null);
+        return result.Value;
+    }
+
+    private async Task<Id> Property(string name) => Id.Of((await Get(GetPropertiesBasicDetails.Query.Create(false))).Single(p => p.PropertyName == name).PropertyId);
+
+    private static List<RatingScaleScoreInfo> Scores(params string[] labels) => labels.Select((l, i) => RatingScaleScoreInfo.Create(Score.Of(i + 1), l, null)).ToList();
+
+    private static FormSectionInfo Essay(int number, string title, params int[] questions) => FormSectionInfo.Create(null, number, AppraisalMethod.Essay.ID, title, null, EntityState.Added,
+        questions.Select((q, i) => FormSectionQuestionInfo.Create(Id.Of(q), i + 1, false, EntityState.Added)).ToList()).Value;
+
+    [Fact]
+    public async Task Rating_scales_are_added_listed_read_and_updated()
+    {
+        var alpha = await Property("Alpha");
+        Assert.True(await Ok(AddLikertRatingScale.Command.Create(alpha, "Agreement", 3, Scores("No", "Maybe", "Yes"), null)));
+        Assert.True(await Ok(AddNumericRatingScale.Command.Create(alpha, "Five", NumericScale.Create(1, 5, 1, "Low", "High").Value, null)));
+
+        // The same name in another case is refused and nothing is added.
+        var twin = await Run(AddLikertRatingScale.Command.Create(alpha, " agreement ", 2, Scores("No", "Yes"), null));
+        Assert.Equal("RatingScaleName", twin.Error.Source);
+        var scales = await Get(GetRatingScales.Query.Create(alpha, false, null));
+        Assert.Equal([("Agreement", 3), ("Five", 5)], scales.Select(s => (s.RatingScaleName, s.NumberOfScores)));
+        Assert.Equal(["Agreement", "Five"], (await Get(GetRatingScalesBasicDetails.Query.Create(alpha, false))).Select(s => s.RatingScaleName));
+        Assert.Equal("Five", (await Get(GetRatingScales.Query.Create(alpha, false, "fiv"))).Single().RatingScaleName);
+        var types = (await Get(GetRatingScaleTypes.Query.Create(false))).Select(t => t.RatingScaleTypeName);
+        Assert.All(scales, s => Assert.Contains(s.RatingScaleTypeName, types));
+
+        var likert = scales[0].RatingScaleId;
+        var numeric = scales[1].RatingScaleId;
+        Assert.True(await Ok(UpdateLikertRatingScale.Command.Create(alpha, likert, "Agree", 4, Scores("No", "Rather not", "Rather", "Yes"), null, false)));
+        Assert.True(await Ok(UpdateNumericRatingScale.Command.Create(alpha, numeric, "Three", NumericScale.Create(1, 3, 1, "Low", "High").Value, null, false)));
+        var read = await Get(GetRatingScaleById.Query.Create(alpha, likert));
+        Assert.Equal(("Agree", 4), (read.RatingScaleName, read.RatingScaleScores.Count));
+        Assert.Equal([1, 2, 3], (await Get(GetRatingScaleScore.Query.Create(alpha, numeric))).Select(s => s.Score.Value));
+    }
+
+    [Fact]
+    public async Task Overall_rating_modes_and_the_bands_of_a_property_are_read()
+    {
+        Assert.Equal([1, 2, 3], (await Get(GetOverallRatingModes.Query.Create(false))).Select(m => (int)m.OverallRatingModeId).Order());
+        var alpha = await Property("Alpha");
+        var role = await Ok(AddRole.Command.Create("Posting", null, null, null, [new(alpha, [])]));
+        List<Band> bands = [new() { OverallRatingName = "Low", OverallRatingLimit = 50, Color = "#FF0000" }, new() { OverallRatingName = "High", OverallRatingLimit = 100, Color = "#00FF00" }];
+        Assert.True(await Ok(UpdateAppraisalSetup.Command.Create(alpha, Id.Of(role), OverallRatingModes.ScoreAndLabel, false, bands)));
+        Assert.Equal([("Low", 50), ("High", 100)], (await Get(GetOverallRatings.Query.Create(alpha, OverallRatingModes.ScoreAndLabel))).Select(b => (b.OverallRatingName, b.OverallRatingLimit)));
+        Assert.Empty(await Get(GetOverallRatings.Query.Create(alpha, OverallRatingModes.ScoreOnly)));
+    }
+
+    [Fact]
+    public async Task Questions_are_added_listed_read_updated_and_deleted()
+    {
+        var alpha = await Property("Alpha");
+        var goals = await Ok(AddQuestion.Command.Create(alpha, AppraisalMethod.Essay.ID, "Goals met?", null, 500));
+        var plans = await Ok(AddQuestion.Command.Create(alpha, AppraisalMethod.Essay.ID, "Plans ahead?", null, 300));
+
+        // An empty text is refused and nothing is added.
+        var empty = await Run(AddQuestion.Command.Create(alpha, AppraisalMethod.Essay.ID, " ", null, 100));
+        Assert.Equal("QuestionText", empty.Error.Source);
+        Assert.Equal(["Goals met?", "Plans ahead?"], (await Get(GetQuestions.Query.Create(alpha, false, null, null))).Select(q => q.QuestionText));
+        Assert.Contains(plans, (await Get(GetQuestionsBasicDetails.Query.Create(alpha, AppraisalMethod.Essay.ID, false, null))).Select(q => (int)q.QuestionId));
+
+        Assert.True(await Ok(UpdateQuestion.Command.Create(alpha, Id.Of(goals), "Goals reached?", null, 800)));
+        var read = await Get(GetQuestionById.Query.Create(alpha, Id.Of(goals), false));
+        Assert.Equal(("Goals reached?", 800), (read.QuestionText, read.AnswerMaximumCharactersCount));
+
+        Assert.True(await Ok(DeleteQuestion.Command.Create(alpha, Id.Of(plans), false)));
+        Assert.Equal(["Goals reached?"], (await Get(GetQuestions.Query.Create(alpha, false, null, "Goal"))).Select(q => q.QuestionText));
+        Assert.Equal("Question", (await Run(DeleteQuestion.Command.Create(alpha, Id.Of(plans), false))).Error.Source);
+    }
+
+    [Fact]
+    public async Task Forms_are_added_listed_read_updated_and_deleted()
+    {
+        var beta = await Property("Beta"); // a property of its own, apart from the questions test
+        var q1 = await Ok(AddQuestion.Command.Create(beta, AppraisalMethod.Essay.ID, "Strengths?", null, 500));
+        var q2 = await Ok(AddQuestion.Command.Create(beta, AppraisalMethod.Essay.ID, "Weaknesses?", null, 500));
+        var self = await Ok(AddForm.Command.Create(beta, "Self review", null, AppraisalType.Self.ID, [Essay(1, "About you", q1, q2)]));
+        var boss = await Ok(AddForm.Command.Create(beta, "Boss review", null, AppraisalType.Managerial.ID, [Essay(1, "Notes", q1)]));
+
+        // A second form of the same name is refused and not added.
+        var twin = await Run(AddForm.Command.Create(beta, "SELF review", null, AppraisalType.Self.ID, [Essay(1, "More", q2)]));
+        Assert.Equal("FormName", twin.Error.Source);
+        Assert.Equal(["Boss review", "Self review"], (await Get(GetForms.Query.Create(beta, false, null, null))).Select(f => f.FormName));
+        Assert.Equal("Self review", (await Get(GetForms.Query.Create(beta, false, AppraisalType.Self.ID, null))).Single().FormName);
+
+        var read = await Get(GetFormById.Query.Create(beta, Id.Of(self), false));
+        Assert.Equal(["Strengths?", "Weaknesses?"], read.Sections.Single().Questions.Select(q => q.QuestionText));
+        Assert.Equal(["Boss review", "Self review"], (await Get(GetQuestionForms.Query.Create(beta, Id.Of(q1), false))).Select(f => f.FormName).Order());
+        Assert.Equal(2, (await Get(GetQuestions.Query.Create(beta, false, null, "Strength"))).Single().FormsCount);
+
+        Assert.True(await Ok(UpdateForm.Command.Create(beta, Id.Of(boss), "Manager review", null, [])));
+        Assert.Equal("Manager review", (await Get(GetFormById.Query.Create(beta, Id.Of(boss), false))).FormName);
+        Assert.True(await Ok(DeleteForm.Command.Create(beta, Id.Of(boss), false)));
+        Assert.Equal(["Self review"], (await Get(GetForms.Query.Create(beta, false, null, null))).Select(f => f.FormName));
+    }
+
+    [Fact]
+    public async Task Dashboard_counts_open_tasks_and_finds_no_result_for_a_user_never_appraised()
+    {
+        var statistics = await Get(GetMyAppraisalsStatistics.Query.Create(Id.Of(Admin), false));
+        Assert.Equal((0, 0), (statistics.OverDueTasksCount, statistics.NewTasksCount));
+        // A user who was never appraised has no latest result.
+        var none = await app.Dispatch(d => d.Dispatch(GetMyAppraisalResults.Query.Create(Id.Of(Admin), false)));
+        Assert.Equal("AppraisalRequest", none.Error.Source);
+    }
+}
