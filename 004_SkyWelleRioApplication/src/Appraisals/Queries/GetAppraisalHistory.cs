@@ -5,13 +5,13 @@ using Sky.WelleRio.Application.Appraisals.Contracts;
 using Sky.WelleRio.Application.Appraisals.Queries.Common;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.Users;
-using Sky.WelleRio.Resources.Errors;
 using Sky.NetCore.Dispatcher;
-using Sky.NetCore.Extensions;
 using Sky.NetCore.Model.Interfaces;
-using Sky.NetCore.Model.Paging;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using Sky.WelleRio.Domain.Appraisals.Specifications;
+using Sky.WelleRio.Domain.Properties.Specifications;
+using DatePeriod = Sky.WelleRio.Application.Appraisals.Contracts.DatePeriod;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 
@@ -166,6 +166,101 @@ public static class GetAppraisalHistory
             _roleAdminUnitReadRepo = roleAdminUnitReadRepo;
             _getOverallScore = getOverallScore;
             _getClusterPreferences = getClusterPreferences;
+        }
+
+        public Task<Result<List<Data>, NetCore.Exception.Error>> Handle(QueryEnvelope<Query, Result<List<Data>, NetCore.Exception.Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferencesResult = _getClusterPreferences.GetData();
+            if (clusterPreferencesResult.IsFailure)
+                return Task.FromResult<Result<List<Data>, NetCore.Exception.Error>>(clusterPreferencesResult.Error);
+            var useAlt = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+            var propertyMaybe = _propertyReadRepo.Find(new PropertyPkWithPreferencesSpecification(query.PropertyId)).TryFirst();
+            if (propertyMaybe.HasNoValue)
+                return Task.FromResult<Result<List<Data>, NetCore.Exception.Error>>(NetCore.Exception.Error.NotFound("Property", "Property", query.PropertyId));
+            var property = propertyMaybe.Value;
+
+            // The history covers the employees of the units of every role the user holds today
+            // in the property, as PostAppraisals scopes its employees.
+            var currentDate = DateOnly.FromDateTime(DateTime.UtcNow);
+            var roleIds = _userRoleReadRepo.GetAll()
+                .Where(x => x.PropertyId == query.PropertyId && x.UserId == query.UserId && currentDate >= x.DatePeriod.StartDate &&
+                            (!x.DatePeriod.EndDate.HasValue || currentDate <= x.DatePeriod.EndDate.Value)).Select(x => x.RoleId).ToList();
+            var roleAdminUnitIds = _roleAdminUnitReadRepo.GetAll()
+                .Where(x => x.PropertyId == query.PropertyId && roleIds.Contains(x.RoleId)).Select(x => x.AdminUnitId).ToList()
+                .Where(id => query.AdminUnitId == null || id == query.AdminUnitId).ToList();
+            var employees = _employeeReadRepo.GetAll()
+                .Where(x => x.PropertyId == query.PropertyId && roleAdminUnitIds.Contains(x.AdminUnitId)).ToList()
+                .Where(x => string.IsNullOrWhiteSpace(query.EmployeeNumber) || x.EmployeeNumber == query.EmployeeNumber).ToList();
+            var employeeNumbers = employees.Select(e => e.EmployeeNumber).ToList();
+
+            // Only appraisals in a final state (posted, canceled, discarded) belong to history.
+            var finalStateIds = _appraisalStateReadRepo.GetAll().Where(s => s.IsFinalState).Select(s => s.StateId).ToList()
+                .Where(id => query.AppraisalState == null || (int)id == (int)query.AppraisalState).ToList();
+            var appraisals = _appraisalReadRepo.GetAll()
+                .Where(a => a.PropertyId == query.PropertyId && employeeNumbers.Contains(a.EmployeeNumber) && finalStateIds.Contains(a.StateId))
+                .ToList();
+            var requests = appraisals.Select(a => a.RequestId).Distinct()
+                .Select(requestId => _appraisalRequestReadRepo.Find(new AppraisalRequestPKSpecificationWithAppraisal(query.PropertyId, requestId)).TryFirst())
+                .Where(r => r.HasValue).Select(r => r.Value)
+                .Where(r => query.DatePeriod == null
+                    || (DateOnly.FromDateTime(r.RequestedOn) >= query.DatePeriod.FromDate && DateOnly.FromDateTime(r.RequestedOn) <= query.DatePeriod.ToDate))
+                .ToList();
+
+            var forms = _formReadRepo.GetAll().Where(f => f.PropertyId == query.PropertyId).ToList();
+            var appraisalTypes = _appraisalTypeReadRepo.GetAll().ToList();
+            var states = _appraisalStateReadRepo.GetAll().ToList();
+            var positions = _positionReadRepo.GetAll().Where(p => p.PropertyId == query.PropertyId).ToList();
+            var adminUnits = _adminUnitReadRepo.GetAll().Where(u => u.PropertyId == query.PropertyId).ToList();
+            var maxScore = _ratingScaleScoreReadRepo.GetAll()
+                .Where(x => x.PropertyId == query.PropertyId && x.RatingScaleId == property.PropertyPreferences.CompetencyRatingScaleId)
+                .Select(x => x.Score).ToList().Max();
+            var overallRatings = _overallRatingReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId).ToList();
+
+            var data = new List<Data>();
+            foreach (var group in appraisals.GroupBy(a => new { a.RequestId, a.EmployeeNumber, a.StateId }))
+            {
+                var appraisalRequest = requests.FirstOrDefault(r => r.RequestId == group.Key.RequestId);
+                if (appraisalRequest == null)
+                    continue;
+                var employee = employees.First(e => e.EmployeeNumber == group.Key.EmployeeNumber);
+                var position = positions.FirstOrDefault(p => p.PositionId == employee.PositionId);
+                var adminUnit = adminUnits.FirstOrDefault(u => u.AdminUnitId == employee.AdminUnitId);
+                var state = states.FirstOrDefault(s => s.StateId == group.Key.StateId);
+                var score = appraisalRequest.CalculateRequestOverallScore(employee.EmployeeNumber, group.Select(a => a.AppraisalId).ToList());
+                var overallScore = _getOverallScore.GetData(property, overallRatings, maxScore, score, useAlt);
+                if (overallScore.IsFailure)
+                    return Task.FromResult<Result<List<Data>, NetCore.Exception.Error>>(overallScore.Error);
+
+                data.Add(new Data
+                {
+                    RequestId = appraisalRequest.RequestId,
+                    RequestedOn = appraisalRequest.RequestedOn,
+                    RequestReason = appraisalRequest.RequestReason,
+                    AppraisalTypeName = string.Join(", ", group
+                        .Select(a => forms.FirstOrDefault(f => f.FormId == a.FormId)?.AppraisalTypeId)
+                        .Distinct()
+                        .Join(appraisalTypes, id => id, t => t.ID, (id, t) => useAlt && !string.IsNullOrWhiteSpace(t.NameAlternate) ? t.NameAlternate : t.Name)),
+                    AppraisalStateId = group.Key.StateId,
+                    AppraisalStateName = state == null ? null : useAlt && !string.IsNullOrWhiteSpace(state.StateNameAlternate) ? state.StateNameAlternate : state.StateName,
+                    EmployeeNumber = employee.EmployeeNumber,
+                    EmployeeName = useAlt && !string.IsNullOrWhiteSpace(employee.DisplayNameAlternate) ? employee.DisplayNameAlternate : employee.DisplayName,
+                    EmployeePhotoKey = employee.PhotoKey,
+                    EmployeePositionName = position == null ? null : useAlt && !string.IsNullOrWhiteSpace(position.PositionNameAlternate) ? position.PositionNameAlternate : position.PositionName,
+                    EmployeeAdminUnitName = adminUnit == null ? null : useAlt && !string.IsNullOrWhiteSpace(adminUnit.AdminUnitNameAlternate) ? adminUnit.AdminUnitNameAlternate : adminUnit.AdminUnitName,
+                    RequestOverallScore = score.HasValue ? (double)score.Value : null,
+                    OverallScore = overallScore.Value
+                });
+            }
+
+            var result = data
+                .Where(d => string.IsNullOrWhiteSpace(query.Search) || d.SearchableText().Contains(query.Search, StringComparison.OrdinalIgnoreCase))
+                .OrderByDescending(d => d.RequestedOn)
+                .ToList();
+
+            return Task.FromResult<Result<List<Data>, NetCore.Exception.Error>>(result);
         }
 
     }

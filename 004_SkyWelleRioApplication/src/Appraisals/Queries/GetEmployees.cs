@@ -1,14 +1,10 @@
 using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.Appraisals.Contracts;
-using Sky.WelleRio.Application.Appraisals.Queries.Common.Validations;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.Common.Queries;
-using Sky.WelleRio.Application.Common.Queries.Validations;
 using Sky.WelleRio.Domain.AdminUnits;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Grades;
-using Sky.WelleRio.Domain.Helpers;
 using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Domain.Roles;
 using Sky.WelleRio.Domain.Users;
@@ -16,11 +12,9 @@ using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;
-using Sky.NetCore.Model.Extension;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Repository.Specifications.Expressions;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 
@@ -188,6 +182,73 @@ public static class GetEmployees
             _gradeCollectionReadRepo = gradeCollectionReadRepo;
             _gradeReadRepo = gradeReadRepo;
             _positionStateReadRepo = positionStateReadRepo;
+        }
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferencesResult = _getClusterPreferences.GetData();
+            if (clusterPreferencesResult.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreferencesResult.Error);
+            var useAlt = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+            // As in PostAppraisals: the user may ask for the current employees of the units of
+            // every role they hold today in the property, narrowed to one unit when asked.
+            var currentDate = DateOnly.FromDateTime(DateTime.UtcNow);
+            var roleIds = _userRoleReadRepo.GetAll()
+                .Where(x => x.PropertyId == query.PropertyId && x.UserId == query.UserId && currentDate >= x.DatePeriod.StartDate &&
+                            (!x.DatePeriod.EndDate.HasValue || currentDate <= x.DatePeriod.EndDate.Value)).Select(x => x.RoleId).ToList();
+            var roleAdminUnitIds = _roleAdminUnitReadRepo.GetAll()
+                .Where(x => x.PropertyId == query.PropertyId && roleIds.Contains(x.RoleId)).Select(x => x.AdminUnitId).ToList()
+                .Where(id => query.AdminUnitId == null || id == query.AdminUnitId).ToList();
+            var employees = _employeeReadRepo.GetAll()
+                .Where(x => x.PropertyId == query.PropertyId && x.EmployeeStateId == EmployeeState.Current.ID && roleAdminUnitIds.Contains(x.AdminUnitId))
+                .ToList();
+
+            if (query.EmployeeNumber != null)
+                employees = employees.Where(e => e.EmployeeNumber == query.EmployeeNumber).ToList();
+            else
+            {
+                // A key is either one item or a collection, whose items are then all accepted.
+                if (query.PositionKey != null)
+                {
+                    var positionIds = query.PositionKey.Type == KeyType.Collection
+                        ? _positionCollectionReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId && x.CollectionId == Id.Of(query.PositionKey.Key)).Select(x => x.PositionId).ToList()
+                        : new List<Id> { Id.Of(query.PositionKey.Key) };
+                    employees = employees.Where(e => positionIds.Contains(e.PositionId)).ToList();
+                }
+                if (query.GradeKey != null)
+                {
+                    var gradeIds = query.GradeKey.Type == KeyType.Collection
+                        ? _gradeCollectionReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId && x.CollectionId == Id.Of(query.GradeKey.Key)).Select(x => x.GradeId).ToList()
+                        : new List<Id> { Id.Of(query.GradeKey.Key) };
+                    employees = employees.Where(e => gradeIds.Contains(e.GradeId)).ToList();
+                }
+                if (query.PositionState != null)
+                    employees = employees.Where(e => (int)e.PositionStateId == (int)query.PositionState).ToList();
+            }
+
+            var adminUnits = _adminUnitReadRepo.GetAll().Where(u => u.PropertyId == query.PropertyId).ToList();
+            var positions = _positionReadRepo.GetAll().Where(p => p.PropertyId == query.PropertyId).ToList();
+
+            var result = employees.Select(e =>
+            {
+                var adminUnit = adminUnits.FirstOrDefault(u => u.AdminUnitId == e.AdminUnitId);
+                var position = positions.FirstOrDefault(p => p.PositionId == e.PositionId);
+                return new Data
+                {
+                    EmployeeName = useAlt && !string.IsNullOrWhiteSpace(e.DisplayNameAlternate) ? e.DisplayNameAlternate : e.DisplayName,
+                    EmployeeNumber = e.EmployeeNumber,
+                    AdminUnitName = adminUnit == null ? null : useAlt && !string.IsNullOrWhiteSpace(adminUnit.AdminUnitNameAlternate) ? adminUnit.AdminUnitNameAlternate : adminUnit.AdminUnitName,
+                    PositionName = position == null ? null : useAlt && !string.IsNullOrWhiteSpace(position.PositionNameAlternate) ? position.PositionNameAlternate : position.PositionName,
+                    EmployeePhotoKey = e.PhotoKey
+                };
+            })
+            .OrderBy(d => d.EmployeeNumber)
+            .ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(result);
         }
     }
 }

@@ -16,6 +16,10 @@ using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using System;
 using System.Collections.Generic;
+using Sky.WelleRio.Domain.Appraisals.Specifications;
+using Sky.WelleRio.Domain.Properties.Specifications;
+using Form = Sky.WelleRio.Domain.Forms.Form;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 
@@ -186,6 +190,91 @@ public static class GetEmployeesAppraisalsForPosting
             _overallRatingReadRepo = overallRatingReadRepo;
             _getOverallScore = getOverallScore;
             _getClusterPreferences = getClusterPreferences;
+        }
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferencesResult = _getClusterPreferences.GetData();
+            if (clusterPreferencesResult.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreferencesResult.Error);
+            var useAlt = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+            var propertyMaybe = _propertyReadRepo.Find(new PropertyPkWithPreferencesSpecification(query.PropertyId)).TryFirst();
+            if (propertyMaybe.HasNoValue)
+                return Task.FromResult<Result<List<Data>, Error>>(Error.NotFound("Property", "Property", query.PropertyId));
+            var property = propertyMaybe.Value;
+
+            // As in PostAppraisals: the units of every role the user holds today in the property
+            // decide whose appraisals are listed, narrowed to one unit when asked.
+            var currentDate = DateOnly.FromDateTime(DateTime.UtcNow);
+            var roleIds = _userRoleReadRepo.GetAll()
+                .Where(x => x.PropertyId == query.PropertyId && x.UserId == query.UserId && currentDate >= x.DatePeriod.StartDate &&
+                            (!x.DatePeriod.EndDate.HasValue || currentDate <= x.DatePeriod.EndDate.Value)).Select(x => x.RoleId).ToList();
+            var roleAdminUnitIds = _roleAdminUnitReadRepo.GetAll()
+                .Where(x => x.PropertyId == query.PropertyId && roleIds.Contains(x.RoleId)).Select(x => x.AdminUnitId).ToList()
+                .Where(id => query.AdminUnitId == null || id == query.AdminUnitId).ToList();
+            var employees = _employeeReadRepo.GetAll()
+                .Where(x => x.PropertyId == query.PropertyId && roleAdminUnitIds.Contains(x.AdminUnitId)).ToList();
+            var employeeNumbers = employees.Select(e => e.EmployeeNumber).ToList();
+
+            var acceptedAppraisals = _appraisalReadRepo.GetAll()
+                .Where(a => a.PropertyId == query.PropertyId && a.StateId == AppraisalState.Accepted.StateId && employeeNumbers.Contains(a.EmployeeNumber))
+                .ToList();
+            var requestIds = acceptedAppraisals.Select(a => a.RequestId).Distinct().ToList();
+            var requests = requestIds
+                .Select(requestId => _appraisalRequestReadRepo.Find(new AppraisalRequestPKSpecificationWithAppraisal(query.PropertyId, requestId)).TryFirst())
+                .Where(r => r.HasValue).Select(r => r.Value).ToList();
+            var forms = _formReadRepo.GetAll().Where(f => f.PropertyId == query.PropertyId).ToList();
+            var appraisalTypes = _appraisalTypeReadRepo.GetAll().ToList();
+            var positions = _positionReadRepo.GetAll().Where(p => p.PropertyId == query.PropertyId).ToList();
+            var adminUnits = _adminUnitReadRepo.GetAll().Where(u => u.PropertyId == query.PropertyId).ToList();
+            var maxScore = _ratingScaleScoreReadRepo.GetAll()
+                .Where(x => x.PropertyId == query.PropertyId && x.RatingScaleId == property.PropertyPreferences.CompetencyRatingScaleId)
+                .Select(x => x.Score).ToList().Max();
+            var overallRatings = _overallRatingReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId).ToList();
+
+            var data = new List<Data>();
+            foreach (var group in acceptedAppraisals.GroupBy(a => new { a.RequestId, a.EmployeeNumber }))
+            {
+                var appraisalRequest = requests.FirstOrDefault(r => r.RequestId == group.Key.RequestId);
+                var employee = employees.First(e => e.EmployeeNumber == group.Key.EmployeeNumber);
+                if (appraisalRequest == null)
+                    continue;
+                var position = positions.FirstOrDefault(p => p.PositionId == employee.PositionId);
+                var adminUnit = adminUnits.FirstOrDefault(u => u.AdminUnitId == employee.AdminUnitId);
+                var score = appraisalRequest.CalculateRequestOverallScore(employee.EmployeeNumber, group.Select(a => a.AppraisalId).ToList());
+                var overallScore = _getOverallScore.GetData(property, overallRatings, maxScore, score, useAlt);
+                if (overallScore.IsFailure)
+                    return Task.FromResult<Result<List<Data>, Error>>(overallScore.Error);
+
+                data.Add(new Data
+                {
+                    RequestId = appraisalRequest.RequestId,
+                    RequestedOn = appraisalRequest.RequestedOn,
+                    RequestReason = appraisalRequest.RequestReason,
+                    AppraisalTypeName = string.Join(", ", group
+                        .Select(a => forms.FirstOrDefault(f => f.FormId == a.FormId)?.AppraisalTypeId)
+                        .Distinct()
+                        .Join(appraisalTypes, id => id, t => t.ID, (id, t) => useAlt && !string.IsNullOrWhiteSpace(t.NameAlternate) ? t.NameAlternate : t.Name)),
+                    EmployeeNumber = employee.EmployeeNumber,
+                    EmployeeName = useAlt && !string.IsNullOrWhiteSpace(employee.DisplayNameAlternate) ? employee.DisplayNameAlternate : employee.DisplayName,
+                    EmployeePhotoKey = employee.PhotoKey,
+                    EmployeePositionName = position == null ? null : useAlt && !string.IsNullOrWhiteSpace(position.PositionNameAlternate) ? position.PositionNameAlternate : position.PositionName,
+                    EmployeeAdminUnitName = adminUnit == null ? null : useAlt && !string.IsNullOrWhiteSpace(adminUnit.AdminUnitNameAlternate) ? adminUnit.AdminUnitNameAlternate : adminUnit.AdminUnitName,
+                    RequestOverallScore = score.HasValue ? (double)score.Value : null,
+                    OverallScore = overallScore.Value
+                });
+            }
+
+            // Searching is done on the built rows, as in the other list queries.
+            var result = data
+                .Where(d => string.IsNullOrWhiteSpace(query.Search) || d.SearchableText().Contains(query.Search, StringComparison.OrdinalIgnoreCase))
+                .OrderBy(d => d.EmployeeName)
+                .ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(result);
         }
     }
 }

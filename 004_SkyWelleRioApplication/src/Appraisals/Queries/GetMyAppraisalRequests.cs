@@ -2,14 +2,10 @@ using CSharpFunctionalExtensions;
 using MediatR;
 using Sky.WelleRio.Application.Appraisals.Contracts;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.Employees;
-using Sky.WelleRio.Domain;
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Appraisals.Specifications;
 using Sky.WelleRio.Domain.Employees;
-using Sky.WelleRio.Domain.Employees.Spcifications;
 using Sky.WelleRio.Domain.Forms.Specifications;
-using Sky.WelleRio.Domain.Positions.Spcifications;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Users;
 using Sky.NetCore.Dispatcher;
@@ -17,6 +13,7 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 
@@ -130,6 +127,69 @@ public class GetMyAppraisalRequests
             _formReadRepo = formReadRepo; 
             _positionReadRepo = positionReadRepo;
             _getClusterPreferences= getClusterPreferences; 
+        }
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferencesResult = _getClusterPreferences.GetData();
+            if (clusterPreferencesResult.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreferencesResult.Error);
+            var useAlt = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+            var requests = _appraisalRequestReadRepo.GetAll().Where(r => r.RequestedByUserId == query.UserId).ToList();
+            var requestIds = requests.Select(r => r.RequestId).ToList();
+            var appraisals = _appraisalReadRepo.GetAll().Where(a => requestIds.Contains(a.RequestId)).ToList();
+            var propertyIds = requests.Select(r => r.PropertyId).Distinct().ToList();
+            var properties = _propertyReadRepo.GetAll().Where(p => propertyIds.Contains(p.PropertyId)).ToList();
+            var forms = _formReadRepo.GetAll().Where(f => propertyIds.Contains(f.PropertyId)).ToList();
+            var appraisalTypes = _appraisalTypeReadRepo.GetAll().ToList();
+            var employees = _employeeReadRepo.GetAll().Where(e => propertyIds.Contains(e.PropertyId)).ToList();
+            var positions = _positionReadRepo.GetAll().Where(p => propertyIds.Contains(p.PropertyId)).ToList();
+
+            // An employee counts as accepted once all of their appraisals in the request are
+            // accepted or posted.
+            var data = requests
+                .Join(properties, r => r.PropertyId, p => p.PropertyId, (r, p) => new { r, p, appraisals = appraisals.Where(a => a.PropertyId == r.PropertyId && a.RequestId == r.RequestId).ToList() })
+                .Where(x => x.appraisals.Count > 0)
+                .Select(x =>
+                {
+                    var employeeAppraisals = x.appraisals.GroupBy(a => a.EmployeeNumber).OrderBy(g => g.Key).ToList();
+                    var employee = employees.FirstOrDefault(e => e.PropertyId == x.r.PropertyId && e.EmployeeNumber == employeeAppraisals[0].Key);
+                    var position = employee == null ? null : positions.FirstOrDefault(p => p.PropertyId == employee.PropertyId && p.PositionId == employee.PositionId);
+                    return new Data
+                    {
+                        PropertyId = (int)x.p.PropertyId,
+                        PropertyName = useAlt && !string.IsNullOrWhiteSpace(x.p.PropertyNameAlternate) ? x.p.PropertyNameAlternate : x.p.PropertyName,
+                        PropertySymbol = x.p.PropertySymbol,
+                        RequestId = (int)x.r.RequestId,
+                        RequestReason = x.r.RequestReason,
+                        DueDate = x.appraisals.Max(a => a.DueDate),
+                        EmployeesCount = employeeAppraisals.Count,
+                        AcceptedEmployeesCount = employeeAppraisals.Count(g => g.All(a => a.StateId == AppraisalState.Accepted.StateId || a.StateId == AppraisalState.Posted.StateId)),
+                        AppraisalTypes = x.appraisals
+                            .Select(a => forms.FirstOrDefault(f => f.PropertyId == a.PropertyId && f.FormId == a.FormId)?.AppraisalTypeId)
+                            .Distinct()
+                            .Join(appraisalTypes, id => id, t => t.ID, (id, t) => useAlt && !string.IsNullOrWhiteSpace(t.NameAlternate) ? t.NameAlternate : t.Name)
+                            .ToList(),
+                        Employee = employee == null ? null : new EmployeeDTO
+                        {
+                            EmployeeNumber = employee.EmployeeNumber,
+                            EmployeePhotoKey = employee.PhotoKey,
+                            EmployeeName = useAlt && !string.IsNullOrWhiteSpace(employee.DisplayNameAlternate) ? employee.DisplayNameAlternate : employee.DisplayName,
+                            EmployeePositionName = position == null ? null : useAlt && !string.IsNullOrWhiteSpace(position.PositionNameAlternate) ? position.PositionNameAlternate : position.PositionName
+                        }
+                    };
+                })
+                .Where(d => string.IsNullOrWhiteSpace(query.Search)
+                    || d.RequestReason.Contains(query.Search, StringComparison.OrdinalIgnoreCase)
+                    || d.PropertyName.Contains(query.Search, StringComparison.OrdinalIgnoreCase)
+                    || (d.Employee?.EmployeeName?.Contains(query.Search, StringComparison.OrdinalIgnoreCase) ?? false))
+                .OrderByDescending(d => d.RequestId)
+                .ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(data);
         }
     }
 }

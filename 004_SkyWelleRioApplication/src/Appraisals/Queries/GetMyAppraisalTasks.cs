@@ -2,8 +2,6 @@ namespace Sky.WelleRio.Application.Appraisals.Queries;
 
 using Sky.WelleRio.Application.Appraisals.Contracts;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
-using Sky.WelleRio.Application.Common;
-using Sky.WelleRio.Application.Identity.Queries.Common;
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Employees;
 using Sky.WelleRio.Domain.Forms;
@@ -17,7 +15,8 @@ using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Microsoft.Extensions.Localization;
+using Form = Sky.WelleRio.Domain.Forms.Form;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 
 /// <summary>
 /// Groups the query, its result row and its handler for listing the tasks waiting on one user.
@@ -151,6 +150,74 @@ public class GetMyAppraisalTasks
             _formReadRepo= formReadRepo;
             _positionReadRepo = positionReadRepo;
             _getClusterPreferences = getClusterPreferences;
+        }
+
+        public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
+        {
+            var query = request.Query;
+
+            var clusterPreferencesResult = _getClusterPreferences.GetData();
+            if (clusterPreferencesResult.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreferencesResult.Error);
+            var useAlt = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
+
+            // A task is an appraisal assigned to the user that is waiting on them: Assigned, or
+            // Returned to them. Overdue keeps only those past their due date.
+            var today = DateOnly.FromDateTime(DateTime.Today);
+            var appraisals = _appraisalReadRepo.GetAll()
+                .Where(a => a.AppraiserUserId == query.UserId
+                    && (a.StateId == AppraisalState.Assigned.StateId || a.StateId == AppraisalState.Returned.StateId))
+                .ToList()
+                .Where(a => query.TaskState != Contracts.TaskState.Overdue || a.DueDate < today)
+                .ToList();
+            var appraisalIds = appraisals.Select(a => a.AppraisalId).ToList();
+            var propertyIds = appraisals.Select(a => a.PropertyId).Distinct().ToList();
+            var requestIds = appraisals.Select(a => a.RequestId).Distinct().ToList();
+
+            var properties = _propertyReadRepo.GetAll().Where(p => propertyIds.Contains(p.PropertyId)).ToList();
+            var requests = _appraisalRequestReadRepo.GetAll().Where(r => requestIds.Contains(r.RequestId)).ToList();
+            var questionAnswers = _appraisalQuestionAnswersReadRepo.GetAll().Where(q => appraisalIds.Contains(q.AppraisalId)).ToList();
+            var indicatorAnswers = _appraisalIndicatorAnswersReadRepo.GetAll().Where(i => appraisalIds.Contains(i.AppraisalId)).ToList();
+            var employees = _employeeReadRepo.GetAll().Where(e => propertyIds.Contains(e.PropertyId)).ToList();
+            var forms = _formReadRepo.GetAll().Where(f => propertyIds.Contains(f.PropertyId)).ToList();
+            var positions = _positionReadRepo.GetAll().Where(p => propertyIds.Contains(p.PropertyId)).ToList();
+
+            var data = appraisals.Select(a =>
+            {
+                var property = properties.First(p => p.PropertyId == a.PropertyId);
+                var employee = employees.FirstOrDefault(e => e.PropertyId == a.PropertyId && e.EmployeeNumber == a.EmployeeNumber);
+                var position = employee == null ? null : positions.FirstOrDefault(p => p.PropertyId == employee.PropertyId && p.PositionId == employee.PositionId);
+                var questions = questionAnswers.Where(q => q.PropertyId == a.PropertyId && q.AppraisalId == a.AppraisalId).ToList();
+                var indicators = indicatorAnswers.Where(i => i.PropertyId == a.PropertyId && i.AppraisalId == a.AppraisalId).ToList();
+                var questionsCount = questions.Count + indicators.Count;
+                var answeredCount = questions.Count(q => q.EssayAnswer != null || q.IsNA) + indicators.Count(i => i.Score != null || i.ScoreScaleId != null || i.IsNA);
+                return new Data
+                {
+                    PropertyId = (int)a.PropertyId,
+                    PropertyName = useAlt && !string.IsNullOrWhiteSpace(property.PropertyNameAlternate) ? property.PropertyNameAlternate : property.PropertyName,
+                    PropertySymbol = property.PropertySymbol,
+                    AppraisalId = (int)a.AppraisalId,
+                    RequestReason = requests.FirstOrDefault(r => r.PropertyId == a.PropertyId && r.RequestId == a.RequestId)?.RequestReason,
+                    DueDate = a.DueDate,
+                    EmployeeNumber = a.EmployeeNumber,
+                    EmployeeName = employee == null ? null : useAlt && !string.IsNullOrWhiteSpace(employee.DisplayNameAlternate) ? employee.DisplayNameAlternate : employee.DisplayName,
+                    EmployeePositionName = position == null ? null : useAlt && !string.IsNullOrWhiteSpace(position.PositionNameAlternate) ? position.PositionNameAlternate : position.PositionName,
+                    EmployeePhotoKey = employee?.PhotoKey,
+                    QuestionsCount = questionsCount,
+                    AnsweredQuestionsCount = answeredCount,
+                    // Start before anything is answered, Continue part way, Submit once all are.
+                    VisibleActions = [AppraisalAction.View, answeredCount == 0 ? AppraisalAction.Start : answeredCount < questionsCount ? AppraisalAction.Continue : AppraisalAction.Submit],
+                    AppraisalType = (AppraisalTypes)(int)forms.First(f => f.PropertyId == a.PropertyId && f.FormId == a.FormId).AppraisalTypeId
+                };
+            })
+            .Where(d => string.IsNullOrWhiteSpace(query.Search)
+                || (d.EmployeeName?.Contains(query.Search, StringComparison.OrdinalIgnoreCase) ?? false)
+                || d.EmployeeNumber.Contains(query.Search, StringComparison.OrdinalIgnoreCase)
+                || (d.RequestReason?.Contains(query.Search, StringComparison.OrdinalIgnoreCase) ?? false))
+            .OrderBy(d => d.DueDate)
+            .ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(data);
         }
     }
 }
