@@ -9,8 +9,6 @@ using Sky.WelleRio.Domain.Forms;
 using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Users;
-using Sky.WelleRio.Resources.Appraisal.Appraisal;
-using Sky.WelleRio.Resources.Appraisal.Request;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
@@ -18,6 +16,7 @@ using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using AppraisalState = Sky.WelleRio.Application.Appraisals.Contracts.AppraisalState;
 using AppraisalStateEntity = Sky.WelleRio.Domain.Appraisals.AppraisalState;
+using Form = Sky.WelleRio.Domain.Forms.Form;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 
@@ -173,137 +172,153 @@ public static class GetRequestEmployeeAppraisals
         }
 
         /// <summary>
-        /// The result is wrapped in a Task so it fits the asynchronous MediatR handler contract.
-        /// The pipeline stays lazy until ToListAsync.
+        /// The work runs synchronously and the result is wrapped in a completed Task, as in the
+        /// other appraisal queries.
         /// </summary>
         public Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request,
             CancellationToken cancellationToken)
         {
             var query = request.Query;
-            // Read once and captured by the query projection, so every name column uses the same
+            var clusterPreferencesResult = _getClusterPreferences.GetData();
+            if (clusterPreferencesResult.IsFailure)
+                return Task.FromResult<Result<List<Data>, Error>>(clusterPreferencesResult.Error);
+            // Read once and captured by the projection below, so every name column uses the same
             // language choice.
-            var isUseAlternateNames = query.DisplayAlternateNames;
+            var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
 
-            if (query.State == AppraisalState.Draft && query.RequestId != Id.NewId())
-                return new List<Data>().Success<List<Data>, Error>().AsTask();
+            var appraisalRequest = _appraisalRequestReadRepo.GetAll()
+                .Where(r => r.PropertyId == query.PropertyId && r.RequestId == query.RequestId)
+                .TryFirst();
+            if (appraisalRequest.HasNoValue)
+                return Task.FromResult<Result<List<Data>, Error>>(Error.NotFound("AppraisalRequest", "AppraisalRequest", $"{query.PropertyId}-{query.RequestId}"));
 
-            // State ids the query accepts. This list is only consulted when a state was requested.
+            // State ids the query accepts. This list is only consulted when a state was requested;
+            // the contract's state numbers are the stored state ids.
             var filterStates = new List<int>();
 
             if (query.State.HasValue)
-            {
-                // Draft is never added. Draft appraisals are excluded further down by the where
-                // clause anyway.
-                if (query.State != AppraisalState.Draft)
-                    filterStates.Add(query.State.Value.Id);
+                filterStates.Add((int)query.State.Value);
 
-                // Completed also takes in Approved. For example, requesting Completed filters on
-                // {Completed.Id, Approved.Id}, so approved appraisals appear under the completed
-                // view as well.
-                if (query.State.Value == AppraisalState.Completed)
-                    filterStates.Add(AppraisalState.Approved.Id);
-            }
+            // Rows are scoped to a single request. When State is null, every state is allowed
+            // through.
+            var appraisals = _appraisalReadRepo.GetAll()
+                .Where(a => a.PropertyId == query.PropertyId && a.RequestId == query.RequestId)
+                .ToList()
+                .Where(a => query.State == null || filterStates.Contains((int)a.StateId))
+                .ToList();
+            var employees = _employeeReadRepo.GetAll().ToList();
+            var positions = _positionReadRepo.GetAll().ToList();
+            var properties = _propertyReadRepo.GetAll().ToList();
+            var appraisalTypes = _appraisalTypeReadRepo.GetAll().ToList();
+            var states = _appraisalStateReadRepo.GetAll().ToList();
+            var forms = _formReadRepo.GetAll().Where(f => f.PropertyId == query.PropertyId).ToList();
 
-            // Rows are scoped to a single request and never include draft appraisals. When State
-            // is null, every non-draft state is allowed through.
-            return (
-                from ar
-                in _appraisalRequestReadRepo.All()
-                join a in _appraisalReadRepo.All() on ar.Id equals a.AppraisalRequestId into a_grp
-                from a in a_grp.DefaultIfEmpty()
-                join e in _employeeReadRepo.All() on a.AppraiseeEmployeeId equals e.Id into e_grp
+            // All joins are left joins: a missing employee, appraiser, position, type or state
+            // leaves nulls and does not drop the appraisal. The appraiser is the employee linked
+            // to the appraiser user.
+            var rows = (
+                from a in appraisals
+                join e in employees on new { a.PropertyId, a.EmployeeNumber } equals new { e.PropertyId, e.EmployeeNumber } into e_grp
                 from e in e_grp.DefaultIfEmpty()
-                join p in _positionReadRepo.All() on a.AppraiseePositionId equals p.Id into p_grp
+                join p in positions on new { e?.PropertyId, e?.PositionId } equals new { PropertyId = (Id?)p.PropertyId, PositionId = (Id?)p.PositionId } into p_grp
                 from p in p_grp.DefaultIfEmpty()
-                join pp in _propertyReadRepo.All() on a.PropertyId equals pp.Id into pp_grp
-                from pp in pp_grp.DefaultIfEmpty()
-                join up in _userReadRepo.All() on a.AppraisalRequestId equals up.Id into up_grp
+                join up in employees.Where(x => x.UserId != null) on a.AppraiserUserId equals up.UserId into up_grp
                 from up in up_grp.DefaultIfEmpty()
-                join t in _appraisalTypeReadRepo.All() on a.TypeId equals t.Id into t_grp
-                from t in t_grp.DefaultIfEmpty()
-                join s in _appraisalStateReadRepo.All() on a.AppraisalStateId equals s.Id into s_grp
-                from s in s_grp.DefaultIfEmpty()
-                join f in _formReadRepo.All() on a.FormId equals f.Id into f_grp
+                join upp in properties on up?.PropertyId equals upp.PropertyId into upp_grp
+                from upp in upp_grp.DefaultIfEmpty()
+                join uppos in positions on new { up?.PropertyId, up?.PositionId } equals new { PropertyId = (Id?)uppos.PropertyId, PositionId = (Id?)uppos.PositionId } into uppos_grp
+                from uppos in uppos_grp.DefaultIfEmpty()
+                join f in forms on a.FormId equals f.FormId into f_grp
                 from f in f_grp.DefaultIfEmpty()
-                where a.AppraisalStateId != AppraisalState.Draft.Id
-                where ar.Id == query.RequestId
-                where query.State == null || filterStates.Contains(a.AppraisalStateId)
+                join t in appraisalTypes on f?.AppraisalTypeId equals t.ID into t_grp
+                from t in t_grp.DefaultIfEmpty()
+                join s in states on a.StateId equals s.StateId into s_grp
+                from s in s_grp.DefaultIfEmpty()
                 select new
                 {
                     // Each name field falls back to the primary name whenever the alternate is
                     // null, empty or whitespace. An alternate that is blank therefore never
                     // replaces a real name.
-                    EmployeeNumber = e.EmployeeNumber,
-                    EmployeeName = isUseAlternateNames && !string.IsNullOrWhiteSpace(e.EmployeeNameAlternate)
-                        ? e.EmployeeNameAlternate
-                        : e.EmployeeName,
-                    PositionName = isUseAlternateNames && !string.IsNullOrWhiteSpace(p.PositionNameAlternate)
+                    EmployeeNumber = a.EmployeeNumber,
+                    EmployeeName = e == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(e.DisplayNameAlternate)
+                        ? e.DisplayNameAlternate
+                        : e.DisplayName,
+                    PositionName = p == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(p.PositionNameAlternate)
                         ? p.PositionNameAlternate
                         : p.PositionName,
-                    AppraisalId = a.Id,
-                    AppraiserPropertySymbol = pp.PropertySymbol.Trim(),
-                    AppraiserName = isUseAlternateNames && !string.IsNullOrWhiteSpace(up.NameAlternate)
-                        ? up.NameAlternate
-                        : up.Name,
-                    AppraiserEmployeeNumber = up.EmployeeNumber,
-                    AppraiserPositionName = isUseAlternateNames && !string.IsNullOrWhiteSpace(pp.PositionNameAlternate)
-                        ? pp.PositionNameAlternate
-                        : pp.PositionName,
-                    AppraisalStateName = isUseAlternateNames && !string.IsNullOrWhiteSpace(s.NameAlternate)
-                        ? s.NameAlternate
-                        : s.AppraisalStateName,
-                    AppraisalTypeName = isUseAlternateNames && !string.IsNullOrWhiteSpace(t.NameAlternate)
+                    EmployeePhotoKey = e?.PhotoKey,
+                    a.PropertyId,
+                    a.AppraisalId,
+                    a.StateId,
+                    AppraiserPropertyName = upp == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(upp.PropertyNameAlternate)
+                        ? upp.PropertyNameAlternate
+                        : upp.PropertyName,
+                    AppraiserPropertySymbol = upp?.PropertySymbol.Trim(),
+                    AppraiserName = up == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(up.DisplayNameAlternate)
+                        ? up.DisplayNameAlternate
+                        : up.DisplayName,
+                    AppraiserEmployeeNumber = up?.EmployeeNumber,
+                    AppraiserPositionName = uppos == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(uppos.PositionNameAlternate)
+                        ? uppos.PositionNameAlternate
+                        : uppos.PositionName,
+                    AppraiserPhotoKey = up?.PhotoKey,
+                    AppraisalStateName = s == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(s.StateNameAlternate)
+                        ? s.StateNameAlternate
+                        : s.StateName,
+                    AppraisalTypeName = t == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(t.NameAlternate)
                         ? t.NameAlternate
-                        : t.AppraisalTypeName,
-                    f.FormTitle,
-                    IsRejectionVisible = a.IsRejectionVisible,
-                    ar.RequesterEmployeeUserPropertyId
+                        : t.Name
                 }
-            )
-            .ToListAsync(cancellationToken)
-            .Map(rows => new
-            {
-                rows,
-                pref = _getClusterPreferences.Query(query.PropertyId, cancellationToken)
-            })
-            .Map(x =>
-            {
-                // Groups in memory by displayed name, position and employee number. Two employees
-                // whose three values are identical end up merged into one row.
-                var grouped = x.rows.GroupBy(g => new
-                {
-                    g.EmployeeName,
-                    g.PositionName,
-                    g.EmployeeNumber
-                }).Select(g => new Data
-                {
-                    EmployeeName = g.Key.EmployeeName,
-                    PositionName = g.Key.PositionName,
-                    EmployeeNumber = g.Key.EmployeeNumber,
-                    Appraisals = g.Where(x => x.AppraisalId != null).Select(x => new AppraisalDTO(
-                        (Id)x.AppraisalId!,
-                        x.AppraiserPropertySymbol,
-                        x.AppraiserName,
-                        x.AppraiserEmployeeNumber,
-                        x.AppraiserPositionName,
-                        x.AppraisalTypeName,
-                        x.FormTitle,
-                        x.AppraisalStateName,
-                        null,
-                        x.IsRejectionVisible,
-                        x.RequesterEmployeeUserPropertyId,
-                        x.AppraisalId.IsNotSameAs(Id.NewId()) && x.AppraisalStateName != AppraisalState.Draft.Name
-                    )).ToList()
-                });
+            ).ToList();
 
-                // Filtering happens after grouping. A match on any single appraisal keeps the
-                // whole employee row, including all of that employee's appraisals. Matching is
-                // ordinal and ignores case.
-                return (string.IsNullOrWhiteSpace(query.Search)
-                    ? grouped
-                    : grouped.Where(a => a.SearchableText().Contains(query.Search, StringComparison.OrdinalIgnoreCase)))
-                .ToList();
+            // Only the requester gets actions: Cancel on an employee while one of their
+            // appraisals is still open, Reassign on an appraisal still waiting on its appraiser.
+            var isRequester = appraisalRequest.Value.RequestedByUserId == query.LoggedInUserId;
+
+            // Groups in memory by displayed name, position and employee number. Two employees
+            // whose three values are identical end up merged into one row.
+            var grouped = rows.GroupBy(g => new
+            {
+                g.EmployeeName,
+                g.PositionName,
+                g.EmployeeNumber
+            }).Select(g => new Data
+            {
+                EmployeeName = g.Key.EmployeeName,
+                PositionName = g.Key.PositionName,
+                EmployeeNumber = g.Key.EmployeeNumber,
+                EmployeePhotoKey = g.First().EmployeePhotoKey,
+                VisibleActions = isRequester && g.Any(x => x.StateId == AppraisalStateEntity.Assigned.StateId || x.StateId == AppraisalStateEntity.Assessed.StateId)
+                    ? [RequestAction.Cancel]
+                    : [],
+                Appraisals = g.Select(x => new AppraisalDTO
+                {
+                    PropertyId = (int)x.PropertyId,
+                    AppraiserPropertyName = x.AppraiserPropertyName,
+                    AppraiserPropertySymbol = x.AppraiserPropertySymbol,
+                    AppraiserName = x.AppraiserName,
+                    AppraiserEmployeeNumber = x.AppraiserEmployeeNumber,
+                    AppraiserPositionName = x.AppraiserPositionName,
+                    AppraiserPhotoKey = x.AppraiserPhotoKey,
+                    AppraisalId = (int)x.AppraisalId,
+                    AppraisalTypeName = x.AppraisalTypeName,
+                    AppraisalState = (AppraisalState)(int)x.StateId,
+                    AppraisalStateName = x.AppraisalStateName,
+                    VisibleActions = isRequester && (x.StateId == AppraisalStateEntity.Assigned.StateId || x.StateId == AppraisalStateEntity.Returned.StateId)
+                        ? [AppraisalAction.View, AppraisalAction.Reassign]
+                        : [AppraisalAction.View]
+                }).ToList()
             });
+
+            // Filtering happens after grouping. A match on any single appraisal keeps the
+            // whole employee row, including all of that employee's appraisals. Matching is
+            // ordinal and ignores case.
+            var result = (string.IsNullOrWhiteSpace(query.Search)
+                ? grouped
+                : grouped.Where(a => a.SearchableText().Contains(query.Search, StringComparison.OrdinalIgnoreCase)))
+            .ToList();
+
+            return Task.FromResult<Result<List<Data>, Error>>(result);
         }
     }
 }
