@@ -6,13 +6,10 @@ using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Competencies;
 using Sky.WelleRio.Domain.ProficiencyLevels;
 using Sky.WelleRio.Domain.Properties;
-using Sky.NetCore.DataManagement.Model.ValueObjects;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Repository.Specification.Interfaces;
-using Sky.NetCore.Repository.Specification.v1;
 using Competency = Sky.WelleRio.Application.Appraisals.Contracts.Competency;
 using Error = Sky.NetCore.Exception.Error;
 
@@ -115,78 +112,52 @@ public static class GetAppraisalCompetenciesByCategory
         /// </summary>
         public async Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
         {
-            // Only answers whose indicator matches the section and the optional filters survive
-            // the join on IndicatorId. Every row is also paired with each alive proficiency level,
-            // because the level source has no join condition. For example, 3 answers and 4 alive
-            // levels give 12 rows.
-            var rows = await (from appraisal in _appraisalReadRepo.Query(m => m.DataState == DataState.Alive && m.Id == request.Envelope.AppraisalId)
-                    from answersList in _appraisalIndicatorAnswerReadRepo.Query(m => m.AppraisalId == appraisal.Id && m.DataState == DataState.Alive)
-                        .Select(m => new
+            var query = request.Query;
+            var clusterPreferences = _getClusterPreferences.GetData();
+            if (clusterPreferences.IsFailure)
+                return clusterPreferences.Error;
+            var useAlt = query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
+
+            if (_appraisalReadRepo.GetAll().Where(m => m.PropertyId == query.PropertyId && m.AppraisalId == query.AppraisalId).TryFirst().HasNoValue)
+                return Error.NotFound("Appraisal", "Appraisal", $"{query.PropertyId}-{query.AppraisalId}");
+
+            // The answers of the section, narrowed by the optional category and competency, each
+            // with its indicator, competency, category and level. The level is the one the answer
+            // was given at.
+            var answers = _appraisalIndicatorAnswerReadRepo.GetAll()
+                .Where(m => m.PropertyId == query.PropertyId && m.AppraisalId == query.AppraisalId && m.SectionNumber == query.SectionNumber)
+                .ToList()
+                .Where(m => query.CompetencyId == null || m.CompetencyId == query.CompetencyId)
+                .ToList();
+            var competencyIds = answers.Select(m => m.CompetencyId).Distinct().ToList();
+            var competencies = _competencyReadRepo.GetAll().Where(m => m.PropertyId == query.PropertyId && competencyIds.Contains(m.CompetencyId)).ToList();
+            var categories = _competencyCategoryReadRepo.GetAll().Where(m => m.PropertyId == query.PropertyId).ToList();
+            var levels = _proficiencyLevelReadRepo.GetAll().Where(m => m.PropertyId == query.PropertyId).ToList();
+            var indicators = _indicatorReadRepo.GetAll().Where(m => m.PropertyId == query.PropertyId && competencyIds.Contains(m.CompetencyId)).ToList();
+
+            var rows = (from answer in answers
+                        join indicator in indicators on new { answer.CompetencyId, answer.ProficiencyLevelId, answer.IndicatorId }
+                            equals new { indicator.CompetencyId, indicator.ProficiencyLevelId, indicator.IndicatorId }
+                        join competency in competencies on answer.CompetencyId equals competency.CompetencyId
+                        join category in categories on competency.CategoryId equals category.CategoryId into category_grp
+                        from category in category_grp.DefaultIfEmpty()
+                        join level in levels on answer.ProficiencyLevelId equals level.LevelId
+                        where query.CategoryId == null || competency.CategoryId == query.CategoryId
+                        select new
                         {
-                            m.IndicatorId,
-                            m.Score,
-                            m.Notes,
-                            m.IsNAAnswer
+                            IndicatorId = indicator.IndicatorId,
+                            IndicatorNumber = answer.IndicatorNumber,
+                            IndicatorName = useAlt && !string.IsNullOrWhiteSpace(indicator.IndicatorNameAlternate) ? indicator.IndicatorNameAlternate : indicator.IndicatorName,
+                            CompetencyName = useAlt && !string.IsNullOrWhiteSpace(competency.CompetencyNameAlternate) ? competency.CompetencyNameAlternate : competency.CompetencyName,
+                            CategoryName = category == null ? null : useAlt && !string.IsNullOrWhiteSpace(category.CategoryNameAlternate) ? category.CategoryNameAlternate : category.CategoryName,
+                            CategoryOrder = category == null ? 0 : category.CategoryOrder,
+                            LevelName = useAlt && !string.IsNullOrWhiteSpace(level.LevelNameAlternate) ? level.LevelNameAlternate : level.LevelName,
+                            LevelColor = level.Color?.HexCode,
+                            answer.Notes,
+                            Score = (int?)answer.Score,
+                            IsNAAnswer = answer.IsNA
                         })
-                    from indicator in _indicatorReadRepo.Query(m => m.SectionNumber == request.Envelope.SectionNumber &&
-                                                                    (request.Envelope.CategoryId == null || m.CompetencyCategoryId == request.Envelope.CategoryId) &&
-                                                                    (request.Envelope.CompetencyId == null || m.CompetencyId == request.Envelope.CompetencyId))
-                        .Select(m => new
-                        {
-                            m.Id,
-                            m.Number,
-                            Name = request.Envelope.DisplayAlternateNames && !string.IsNullOrEmpty(m.AlternateArabicNameTranslation) ? m.AlternateArabicNameTranslation : m.NameTranslation,
-                            IndicatorDescription = request.Envelope.DisplayAlternateNames && !string.IsNullOrEmpty(m.AlternateArabicNameTranslation) ? m.AlternateArabicDescriptionTranslation : m.DescriptionTranslation,
-                            m.MaxResultScore,
-                            m.CompetencyId,
-                            m.CompetencyCategoryId
-                        })
-                    from competency in _competencyReadRepo.Query(m => m.Id == indicator.CompetencyId)
-                        .Select(m => new
-                        {
-                            m.Id,
-                            Name = request.Envelope.DisplayAlternateNames && !string.IsNullOrEmpty(m.AlternateArabicNameTranslation) ? m.AlternateArabicNameTranslation : m.NameTranslation
-                        })
-                    from category in _competencyCategoryReadRepo.Query(m => m.Id == indicator.CompetencyCategoryId)
-                        .Select(m => new
-                        {
-                            m.Id,
-                            m.Ordering,
-                            Name = request.Envelope.DisplayAlternateNames && !string.IsNullOrEmpty(m.AlternateArabicNameTranslation) ? m.AlternateArabicNameTranslation : m.NameTranslation
-                        })
-                    from platformLevel in _proficiencyLevelReadRepo.Query(m => m.DataState == DataState.Alive)
-                        .Select(m => new
-                        {
-                            m.Id,
-                            Name = request.Envelope.DisplayAlternateNames && !string.IsNullOrEmpty(m.AlternateArabicNameTranslation) ? m.AlternateArabicNameTranslation : m.NameTranslation,
-                            m.Color,
-                            m.Ordering,
-                        })
-                    where indicator != null && platformLevel != null && answersList.IndicatorId == indicator.Id
-                    select new
-                    {
-                        // Indicator description follows the indicator name's choice: the alternate
-                        // description is taken only when the alternate name is non-empty, even if
-                        // the alternate description itself is empty.
-                        IndicatorId = indicator.Id,
-                        IndicatorNumber = indicator.Number,
-                        IndicatorName = indicator.Name,
-                        indicator.IndicatorDescription,
-                        indicator.MaxResultScore,
-                        indicator.CompetencyId,
-                        CompetencyName = competency.Name,
-                        indicator.CompetencyCategoryId,
-                        CategoryName = category.Name,
-                        CategoryOrder = category.Ordering,
-                        PlatformLevelId = platformLevel.Id,
-                        LevelName = platformLevel.Name,
-                        PlatformLevelOrder = platformLevel.Ordering,
-                        LevelColor = platformLevel.Color,
-                        answersList.Notes,
-                        answersList.Score,
-                        answersList.IsNAAnswer
-                    })
-                .ToListAsync();
+                .ToList();
 
             // Categories are keyed by ordering and name, not id. Two categories sharing both
             // values are merged into one block, and ties in ordering keep the order in which the

@@ -3,22 +3,20 @@ using MediatR;
 using Sky.WelleRio.Application.Appraisals.Contracts;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Domain.Appraisals;
-using Sky.WelleRio.Domain.Appraisals.Rules;
 using Sky.WelleRio.Domain.Employees;
-using Sky.WelleRio.Domain.Employees.Rules;
 using Sky.WelleRio.Resources;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
-using Sky.NetCore.Extension;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
-using Sky.NetCore.Security;
-using Sky.NetCore.Security.Interface;
-using Sky.NetCore.Web.HttpCalls;
 using System.Net.Http.Headers;
 using System.Text.Json;
 using Sky.WelleRio.Domain.Clusters;
+using Sky.WelleRio.Domain.AdminUnits;
+using Sky.WelleRio.Domain.Positions;
+using Microsoft.EntityFrameworkCore;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 
@@ -100,10 +98,25 @@ public static class GetLastAppraisalSummary
     /// </summary>
     public sealed class Handler : IRequestHandler<QueryEnvelope<Query, Result<Data, Error>>, Result<Data, Error>>
     {
+        private readonly IReadOnlyRepository<Employee> _employeeReadRepo;
+        private readonly IReadOnlyRepository<AdminUnit> _adminUnitReadRepo;
+        private readonly IReadOnlyRepository<Position> _positionReadRepo;
+        private readonly IReadOnlyRepository<Appraisal> _appraisalReadRepo;
+        private readonly IReadOnlyRepository<AppraisalRequest> _appraisalRequestReadRepo;
         private readonly GetClusterPreferences _getClusterPreferences;
         public Handler(
+            IReadOnlyRepository<Employee> employeeReadRepo,
+            IReadOnlyRepository<AdminUnit> adminUnitReadRepo,
+            IReadOnlyRepository<Position> positionReadRepo,
+            IReadOnlyRepository<Appraisal> appraisalReadRepo,
+            IReadOnlyRepository<AppraisalRequest> appraisalRequestReadRepo,
             GetClusterPreferences getClusterPreferences)
         {
+            _employeeReadRepo = employeeReadRepo;
+            _adminUnitReadRepo = adminUnitReadRepo;
+            _positionReadRepo = positionReadRepo;
+            _appraisalReadRepo = appraisalReadRepo;
+            _appraisalRequestReadRepo = appraisalRequestReadRepo;
             _getClusterPreferences = getClusterPreferences;
         }
 
@@ -125,20 +138,65 @@ public static class GetLastAppraisalSummary
             // also allow them. Either flag being false gives the primary names.
             var isUseAlternateNames = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
 
-            // Every field is filled with fixed sample values. The query's PropertyId and
-            // EmployeeId do not change the result, so any two calls return the same summary.
+            // Employees are keyed by their number within the property; the query's EmployeeId
+            // is that number.
+            var employeeNumber = ((int)query.EmployeeId).ToString();
+            var employeeMaybe = _employeeReadRepo.GetAll()
+                .Where(e => e.PropertyId == query.PropertyId && e.EmployeeNumber == employeeNumber)
+                .TryFirst();
+            if (employeeMaybe.HasNoValue)
+                return Task.FromResult(Result.Failure<Data, Error>(Error.NotFound("Employee", "Employee", employeeNumber)));
+            var employee = employeeMaybe.Value;
+            var adminUnit = _adminUnitReadRepo.GetAll().Where(u => u.PropertyId == employee.PropertyId && u.AdminUnitId == employee.AdminUnitId).TryFirst();
+            var position = _positionReadRepo.GetAll().Where(p => p.PropertyId == employee.PropertyId && p.PositionId == employee.PositionId).TryFirst();
+
+            // Requests the employee raised and appraisals they submitted as appraiser go by their
+            // user; reviews are the employee's own appraisals that reached Reviewed or later.
+            var myRequestsCount = employee.UserId == null ? 0 : _appraisalRequestReadRepo.GetAll().Count(r => r.RequestedByUserId == employee.UserId);
+            var submittedStateIds = new List<Id> { AppraisalState.Assessed.StateId, AppraisalState.Reviewed.StateId, AppraisalState.Accepted.StateId, AppraisalState.Posted.StateId };
+            var appraisalsSubmittedCount = employee.UserId == null ? 0 : _appraisalReadRepo.GetAll()
+                .Count(a => a.AppraiserUserId == employee.UserId && submittedStateIds.Contains(a.StateId));
+            var reviewedStateIds = new List<Id> { AppraisalState.Reviewed.StateId, AppraisalState.Accepted.StateId, AppraisalState.Posted.StateId };
+            var appraisalsReviewsCount = _appraisalReadRepo.GetAll()
+                .Count(a => a.PropertyId == query.PropertyId && a.EmployeeNumber == employee.EmployeeNumber && reviewedStateIds.Contains(a.StateId));
+
+            // Every employee's overall score per request of the property, latest request first,
+            // as GetRequestOverallScore computes it (appraisals past Assigned only).
+            var scores = _appraisalRequestReadRepo.GetAll()
+                .Include("Appraisals")
+                .Where(r => r.PropertyId == query.PropertyId)
+                .ToList()
+                .SelectMany(r => r.Appraisals.GroupBy(a => a.EmployeeNumber).Select(g => new
+                {
+                    EmployeeNumber = g.Key,
+                    r.RequestedOn,
+                    Score = r.CalculateRequestOverallScore(g.Key, g.Where(a => a.StateId != AppraisalState.Assigned.StateId).Select(a => a.AppraisalId).ToList())
+                }))
+                .Where(s => s.Score.HasValue)
+                .OrderByDescending(s => s.RequestedOn)
+                .ToList();
+            var employeeScores = scores.Where(s => s.EmployeeNumber == employee.EmployeeNumber).Select(s => s.Score!.Value).ToList();
+            var lastScores = scores.GroupBy(s => s.EmployeeNumber).Select(g => g.First().Score!.Value).ToList();
+            var lastScore = employeeScores.Count > 0 ? employeeScores[0] : 0;
+
             var data = new Data()
             {
-                EmployeeImg = "https://s3-alpha-sig.figma.com/img/47d7/8b1e/5d63be7ec9c5536381871859a27e6635?Expires=1723420800&Key-Pair-Id=YOUR_KEY_PAIR_ID&Signature=YOUR_SIGNATURE",
-                EmployeeName = "Sample Employee",
-                AdminUnitName = "IT Department",
-                PositionName = "Junior Accounting Officer",
-                MyRequestsCount = 20,
-                AppraisalsSubmittedCount = 10,
-                AppraisalsReviewsCount = 5,
-                AverageScore = (decimal)3.0,
-                ImprovementOverLastAppraisal = (decimal)10.0,
-                PercentilePosition = (decimal)10.0,
+                PropertyId = employee.PropertyId,
+                EmployeeId = query.EmployeeId,
+                EmployeeImg = employee.PhotoKey,
+                EmployeeName = isUseAlternateNames && !string.IsNullOrWhiteSpace(employee.DisplayNameAlternate) ? employee.DisplayNameAlternate : employee.DisplayName,
+                AdminUnitName = adminUnit.HasNoValue ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(adminUnit.Value.AdminUnitNameAlternate) ? adminUnit.Value.AdminUnitNameAlternate : adminUnit.Value.AdminUnitName,
+                PositionName = position.HasNoValue ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(position.Value.PositionNameAlternate) ? position.Value.PositionNameAlternate : position.Value.PositionName,
+                MyRequestsCount = myRequestsCount,
+                AppraisalsSubmittedCount = appraisalsSubmittedCount,
+                AppraisalsReviewsCount = appraisalsReviewsCount,
+                // The last score, its change from the one before (in percent of that one) and
+                // the share of the property's employees whose last score is lower.
+                AverageScore = Math.Round(lastScore, 1, MidpointRounding.AwayFromZero),
+                ImprovementOverLastAppraisal = employeeScores.Count > 1 && employeeScores[1] != 0
+                    ? Math.Round((employeeScores[0] - employeeScores[1]) * 100 / employeeScores[1], 1, MidpointRounding.AwayFromZero) : 0,
+                PercentilePosition = employeeScores.Count > 0 && lastScores.Count > 0
+                    ? Math.Round((decimal)lastScores.Count(s => s < lastScore) * 100 / lastScores.Count, 1, MidpointRounding.AwayFromZero) : 0,
             };
 
             return Task.FromResult(Result.Success<Data, Error>(data));

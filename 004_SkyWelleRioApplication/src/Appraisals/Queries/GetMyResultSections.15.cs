@@ -8,6 +8,7 @@ using Sky.NetCore.Model.ValueObjects;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using AppraisalTypes = Sky.WelleRio.Application.Appraisals.Contracts.AppraisalTypes;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries
 {
@@ -30,7 +31,7 @@ namespace Sky.WelleRio.Application.Appraisals.Queries
                 IGrouping<(int IndicatorNumber, string IndicatorName), IndicatorEntry> indicatorGroup,
                 decimal? overallScore,
                 List<AppraiserDTO> appraisers,
-                Func<decimal?, decimal> getOverallScore)
+                Func<decimal?, OverallScore> getOverallScore)
             {
                 // A score is kept only when the entry's appraiser is in the list, the answer is
                 // not N/A and a value exists. Otherwise both the score and its description are
@@ -50,7 +51,7 @@ namespace Sky.WelleRio.Application.Appraisals.Queries
                                   // Any appraisal type id other than Self, Managerial or
                                   // Subordinate maps to Peer. Scores are then sorted by this
                                   // enum's declared order, not by appraiser.
-                                  AppraisalType = appraiser.AppraisalTypeId == (Id)AppraisalType.Self ? AppraisalTypes.Self : appraiser.AppraisalTypeId == (Id)AppraisalType.Managerial ? AppraisalTypes.Managerial : appraiser.AppraisalTypeId == (Id)AppraisalType.Subordinate ? AppraisalTypes.Subordinate : AppraisalTypes.Peer,
+                                  AppraisalType = appraiser.AppraisalTypeId == (Id)AppraisalType.Self ? AppraisalTypes.Self : appraiser.AppraisalTypeId == (Id)AppraisalType.Managerial ? AppraisalTypes.Managerial : appraiser.AppraisalTypeId == (Id)AppraisalType.Subordinate ? AppraisalTypes.Subordinate : AppraisalTypes.Peers,
                                   AppraiserName = appraiser.AppraiserName,
                                   IsNAAnswer = appraiserExist ? i.IsNA : true,
                                   Score = score.HasValue ? (int)Math.Round(score.Value, 0, MidpointRounding.AwayFromZero) : null,

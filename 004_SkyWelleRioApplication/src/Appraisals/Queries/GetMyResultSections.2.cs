@@ -1,19 +1,16 @@
-using static Sky.WelleRio.Application.Appraisals.Errors.AppraisalErrors;
 using Sky.WelleRio.Application.Appraisals.Contracts;
 using Sky.WelleRio.Application.Forms.Contracts;
-using Sky.WelleRio.Application.Forms.Errors;
-using Sky.WelleRio.Application.Questions.Errors;
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Forms;
 using Sky.WelleRio.Domain.Questions;
 using Sky.WelleRio.Domain.Users;
-using Sky.WelleRio.Domain.Users.Errors;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.ValueObjects;
 using CSharpFunctionalExtensions;
 using MediatR;
 using NinjaNye.SearchExtensions;
+using AppraisalTypes = Sky.WelleRio.Application.Appraisals.Contracts.AppraisalTypes;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 
@@ -148,9 +145,7 @@ public static partial class GetMyResultSections
                         a.question,
                         a.appraisal,
                         a.appraiser,
-                        AppraisalType = a.form.AppraisalTypeId == Domain.Appraisals.AppraisalType.Managerial.ID
-                            ? AppraisalTypes.Managerial
-                            : AppraisalTypes.Staff,
+                        AppraisalType = (AppraisalTypes)(int)a.form.AppraisalTypeId,
                         a.section.SectionNumber,
                         SectionTitle = a.sectionTitle
                     })
@@ -208,7 +203,7 @@ public static partial class GetMyResultSections
                         .ToList()
                 })
                 .OrderBy(q => q.AppraisalType)
-                .OrderBy(q => q.SectionNumber)
+                .ThenBy(q => q.SectionNumber)
                 .ToList();
 
             // The list may be empty when no answer survives the joins, even though answers were

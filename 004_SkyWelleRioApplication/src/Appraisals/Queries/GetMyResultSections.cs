@@ -14,12 +14,15 @@ using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Domain.Questions;
 using Sky.WelleRio.Domain.RatingScales;
-using Sky.WelleRio.Resources.Applications.Appraisals.Queries;
 using Sky.NetCore.Dispatcher;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using AppraisalTypes = Sky.WelleRio.Application.Appraisals.Contracts.AppraisalTypes;
+using Competency = Sky.WelleRio.Domain.Competencies.Competency;
+using Form = Sky.WelleRio.Domain.Forms.Form;
+using Question = Sky.WelleRio.Domain.Questions.Question;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries;
 
@@ -149,10 +152,8 @@ public static partial class GetMyResultSections
                 return Task.FromResult<Result<List<Data>, Error>>(preferences.Error);
             }
 
-            // Alternate names are used for sections only when both the caller asks for them and
-            // the cluster preference allows them. The evaluatee FullName below reads only
-            // query.DisplayAlternateNames, so it can show the alternative name even when the
-            // preference is off.
+            // Alternate names are used only when both the caller asks for them and the cluster
+            // preference allows them, for sections and appraiser names alike.
             var isUseAlternateNames = query.DisplayAlternateNames && preferences.Value.UseAlternateNames;
            
             Maybe<AppraisalRequest> maybeRequest;
@@ -174,46 +175,43 @@ public static partial class GetMyResultSections
                 return Task.FromResult<Result<List<Data>, Error>>(Error.NotFound(nameof(Property), nameof(Property), query.PropertyId));
 
             var useCompetencyCategory = maybeProperty.Value.PropertyPreferences.UseCompetencyCategory;
-            // Appraisals without AppraisalDetails are skipped before any filtering or joining, so
-            // they never produce sections.
-            var appraisals = maybeRequest.Value.Appraisals.Where(a => a.AppraisalDetails is not null).ToList();
+            // Only the appraisals of the requested employee produce sections.
+            var appraisals = maybeRequest.Value.Appraisals.Where(a => a.EmployeeNumber == query.EmployeeNumber).ToList();
 
             // An AppraisalId equal to default means no filter, and every appraisal with details in
             // the request is kept. An id that is not in the request leaves an empty list rather
             // than a NotFound error.
             if (query.AppraisalId != default!)
             {
-                appraisals = appraisals.Where(a => a.Id == query.AppraisalId).ToList();
+                appraisals = appraisals.Where(a => a.AppraisalId == query.AppraisalId).ToList();
             }
 
-            // GetAll is called without a filter. The join below keeps only the forms that match an
-            // appraisal's FormId.
-            var forms = _formReadRepo.GetAll();
+            // The join below keeps only the forms that match an appraisal's FormId.
+            var forms = _formReadRepo.GetAll().Where(f => f.PropertyId == query.PropertyId).ToList();
 
             // This is an inner join, so an appraisal whose FormId has no matching form drops out
-            // here. A form can match only if its Id equals the appraisal's FormId.
+            // here. A form can match only if its FormId equals the appraisal's FormId.
             var formWithAppraisals = appraisals
-                .Join(forms, a => a.FormId, f => f.Id, (a, f) => new { Appraisal = a, Form = f })
+                .Join(forms, a => a.FormId, f => f.FormId, (a, f) => new { Appraisal = a, Form = f })
                 .ToList();
 
-            var employees = _employeeReadRepo.GetAll();
+            var employees = _employeeReadRepo.GetAll().Where(e => e.UserId != null).ToList();
 
 
 
-            // The appraisals are narrowed to those whose evaluatee has the requested employee
-            // number. An inner join drops any appraisal whose EvaluateeId matches no employee. If
-            // nothing matches, the list is empty and is still passed on to the section builders.
+            // Each appraisal's appraiser is the employee linked to its appraiser user. An inner
+            // join drops any appraisal whose appraiser user matches no employee. If nothing
+            // matches, the list is empty and is still passed on to the section builders.
             var evaluatees = formWithAppraisals
-                    .Join(employees, af => af.Appraisal.EvaluateeId, e => e.Id,
+                    .Join(employees, af => af.Appraisal.AppraiserUserId, e => e.UserId,
                           (af, e) => new { af.Appraisal, af.Form, Evaluatee = e })
-                    .Where(x => x.Evaluatee.EmployeeNumber == query.EmployeeNumber)
                     .Select(x => new AppraiserDTO
                     {
-                        FormType = x.Form.FormType.Value,
-                        FormNumber = x.Appraisal.FormNumber,
-                        EmployeeId = x.Appraisal.EvaluateeId.Value,
-                        EmployeeNumber = x.Evaluatee.EmployeeNumber,
-                        FullName = query.DisplayAlternateNames ? x.Evaluatee.FullAlternativeName : x.Evaluatee.FullName,
+                        PropertyId = x.Appraisal.PropertyId,
+                        AppraisalId = x.Appraisal.AppraisalId,
+                        AppraisalTypeId = x.Form.AppraisalTypeId,
+                        AppraiserUserId = x.Appraisal.AppraiserUserId,
+                        AppraiserName = isUseAlternateNames && !string.IsNullOrWhiteSpace(x.Evaluatee.DisplayNameAlternate) ? x.Evaluatee.DisplayNameAlternate : x.Evaluatee.DisplayName,
                     })
                        .ToList();
 
@@ -231,12 +229,11 @@ public static partial class GetMyResultSections
             sections.AddRange(evalueeEssaySections);
 
 
-            // Sections whose type is neither Appraisee nor Evaluatee are dropped here, so the
-            // result holds only these two kinds: all Appraisee sections by section number, then
-            // all Evaluatee sections by section number. Sections with equal numbers keep their
-            // insertion order, because OrderBy is a stable sort.
-            var appraiseeFilter = sections.Where(s => s.AppraisalType == AppraisalTypes.Appraisee).OrderBy(s => s.SectionNumber).ToList();
-            var evaluateeFiler = sections.Where(s => s.AppraisalType == AppraisalTypes.Evaluatee).OrderBy(s => s.SectionNumber).ToList();
+            // The result holds two kinds: all Managerial sections by section number, then the
+            // sections of the other appraisal types by section number. Sections with equal numbers
+            // keep their insertion order, because OrderBy is a stable sort.
+            var appraiseeFilter = sections.Where(s => s.AppraisalType == AppraisalTypes.Managerial).OrderBy(s => s.SectionNumber).ToList();
+            var evaluateeFiler = sections.Where(s => s.AppraisalType != AppraisalTypes.Managerial).OrderBy(s => s.SectionNumber).ToList();
 
             sections = appraiseeFilter;
             sections.AddRange(evaluateeFiler);
@@ -244,6 +241,122 @@ public static partial class GetMyResultSections
 
 
             return Task.FromResult<Result<List<Data>, Error>>(sections);
+        }
+
+        /// <summary>
+        /// Builds the competency sections of a results view from the given appraisals and
+        /// appraisers: one Data per distinct section title, with its competencies (grouped by
+        /// category when the property uses categories), each indicator with every appraiser's
+        /// score and note, and overall scores at indicator, competency and category level.
+        /// </summary>
+        private List<Data> GetAppraisalCompetencySections(List<Appraisal> appraisals, List<AppraiserDTO> appraisers, Query query,
+            Property property, bool useAlternateNames, bool useCompetencyCategory)
+        {
+            // Only competency sections of appraisals whose appraiser is known take part.
+            var sections = appraisals.SelectMany(a => a.AppraisalSections)
+                .Where(s => s.AppraisalMethodId == AppraisalMethod.Competency.ID && appraisers.Any(ap => ap.AppraisalId == s.AppraisalId))
+                .ToList();
+            if (sections.All(s => s.AppraisalIndicatorAnswers.Count == 0))
+                return new List<Data>();
+
+            var competencyIds = sections.SelectMany(s => s.AppraisalIndicatorAnswers).Select(a => a.CompetencyId).Distinct().ToList();
+            var competencies = _competencyReadRepo.GetAll().Where(c => c.PropertyId == query.PropertyId && competencyIds.Contains(c.CompetencyId)).ToList();
+            var categories = _competencyCategoriesReadRepo.GetAll().Where(c => c.PropertyId == query.PropertyId).ToList();
+            var levels = _proficiencyLevelReadRepo.GetAll().Where(l => l.PropertyId == query.PropertyId).ToList();
+            var indicators = _indicatorReadRepo.GetAll().Where(i => i.PropertyId == query.PropertyId && competencyIds.Contains(i.CompetencyId)).ToList();
+            var scaleScores = _ratingScaleScoreReadRepo.GetAll()
+                .Where(x => x.PropertyId == query.PropertyId && x.RatingScaleId == property.PropertyPreferences.CompetencyRatingScaleId)
+                .ToList();
+            var maxScore = scaleScores.Select(x => x.Score).Max();
+            var overallRatings = _overallRatingReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId).ToList();
+
+            OverallScore ToOverallScore(decimal? score) => _getOverallScore.GetData(property, overallRatings, maxScore, score, useAlternateNames).Value;
+            static decimal? Average(IEnumerable<decimal?> scores)
+            {
+                var given = scores.Where(s => s.HasValue).Select(s => s!.Value).ToList();
+                return given.Count > 0 ? given.Average() : null;
+            }
+            AppraisalTypes TypeOf(AppraisalSection section) => (AppraisalTypes)(int)appraisers.First(ap => ap.AppraisalId == section.AppraisalId).AppraisalTypeId;
+            string Name(string name, string? alternate) => useAlternateNames && !string.IsNullOrWhiteSpace(alternate) ? alternate : name;
+
+            // Sections of the same title (trimmed, lower-cased) merge, as the essay sections do;
+            // the managerial section, when there is one, gives the type, number and title.
+            return sections
+                .GroupBy(s => s.SectionTitle.Trim().ToLower())
+                .Select(sectionGroup =>
+                {
+                    var first = sectionGroup.OrderBy(s => TypeOf(s) != AppraisalTypes.Managerial).First();
+                    var competencyEntries = sectionGroup
+                        .SelectMany(s => s.AppraisalIndicatorAnswers)
+                        .GroupBy(a => a.CompetencyId)
+                        .Select(competencyGroup =>
+                        {
+                            var competency = competencies.First(c => c.CompetencyId == competencyGroup.Key);
+                            var level = levels.FirstOrDefault(l => l.LevelId == competencyGroup.First().ProficiencyLevelId);
+                            var indicatorAnswers = competencyGroup
+                                .GroupBy(a =>
+                                    {
+                                        var indicator = indicators.FirstOrDefault(i => i.CompetencyId == a.CompetencyId && i.IndicatorId == a.IndicatorId);
+                                        return (a.IndicatorNumber, indicator == null ? null : Name(indicator.IndicatorName, indicator.IndicatorNameAlternate));
+                                    },
+                                    a => new IndicatorEntry(
+                                        appraisals.First(ap => ap.AppraisalId == a.AppraisalId).AppraiserUserId,
+                                        a.IsNA,
+                                        a.Score == null ? null : (int)a.Score,
+                                        scaleScores.Where(x => a.Score != null && x.Score == a.Score).Select(x => Name(x.Description, x.DescriptionAlternate)).FirstOrDefault(),
+                                        a.Notes))
+                                .Select(indicatorGroup =>
+                                {
+                                    var score = Average(indicatorGroup.Where(e => !e.IsNA).Select(e => e.Score));
+                                    return (Score: score, Answer: GetIndicatorAnswer(indicatorGroup, score, appraisers, ToOverallScore));
+                                })
+                                .OrderBy(i => i.Answer.IndicatorNumber)
+                                .ToList();
+                            var competencyScore = Average(indicatorAnswers.Select(i => i.Score));
+                            return new
+                            {
+                                competency,
+                                Score = competencyScore,
+                                Dto = new CompetencyDTO
+                                {
+                                    CompetencyName = Name(competency.CompetencyName, competency.CompetencyNameAlternate),
+                                    LevelName = level == null ? null : Name(level.LevelName, level.LevelNameAlternate),
+                                    OverallScore = ToOverallScore(competencyScore),
+                                    Indicators = indicatorAnswers.Select(i => i.Answer).ToList()
+                                }
+                            };
+                        })
+                        .ToList();
+
+                    // Without categories in the property's preferences all competencies come in
+                    // one category with no name.
+                    var competencyCategories = competencyEntries
+                        .GroupBy(c => useCompetencyCategory ? c.competency.CategoryId : null)
+                        .Select(categoryGroup =>
+                        {
+                            var category = categories.FirstOrDefault(c => c.CategoryId == categoryGroup.Key);
+                            return new CompetencyCategoryDTO
+                            {
+                                CategoryName = category == null ? null : Name(category.CategoryName, category.CategoryNameAlternate),
+                                CategoryOrder = category?.CategoryOrder ?? 0,
+                                OverallScore = ToOverallScore(Average(categoryGroup.Select(c => c.Score))),
+                                Competencies = categoryGroup.Select(c => c.Dto).OrderBy(c => c.CompetencyName).ToList()
+                            };
+                        })
+                        .OrderBy(c => c.CategoryOrder)
+                        .ToList();
+
+                    return new Data
+                    {
+                        AppraisalType = TypeOf(first),
+                        SectionNumber = first.SectionNumber,
+                        AppraisalMethod = AppraisalMethods.Competency,
+                        SectionTitle = Name(first.SectionTitle, first.SectionTitleAlternate),
+                        CompetencyCategories = competencyCategories,
+                        Questions = []
+                    };
+                })
+                .ToList();
         }
     }
 
