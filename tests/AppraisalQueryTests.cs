@@ -108,9 +108,6 @@ public class AppraisalQueryTests(AppFactory app) : IClassFixture<AppFactory>
         _requestB = await Submit(form, "2004");
         await AnswerAndSubmit("2004");
         Ok(await Run(AcceptAppraisalRequest.Command.Create(_site, _requestB, await UserOf("2004"))));
-        // No job ever calls Appraisal.CalculateOverallScore (reported), so the submitted
-        // appraisals' score of 4 is set here as that calculation would.
-        await app.Sql("update Appraisals set OverallScore = 4 where StateId <> 1");
     }
 
     private async Task<Id> Submit(int form, params string[] employees)

@@ -198,6 +198,7 @@ public static class AnswerIndicators
 
             // The section is marked as modified only after every indicator has passed.
             appraisalSection.SetLastModifiedOn();
+            appraisal.Value.CalculateOverallScore();
 
             return Task.FromResult<Result<bool, Error>>(true);
         }
