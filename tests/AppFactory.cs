@@ -1,10 +1,14 @@
 using System.Net.Http.Json;
+using CSharpFunctionalExtensions;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using MySqlConnector;
 using Sky.NetCore.Dispatcher.Interfaces;
+using Sky.NetCore.Exception;
+using Sky.NetCore.Model.Interfaces;
+using Xunit;
 
 namespace Sky.WelleRio.Tests;
 
@@ -50,6 +54,23 @@ public class AppFactory : WebApplicationFactory<Program>
         Source = "tests", DetailType = detailType, Id = Guid.NewGuid().ToString(), Time = DateTime.UtcNow,
         Detail = new { Message = message, Metadata = new { Version = "1", MessageGroupId = "tests" } }
     });
+
+    /// <summary>Posts an HR notice and fails the test, with the answer, when it is not taken.</summary>
+    public async Task Notice(string detailType, object message)
+    {
+        var response = await PostNotice(detailType, message);
+        Assert.True(response.IsSuccessStatusCode, $"{detailType}: {await response.Content.ReadAsStringAsync()}");
+    }
+
+    /// <summary>The value of a successful result; a failure fails the test with its message.</summary>
+    public static T Ok<T>(Result<T, Error> result)
+    {
+        Assert.True(result.IsSuccess, result.IsFailure ? result.Error.Message : null);
+        return result.Value;
+    }
+
+    /// <summary>Dispatches a query and gives its value, which must be a success.</summary>
+    public async Task<T> Get<T>(IQuery<Result<T, Error>> query) => Ok(await Dispatch(d => d.Dispatch(query)));
 
     /// <summary>Runs SQL on this fixture's database, values as @p0, @p1, ...; gives the first cell.</summary>
     public async Task<object?> Sql(string sql, params object?[] values)

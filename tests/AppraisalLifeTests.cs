@@ -36,6 +36,8 @@ using Band = Sky.WelleRio.Application.Properties.Contracts.OverallRating;
 using FormState = Sky.WelleRio.Domain.Forms.EntityState;
 using RequestForm = Sky.WelleRio.Application.Appraisals.Contracts.Form;
 
+using static Sky.WelleRio.Tests.AppFactory;
+
 namespace Sky.WelleRio.Tests;
 
 /// <summary>
@@ -63,17 +65,17 @@ public class AppraisalLifeTests(AppFactory app) : IClassFixture<AppFactory>
         var nationality = (string?)await app.Sql("select CountryCode from Countries limit 1");
         foreach (var (code, staff) in new[] { ("AP", new[] { "2001", "2002", "2003", "2004", "2005" }), ("RB", new[] { "3001", "3002" }) })
         {
-            await Notice("PropertyAdded", new { PropertyCode = code, PropertyName = "Site " + code });
-            await Notice("AdminUnitLevelAdded", new { PropertyCode = code, LevelNumber = 1, LevelName = "Division" });
-            await Notice("AdminUnitLevelAdded", new { PropertyCode = code, LevelNumber = 2, LevelName = "Department" });
-            await Notice("AdminUnitAdded", new { PropertyCode = code, AdminUnitCode = "HQ", AdminUnitName = "HQ", UnitLevel = 1, IsActive = true });
-            await Notice("AdminUnitAdded", new { PropertyCode = code, AdminUnitCode = "S", AdminUnitName = "Sales", ParentAdminUnitCode = "HQ", UnitLevel = 2, IsActive = true });
-            await Notice("AdminUnitAdded", new { PropertyCode = code, AdminUnitCode = "O", AdminUnitName = "Ops", ParentAdminUnitCode = "HQ", UnitLevel = 2, IsActive = true });
-            await Notice("GradeAdded", new { PropertyCode = code, GradeCode = "G1", GradeName = "Grade One" });
-            await Notice("PositionAdded", new { PropertyCode = code, PositionCode = "RCP", PositionName = "Receptionist", GradeCodes = new[] { "G1" }, AdminUnitCodes = new[] { "S", "O" }, IsActive = true });
-            await Notice("EmployeeTypeAdded", new { PropertyCode = code, EmployeeTypeCode = "FT", EmployeeTypeName = "Full time" });
+            await app.Notice("PropertyAdded", new { PropertyCode = code, PropertyName = "Site " + code });
+            await app.Notice("AdminUnitLevelAdded", new { PropertyCode = code, LevelNumber = 1, LevelName = "Division" });
+            await app.Notice("AdminUnitLevelAdded", new { PropertyCode = code, LevelNumber = 2, LevelName = "Department" });
+            await app.Notice("AdminUnitAdded", new { PropertyCode = code, AdminUnitCode = "HQ", AdminUnitName = "HQ", UnitLevel = 1, IsActive = true });
+            await app.Notice("AdminUnitAdded", new { PropertyCode = code, AdminUnitCode = "S", AdminUnitName = "Sales", ParentAdminUnitCode = "HQ", UnitLevel = 2, IsActive = true });
+            await app.Notice("AdminUnitAdded", new { PropertyCode = code, AdminUnitCode = "O", AdminUnitName = "Ops", ParentAdminUnitCode = "HQ", UnitLevel = 2, IsActive = true });
+            await app.Notice("GradeAdded", new { PropertyCode = code, GradeCode = "G1", GradeName = "Grade One" });
+            await app.Notice("PositionAdded", new { PropertyCode = code, PositionCode = "RCP", PositionName = "Receptionist", GradeCodes = new[] { "G1" }, AdminUnitCodes = new[] { "S", "O" }, IsActive = true });
+            await app.Notice("EmployeeTypeAdded", new { PropertyCode = code, EmployeeTypeCode = "FT", EmployeeTypeName = "Full time" });
             foreach (var number in staff)
-                await Notice("EmployeeHired", new
+                await app.Notice("EmployeeHired", new
                 {
                     PropertyCode = code, EmployeeNumber = number, EmployeeName1 = "E" + number, EmployeeName4 = "Test", PositionCode = "RCP",
                     AdminUnitCode = number.EndsWith('1') ? "O" : "S", GradeCode = "G1", EmployeeTypeCode = "FT", PositionState = "probation",
@@ -81,13 +83,13 @@ public class AppraisalLifeTests(AppFactory app) : IClassFixture<AppFactory>
                 });
         }
         // A unit head comes only inside a sync run.
-        await Notice("SyncStarted", new { PropertyCode = "AP" });
-        await Notice("AdminUnitHeadSync", new { PropertyCode = "AP", AdminUnitCode = "HQ", UnitHeadPropertyCode = "AP", UnitHeadEmployeeNumber = "2001" });
-        await Notice("SyncEnded", new { PropertyCode = "AP" });
+        await app.Notice("SyncStarted", new { PropertyCode = "AP" });
+        await app.Notice("AdminUnitHeadSync", new { PropertyCode = "AP", AdminUnitCode = "HQ", UnitHeadPropertyCode = "AP", UnitHeadEmployeeNumber = "2001" });
+        await app.Notice("SyncEnded", new { PropertyCode = "AP" });
 
         // The requester's role covers both units and is the posting role; Mona holds it.
         var site = await Site("AP");
-        var units = (await Get(GetAdminUnitsBasicDetails.Query.Create(site, false, null))).Where(u => u.AdminUnitName != "HQ").Select(u => u.AdminUnitId).ToList();
+        var units = (await app.Get(GetAdminUnitsBasicDetails.Query.Create(site, false, null))).Where(u => u.AdminUnitName != "HQ").Select(u => u.AdminUnitId).ToList();
         var role = Ok(await app.Dispatch(d => d.Dispatch(AddRole.Command.Create("Appraisers", null, null, null, [new(site, units)]))));
         Ok(await Run(AddEmployeeRole.Command.Create(site, "2001", Id.Of(1), false, new(site, Id.Of(role), Today, null))));
         List<Band> bands = [new() { OverallRatingName = "Low", OverallRatingLimit = 50, Color = "#FF0000" }, new() { OverallRatingName = "High", OverallRatingLimit = 100, Color = "#00FF00" }];
@@ -95,10 +97,10 @@ public class AppraisalLifeTests(AppFactory app) : IClassFixture<AppFactory>
 
         // Scores 1..5, one competency with one indicator at one level, a rule giving it to all.
         Ok(await Run(AddNumericRatingScale.Command.Create(site, "Five", NumericScale.Create(1, 5, 1, "low", "high").Value, null)));
-        var scale = (await Get(GetRatingScalesBasicDetails.Query.Create(site, false))).Single().RatingScaleId;
+        var scale = (await app.Get(GetRatingScalesBasicDetails.Query.Create(site, false))).Single().RatingScaleId;
         Ok(await Run(UpdateCompetencySetup.Command.Create(site, false, WeighingMethod.Weight.ID, scale, false)));
         Ok(await Run(AddProficiencyLevel.Command.Create(site, 1, "Basic", Color.Create("#000001").Value, null)));
-        _level = (await Get(GetProficiencyLevelsBasicDetails.Query.Create(site, false))).Single().LevelId;
+        _level = (await app.Get(GetProficiencyLevelsBasicDetails.Query.Create(site, false))).Single().LevelId;
         var levelInfo = ProficiencyLevelInfo.Create(Id.Of(_level), true, true, Domain.Competencies.EntityState.Added, [CompetencyIndicatorInfo.Create(1, "Greets guests", false, null, null)]).Value;
         _competency = Ok(await app.Dispatch(d => d.Dispatch(AddCompetency.Command.Create(site, null, "Service", [levelInfo], null, null, false))));
         var outcome = CompetencyRuleOutcomeInfo.Create(Id.Of(_competency), Id.Of(_level), null, false, false).Value;
@@ -115,19 +117,9 @@ public class AppraisalLifeTests(AppFactory app) : IClassFixture<AppFactory>
         Ok(await Run(AddAppraisalRule.Command.Create(site, Rule(site, appraisee: "2003", appraiser: "2004"), 1)));
     }
 
-    private async Task Notice(string type, object message)
-    {
-        var response = await app.PostNotice(type, message);
-        Assert.True(response.IsSuccessStatusCode, $"{type}: {await response.Content.ReadAsStringAsync()}");
-    }
-
-    private static T Ok<T>(Result<T, Error> result) { Assert.True(result.IsSuccess, result.IsFailure ? result.Error.Message : null); return result.Value; }
-
-    private async Task<T> Get<T>(IQuery<Result<T, Error>> query) => Ok(await app.Dispatch(d => d.Dispatch(query)));
-
     private Task<Result<bool, Error>> Run(ICommand<Result<bool, Error>> command) => app.Dispatch(d => d.Dispatch(command));
 
-    private async Task<Id> Site(string code) => Id.Of((await Get(GetProperties.Query.Create(false, "Site " + code))).Single().PropertyId);
+    private async Task<Id> Site(string code) => Id.Of((await app.Get(GetProperties.Query.Create(false, "Site " + code))).Single().PropertyId);
 
     private async Task<int> Number(string sql, params object?[] values) => Convert.ToInt32(await app.Sql(sql, values));
 
@@ -212,26 +204,26 @@ public class AppraisalLifeTests(AppFactory app) : IClassFixture<AppFactory>
     {
         await Seeded();
         var site = await Site("RB");
-        var units = (await Get(GetAdminUnitsBasicDetails.Query.Create(site, false, null))).ToDictionary(u => u.AdminUnitName, u => u.AdminUnitId);
-        Assert.Equal(1, await Get(GetNextRuleNumber.Query.Create(site)));
+        var units = (await app.Get(GetAdminUnitsBasicDetails.Query.Create(site, false, null))).ToDictionary(u => u.AdminUnitName, u => u.AdminUnitId);
+        Assert.Equal(1, await app.Get(GetNextRuleNumber.Query.Create(site)));
         Ok(await Run(AddAppraisalRule.Command.Create(site, Rule(site, appraisee: "3002", appraiser: "3001"), 1)));
         Ok(await Run(AddAppraisalRule.Command.Create(site, Rule(site, unit: units["Sales"], level: 1), 2)));
 
         // A rule number past the end is refused and adds nothing.
         Assert.True((await Run(AddAppraisalRule.Command.Create(site, Rule(site, unit: units["HQ"], level: 1), 9))).IsFailure);
-        var rules = await Get(GetAppraisalRules.Query.Create(site, false, null));
+        var rules = await app.Get(GetAppraisalRules.Query.Create(site, false, null));
         Assert.Equal([1, 2], rules.Select(r => r.RuleNumber));
         Assert.Equal(("E3002 Test", "E3001 Test"), (rules[0].AppraiseeEmployeeName, rules[0].AppraiserEmployeeName));
-        Assert.Equal([2], (await Get(GetAppraisalRules.Query.Create(site, false, "sales"))).Select(r => r.RuleNumber));
-        Assert.Equal("Sales", (await Get(GetAppraisalRuleMainDetailsByNumber.Query.Create(site, 2, false))).AdminUnitName);
+        Assert.Equal([2], (await app.Get(GetAppraisalRules.Query.Create(site, false, "sales"))).Select(r => r.RuleNumber));
+        Assert.Equal("Sales", (await app.Get(GetAppraisalRuleMainDetailsByNumber.Query.Create(site, 2, false))).AdminUnitName);
 
         var salesRule = Id.Of(rules[1].RuleId);
         Ok(await Run(UpdateAppraisalRule.Command.Create(site, salesRule, Rule(site, unit: units["HQ"], level: 1))));
-        var read = await Get(GetAppraisalRuleById.Query.Create(site, salesRule, false));
+        var read = await app.Get(GetAppraisalRuleById.Query.Create(site, salesRule, false));
         Assert.Equal(("HQ", "Division", 1), (read.AdminUnitName, read.AdminUnitLevelName, (int)read.DesignationId!));
 
         Ok(await Run(MoveAppraisalRule.Command.Create(site, salesRule, 1)));
         Ok(await Run(DeleteAppraisalRules.Command.Create(site, Id.Of(rules[0].RuleId))));
-        Assert.Equal([(1, "HQ")], (await Get(GetAppraisalRules.Query.Create(site, false, null))).Select(r => (r.RuleNumber, r.AdminUnitName)));
+        Assert.Equal([(1, "HQ")], (await app.Get(GetAppraisalRules.Query.Create(site, false, null))).Select(r => (r.RuleNumber, r.AdminUnitName)));
     }
 }

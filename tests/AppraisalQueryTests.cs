@@ -34,6 +34,8 @@ using FormState = Sky.WelleRio.Domain.Forms.EntityState;
 using GetRequestOverallScore = Sky.WelleRio.Application.Appraisals.Queries.GetRequestOverallScore;
 using RequestForm = Sky.WelleRio.Application.Appraisals.Contracts.Form;
 
+using static Sky.WelleRio.Tests.AppFactory;
+
 namespace Sky.WelleRio.Tests;
 
 /// <summary>
@@ -58,40 +60,40 @@ public class AppraisalQueryTests(AppFactory app) : IClassFixture<AppFactory>
         await app.Sql("insert into Interfaces (InterfaceId, InterfaceName, IsActive, InterfaceTypeId, ClusterId) values (1, 'Daltedex', 1, 1, 1)");
         await app.Sql("insert into Users (UserId, ClusterId, UserTypeId, LoginId, UserName, UserScopeId, Email) values (1, 1, 1, 'admin', 'Admin', 1, 'admin@example.com')");
         var nationality = (string?)await app.Sql("select CountryCode from Countries limit 1");
-        await Notice("PropertyAdded", new { PropertyCode = "AQ", PropertyName = "Site AQ" });
-        await Notice("AdminUnitLevelAdded", new { PropertyCode = "AQ", LevelNumber = 1, LevelName = "Division" });
-        await Notice("AdminUnitLevelAdded", new { PropertyCode = "AQ", LevelNumber = 2, LevelName = "Department" });
-        await Notice("AdminUnitAdded", new { PropertyCode = "AQ", AdminUnitCode = "HQ", AdminUnitName = "HQ", UnitLevel = 1, IsActive = true });
-        await Notice("AdminUnitAdded", new { PropertyCode = "AQ", AdminUnitCode = "S", AdminUnitName = "Sales", ParentAdminUnitCode = "HQ", UnitLevel = 2, IsActive = true });
-        await Notice("AdminUnitAdded", new { PropertyCode = "AQ", AdminUnitCode = "O", AdminUnitName = "Ops", ParentAdminUnitCode = "HQ", UnitLevel = 2, IsActive = true });
-        await Notice("GradeAdded", new { PropertyCode = "AQ", GradeCode = "G1", GradeName = "Grade One" });
-        await Notice("PositionAdded", new { PropertyCode = "AQ", PositionCode = "RCP", PositionName = "Receptionist", GradeCodes = new[] { "G1" }, AdminUnitCodes = new[] { "S", "O" }, IsActive = true });
-        await Notice("EmployeeTypeAdded", new { PropertyCode = "AQ", EmployeeTypeCode = "FT", EmployeeTypeName = "Full time" });
+        await app.Notice("PropertyAdded", new { PropertyCode = "AQ", PropertyName = "Site AQ" });
+        await app.Notice("AdminUnitLevelAdded", new { PropertyCode = "AQ", LevelNumber = 1, LevelName = "Division" });
+        await app.Notice("AdminUnitLevelAdded", new { PropertyCode = "AQ", LevelNumber = 2, LevelName = "Department" });
+        await app.Notice("AdminUnitAdded", new { PropertyCode = "AQ", AdminUnitCode = "HQ", AdminUnitName = "HQ", UnitLevel = 1, IsActive = true });
+        await app.Notice("AdminUnitAdded", new { PropertyCode = "AQ", AdminUnitCode = "S", AdminUnitName = "Sales", ParentAdminUnitCode = "HQ", UnitLevel = 2, IsActive = true });
+        await app.Notice("AdminUnitAdded", new { PropertyCode = "AQ", AdminUnitCode = "O", AdminUnitName = "Ops", ParentAdminUnitCode = "HQ", UnitLevel = 2, IsActive = true });
+        await app.Notice("GradeAdded", new { PropertyCode = "AQ", GradeCode = "G1", GradeName = "Grade One" });
+        await app.Notice("PositionAdded", new { PropertyCode = "AQ", PositionCode = "RCP", PositionName = "Receptionist", GradeCodes = new[] { "G1" }, AdminUnitCodes = new[] { "S", "O" }, IsActive = true });
+        await app.Notice("EmployeeTypeAdded", new { PropertyCode = "AQ", EmployeeTypeCode = "FT", EmployeeTypeName = "Full time" });
         foreach (var number in new[] { "2001", "2002", "2003", "2004" })
-            await Notice("EmployeeHired", new
+            await app.Notice("EmployeeHired", new
             {
                 PropertyCode = "AQ", EmployeeNumber = number, EmployeeName1 = "E" + number, EmployeeName4 = "Test", PositionCode = "RCP",
                 AdminUnitCode = number == "2001" ? "O" : "S", GradeCode = "G1", EmployeeTypeCode = "FT", PositionState = "probation",
                 JoiningDate = new DateTime(2024, 1, 15), Gender = "female", Email = $"{number}@example.com", NationalityCode = nationality
             });
-        await Notice("SyncStarted", new { PropertyCode = "AQ" });
-        await Notice("AdminUnitHeadSync", new { PropertyCode = "AQ", AdminUnitCode = "HQ", UnitHeadPropertyCode = "AQ", UnitHeadEmployeeNumber = "2001" });
-        await Notice("SyncEnded", new { PropertyCode = "AQ" });
+        await app.Notice("SyncStarted", new { PropertyCode = "AQ" });
+        await app.Notice("AdminUnitHeadSync", new { PropertyCode = "AQ", AdminUnitCode = "HQ", UnitHeadPropertyCode = "AQ", UnitHeadEmployeeNumber = "2001" });
+        await app.Notice("SyncEnded", new { PropertyCode = "AQ" });
 
         // Mona's role covers Sales and Ops and is the posting role; ratings Low (to 50%) and High.
-        _site = Id.Of((await Get(GetProperties.Query.Create(false, "Site AQ"))).Single().PropertyId);
+        _site = Id.Of((await app.Get(GetProperties.Query.Create(false, "Site AQ"))).Single().PropertyId);
         _mona = await UserOf("2001");
-        var units = (await Get(GetAdminUnitsBasicDetails.Query.Create(_site, false, null))).Where(u => u.AdminUnitName != "HQ").Select(u => u.AdminUnitId).ToList();
+        var units = (await app.Get(GetAdminUnitsBasicDetails.Query.Create(_site, false, null))).Where(u => u.AdminUnitName != "HQ").Select(u => u.AdminUnitId).ToList();
         var role = Ok(await app.Dispatch(d => d.Dispatch(AddRole.Command.Create("Appraisers", null, null, null, [new(_site, units)]))));
         Ok(await Run(AddEmployeeRole.Command.Create(_site, "2001", Id.Of(1), false, new(_site, Id.Of(role), Today, null))));
         List<Band> bands = [new() { OverallRatingName = "Low", OverallRatingLimit = 50, Color = "#FF0000" }, new() { OverallRatingName = "High", OverallRatingLimit = 100, Color = "#00FF00" }];
         Ok(await Run(UpdateAppraisalSetup.Command.Create(_site, Id.Of(role), OverallRatingModes.ScoreAndLabel, false, bands)));
 
         Ok(await Run(AddNumericRatingScale.Command.Create(_site, "Five", NumericScale.Create(1, 5, 1, "low", "high").Value, null)));
-        var scale = (await Get(GetRatingScalesBasicDetails.Query.Create(_site, false))).Single().RatingScaleId;
+        var scale = (await app.Get(GetRatingScalesBasicDetails.Query.Create(_site, false))).Single().RatingScaleId;
         Ok(await Run(UpdateCompetencySetup.Command.Create(_site, false, WeighingMethod.Weight.ID, scale, false)));
         Ok(await Run(AddProficiencyLevel.Command.Create(_site, 1, "Basic", Color.Create("#000001").Value, null)));
-        _level = Id.Of((await Get(GetProficiencyLevelsBasicDetails.Query.Create(_site, false))).Single().LevelId);
+        _level = Id.Of((await app.Get(GetProficiencyLevelsBasicDetails.Query.Create(_site, false))).Single().LevelId);
         var levelInfo = ProficiencyLevelInfo.Create(_level, true, true, Domain.Competencies.EntityState.Added, [CompetencyIndicatorInfo.Create(1, "Greets guests", false, null, null)]).Value;
         _competency = Id.Of(Ok(await app.Dispatch(d => d.Dispatch(AddCompetency.Command.Create(_site, null, "Service", [levelInfo], null, null, false)))));
         var outcome = CompetencyRuleOutcomeInfo.Create(_competency, _level, null, false, false).Value;
@@ -128,13 +130,6 @@ public class AppraisalQueryTests(AppFactory app) : IClassFixture<AppFactory>
         Ok(await Run(SubmitAppraisal.Command.Create(_site, appraisal, _mona)));
     }
 
-    private async Task Notice(string type, object message) => Assert.True((await app.PostNotice(type, message)).IsSuccessStatusCode, type);
-
-    private static T Ok<T>(Result<T, Error> result) { Assert.True(result.IsSuccess, result.IsFailure ? result.Error.Message : null); return result.Value; }
-
-    private async Task<T> Get<T>(IQuery<Result<T, Error>> query) => Ok(await app.Dispatch(d => d.Dispatch(query)));
-
-
     private Task<Result<bool, Error>> Run(ICommand<Result<bool, Error>> command) => app.Dispatch(d => d.Dispatch(command));
 
     private async Task<int> Number(string sql, params object?[] values) => Convert.ToInt32(await app.Sql(sql, values));
@@ -147,33 +142,33 @@ public class AppraisalQueryTests(AppFactory app) : IClassFixture<AppFactory>
     public async Task Lookup_lists_are_read()
     {
         await (_seeded ??= Seed());
-        Assert.Equal(8, (await Get(GetAppraisalStates.Query.Create(false))).Count);
-        Assert.Equal(4, (await Get(GetAppraisalTypes.Query.Create(false))).Count);
-        Assert.Equal(["Competency", "Essay"], (await Get(GetAppraisalMethods.Query.Create(false))).Select(m => m.MethodName));
-        Assert.NotEmpty(await Get(GetWeighingMethods.Query.Create(false)));
+        Assert.Equal(8, (await app.Get(GetAppraisalStates.Query.Create(false))).Count);
+        Assert.Equal(4, (await app.Get(GetAppraisalTypes.Query.Create(false))).Count);
+        Assert.Equal(["Competency", "Essay"], (await app.Get(GetAppraisalMethods.Query.Create(false))).Select(m => m.MethodName));
+        Assert.NotEmpty(await app.Get(GetWeighingMethods.Query.Create(false)));
     }
 
     [Fact]
     public async Task One_appraisal_is_read_by_its_appraiser()
     {
         await (_seeded ??= Seed());
-        var appraisal = (await Get(GetMyAppraisalTasks.Query.Create(_mona, false))).Single();
+        var appraisal = (await app.Get(GetMyAppraisalTasks.Query.Create(_mona, false))).Single();
         Assert.Equal(("2003", AppraisalTypes.Managerial, 0), (appraisal.EmployeeNumber, appraisal.AppraisalType, appraisal.AnsweredQuestionsCount));
         var done = await AppraisalOf("2002");
 
-        var header = await Get(GetApprisalMainDetails.Query.Create(_site, done, false, null!));
+        var header = await app.Get(GetApprisalMainDetails.Query.Create(_site, done, false, null!));
         Assert.Equal(("E2002 Test", "Yearly review", "4/5", "High"), (header.EmployeeName, header.RequestReason, header.OverallScore!.OverallScoreValue, header.OverallScore.OverallRatingName));
-        var sections = await Get(GetApprisalSectionsMainDetails.Query.Create(_site, done, false));
+        var sections = await app.Get(GetApprisalSectionsMainDetails.Query.Create(_site, done, false));
         Assert.Equal([("Essay", 2, 2), ("Skills", 1, 1)], sections.Select(s => (s.SectionTitle, s.AnsweredQuestions, s.TotalQuestions)));
-        Assert.Equal([("Essay", ""), ("Skills", "Service")], (await Get(GetAppraisalSections.Query.Create(_site, done, false)))
+        Assert.Equal([("Essay", ""), ("Skills", "Service")], (await app.Get(GetAppraisalSections.Query.Create(_site, done, false)))
             .Select(s => (s.SectionTitle!, string.Join(",", s.Competencies.Select(c => c.CompetencyName)))));
 
-        var questions = await Get(GetAppraisalQuestions.Query.Create(_site, done, 1, false));
+        var questions = await app.Get(GetAppraisalQuestions.Query.Create(_site, done, 1, false));
         Assert.Equal([("Strengths?", "Kind to guests", false), ("Goals?", null, true)], questions.Questions.Select(q => (q.QuestionText, q.EssayAnswer, q.IsNAAnswer)));
-        Assert.True((await Get(GetApprisalCompetencies.Query.Create(_site, done, 2, false))).Single(c => c.CompetencyName == "Service").Completed);
-        var indicators = await Get(GetAppraisalCompetencyIndicators.Query.Create(_site, done, 2, _competency, false));
+        Assert.True((await app.Get(GetApprisalCompetencies.Query.Create(_site, done, 2, false))).Single(c => c.CompetencyName == "Service").Completed);
+        var indicators = await app.Get(GetAppraisalCompetencyIndicators.Query.Create(_site, done, 2, _competency, false));
         Assert.Equal(("Basic", "Greets guests", 4), (indicators.LevelName, indicators.Indicators!.Single().IndicatorName, indicators.Indicators!.Single().Score));
-        var byCategory = await Get(GetAppraisalCompetenciesByCategory.Query.Create(_site, done, 2, null, null, false));
+        var byCategory = await app.Get(GetAppraisalCompetenciesByCategory.Query.Create(_site, done, 2, null, null, false));
         Assert.Equal(4, byCategory.Single().Competencies.Single().Indicators.Single().Score);
 
         // An unknown appraisal is the query's NotFound error.
@@ -185,26 +180,26 @@ public class AppraisalQueryTests(AppFactory app) : IClassFixture<AppFactory>
     public async Task A_request_and_an_employee_result_are_read()
     {
         await (_seeded ??= Seed());
-        var mine = await Get(GetMyAppraisalRequests.Query.Create(_mona, false));
+        var mine = await app.Get(GetMyAppraisalRequests.Query.Create(_mona, false));
         Assert.Equal([(0, 2), (1, 1)], mine.OrderBy(r => r.RequestId).Select(r => (r.AcceptedEmployeesCount, r.EmployeesCount)));
-        Assert.Equal([RequestAction.Cancel], (await Get(GetRequestMainDetails.Query.Create(_site, _mona, _requestA, false))).VisibleActions);
-        var employees = await Get(GetRequestEmployeeAppraisals.Query.Create(_site, _requestA, _mona, false, null!, null));
+        Assert.Equal([RequestAction.Cancel], (await app.Get(GetRequestMainDetails.Query.Create(_site, _mona, _requestA, false))).VisibleActions);
+        var employees = await app.Get(GetRequestEmployeeAppraisals.Query.Create(_site, _requestA, _mona, false, null!, null));
         Assert.Equal([("2002", "Assessed"), ("2003", "Assigned")], employees.OrderBy(e => e.EmployeeNumber).Select(e => (e.EmployeeNumber, e.Appraisals.Single().AppraisalStateName)));
 
-        var result = await Get(GetResultMainDetails.Query.Create(_site, _requestA, "2002", null!, _mona, false));
+        var result = await app.Get(GetResultMainDetails.Query.Create(_site, _requestA, "2002", null!, _mona, false));
         Assert.Equal(("E2001 Test", true), (result.Appraisers.Single().EmployeeName, result.CanViewOverallResults));
-        var own = await Get(GetMyResultMainDetails.Query.Create(_site, _requestA, "2002", null!, await UserOf("2002"), false));
+        var own = await app.Get(GetMyResultMainDetails.Query.Create(_site, _requestA, "2002", null!, await UserOf("2002"), false));
         Assert.Equal([RequestAction.Accept], own.VisibleActions);
         Assert.Equal("Sales", own.EmployeeAdminUnitName);
-        Assert.Equal("4/5", (await Get(GetRequestOverallScore.Query.Create(_site, _requestA, null!, "2002", false))).OverallScoreValue);
+        Assert.Equal("4/5", (await app.Get(GetRequestOverallScore.Query.Create(_site, _requestA, null!, "2002", false))).OverallScoreValue);
 
-        var overall = await Get(GetRequestOverallResultSections.Query.Create(_site, _requestA, "2002", false));
+        var overall = await app.Get(GetRequestOverallResultSections.Query.Create(_site, _requestA, "2002", false));
         Assert.Equal([("Skills", "Service"), ("Essay", "")], overall.Select(s => (s.SectionTitle, string.Join(",", s.Competencies.Select(c => c.CompetencyName)))));
-        var essay = await Get(GetRequestOverallEssaySection.Query.Create(_site, _requestA, "2002", overall[1].SectionKeys, false));
+        var essay = await app.Get(GetRequestOverallEssaySection.Query.Create(_site, _requestA, "2002", overall[1].SectionKeys, false));
         Assert.Equal([("Goals?", null), ("Strengths?", "Kind to guests")], essay.OrderBy(q => q.QuestionText).Select(q => (q.QuestionText, q.EssayAnswers.Single().EssayAnswer)));
-        var competencies = await Get(GetRequestOverallCompetencySection.Query.Create(_site, _requestA, null!, null!, "2002", false));
+        var competencies = await app.Get(GetRequestOverallCompetencySection.Query.Create(_site, _requestA, null!, null!, "2002", false));
         Assert.Equal(4m, competencies.Single().Competencies.Single().Indicators.Single().AvgScore);
-        var sections = await Get(GetMyResultSections.Query.Create(_site, _requestA, null!, "2002", false));
+        var sections = await app.Get(GetMyResultSections.Query.Create(_site, _requestA, null!, "2002", false));
         Assert.Equal([("Essay", 2), ("Skills", 0)], sections.OrderBy(s => s.SectionNumber).Select(s => (s.SectionTitle, s.Questions.Count)));
         Assert.Equal("4/5", sections.Single(s => s.SectionTitle == "Skills").CompetencyCategories.Single().Competencies.Single().OverallScore.OverallScoreValue);
     }
@@ -213,18 +208,18 @@ public class AppraisalQueryTests(AppFactory app) : IClassFixture<AppFactory>
     public async Task Employees_are_listed_posted_and_their_history_read()
     {
         await (_seeded ??= Seed());
-        Assert.Equal(["2001", "2002", "2003", "2004"], (await Get(GetEmployees.Query.Create(_site, _mona, false, null!, null!, null!, null))).Select(e => e.EmployeeNumber));
-        Assert.Equal("Sales", (await Get(GetEmployees.Query.Create(_site, _mona, false, "2004"))).Single().AdminUnitName);
+        Assert.Equal(["2001", "2002", "2003", "2004"], (await app.Get(GetEmployees.Query.Create(_site, _mona, false, null!, null!, null!, null))).Select(e => e.EmployeeNumber));
+        Assert.Equal("Sales", (await app.Get(GetEmployees.Query.Create(_site, _mona, false, "2004"))).Single().AdminUnitName);
 
-        var forPosting = await Get(GetEmployeesAppraisalsForPosting.Query.Create(_site, _mona, null!, false, null!, null!));
+        var forPosting = await app.Get(GetEmployeesAppraisalsForPosting.Query.Create(_site, _mona, null!, false, null!, null!));
         Assert.Equal([("2004", "4/5")], forPosting.Select(p => (p.EmployeeNumber, p.OverallScore.OverallScoreValue)));
         Ok(await Run(PostAppraisals.Command.Create(_site, _mona, [new RequestKeys { RequestId = (int)_requestB, EmployeeNumber = "2004" }])));
-        Assert.Empty(await Get(GetEmployeesAppraisalsForPosting.Query.Create(_site, _mona, null!, false, null!, null!)));
+        Assert.Empty(await app.Get(GetEmployeesAppraisalsForPosting.Query.Create(_site, _mona, null!, false, null!, null!)));
 
-        var history = await Get(GetAppraisalHistory.Query.Create(_site, _mona, null!, null!, null!, AppraisalFinalState.Posted, false, null!, null!));
+        var history = await app.Get(GetAppraisalHistory.Query.Create(_site, _mona, null!, null!, null!, AppraisalFinalState.Posted, false, null!, null!));
         Assert.Equal([("2004", "Posted")], history.Select(h => (h.EmployeeNumber, h.AppraisalStateName)));
-        var summary = await Get(GetLastAppraisalSummary.Query.Create(_site, Id.Of(2004), false));
+        var summary = await app.Get(GetLastAppraisalSummary.Query.Create(_site, Id.Of(2004), false));
         Assert.Equal(("E2004 Test", 4m, 1), (summary.EmployeeName, summary.AverageScore, summary.AppraisalsReviewsCount));
-        Assert.Equal(2, (await Get(GetLastAppraisalSummary.Query.Create(_site, Id.Of(2001), false))).AppraisalsSubmittedCount);
+        Assert.Equal(2, (await app.Get(GetLastAppraisalSummary.Query.Create(_site, Id.Of(2001), false))).AppraisalsSubmittedCount);
     }
 }

@@ -19,6 +19,8 @@ using Sky.WelleRio.Domain.Competencies;
 using Sky.WelleRio.Domain.CompetencyRules;
 using Xunit;
 
+using static Sky.WelleRio.Tests.AppFactory;
+
 namespace Sky.WelleRio.Tests;
 
 /// <summary>
@@ -41,32 +43,18 @@ public class CompetencyJobsTests(AppFactory app) : IClassFixture<AppFactory>
         await app.Sql("insert into Interfaces (InterfaceId, InterfaceName, IsActive, InterfaceTypeId, ClusterId) values (1, 'HR', 1, 1, 1)");
         foreach (var code in new[] { "LV", "CA", "CO", "RU" })
         {
-            await Notice("PropertyAdded", new { PropertyCode = code, PropertyName = "Site " + code });
-            await Notice("AdminUnitLevelAdded", new { PropertyCode = code, LevelNumber = 1, LevelName = "Division" });
-            await Notice("AdminUnitAdded", new { PropertyCode = code, AdminUnitCode = "HQ", AdminUnitName = "HQ", UnitLevel = 1, IsActive = true });
-            await Notice("GradeAdded", new { PropertyCode = code, GradeCode = "G1", GradeName = "Grade One" });
-            await Notice("PositionAdded", new { PropertyCode = code, PositionCode = "RCP", PositionName = "Receptionist", GradeCodes = new[] { "G1" }, AdminUnitCodes = new[] { "HQ" }, IsActive = true });
+            await app.Notice("PropertyAdded", new { PropertyCode = code, PropertyName = "Site " + code });
+            await app.Notice("AdminUnitLevelAdded", new { PropertyCode = code, LevelNumber = 1, LevelName = "Division" });
+            await app.Notice("AdminUnitAdded", new { PropertyCode = code, AdminUnitCode = "HQ", AdminUnitName = "HQ", UnitLevel = 1, IsActive = true });
+            await app.Notice("GradeAdded", new { PropertyCode = code, GradeCode = "G1", GradeName = "Grade One" });
+            await app.Notice("PositionAdded", new { PropertyCode = code, PositionCode = "RCP", PositionName = "Receptionist", GradeCodes = new[] { "G1" }, AdminUnitCodes = new[] { "HQ" }, IsActive = true });
         }
     }
 
-    private async Task Notice(string type, object message)
-    {
-        var response = await app.PostNotice(type, message);
-        Assert.True(response.IsSuccessStatusCode, $"{type}: {await response.Content.ReadAsStringAsync()}");
-    }
-
-    private async Task<T> Get<T>(IQuery<Result<T, Error>> query)
-    {
-        await Seeded();
-        var result = await app.Dispatch(d => d.Dispatch(query));
-        Assert.True(result.IsSuccess, result.IsFailure ? result.Error.Message : null);
-        return result.Value;
-    }
+    private async Task<T> Get<T>(IQuery<Result<T, Error>> query) { await Seeded(); return await app.Get(query); }
 
     private async Task<Result<bool, Error>> Run(ICommand<Result<bool, Error>> command) { await Seeded(); return await app.Dispatch(d => d.Dispatch(command)); }
     private async Task<Result<int, Error>> Run(ICommand<Result<int, Error>> command) { await Seeded(); return await app.Dispatch(d => d.Dispatch(command)); }
-
-    private static T Ok<T>(Result<T, Error> result) { Assert.True(result.IsSuccess, result.IsFailure ? result.Error.Message : null); return result.Value; }
 
     private async Task<Id> Site(string code) => Id.Of((await Get(GetProperties.Query.Create(false, "Site " + code))).Single().PropertyId);
 

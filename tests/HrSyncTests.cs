@@ -33,19 +33,6 @@ public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
         await app.Sql("insert into Interfaces (InterfaceId, InterfaceName, IsActive, InterfaceTypeId, ClusterId) values (1, 'Daltedex', 1, 1, 1)");
     }
 
-    private async Task Notice(string type, object message)
-    {
-        var response = await app.PostNotice(type, message);
-        Assert.True(response.IsSuccessStatusCode, $"{type}: {await response.Content.ReadAsStringAsync()}");
-    }
-
-    private async Task<T> Get<T>(IQuery<Result<T, Error>> query)
-    {
-        var result = await app.Dispatch(d => d.Dispatch(query));
-        Assert.True(result.IsSuccess, result.IsFailure ? result.Error.Message : null);
-        return result.Value;
-    }
-
     private static object Hire(string number, string name, string? nationality) => new
     {
         PropertyCode = Property, EmployeeNumber = number, EmployeeName1 = name, EmployeeName4 = "Nine",
@@ -59,27 +46,27 @@ public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
         await Seed();
         var language = (string?)await app.Sql("select DefaultLanguageCode from ClusterPreferences");
         var nationality = (string?)await app.Sql("select CountryCode from Countries order by CountryCode desc limit 1");
-        await Notice("PropertyAdded", new { PropertyCode = Property, PropertyName = "Hotel Nine" });
-        await Notice("ClusterUpdated", new { ClusterCode = "CL9", ClusterName = "Group Nine", DefaultLanguageCode = language, UseAlternateNames = false });
-        await Notice("AdminUnitLevelAdded", new { PropertyCode = Property, LevelNumber = 1, LevelName = "Department" });
-        await Notice("AdminUnitAdded", new { PropertyCode = Property, AdminUnitCode = "FO", AdminUnitName = "Front Office", UnitLevel = 1, IsActive = true });
-        await Notice("GradeAdded", new { PropertyCode = Property, GradeCode = "G1", GradeName = "Grade One" });
-        await Notice("PositionAdded", new { PropertyCode = Property, PositionCode = "RCP", PositionName = "Receptionist", GradeCodes = new[] { "G1" }, AdminUnitCodes = new[] { "FO" }, IsActive = true });
-        await Notice("EmployeeTypeAdded", new { PropertyCode = Property, EmployeeTypeCode = "FT", EmployeeTypeName = "Full time" });
-        await Notice("EmployeeHired", Hire("1001", "Lina", nationality));
-        await Notice("EmployeeHired", Hire("1002", "Omar", nationality));
+        await app.Notice("PropertyAdded", new { PropertyCode = Property, PropertyName = "Hotel Nine" });
+        await app.Notice("ClusterUpdated", new { ClusterCode = "CL9", ClusterName = "Group Nine", DefaultLanguageCode = language, UseAlternateNames = false });
+        await app.Notice("AdminUnitLevelAdded", new { PropertyCode = Property, LevelNumber = 1, LevelName = "Department" });
+        await app.Notice("AdminUnitAdded", new { PropertyCode = Property, AdminUnitCode = "FO", AdminUnitName = "Front Office", UnitLevel = 1, IsActive = true });
+        await app.Notice("GradeAdded", new { PropertyCode = Property, GradeCode = "G1", GradeName = "Grade One" });
+        await app.Notice("PositionAdded", new { PropertyCode = Property, PositionCode = "RCP", PositionName = "Receptionist", GradeCodes = new[] { "G1" }, AdminUnitCodes = new[] { "FO" }, IsActive = true });
+        await app.Notice("EmployeeTypeAdded", new { PropertyCode = Property, EmployeeTypeCode = "FT", EmployeeTypeName = "Full time" });
+        await app.Notice("EmployeeHired", Hire("1001", "Lina", nationality));
+        await app.Notice("EmployeeHired", Hire("1002", "Omar", nationality));
 
-        var propertyId = Id.Of((await Get(GetProperties.Query.Create(false, null))).Single(p => p.PropertyName == "Hotel Nine").PropertyId);
-        Assert.Equal("Group Nine", (await Get(GetCluster.Query.Create())).ClusterName);
-        Assert.Equal(["Front Office"], (await Get(GetAdminUnits.Query.Create(propertyId, false, null))).Select(u => u.AdminUnitName));
-        Assert.Equal(["Grade One"], (await Get(GetGradesBasicDetails.Query.Create(propertyId, false, null))).Select(g => g.GradeName));
-        Assert.Equal(["Receptionist"], (await Get(GetPositions.Query.Create(propertyId, false, null, null))).Select(p => p.PositionName));
-        Assert.Equal(["1001", "1002"], (await Get(GetEmployees.Query.Create(propertyId, null, null, null, false, null))).Select(e => e.EmployeeNumber).Order());
-        var hired = (await Get(GetEmployeeProfileDetails.Query.Create(propertyId, "1002", false, null))).MainDetails!;
+        var propertyId = Id.Of((await app.Get(GetProperties.Query.Create(false, null))).Single(p => p.PropertyName == "Hotel Nine").PropertyId);
+        Assert.Equal("Group Nine", (await app.Get(GetCluster.Query.Create())).ClusterName);
+        Assert.Equal(["Front Office"], (await app.Get(GetAdminUnits.Query.Create(propertyId, false, null))).Select(u => u.AdminUnitName));
+        Assert.Equal(["Grade One"], (await app.Get(GetGradesBasicDetails.Query.Create(propertyId, false, null))).Select(g => g.GradeName));
+        Assert.Equal(["Receptionist"], (await app.Get(GetPositions.Query.Create(propertyId, false, null, null))).Select(p => p.PositionName));
+        Assert.Equal(["1001", "1002"], (await app.Get(GetEmployees.Query.Create(propertyId, null, null, null, false, null))).Select(e => e.EmployeeNumber).Order());
+        var hired = (await app.Get(GetEmployeeProfileDetails.Query.Create(propertyId, "1002", false, null))).MainDetails!;
         Assert.Equal(("Full time", EmployeeState.Current), (hired.EmployeeTypeName, hired.EmployeeState));
 
-        await Notice("EmployeeTerminated", new { PropertyCode = Property, EmployeeNumber = "1002", TerminationDate = new DateTime(2024, 6, 30) });
-        var terminated = (await Get(GetEmployeeProfileDetails.Query.Create(propertyId, "1002", false, null))).MainDetails!;
+        await app.Notice("EmployeeTerminated", new { PropertyCode = Property, EmployeeNumber = "1002", TerminationDate = new DateTime(2024, 6, 30) });
+        var terminated = (await app.Get(GetEmployeeProfileDetails.Query.Create(propertyId, "1002", false, null))).MainDetails!;
         Assert.Equal((EmployeeState.Terminated, new DateOnly(2024, 6, 30)), (terminated.EmployeeState, terminated.TerminationDate));
     }
 

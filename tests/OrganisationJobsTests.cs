@@ -46,24 +46,16 @@ public class OrganisationJobsTests(AppFactory app) : IClassFixture<AppFactory>
         await app.Sql("insert into ClusterPreferences (ClusterId, UseAlternateNames, DefaultLanguageCode) select 1, 0, LanguageCode from SystemLanguages limit 1");
         await app.Sql("insert into Interfaces (InterfaceId, InterfaceName, IsActive, InterfaceTypeId, ClusterId) values (1, 'HR', 1, 1, 1)");
         await app.Sql("insert into Users (UserId, ClusterId, UserTypeId, LoginId, UserName, UserScopeId, Email) values (@p0, 1, 1, 'admin', 'Admin', 1, 'admin@example.com')", Admin);
-        await Notice("PropertyAdded", new { PropertyCode = "P1", PropertyName = "Alpha" });
-        await Notice("PropertyAdded", new { PropertyCode = "P2", PropertyName = "Beta" });
-        await Notice("AdminUnitLevelAdded", new { PropertyCode = "P1", LevelNumber = 1, LevelName = "Division" });
-        await Notice("AdminUnitLevelAdded", new { PropertyCode = "P1", LevelNumber = 2, LevelName = "Department" });
-        await Notice("AdminUnitAdded", new { PropertyCode = "P1", AdminUnitCode = "HQ", AdminUnitName = "HQ", UnitLevel = 1, IsActive = true });
-        await Notice("AdminUnitAdded", new { PropertyCode = "P1", AdminUnitCode = "S", AdminUnitName = "Sales", ParentAdminUnitCode = "HQ", UnitLevel = 2, IsActive = true });
-        await Notice("AdminUnitAdded", new { PropertyCode = "P1", AdminUnitCode = "O", AdminUnitName = "Ops", ParentAdminUnitCode = "HQ", UnitLevel = 2, IsActive = true });
+        await app.Notice("PropertyAdded", new { PropertyCode = "P1", PropertyName = "Alpha" });
+        await app.Notice("PropertyAdded", new { PropertyCode = "P2", PropertyName = "Beta" });
+        await app.Notice("AdminUnitLevelAdded", new { PropertyCode = "P1", LevelNumber = 1, LevelName = "Division" });
+        await app.Notice("AdminUnitLevelAdded", new { PropertyCode = "P1", LevelNumber = 2, LevelName = "Department" });
+        await app.Notice("AdminUnitAdded", new { PropertyCode = "P1", AdminUnitCode = "HQ", AdminUnitName = "HQ", UnitLevel = 1, IsActive = true });
+        await app.Notice("AdminUnitAdded", new { PropertyCode = "P1", AdminUnitCode = "S", AdminUnitName = "Sales", ParentAdminUnitCode = "HQ", UnitLevel = 2, IsActive = true });
+        await app.Notice("AdminUnitAdded", new { PropertyCode = "P1", AdminUnitCode = "O", AdminUnitName = "Ops", ParentAdminUnitCode = "HQ", UnitLevel = 2, IsActive = true });
     }
 
-    private async Task Notice(string type, object message) => Assert.True((await app.PostNotice(type, message)).IsSuccessStatusCode, type);
-
-    private async Task<T> Get<T>(IQuery<Result<T, Error>> query)
-    {
-        await Seeded();
-        var result = await app.Dispatch(d => d.Dispatch(query));
-        Assert.True(result.IsSuccess, result.IsFailure ? result.Error.Message : null);
-        return result.Value;
-    }
+    private async Task<T> Get<T>(IQuery<Result<T, Error>> query) { await Seeded(); return await app.Get(query); }
 
     private async Task<Result<bool, Error>> Run(ICommand<Result<bool, Error>> command) { await Seeded(); return await app.Dispatch(d => d.Dispatch(command)); }
     private async Task<Result<int, Error>> Run(ICommand<Result<int, Error>> command) { await Seeded(); return await app.Dispatch(d => d.Dispatch(command)); }

@@ -42,20 +42,20 @@ public class PositionGradeEmployeeJobsTests(AppFactory app) : IClassFixture<AppF
         await app.Sql("insert into ClusterPreferences (ClusterId, UseAlternateNames, DefaultLanguageCode) select 1, 0, LanguageCode from SystemLanguages limit 1");
         await app.Sql("insert into Interfaces (InterfaceId, InterfaceName, IsActive, InterfaceTypeId, ClusterId) values (1, 'HR', 1, 1, 1)");
         await app.Sql("insert into Users (UserId, ClusterId, UserTypeId, LoginId, UserName, UserScopeId, Email) values (@p0, 1, 1, 'admin', 'Admin', 1, 'admin@example.com')", Admin);
-        await Notice("PropertyAdded", new { PropertyCode = "P1", PropertyName = "Alpha" });
-        await Notice("AdminUnitLevelAdded", new { PropertyCode = "P1", LevelNumber = 1, LevelName = "Department" });
-        await Notice("AdminUnitAdded", new { PropertyCode = "P1", AdminUnitCode = "FO", AdminUnitName = "Front Office", UnitLevel = 1, IsActive = true });
-        await Notice("AdminUnitAdded", new { PropertyCode = "P1", AdminUnitCode = "HK", AdminUnitName = "Housekeeping", UnitLevel = 1, IsActive = true });
+        await app.Notice("PropertyAdded", new { PropertyCode = "P1", PropertyName = "Alpha" });
+        await app.Notice("AdminUnitLevelAdded", new { PropertyCode = "P1", LevelNumber = 1, LevelName = "Department" });
+        await app.Notice("AdminUnitAdded", new { PropertyCode = "P1", AdminUnitCode = "FO", AdminUnitName = "Front Office", UnitLevel = 1, IsActive = true });
+        await app.Notice("AdminUnitAdded", new { PropertyCode = "P1", AdminUnitCode = "HK", AdminUnitName = "Housekeeping", UnitLevel = 1, IsActive = true });
         foreach (var (code, name) in new[] { ("G1", "Grade One"), ("G2", "Grade Two"), ("G3", "Grade Three") })
-            await Notice("GradeAdded", new { PropertyCode = "P1", GradeCode = code, GradeName = name });
-        await Notice("PositionAdded", new { PropertyCode = "P1", PositionCode = "RCP", PositionName = "Receptionist", GradeCodes = new[] { "G1", "G2" }, AdminUnitCodes = new[] { "FO" }, IsActive = true });
-        await Notice("PositionAdded", new { PropertyCode = "P1", PositionCode = "MGR", PositionName = "Manager", GradeCodes = new[] { "G2" }, AdminUnitCodes = new[] { "FO", "HK" }, IsActive = true });
-        await Notice("PositionAdded", new { PropertyCode = "P1", PositionCode = "CLN", PositionName = "Cleaner", GradeCodes = new[] { "G3" }, AdminUnitCodes = new[] { "HK" }, IsActive = true });
-        await Notice("EmployeeTypeAdded", new { PropertyCode = "P1", EmployeeTypeCode = "FT", EmployeeTypeName = "Full time" });
+            await app.Notice("GradeAdded", new { PropertyCode = "P1", GradeCode = code, GradeName = name });
+        await app.Notice("PositionAdded", new { PropertyCode = "P1", PositionCode = "RCP", PositionName = "Receptionist", GradeCodes = new[] { "G1", "G2" }, AdminUnitCodes = new[] { "FO" }, IsActive = true });
+        await app.Notice("PositionAdded", new { PropertyCode = "P1", PositionCode = "MGR", PositionName = "Manager", GradeCodes = new[] { "G2" }, AdminUnitCodes = new[] { "FO", "HK" }, IsActive = true });
+        await app.Notice("PositionAdded", new { PropertyCode = "P1", PositionCode = "CLN", PositionName = "Cleaner", GradeCodes = new[] { "G3" }, AdminUnitCodes = new[] { "HK" }, IsActive = true });
+        await app.Notice("EmployeeTypeAdded", new { PropertyCode = "P1", EmployeeTypeCode = "FT", EmployeeTypeName = "Full time" });
         var nationality = (string?)await app.Sql("select CountryCode from Countries order by CountryCode limit 1");
-        await Notice("EmployeeHired", Hire("1001", "Lina", "RCP", "FO", "G1", nationality));
-        await Notice("EmployeeHired", Hire("1002", "Omar", "MGR", "HK", "G2", nationality));
-        await Notice("EmployeeHired", Hire("1003", "Sara", "CLN", "HK", "G3", nationality));
+        await app.Notice("EmployeeHired", Hire("1001", "Lina", "RCP", "FO", "G1", nationality));
+        await app.Notice("EmployeeHired", Hire("1002", "Omar", "MGR", "HK", "G2", nationality));
+        await app.Notice("EmployeeHired", Hire("1003", "Sara", "CLN", "HK", "G3", nationality));
     }
 
     private static object Hire(string number, string name, string position, string unit, string grade, string? nationality) => new
@@ -65,19 +65,7 @@ public class PositionGradeEmployeeJobsTests(AppFactory app) : IClassFixture<AppF
         JoiningDate = new DateTime(2024, 1, 15), Gender = "female", Email = $"{number}@example.com", NationalityCode = nationality
     };
 
-    private async Task Notice(string type, object message)
-    {
-        var response = await app.PostNotice(type, message);
-        Assert.True(response.IsSuccessStatusCode, $"{type}: {await response.Content.ReadAsStringAsync()}");
-    }
-
-    private async Task<T> Get<T>(IQuery<Result<T, Error>> query)
-    {
-        await Seeded();
-        var result = await app.Dispatch(d => d.Dispatch(query));
-        Assert.True(result.IsSuccess, result.IsFailure ? result.Error.Message : null);
-        return result.Value;
-    }
+    private async Task<T> Get<T>(IQuery<Result<T, Error>> query) { await Seeded(); return await app.Get(query); }
 
     private async Task<Result<T, Error>> Try<T>(IQuery<Result<T, Error>> query) { await Seeded(); return await app.Dispatch(d => d.Dispatch(query)); }
     private async Task<Result<bool, Error>> Run(ICommand<Result<bool, Error>> command) { await Seeded(); return await app.Dispatch(d => d.Dispatch(command)); }

@@ -21,6 +21,8 @@ using Sky.WelleRio.Domain.RatingScales;
 using Xunit;
 using Band = Sky.WelleRio.Application.Properties.Contracts.OverallRating;
 
+using static Sky.WelleRio.Tests.AppFactory;
+
 namespace Sky.WelleRio.Tests;
 
 /// <summary>
@@ -46,25 +48,13 @@ public class RatingFormJobsTests(AppFactory app) : IClassFixture<AppFactory>
         Assert.True((await app.PostNotice("PropertyAdded", new { PropertyCode = "P2", PropertyName = "Beta" })).IsSuccessStatusCode);
     }
 
-    private async Task<T> Get<T>(IQuery<Result<T, Error>> query)
-    {
-        await Seeded();
-        var result = await app.Dispatch(d => d.Dispatch(query));
-        Assert.True(result.IsSuccess, result.IsFailure ? result.Error.Message : null);
-        return result.Value;
-    }
+    private async Task<T> Get<T>(IQuery<Result<T, Error>> query) { await Seeded(); return await app.Get(query); }
 
     private async Task<Result<bool, Error>> Run(ICommand<Result<bool, Error>> command) { await Seeded(); return await app.Dispatch(d => d.Dispatch(command)); }
     private async Task<Result<int, Error>> Run(ICommand<Result<int, Error>> command) { await Seeded(); return await app.Dispatch(d => d.Dispatch(command)); }
 
-    private async Task<bool> Ok(ICommand<Result<bool, Error>> command) => Ok(await Run(command));
-    private async Task<int> Ok(ICommand<Result<int, Error>> command) => Ok(await Run(command));
-
-    private static T Ok<T>(Result<T, Error> result)
-    {
-        Assert.True(result.IsSuccess, result.IsFailure ? result.Error.Message : null);
-        return result.Value;
-    }
+    private async Task<bool> Ok(ICommand<Result<bool, Error>> command) => AppFactory.Ok(await Run(command));
+    private async Task<int> Ok(ICommand<Result<int, Error>> command) => AppFactory.Ok(await Run(command));
 
     private async Task<Id> Property(string name) => Id.Of((await Get(GetPropertiesBasicDetails.Query.Create(false))).Single(p => p.PropertyName == name).PropertyId);
 
