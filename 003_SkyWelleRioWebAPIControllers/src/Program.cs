@@ -18,15 +18,15 @@ builder.Services.AddLocalization();
 // Order -2001 runs it ahead of [ApiController]'s automatic 400 (order -2000), so binding errors come back as its envelope.
 builder.Services.Configure<Microsoft.AspNetCore.Mvc.MvcOptions>(options => options.Filters.Add<Sky.NetCore.Web.Api.ModelStateActionFilter<Program>>(-2001));
 
-// One context per scope, built by the factory for the configured engine and connection string
-// (the factory takes the engine by DatabaseEngine's name).
+// One context per scope, built by the factory for the configured engine and connection string,
+// which the provider reads from the settings.
 builder.Services.AddScoped<IConnectionStringProvider, ConnectionStringProvider>();
 builder.Services.AddScoped(sp =>
 {
     var configuration = sp.GetRequiredService<IConfiguration>();
-    var engine = configuration["DatabaseProvider"] == "MySql" ? DatabaseEngine.MYSQL : DatabaseEngine.MSSQL_SERVER;
-    return new ApplicationDbContextFactory(sp.GetRequiredService<IConnectionStringProvider>(), configuration)
-        .CreateDbContext(configuration.GetConnectionString("DBConnection"), engine);
+    var provider = sp.GetRequiredService<IConnectionStringProvider>();
+    provider.SetConnectionString(configuration.GetConnectionString("DBConnection"), configuration["DatabaseProvider"]);
+    return new ApplicationDbContextFactory(provider, configuration).CreateDbContext(provider.ConnectionString, provider.DatabaseEngine);
 });
 
 // The request's unit of work on that one context: repositories, IUnitOfWork, the dispatcher,
