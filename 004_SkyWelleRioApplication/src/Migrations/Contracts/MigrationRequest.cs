@@ -1,6 +1,5 @@
 using CSharpFunctionalExtensions;
 using FluentValidation;
-using Sky.NetCore.Extensions;
 
 namespace Sky.WelleRio.Application.Migrations.Contracts
 {
