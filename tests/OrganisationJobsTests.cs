@@ -141,8 +141,22 @@ public class OrganisationJobsTests(AppFactory app) : IClassFixture<AppFactory>
         var code = languages[1].LanguageCode;
         Assert.True((await Run(UpdateClusterPreferences.Command.Create(false, code, null))).IsSuccess);
         Assert.Equal(code, (await Get(GetClusterPreferences.Query.Create(false))).DefaultLanguageCode);
-        // The menu is whatever the Menu resource holds; the job only has to read it.
-        await Get(GetMenus.Query.Create("en"));
+    }
+
+    [Fact]
+    public async Task The_menu_lists_every_screen_and_a_user_gets_only_the_items_his_role_grants()
+    {
+        // Items are the entries numbered below 200, the length of the rights string.
+        var items = (await Get(GetMenus.Query.Create("en"))).Where(m => m.Id < 200).OrderBy(m => m.Id).ToList();
+        Assert.Equal(Enumerable.Range(0, 18), items.Select(m => m.Id));
+
+        var alpha = await PropertyId("Alpha");
+        // The role grants positions 0 and 6 of MenuRights (Dashboard and Roles) and no other.
+        var role = await Run(AddRole.Command.Create("Menu", null, null, "1000001".PadRight(200, '0'), [new(alpha, [])]));
+        var user = await NewUser("dee", "Dee");
+        Assert.True((await Run(AddExternalUserRole.Command.Create(Id.Of(user), Id.Of(Admin), false, new(alpha, Id.Of(role.Value), Today, null)))).IsSuccess);
+        var menu = (await Get(GetUserAuth.Query.Create(Id.Of(user), "en"))).UserProperties.Single().Menus.Single();
+        Assert.Equal([items[0].Name, items[6].Name], menu.ItemGroups.SelectMany(g => g.Items.Concat(g.ItemCategories.SelectMany(c => c.Items))).Select(i => i.Label));
     }
 
     [Fact]
