@@ -189,6 +189,14 @@ public class OrganisationJobsTests(AppFactory app) : IClassFixture<AppFactory>
     }
 
     [Fact]
+    public async Task A_role_is_renamed_without_a_property_list()
+    {
+        var role = await NewRole("Clerk", "Sales");
+        Assert.Equal(role, (await Run(UpdateRole.Command.Create(Id.Of(role), "Head clerk", null, null, null, null))).Value);
+        Assert.Equal("Head clerk", (await Get(GetRoleById.Query.Create(Id.Of(role), false))).RoleName);
+    }
+
+    [Fact]
     public async Task External_users_are_added_with_photos_read_and_updated()
     {
         var ann = await NewUser("ann", "Ann", [9, 8, 7]);
@@ -205,6 +213,16 @@ public class OrganisationJobsTests(AppFactory app) : IClassFixture<AppFactory>
 
         var settings = new UpdateExternalUser.Command.AppSettings(_apis!.BaseAddress.TrimEnd('/'), "key", "client", "secret");
         var info = UserInfo.Create("Anna", Email.Create("anna@example.com").Value, "+123456789012").Value;
+
+        // With the storage out of reach its failure (named "Logo") comes back as the error.
+        Environment.SetEnvironmentVariable("Storage__BaseAddress", "http://127.0.0.1:1");
+        try
+        {
+            Assert.Equal("Logo", (await Run(AddExternalUser.Command.Create(Id.Of(Admin), info, "eve", Id.Of(2), Photo.Create([1], "image/png", "token").Value))).Error.Source);
+            Assert.Equal("Logo", (await Run(UpdateExternalUser.Command.Create(Id.Of(ann), Id.Of(Admin), "id-token", settings, info, Photo.Create([1], "image/png", "token").Value))).Error.Source);
+        }
+        finally { Environment.SetEnvironmentVariable("Storage__BaseAddress", _apis.BaseAddress); }
+
         Assert.True((await Run(UpdateExternalUser.Command.Create(Id.Of(ann), Id.Of(Admin), "id-token", settings, info, Photo.Create(null, null, "token").Value))).IsSuccess);
         Assert.Contains(_apis.AuthUpdates, body => body.Contains("anna@example.com") && body.Contains("\"username\":\"ann\""));
         Assert.True((await Run(UpdateExternalUserScope.Command.Create(Id.Of(ann), Id.Of(Admin), Id.Of(1)))).IsSuccess);
@@ -232,6 +250,8 @@ public class OrganisationJobsTests(AppFactory app) : IClassFixture<AppFactory>
         Assert.Equal((1, 2), (listed.PropertiesCount, listed.RolesCount));
         Assert.Equal(["HQ", "Ops", "Sales"], (await Get(GetAdminUnitsByUser.Query.Create(alpha, Id.Of(user), false))).Select(u => u.AdminUnitName));
 
+        // A caller who is no user may not change the end date.
+        Assert.Equal("Role", (await Run(UpdateExternalUserRole.Command.Create(Id.Of(user), Id.Of(999), false, new(alpha, Id.Of(other), Today.AddDays(5))))).Error.Source);
         Assert.True((await Run(UpdateExternalUserRole.Command.Create(Id.Of(user), Id.Of(Admin), false, new(alpha, Id.Of(other), Today.AddDays(3))))).IsSuccess);
         Assert.True((await Run(DeleteExternalUserRole.Command.Create(Id.Of(user), Id.Of(Admin), false, new(alpha, Id.Of(role))))).IsSuccess);
         var left = (await Get(GetExternalUserRoles.Query.Create(Id.Of(user), false))).Single().ExternalUserRoles.Single();

@@ -53,7 +53,7 @@ public class PositionGradeEmployeeJobsTests(AppFactory app) : IClassFixture<AppF
         await app.Notice("PositionAdded", new { PropertyCode = "P1", PositionCode = "CLN", PositionName = "Cleaner", GradeCodes = new[] { "G3" }, AdminUnitCodes = new[] { "HK" }, IsActive = true });
         await app.Notice("EmployeeTypeAdded", new { PropertyCode = "P1", EmployeeTypeCode = "FT", EmployeeTypeName = "Full time" });
         var nationality = (string?)await app.Sql("select CountryCode from Countries order by CountryCode limit 1");
-        await app.Notice("EmployeeHired", Hire("1001", "Lina", "RCP", "FO", "G1", nationality));
+        await app.Notice("EmployeeHired", Hire("1001", "Tina", "RCP", "FO", "G1", nationality));
         await app.Notice("EmployeeHired", Hire("1002", "Omar", "MGR", "HK", "G2", nationality));
         await app.Notice("EmployeeHired", Hire("1003", "Sara", "CLN", "HK", "G3", nationality));
     }
@@ -139,6 +139,10 @@ public class PositionGradeEmployeeJobsTests(AppFactory app) : IClassFixture<AppF
     }
 
     [Fact]
+    public async Task Grades_basic_details_tell_that_a_grade_is_active()
+        => Assert.Equal([true, true, true], (await Get(GetGradesBasicDetails.Query.Create(await Alpha(), false, null))).Select(g => g.IsActive));
+
+    [Fact]
     public async Task Grade_collections_are_added_read_updated_and_deleted()
     {
         var alpha = await Alpha();
@@ -180,15 +184,28 @@ public class PositionGradeEmployeeJobsTests(AppFactory app) : IClassFixture<AppF
         Assert.Equal(3, (await Get(GetEmployeesCount.Query.Create(alpha, alpha, null))).AllCount);
         Assert.True((await Get(GetEmployeeStates.Query.Create(false))).Count >= 3);
 
-        var info = new GetEmployeesProfiles.GetEmployeeProfilesInfo { AdminUnitId = null, EmployeeState = EmployeeState.Current, SortDirection = SortDirection.Descending, SortBy = SortBy.EmployeeName };
-        var profiles = await Get(GetEmployeesProfiles.Query.Create(alpha, info, false, ""));
-        Assert.Equal(["1003", "1002", "1001"], profiles.Select(p => p.EmployeeNumber));
-        Assert.Equal("Housekeeping", profiles[0].AdminUnitName);
-
         var profile = await Get(GetEmployeeProfileDetails.Query.Create(alpha, "1002", false, "token"));
         Assert.Equal(("Omar", "Manager", "Grade Two", "Housekeeping", "Full time"), (profile.MainDetails.EmployeeName1, profile.MainDetails.PositionName, profile.MainDetails.GradeName, profile.MainDetails.AdminUnitName, profile.MainDetails.EmployeeTypeName));
         Assert.Empty(profile.LastAppraisals);
         Assert.Equal("Employee", (await Try(GetEmployeeProfileDetails.Query.Create(alpha, "9999", false, "token"))).Error.Source);
+    }
+
+    [Fact]
+    public async Task Employee_profiles_show_position_grade_state_and_photo_and_sort_by_each_field()
+    {
+        var alpha = await Alpha();
+        await app.Sql("update Employees set PhotoKey = 'photo-1003' where EmployeeNumber = '1003'");
+        Task<List<GetEmployeesProfiles.Data>> Profiles(SortBy by, SortDirection direction, string search = "") => Get(GetEmployeesProfiles.Query.Create(alpha,
+            new GetEmployeesProfiles.GetEmployeeProfilesInfo { EmployeeState = EmployeeState.Current, SortBy = by, SortDirection = direction }, false, search));
+
+        var sara = (await Profiles(SortBy.EmployeeName, SortDirection.Ascending, "cleaner")).Single();
+        Assert.Equal(("Housekeeping", "Cleaner", "Grade Three", "Permanent", "photo-1003"), (sara.AdminUnitName, sara.PositionName, sara.GradeName, sara.PositionStateName, sara.EmployeePhotoKey));
+        // Omar, Sara, Tina by name; Cleaner, Manager, Receptionist by position; One, Three, Two by grade.
+        Assert.Equal(["1002", "1003", "1001"], (await Profiles(SortBy.EmployeeName, SortDirection.Ascending)).Select(p => p.EmployeeNumber));
+        Assert.Equal(["1001", "1003", "1002"], (await Profiles(SortBy.EmployeeName, SortDirection.Descending)).Select(p => p.EmployeeNumber));
+        Assert.Equal(["1003", "1002", "1001"], (await Profiles(SortBy.EmployeeNumber, SortDirection.Descending)).Select(p => p.EmployeeNumber));
+        Assert.Equal(["1003", "1002", "1001"], (await Profiles(SortBy.PositionName, SortDirection.Ascending)).Select(p => p.EmployeeNumber));
+        Assert.Equal(["1002", "1003", "1001"], (await Profiles(SortBy.GradeName, SortDirection.Descending)).Select(p => p.EmployeeNumber));
     }
 
     [Fact]

@@ -78,7 +78,7 @@ namespace Sky.NetCore.Model.ValueObjects
                 var stream = new MemoryStream(Bytes);                
                 var uploadPhoto = configResult.Value.PostAsync(entityName, stream.ToArray(), MimeType);
 
-                if (uploadPhoto.IsFaulted)
+                if (uploadPhoto.Result.IsFailure)
                     return uploadPhoto.Result.Error;
 
                 photoPath = uploadPhoto.Result.Value;
@@ -112,7 +112,7 @@ namespace Sky.NetCore.Model.ValueObjects
                     var stream = new MemoryStream(Bytes);
                     var updatePhoto = configResult.Value.PutAsync(entityName, url, stream.ToArray(), MimeType);
 
-                    if (updatePhoto.IsFaulted)
+                    if (updatePhoto.Result.IsFailure)
                         return updatePhoto.Result.Error;
 
                     photoPath = updatePhoto.Result.Value;
@@ -121,7 +121,7 @@ namespace Sky.NetCore.Model.ValueObjects
                 {
                     var updatePhoto = configResult.Value.DeleteAsync(url);
 
-                    if (updatePhoto.IsFaulted)
+                    if (updatePhoto.Result.IsFailure)
                         return updatePhoto.Result.Error;
                 }
             }
@@ -137,7 +137,7 @@ namespace Sky.NetCore.Model.ValueObjects
                     var stream = new MemoryStream(Bytes);
                     var uploadPhoto = configResult.Value.PostAsync(entityName, stream.ToArray(), MimeType);
 
-                    if (uploadPhoto.IsFaulted)
+                    if (uploadPhoto.Result.IsFailure)
                         return uploadPhoto.Result.Error;
 
                     photoPath = uploadPhoto.Result.Value;

@@ -20,7 +20,7 @@ namespace Sky.WelleRio.Application.Employees.Queries
 {
     /// <summary>
     /// Query, result row, filter set and handler for listing one site's employee profiles with
-    /// filters, free-text search and name sorting.
+    /// filters, free-text search and sorting.
     /// </summary>
     public class GetEmployeesProfiles
     {
@@ -128,7 +128,7 @@ namespace Sky.WelleRio.Application.Employees.Queries
 
         /// <summary>
         /// Builds the database filter and column selection, loads the rows with their admin unit,
-        /// then searches and sorts them in memory.
+        /// position, grade and position state, then searches and sorts them in memory.
         /// </summary>
         public sealed class Handler : IRequestHandler<QueryEnvelope<Query, Result<List<Data>, Error>>, Result<List<Data>, Error>>
         {
@@ -171,7 +171,7 @@ namespace Sky.WelleRio.Application.Employees.Queries
                 if (clusterPreferences.IsFailure) return clusterPreferences.Error;
 
                 // Both the request and the cluster preference must allow alternate names before
-                // they are used for employee and admin unit names.
+                // they are used for the names shown.
                 bool isUseAlternateNames = envelope.Query.DisplayAlternateNames && clusterPreferences.Value.UseAlternateNames;
                 #endregion Use Cluster Preferences
 
@@ -212,24 +212,30 @@ namespace Sky.WelleRio.Application.Employees.Queries
                 #endregion Update Conditions
 
                 #region Get Data
-                // The admin units of the site are read once, because each row shows its unit's
-                // name.
+                // The admin units, positions and grades of the site and the position states are
+                // read once, because each row shows their names.
                 var adminUnits = _adminUnitReadRepo.GetAll().Where(a => a.PropertyId == envelope.Query.PropertyId).ToList();
+                var positions = _positionReadRepo.GetAll().Where(p => p.PropertyId == envelope.Query.PropertyId).ToList();
+                var grades = _gradeReadRepo.GetAll().Where(g => g.PropertyId == envelope.Query.PropertyId).ToList();
+                var positionStates = _positionStateReadRepo.GetAll().ToList();
 
                 List<Data> dataList = employees.ToList()
                     .Select(e =>
                     {
                         var adminUnit = adminUnits.FirstOrDefault(a => e.AdminUnitId != null && a.AdminUnitId == e.AdminUnitId);
+                        var position = positions.FirstOrDefault(p => p.PositionId == e.PositionId);
+                        var grade = grades.FirstOrDefault(g => g.GradeId == e.GradeId);
+                        var positionState = positionStates.FirstOrDefault(s => s.ID == e.PositionStateId);
                         return new Data()
                         {
                             EmployeeNumber = e.EmployeeNumber,
                             EmployeeName = e.EmployeeNumber + " | " + (isUseAlternateNames && !string.IsNullOrWhiteSpace(e.DisplayNameAlternate) ? e.DisplayNameAlternate : e.DisplayName),
 
-                            EmployeePhotoKey = "",
+                            EmployeePhotoKey = e.PhotoKey,
                             AdminUnitName = adminUnit == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(adminUnit.AdminUnitNameAlternate) ? adminUnit.AdminUnitNameAlternate : adminUnit.AdminUnitName,
-                            PositionName = "",
-                            PositionStateName = "",
-                            GradeName = "",
+                            PositionName = position == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(position.PositionNameAlternate) ? position.PositionNameAlternate : position.PositionName,
+                            PositionStateName = positionState == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(positionState.NameAlternate) ? positionState.NameAlternate : positionState.Name,
+                            GradeName = grade == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(grade.GradeNameAlternate) ? grade.GradeNameAlternate : grade.GradeName,
 
                             JoiningDate = e.JoiningDate,
                             TerminationDate = e.TerminationDate
@@ -246,14 +252,32 @@ namespace Sky.WelleRio.Application.Employees.Queries
                 #endregion Search
 
                 #region Sorting
-                // Only SortBy.EmployeeName changes the order. Any other value keeps the order the
-                // rows came back in.
+                // An unset SortBy keeps the order the rows came back in. The shown name starts with
+                // the number and " | ", which are skipped so that the rows sort by the name.
                 if (envelope.Query.EmployeeProfilesInfo.SortDirection == SortDirection.Ascending)
                 {
                     switch (envelope.Query.EmployeeProfilesInfo.SortBy)
                     {
+                        case SortBy.EmployeeNumber:
+                            dataList = [.. dataList.OrderBy(e => e.EmployeeNumber)];
+                            break;
                         case SortBy.EmployeeName:
-                            dataList = [.. dataList.OrderBy(e => e.EmployeeName)];
+                            dataList = [.. dataList.OrderBy(e => e.EmployeeName[(e.EmployeeNumber.Length + 3)..])];
+                            break;
+                        case SortBy.JoiningDate:
+                            dataList = [.. dataList.OrderBy(e => e.JoiningDate)];
+                            break;
+                        case SortBy.TerminationDate:
+                            dataList = [.. dataList.OrderBy(e => e.TerminationDate)];
+                            break;
+                        case SortBy.AdminUnitName:
+                            dataList = [.. dataList.OrderBy(e => e.AdminUnitName)];
+                            break;
+                        case SortBy.PositionName:
+                            dataList = [.. dataList.OrderBy(e => e.PositionName)];
+                            break;
+                        case SortBy.GradeName:
+                            dataList = [.. dataList.OrderBy(e => e.GradeName)];
                             break;
                     }
                 }
@@ -261,9 +285,27 @@ namespace Sky.WelleRio.Application.Employees.Queries
                 {
                     switch (envelope.Query.EmployeeProfilesInfo.SortBy)
                     {
+                        // Any direction other than Ascending sorts from the last value to the first.
+                        case SortBy.EmployeeNumber:
+                            dataList = [.. dataList.OrderByDescending(e => e.EmployeeNumber)];
+                            break;
                         case SortBy.EmployeeName:
-                            // Any direction other than Ascending sorts by name from Z to A.
-                            dataList = [.. dataList.OrderByDescending(e => e.EmployeeName)];
+                            dataList = [.. dataList.OrderByDescending(e => e.EmployeeName[(e.EmployeeNumber.Length + 3)..])];
+                            break;
+                        case SortBy.JoiningDate:
+                            dataList = [.. dataList.OrderByDescending(e => e.JoiningDate)];
+                            break;
+                        case SortBy.TerminationDate:
+                            dataList = [.. dataList.OrderByDescending(e => e.TerminationDate)];
+                            break;
+                        case SortBy.AdminUnitName:
+                            dataList = [.. dataList.OrderByDescending(e => e.AdminUnitName)];
+                            break;
+                        case SortBy.PositionName:
+                            dataList = [.. dataList.OrderByDescending(e => e.PositionName)];
+                            break;
+                        case SortBy.GradeName:
+                            dataList = [.. dataList.OrderByDescending(e => e.GradeName)];
                             break;
                     }
                 }

@@ -170,10 +170,9 @@ public static class UpdateExternalUserRole
             var loggedInUser = userReadRepo.GetAll().Where(u => u.UserId == command.LoggedInUserId).TryFirst()
                 ;
             var today = DateOnly.FromDateTime(DateTime.Today);
-            // The rejection applies only when the acting user is found and is not an
-            // administrator. Its message names the property, so the property lookup above must run
-            // first.
-            if (loggedInUser.HasValue && loggedInUser.Value.UserTypeId != UserType.Admin)
+            // The acting user must be found and be an administrator. The rejection's message
+            // names the property, so the property lookup above must run first.
+            if (loggedInUser.HasNoValue || loggedInUser.Value.UserTypeId != UserType.Admin)
             {
                 // A blank or whitespace alternate name falls back to PropertyName.
                 var propertyName = useAlternateNames && !string.IsNullOrWhiteSpace(property.Value.PropertyNameAlternate)

@@ -31,9 +31,6 @@ public static class GetGradesBasicDetails
         }
         public static Query Create(Id propertyId, bool displayAlternateNames, bool? isActive) => new(propertyId, displayAlternateNames, isActive);
     }
-    /// <summary>
-    /// IsActive is never set by the handler, so it always stays false here even for active grades.
-    /// </summary>
     public sealed class Data
     {
         public Id PropertyId { get; set; } = null!;
@@ -81,7 +78,8 @@ public static class GetGradesBasicDetails
             {
                 PropertyId = grade.PropertyId,
                 GradeId = grade.GradeId!,
-                GradeName = isUseAlternateNames && !string.IsNullOrWhiteSpace(grade.GradeNameAlternate) ? grade.GradeNameAlternate : grade.GradeName!
+                GradeName = isUseAlternateNames && !string.IsNullOrWhiteSpace(grade.GradeNameAlternate) ? grade.GradeNameAlternate : grade.GradeName!,
+                IsActive = grade.IsActive
             })
             .OrderBy(grade => grade.GradeName)
             .ToList();

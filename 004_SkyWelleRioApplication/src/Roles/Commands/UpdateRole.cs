@@ -124,8 +124,7 @@ public static class UpdateRole
             }
 
             // Validation runs in order role name, properties, admin units, and the first failure
-            // is returned. The property and admin unit checks call RoleProperties without a null
-            // guard, although it is null-checked later.
+            // is returned. Without a property list only the role name is checked.
             var result = ValidateRole(command, useAlternateNames);
             if (result.IsFailure)
             {
@@ -259,6 +258,7 @@ public static class UpdateRole
         }
         private Result<bool, Error> ValidateProperties(Command command)
         {
+            if (command.RoleProperties == null) return true;
             // Any requested property id with no matching Property row fails the whole command with
             // NotFound, including entries marked Deleted, so a property removed from the catalogue
             // cannot be unlinked through this path.
@@ -292,6 +292,7 @@ public static class UpdateRole
         }
         private Result<bool, Error> ValidateAdminUnits(Command command)
         {
+            if (command.RoleProperties == null) return true;
             // Admin units are matched by the pair of property id and admin unit id, so a unit that
             // exists only under another property counts as not found. Units under a property
             // marked Deleted are skipped.
