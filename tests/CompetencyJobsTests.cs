@@ -41,7 +41,7 @@ public class CompetencyJobsTests(AppFactory app) : IClassFixture<AppFactory>
         await app.Sql("insert into Clusters (ClusterId, ClusterCode, ClusterName, CompanyId) values (1, 'CL1', 'Cluster', 1)");
         await app.Sql("insert into ClusterPreferences (ClusterId, UseAlternateNames, DefaultLanguageCode) select 1, 0, LanguageCode from SystemLanguages limit 1");
         await app.Sql("insert into Interfaces (InterfaceId, InterfaceName, IsActive, InterfaceTypeId, ClusterId) values (1, 'HR', 1, 1, 1)");
-        foreach (var code in new[] { "LV", "CA", "CO", "RU" })
+        foreach (var code in new[] { "LV", "CA", "CO", "RU", "AN" })
         {
             await app.Notice("PropertyAdded", new { PropertyCode = code, PropertyName = "Site " + code });
             await app.Notice("AdminUnitLevelAdded", new { PropertyCode = code, LevelNumber = 1, LevelName = "Division" });
@@ -191,5 +191,24 @@ public class CompetencyJobsTests(AppFactory app) : IClassFixture<AppFactory>
         Assert.True((await Run(MoveCompetencyRule.Command.Create(site, hqRule, 1))).IsSuccess);
         Assert.True((await Run(DeleteCompetencyRule.Command.Create(site, rules[0].RuleId))).IsSuccess);
         Assert.Equal([(1, "HQ")], (await Get(GetCompetencyRules.Query.Create(site, false, null))).Select(r => (r.RuleNumber, r.AdminUnitName)));
+    }
+
+    [Fact]
+    public async Task A_level_read_by_its_number_is_named_by_its_alternate_name_when_asked()
+    {
+        var site = await Site("AN");
+        await app.Sql("update ClusterPreferences set UseAlternateNames = 1");
+        Ok(await Run(AddProficiencyLevel.Command.Create(site, 1, "High", Hex("#000001"), "Haut")));
+        var level = await app.Dispatch(d => d.Dispatch(GetProficiencyLevelBasicDetailsByLevelNumber.Query.Create(site, 1, true)));
+        await app.Sql("update ClusterPreferences set UseAlternateNames = 0");
+        Assert.Equal("Haut", Ok(level).LevelName);
+    }
+
+    [Fact]
+    public async Task A_competency_rule_without_outcomes_is_refused()
+    {
+        var site = await Site("AN");
+        var empty = CompetencyRuleInfo.Create(1, [], true, null, null, null, null).Value;
+        Assert.Equal("CompetencyRule", (await Run(AddCompetencyRule.Command.Create(site, empty))).Error.Source);
     }
 }

@@ -79,4 +79,15 @@ public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
         Assert.Contains("InterfaceProperty: record not found. Id: ZZ", await response.Content.ReadAsStringAsync());
         Assert.Equal(0L, Convert.ToInt64(await app.Sql("select count(*) from Grades where GradeName = @p0", "Stray grade")));
     }
+
+    [Fact]
+    public async Task A_cluster_update_for_a_cluster_without_preferences_is_refused()
+    {
+        await Seed();
+        await app.Sql("insert into Clusters (ClusterId, ClusterCode, ClusterName, CompanyId) values (2, 'CL8', 'Bare', 1)");
+        var response = await app.PostNotice("ClusterUpdated", new { ClusterCode = "CL8", ClusterName = "Group Eight", UseAlternateNames = false });
+        await app.Sql("delete from Clusters where ClusterId = 2");
+        Assert.Equal(System.Net.HttpStatusCode.InternalServerError, response.StatusCode);
+        Assert.Contains("ClusterPreferences: record not found", await response.Content.ReadAsStringAsync());
+    }
 }

@@ -3,11 +3,14 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
+using Sky.WelleRio.Application.Competencies.Commands;
 using Sky.WelleRio.Application.Dashboard.Queries;
 using Sky.WelleRio.Application.Forms.Commands;
 using Sky.WelleRio.Application.Forms.Queries;
 using Sky.WelleRio.Application.OverallRatings.Contracts;
 using Sky.WelleRio.Application.OverallRatings.Queries;
+using Sky.WelleRio.Application.ProficiencyLevels.Commands;
+using Sky.WelleRio.Application.ProficiencyLevels.Queries;
 using Sky.WelleRio.Application.Properties.Commands;
 using Sky.WelleRio.Application.Properties.Queries;
 using Sky.WelleRio.Application.Questions.Commands;
@@ -20,6 +23,7 @@ using Sky.WelleRio.Domain.Forms;
 using Sky.WelleRio.Domain.RatingScales;
 using Xunit;
 using Band = Sky.WelleRio.Application.Properties.Contracts.OverallRating;
+using Competencies = Sky.WelleRio.Domain.Competencies;
 
 using static Sky.WelleRio.Tests.AppFactory;
 
@@ -46,6 +50,7 @@ public class RatingFormJobsTests(AppFactory app) : IClassFixture<AppFactory>
         await app.Sql("insert into Users (UserId, ClusterId, UserTypeId, LoginId, UserName, UserScopeId, Email) values (@p0, 1, 1, 'admin', 'Admin', 1, 'admin@example.com')", Admin);
         Assert.True((await app.PostNotice("PropertyAdded", new { PropertyCode = "P1", PropertyName = "Alpha" })).IsSuccessStatusCode);
         Assert.True((await app.PostNotice("PropertyAdded", new { PropertyCode = "P2", PropertyName = "Beta" })).IsSuccessStatusCode);
+        Assert.True((await app.PostNotice("PropertyAdded", new { PropertyCode = "P3", PropertyName = "Gamma" })).IsSuccessStatusCode);
     }
 
     private async Task<T> Get<T>(IQuery<Result<T, Error>> query) { await Seeded(); return await app.Get(query); }
@@ -87,6 +92,41 @@ public class RatingFormJobsTests(AppFactory app) : IClassFixture<AppFactory>
         var read = await Get(GetRatingScaleById.Query.Create(alpha, likert));
         Assert.Equal(("Agree", 4), (read.RatingScaleName, read.RatingScaleScores.Count));
         Assert.Equal([1, 2, 3], (await Get(GetRatingScaleScore.Query.Create(alpha, numeric))).Select(s => s.Score.Value));
+    }
+
+    [Fact]
+    public async Task The_scale_competencies_are_rated_on_is_in_use_once_a_competency_is_made()
+    {
+        var gamma = await Property("Gamma"); // a property of its own, apart from the scales test
+        Assert.True(await Ok(AddLikertRatingScale.Command.Create(gamma, "Agreement", 2, Scores("No", "Yes"), null)));
+        Assert.True(await Ok(AddNumericRatingScale.Command.Create(gamma, "Five", NumericScale.Create(1, 5, 1, "Low", "High").Value, null)));
+        var scales = await Get(GetRatingScales.Query.Create(gamma, false, null));
+        var (likert, numeric) = (scales[0].RatingScaleId, scales[1].RatingScaleId);
+        Assert.True(await Ok(UpdateCompetencySetup.Command.Create(gamma, false, WeighingMethod.Weight.ID, likert, false)));
+        Assert.True(await Ok(AddProficiencyLevel.Command.Create(gamma, 1, "Basic", Color.Create("#000001").Value, null)));
+        var level = (await Get(GetProficiencyLevelsBasicDetails.Query.Create(gamma, false))).Single().LevelId;
+        await Ok(AddCompetency.Command.Create(gamma, null, "Service", [Competencies.ProficiencyLevelInfo.Create(level, true, true, Competencies.EntityState.Added,
+            [Competencies.CompetencyIndicatorInfo.Create(1, "Greets", false, null, null)]).Value], null, null, false));
+
+        // Competencies are rated on the Likert scale now: it is in use, its scores stay and the
+        // property keeps rating on it.
+        Assert.True((await Get(GetRatingScaleById.Query.Create(gamma, likert))).IsRatingScaleUsed);
+        Assert.Equal("RatingScale", (await Run(UpdateLikertRatingScale.Command.Create(gamma, likert, "Agreement", 3, Scores("No", "Maybe", "Yes"), null, false))).Error.Source);
+        Assert.Equal("RatingScale", (await Run(UpdateCompetencySetup.Command.Create(gamma, false, WeighingMethod.Weight.ID, numeric, false))).Error.Source);
+        await app.Sql("update PropertyPreferences set CompetencyRatingScaleId = @p0 where PropertyId = @p1", (int)numeric, (int)gamma);
+        Assert.Equal("RatingScale", (await Run(UpdateNumericRatingScale.Command.Create(gamma, numeric, "Five", NumericScale.Create(1, 3, 1, "Low", "High").Value, null, false))).Error.Source);
+    }
+
+    [Fact]
+    public async Task Replacing_every_section_of_a_form_stores_just_the_new_ones()
+    {
+        var gamma = await Property("Gamma");
+        var q = await Ok(AddQuestion.Command.Create(gamma, AppraisalMethod.Essay.ID, "Goals met?", null, 500));
+        var form = Id.Of(await Ok(AddForm.Command.Create(gamma, "Year review", null, AppraisalType.Self.ID, [Essay(1, "Old", q)])));
+        var old = (await Get(GetFormById.Query.Create(gamma, form, false))).Sections.Single().SectionId;
+        var gone = FormSectionInfo.Create(Id.Of(old), 1, AppraisalMethod.Essay.ID, "Old", null, EntityState.Deleted, []).Value;
+        Assert.True(await Ok(UpdateForm.Command.Create(gamma, form, "Year review", null, [gone, Essay(1, "New", q)])));
+        Assert.Equal([("New", "Goals met?")], (await Get(GetFormById.Query.Create(gamma, form, false))).Sections.Select(s => (s.SectionTitle, s.Questions.Single().QuestionText)));
     }
 
     [Fact]

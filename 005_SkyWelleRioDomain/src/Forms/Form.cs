@@ -136,16 +136,17 @@ public class Form : AggregateRoot
         formSections.Clear();
     }
     /// <summary>
-    /// Existing sections are dropped before the new ones are built, and new ids restart from 1
-    /// because the list is empty. A failure part-way leaves the form with only the sections created
-    /// so far.
+    /// Existing sections are dropped, with their questions, before the new ones are built, and new
+    /// ids continue after the dropped ones, so no new key meets a dropped one. A failure part-way
+    /// leaves the form with only the sections created so far.
     /// </summary>
     public Result<bool, Error> ReplaceSections(List<FormSectionInfo> formSectionInfos, bool useAlternateNames)
     {
-        formSections.Clear();
+        int newSectionId = GetNewSectionId();
+        DeleteFormSections();
         foreach (var formSectionInfo in formSectionInfos)
         {
-            var createFormSectionResult = FormSection.Factory.Create(PropertyId, FormId, GetNewSectionId(),
+            var createFormSectionResult = FormSection.Factory.Create(PropertyId, FormId, Id.Of(newSectionId++),
                 formSectionInfo.SectionNumber, formSectionInfo, useAlternateNames);
             if (createFormSectionResult.IsFailure)
                 return createFormSectionResult.Error;

@@ -142,6 +142,8 @@ public static class AddCompetencyRule
                         nameof(CompetencyProficiencyLevel), nameof(CompetencyProficiencyLevel),
                         $"{missedCompetencyProficiencyLevel.CompetencyId} - {missedCompetencyProficiencyLevel.ProficiencyLevelId}"));
             }
+            else
+                return Task.FromResult<Result<bool, Error>>(CompetencyRule.CompetencyRuleMustHaveCompetencyRuleOutcome());
 
             // Each condition below is optional; a given key must exist within this property.
             if (command.CompetencyRuleInfo.AdminUnitId != null)

@@ -92,8 +92,7 @@ public static class GetProficiencyLevelBasicDetailsByLevelNumber
                 return Task.FromResult(Result.Failure<Data, Error>(clusterPreferencesResult.Error));
 
             // The alternate-name flag is only on when both the caller and the organisation's
-            // preferences ask for it. It is computed here but not applied below, so LevelName here
-            // is always the primary name.
+            // preferences ask for it.
             var useAlternateNames = query.DisplayAlternateNames && clusterPreferencesResult.Value.UseAlternateNames;
 
             var q = _proficiencyLevelsReadRepo.Find(new ProficiencyLevelByPropertySpecification(query.PropertyId))
@@ -102,7 +101,7 @@ public static class GetProficiencyLevelBasicDetailsByLevelNumber
                 {
                     PropertyId = proficiencyLevel.PropertyId,
                     LevelId = proficiencyLevel.LevelId,
-                    LevelName = proficiencyLevel.LevelName,
+                    LevelName = useAlternateNames && !string.IsNullOrWhiteSpace(proficiencyLevel.LevelNameAlternate)?proficiencyLevel.LevelNameAlternate:proficiencyLevel.LevelName,
                     Color = proficiencyLevel.Color,
                 });
 

@@ -179,8 +179,8 @@ namespace Sky.WelleRio.Application.Properties.Commands
                 var useAlternateNames = command.DisplayAlternateNames && clusterPreferences.UseAlternateNames;
 
                 // Blocks a scale switch only when a scale is already set, the requested one
-                // differs, and proficiency levels of this property still use the current scale for
-                // passing scores. Setting a scale for the first time, or resending the same one,
+                // differs, and this property has proficiency levels, which are rated on the
+                // current scale. Setting a scale for the first time, or resending the same one,
                 // never reaches the check.
                 if (propertyPreferences.CompetencyRatingScaleId != null
                         && propertyPreferences.CompetencyRatingScaleId != command.RatingScaleId
@@ -209,9 +209,9 @@ namespace Sky.WelleRio.Application.Properties.Commands
             }
 
             /// <summary>
-            /// Returns success when no proficiency level of the property uses the given scale as
-            /// its passing-score scale; otherwise an in-use error naming up to three competencies.
-            /// The passed scale is not read here.
+            /// Returns success when the property has no proficiency level, which would be rated on
+            /// its competency rating scale; otherwise an in-use error naming up to three
+            /// competencies. The passed scales are not read here.
             /// </summary>
             private Result<bool, Error> isInUse(
                 Id propertyId,
@@ -221,8 +221,7 @@ namespace Sky.WelleRio.Application.Properties.Commands
                 RatingScale ratingScaleResult)
             {
                 var isInUse = _competencyProficiencyLevelReadRepo.GetAll().Any(c =>
-                    c.PropertyId == propertyId &&
-                    c.PassingScoreScaleId == competencyRatingScaleId);
+                    c.PropertyId == propertyId);
 
                 if (!isInUse)
                     return true;

@@ -159,10 +159,13 @@ namespace Sky.WelleRio.Application.RatingScales.Commands
                 var newScoresList = command.RatingScaleScores.Select(rs => rs.Score.Value).OrderBy(x => x).ToList();
 
 
-                // Scores can't be changed while the rating scale is used by a competency proficiency level.
+                // Scores can't be changed while competency proficiency levels are rated on the
+                // scale, which is the one set in the property's preferences.
+                var competencyRatingScaleId = _propertyReadRepo.Find(new PropertyPkWithPreferencesSpecification(command.PropertyId))
+                    .Select(x => x.PropertyPreferences.CompetencyRatingScaleId).FirstOrDefault();
                 var ratingScaleCompetencyUsed = _competencyProficiencyLevelReadRepo.GetAll().Where(c =>
                     c.PropertyId == command.PropertyId &&
-                    c.PassingScoreScaleId == command.RatingScaleId)
+                    competencyRatingScaleId == command.RatingScaleId)
                     .Select(c => c.CompetencyId).TryFirst();
 
                 // The block only applies when the sorted score lists differ. A scale already used

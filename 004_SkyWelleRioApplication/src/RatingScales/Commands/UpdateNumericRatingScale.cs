@@ -14,8 +14,8 @@ using Sky.NetCore.Repository.Interfaces;
 namespace Sky.WelleRio.Application.RatingScales.Commands
 {
     /// <summary>
-    /// Updates a numeric rating scale for one organisation, refusing value changes once a
-    /// competency's passing score depends on the scale.
+    /// Updates a numeric rating scale for one organisation, refusing value changes once
+    /// competencies are rated on the scale.
     /// </summary>
     public class UpdateNumericRatingScale
     {
@@ -136,11 +136,14 @@ namespace Sky.WelleRio.Application.RatingScales.Commands
                         return Error.ValueAlreadyExist(nameof(RatingScale.RatingScaleNameAlternate), nameof(RatingScale.RatingScaleNameAlternate), command.RatingScaleNameAlternate);
                 }
 
-                // Only the first competency found is taken, so the in-use error names a single
-                // competency even if several use the scale.
+                // Competencies are rated on the scale set in the property's preferences. Only the
+                // first competency found is taken, so the in-use error names a single competency
+                // even if several use the scale.
+                var competencyRatingScaleId = _propertyReadRepo.Find(new Sky.WelleRio.Domain.Properties.Specifications.PropertyPkWithPreferencesSpecification(command.PropertyId))
+                    .Select(x => x.PropertyPreferences.CompetencyRatingScaleId).FirstOrDefault();
                 var ratingScaleCompetencyUsed = _competencyProficiencyLevelReadRepo.GetAll()
                     .Where(c => c.PropertyId == command.PropertyId 
-                    && c.PassingScoreScaleId == command.RatingScaleId)
+                    && competencyRatingScaleId == command.RatingScaleId)
                     .Select(c => c.CompetencyId).TryFirst();
 
                 // Compares the whole NumericScale value against the stored one; renaming alone
@@ -148,7 +151,7 @@ namespace Sky.WelleRio.Application.RatingScales.Commands
                 var isChangedRatingScaleValue = command.NumericScale != ratingScale.Value.NumericScale;
 
                 // The update is refused only when both conditions hold: some proficiency level
-                // uses this scale as its passing score and the numeric values would change.
+                // is rated on this scale and the numeric values would change.
                 if (ratingScaleCompetencyUsed.HasValue && isChangedRatingScaleValue)
                 {
                     // The error shows the alternate name only when the caller asks for it and one

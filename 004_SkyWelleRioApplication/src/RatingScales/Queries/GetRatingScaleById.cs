@@ -7,6 +7,7 @@ using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
 using Sky.WelleRio.Application.RatingScales.Contracts;
 using Sky.WelleRio.Domain.Competencies;
+using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.RatingScales;
 using Sky.WelleRio.Domain.RatingScales.Specifications;
 
@@ -85,14 +86,17 @@ namespace Sky.WelleRio.Application.RatingScales.Queries
         {
             private IReadOnlyRepository<RatingScale> _ratingScaleReadRepo;
             private IReadOnlyRepository<CompetencyProficiencyLevel> _competencyProficiencyLevelReadRepo;
+            private IReadOnlyRepository<Property> _propertyReadRepo;
 
             public Handler(
                IReadOnlyRepository<RatingScale> ratingScaleReadRepo,
-               IReadOnlyRepository<CompetencyProficiencyLevel> competencyProficiencyLevelReadRepo
+               IReadOnlyRepository<CompetencyProficiencyLevel> competencyProficiencyLevelReadRepo,
+               IReadOnlyRepository<Property> propertyReadRepo
             )
             {
                 _ratingScaleReadRepo = ratingScaleReadRepo;
                 _competencyProficiencyLevelReadRepo = competencyProficiencyLevelReadRepo;
+                _propertyReadRepo = propertyReadRepo;
             }
             public Task<Result<Data, Error>> Handle(QueryEnvelope<Query,
                 Result<Data, Error>> request,
@@ -106,9 +110,10 @@ namespace Sky.WelleRio.Application.RatingScales.Queries
                 // Returns a NotFound error naming both ids, e.g. "3 - 12", instead of throwing.
                 if (ratingScale.HasNoValue)
                     return Task.FromResult<Result<Data, Error>>(Error.NotFound("RatingScale", "RatingScale", $"{query.PropertyId} - {query.RatingScaleId}"));
-                // A scale counts as used when any proficiency level of the same site takes its
-                // passing score from it.
-                var isRatingScaleUsed = _competencyProficiencyLevelReadRepo.GetAll().Any(p => p.PropertyId == query.PropertyId && p.PassingScoreScaleId == query.RatingScaleId);
+                // A scale counts as used when it is the one the site's preferences rate
+                // competencies on and the site has a proficiency level of a competency.
+                var isRatingScaleUsed = _propertyReadRepo.GetAll().Any(p => p.PropertyId == query.PropertyId && p.PropertyPreferences.CompetencyRatingScaleId == query.RatingScaleId)
+                    && _competencyProficiencyLevelReadRepo.GetAll().Any(p => p.PropertyId == query.PropertyId);
                 var ratingScaleData = new Data
                 {
                     RatingScaleId = ratingScale.Value.RatingScaleId,

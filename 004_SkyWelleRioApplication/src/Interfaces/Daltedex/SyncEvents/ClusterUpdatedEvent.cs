@@ -52,10 +52,9 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
                     return Task.FromException(new System.Exception(Error.NotFound(nameof(Cluster), "ClusterCode", request_.ClusterCode).Message));
                 else
                 {
-                    // Here the failure comes back as a completed task carrying an error result,
-                    // not a faulted task, so a missing preferences record ends without raising.
+                    // A missing preferences record fails the task as well.
                     if (clusterPreferences.Value.ClusterPreferences == null)
-                        return Task.FromResult<Result<bool, Error>>(Error.NotFound(nameof(ClusterPreferences), nameof(ClusterPreferences)));
+                        return Task.FromException(new System.Exception(Error.NotFound(nameof(ClusterPreferences), nameof(ClusterPreferences)).Message));
                 }
 
                 ClusterInfo clusterInfo = new()
