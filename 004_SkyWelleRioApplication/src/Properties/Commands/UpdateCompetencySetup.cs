@@ -209,8 +209,8 @@ namespace Sky.WelleRio.Application.Properties.Commands
             }
 
             /// <summary>
-            /// Returns success when the property has no proficiency level, which would be rated on
-            /// its competency rating scale; otherwise an in-use error naming up to three
+            /// Returns success when the property has no proficiency level (all of them are rated on
+            /// its competency rating scale); otherwise an in-use error naming up to three
             /// competencies. The passed scales are not read here.
             /// </summary>
             private Result<bool, Error> isInUse(
