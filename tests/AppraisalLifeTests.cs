@@ -16,6 +16,7 @@ using Sky.WelleRio.Application.CompetencyRules.Commands;
 using Sky.WelleRio.Application.Employees.Commands;
 using Sky.WelleRio.Application.Forms.Commands;
 using Sky.WelleRio.Application.OverallRatings.Contracts;
+using Sky.WelleRio.Application.Positions.Commands;
 using Sky.WelleRio.Application.ProficiencyLevels.Commands;
 using Sky.WelleRio.Application.ProficiencyLevels.Queries;
 using Sky.WelleRio.Application.Properties.Commands;
@@ -29,6 +30,8 @@ using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Competencies;
 using Sky.WelleRio.Domain.CompetencyRules;
 using Sky.WelleRio.Domain.Forms;
+using Sky.WelleRio.Domain.Grades;
+using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Domain.RatingScales;
 using Sky.WelleRio.Resources.Localization;
 using Xunit;
@@ -43,7 +46,7 @@ namespace Sky.WelleRio.Tests;
 /// <summary>
 /// Appraisal rules and the life of an appraisal request, dispatched through the program's
 /// IDispatcher on MariaDB. Site "AP": HQ (head 2001 Mona, the requester, who works in Ops) > Sales
-/// (no head) with 2002, 2003, 2004, 2005; rule 1 sends 2003 to 2004. Site "RB" is for the rule jobs alone.
+/// (no head) with 2002, 2003, 2004, 2005; rule 1 sends 2003 to 2004. Sites "RB" and "RC" are for the rule jobs alone.
 /// Organisation and people come in as HR notices; questions, competency, form, role come from jobs.
 /// </summary>
 public class AppraisalLifeTests(AppFactory app) : IClassFixture<AppFactory>
@@ -63,7 +66,7 @@ public class AppraisalLifeTests(AppFactory app) : IClassFixture<AppFactory>
         await app.Sql("insert into Interfaces (InterfaceId, InterfaceName, IsActive, InterfaceTypeId, ClusterId) values (1, 'Daltedex', 1, 1, 1)");
         await app.Sql("insert into Users (UserId, ClusterId, UserTypeId, LoginId, UserName, UserScopeId, Email) values (1, 1, 1, 'admin', 'Admin', 1, 'admin@example.com')");
         var nationality = (string?)await app.Sql("select CountryCode from Countries limit 1");
-        foreach (var (code, staff) in new[] { ("AP", new[] { "2001", "2002", "2003", "2004", "2005" }), ("RB", new[] { "3001", "3002" }) })
+        foreach (var (code, staff) in new[] { ("AP", new[] { "2001", "2002", "2003", "2004", "2005" }), ("RB", new[] { "3001", "3002" }), ("RC", new[] { "4001", "4002" }) })
         {
             await app.Notice("PropertyAdded", new { PropertyCode = code, PropertyName = "Site " + code });
             await app.Notice("AdminUnitLevelAdded", new { PropertyCode = code, LevelNumber = 1, LevelName = "Division" });
@@ -225,5 +228,47 @@ public class AppraisalLifeTests(AppFactory app) : IClassFixture<AppFactory>
         Ok(await Run(MoveAppraisalRule.Command.Create(site, salesRule, 1)));
         Ok(await Run(DeleteAppraisalRules.Command.Create(site, Id.Of(rules[0].RuleId))));
         Assert.Equal([(1, "HQ")], (await app.Get(GetAppraisalRules.Query.Create(site, false, null))).Select(r => (r.RuleNumber, r.AdminUnitName)));
+    }
+
+    [Fact]
+    public async Task Indicator_answers_keep_notes_and_take_NA_only_where_accepted()
+    {
+        await Seeded();
+        var site = await Site("AP");
+        var mona = await UserOf("2001");
+        await Submit(site, "2004");
+        var appraisal = Id.Of(await AppraisalOf("2004"));
+        var indicator = await Number("select IndicatorId from AppraisalIndicatorAnswers where AppraisalId = @p0", (int)appraisal);
+        // "Greets guests" does not accept N/A.
+        var na = await Run(AnswerIndicators.Command.Create(site, appraisal, 2, Id.Of(_competency), Id.Of(_level), mona, [new() { IndicatorId = indicator, IsNAAnswer = true }]));
+        Assert.Equal(AppraisalIndicatorAnswer.CompetencyIndicatorDoesNotAcceptNotApplicableAnswer(1).Message, na.Error.Message);
+        Ok(await Run(AnswerIndicators.Command.Create(site, appraisal, 2, Id.Of(_competency), Id.Of(_level), mona, [new() { IndicatorId = indicator, Score = 3, Notes = "Very polite" }])));
+        Assert.Equal("Very polite", await app.Sql("select Notes from AppraisalIndicatorAnswers where AppraisalId = @p0", (int)appraisal));
+    }
+
+    [Fact]
+    public async Task Rules_are_renumbered_on_insert_and_their_people_and_positions_checked()
+    {
+        await Seeded();
+        var (site, ap) = (await Site("RC"), await Site("AP"));
+        var units = (await app.Get(GetAdminUnitsBasicDetails.Query.Create(site, false, null))).ToDictionary(u => u.AdminUnitName, u => u.AdminUnitId);
+        foreach (var (unit, number) in new[] { ("Sales", 1), ("Ops", 2), ("HQ", 3) })
+            Ok(await Run(AddAppraisalRule.Command.Create(site, Rule(site, unit: units[unit], level: 1), number)));
+        // A rule put in at a taken number pushes that rule and the later ones down.
+        Ok(await Run(AddAppraisalRule.Command.Create(site, Rule(site, appraisee: "4001", appraiser: "4002"), 1)));
+        var rules = await app.Get(GetAppraisalRules.Query.Create(site, false, null));
+        Assert.Equal([(1, "E4001 Test"), (2, "Sales"), (3, "Ops"), (4, "HQ")], rules.Select(r => (r.RuleNumber, r.AdminUnitName ?? r.AppraiseeEmployeeName)));
+        Assert.Equal(5, await app.Get(GetNextRuleNumber.Query.Create(site)));
+
+        // 2002 works in AP: named as of RC it is not found; as of AP it is taken.
+        Assert.True((await Run(AddAppraisalRule.Command.Create(site, Rule(site, appraisee: "2002", appraiser: "4002"), 5))).IsFailure);
+        Assert.True((await Run(AddAppraisalRule.Command.Create(site, Rule(site, unit: units["HQ"], appraiser: "2002"), 5))).IsFailure);
+        Ok(await Run(AddAppraisalRule.Command.Create(site, Rule(ap, unit: units["HQ"], appraiser: "2002"), 5)));
+
+        // An update to an unknown appraiser is refused; position 1 is taken although collection 1 exists too.
+        var rule = Id.Of(rules[0].RuleId);
+        Assert.Equal(Error.NotFound("Employee", "Employee", "7777").Message, (await Run(UpdateAppraisalRule.Command.Create(site, rule, Rule(site, appraisee: "4001", appraiser: "7777")))).Error.Message);
+        Ok(await app.Dispatch(d => d.Dispatch(AddPositionCollection.Command.Create(site, PositionCollectionInfo.Create("Desk", null, [PositionCollectionItemInfo.Create(Id.Of(1), GradeCollectionInfo.EntityState.Added)])))));
+        Ok(await Run(UpdateAppraisalRule.Command.Create(site, rule, AppraisalRuleInfo.Create(null, new CollectionItemKey<int> { Type = KeyType.Item, Key = 1 }, null, null, null, site, "4002", null, null).Value)));
     }
 }

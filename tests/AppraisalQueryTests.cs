@@ -6,11 +6,13 @@ using Sky.NetCore.Model;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.WelleRio.Application.AdminUnits.Queries;
+using Sky.WelleRio.Application.AppraisalRules.Commands;
 using Sky.WelleRio.Application.Appraisals.Commands;
 using Sky.WelleRio.Application.Appraisals.Contracts;
 using Sky.WelleRio.Application.Appraisals.Queries;
 using Sky.WelleRio.Application.Competencies.Commands;
 using Sky.WelleRio.Application.CompetencyRules.Commands;
+using Sky.WelleRio.Application.Dashboard.Queries;
 using Sky.WelleRio.Application.Employees.Commands;
 using Sky.WelleRio.Application.Forms.Commands;
 using Sky.WelleRio.Application.ProficiencyLevels.Commands;
@@ -21,6 +23,7 @@ using Sky.WelleRio.Application.Questions.Commands;
 using Sky.WelleRio.Application.RatingScales.Commands;
 using Sky.WelleRio.Application.RatingScales.Queries;
 using Sky.WelleRio.Application.Roles.Commands;
+using Sky.WelleRio.Domain.AppraisalRules;
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Competencies;
 using Sky.WelleRio.Domain.CompetencyRules;
@@ -40,7 +43,7 @@ namespace Sky.WelleRio.Tests;
 
 /// <summary>
 /// Appraisal read jobs (Appraisals/Queries), dispatched through the program's IDispatcher on
-/// MariaDB. Site "AQ": HQ (head 2001 Mona, the requester, in Ops) > Sales with 2002, 2003, 2004.
+/// MariaDB. Site "AQ": HQ (head 2001 Mona, the requester, in Ops) > Sales with 2002, 2003, 2004, 2005.
 /// People come in as HR notices; setup, questions, competency and form come from jobs. Request A
 /// holds 2002 (answered and submitted: essay "Kind to guests" + N/A, score 4 of 5) and 2003 (not
 /// started); request B holds 2004, answered, submitted and accepted by 2004.
@@ -69,7 +72,7 @@ public class AppraisalQueryTests(AppFactory app) : IClassFixture<AppFactory>
         await app.Notice("GradeAdded", new { PropertyCode = "AQ", GradeCode = "G1", GradeName = "Grade One" });
         await app.Notice("PositionAdded", new { PropertyCode = "AQ", PositionCode = "RCP", PositionName = "Receptionist", GradeCodes = new[] { "G1" }, AdminUnitCodes = new[] { "S", "O" }, IsActive = true });
         await app.Notice("EmployeeTypeAdded", new { PropertyCode = "AQ", EmployeeTypeCode = "FT", EmployeeTypeName = "Full time" });
-        foreach (var number in new[] { "2001", "2002", "2003", "2004" })
+        foreach (var number in new[] { "2001", "2002", "2003", "2004", "2005" })
             await app.Notice("EmployeeHired", new
             {
                 PropertyCode = "AQ", EmployeeNumber = number, EmployeeName1 = "E" + number, EmployeeName4 = "Test", PositionCode = "RCP",
@@ -208,7 +211,7 @@ public class AppraisalQueryTests(AppFactory app) : IClassFixture<AppFactory>
     public async Task Employees_are_listed_posted_and_their_history_read()
     {
         await (_seeded ??= Seed());
-        Assert.Equal(["2001", "2002", "2003", "2004"], (await app.Get(GetEmployees.Query.Create(_site, _mona, false, null!, null!, null!, null))).Select(e => e.EmployeeNumber));
+        Assert.Equal(["2001", "2002", "2003", "2004", "2005"], (await app.Get(GetEmployees.Query.Create(_site, _mona, false, null!, null!, null!, null))).Select(e => e.EmployeeNumber));
         Assert.Equal("Sales", (await app.Get(GetEmployees.Query.Create(_site, _mona, false, "2004"))).Single().AdminUnitName);
 
         var forPosting = await app.Get(GetEmployeesAppraisalsForPosting.Query.Create(_site, _mona, null!, false, null!, null!));
@@ -221,5 +224,56 @@ public class AppraisalQueryTests(AppFactory app) : IClassFixture<AppFactory>
         var summary = await app.Get(GetLastAppraisalSummary.Query.Create(_site, Id.Of(2004), false));
         Assert.Equal(("E2004 Test", 4m, 1), (summary.EmployeeName, summary.AverageScore, summary.AppraisalsReviewsCount));
         Assert.Equal(2, (await app.Get(GetLastAppraisalSummary.Query.Create(_site, Id.Of(2001), false))).AppraisalsSubmittedCount);
+    }
+
+    [Fact]
+    public async Task Results_weigh_answers_leave_drafts_out_and_feed_the_dashboard()
+    {
+        await (_seeded ??= Seed());
+        // 2003 may request for Sales; a rule sends 2005 to 2002; Sales is asked Care (weight 80, indicators 70/30) and Service (20).
+        var sales = (await app.Get(GetAdminUnitsBasicDetails.Query.Create(_site, false, null))).Single(u => u.AdminUnitName == "Sales").AdminUnitId;
+        var role = Ok(await app.Dispatch(d => d.Dispatch(AddRole.Command.Create("Leads", null, null, null, [new(_site, [sales])]))));
+        Ok(await Run(AddEmployeeRole.Command.Create(_site, "2003", Id.Of(1), false, new(_site, Id.Of(role), Today, null))));
+        var appraisee = new CollectionItemKey<string> { Type = KeyType.Item, Key = "2005" };
+        Ok(await Run(AddAppraisalRule.Command.Create(_site, AppraisalRuleInfo.Create(null, null, null, null, appraisee, _site, "2002", null, null).Value, 1)));
+        var levelInfo = ProficiencyLevelInfo.Create(_level, false, true, Domain.Competencies.EntityState.Added,
+            [CompetencyIndicatorInfo.Create(1, "Smiles", false, null, 70), CompetencyIndicatorInfo.Create(2, "Listens", false, null, 30)]).Value;
+        var care = Id.Of(Ok(await app.Dispatch(d => d.Dispatch(AddCompetency.Command.Create(_site, null, "Care", [levelInfo], null, null, false)))));
+        List<CompetencyRuleOutcomeInfo> outcomes = [CompetencyRuleOutcomeInfo.Create(care, _level, 80, false, false).Value, CompetencyRuleOutcomeInfo.Create(_competency, _level, 20, false, false).Value];
+        Ok(await Run(AddCompetencyRule.Command.Create(_site, CompetencyRuleInfo.Create(1, outcomes, false, Id.Of(sales), null, null, null).Value)));
+        var section = FormSectionInfo.Create(null, 1, AppraisalMethod.Essay.ID, "Essay", null, FormState.Added, [FormSectionQuestionInfo.Create(Id.Of(Questions[0]), 1, null, FormState.Added)]).Value;
+        var self = Ok(await app.Dispatch(d => d.Dispatch(AddForm.Command.Create(_site, "Self", null, AppraisalType.Self.ID, [section]))));
+        var yearly = await Number("select min(FormId) from Forms where PropertyId = @p0", (int)_site);
+        var localizer = await app.InScope(sp => Task.FromResult(sp.GetRequiredService<IStringLocalizer<Localization>>()));
+        var requester = await UserOf("2003");
+        Ok(await app.Dispatch(d => d.Dispatch(SubmitAppraisalRequest.Command.Create(_site, requester, "Mid-year", Today.AddDays(30),
+            [new RequestForm { FormId = yearly, Weight = 50 }, new RequestForm { FormId = self, Weight = 50 }], ["2005"], false, localizer))));
+        var request = Id.Of(await Number("select max(RequestId) from AppraisalRequests where PropertyId = @p0", (int)_site));
+        var managerial = Id.Of(await Number("select AppraisalId from Appraisals where EmployeeNumber = '2005' and FormId = @p0", yearly));
+        var own = Id.Of(await Number("select AppraisalId from Appraisals where EmployeeNumber = '2005' and FormId = @p0", self));
+
+        // 2002 answers and submits; 2005 starts her self review and leaves it a draft.
+        var (appraiser, employee) = (await UserOf("2002"), await UserOf("2005"));
+        Ok(await Run(AnswerEssayQuestions.Command.Create(_site, managerial, appraiser, 1,
+            [new() { QuestionId = Questions[0], EssayAnswer = "Kind" }, new() { QuestionId = Questions[1], IsNAAnswer = true }])));
+        Ok(await Run(AnswerIndicators.Command.Create(_site, managerial, 2, care, _level, appraiser, [new() { IndicatorId = 1, Score = 4 }, new() { IndicatorId = 2, Score = 2 }])));
+        Ok(await Run(AnswerIndicators.Command.Create(_site, managerial, 2, _competency, _level, appraiser, [new() { IndicatorId = 1, Score = 5 }])));
+        Ok(await Run(SubmitAppraisal.Command.Create(_site, managerial, appraiser)));
+        Ok(await Run(AnswerEssayQuestions.Command.Create(_site, own, employee, 1, [new() { QuestionId = Questions[0], EssayAnswer = "Draft self note" }])));
+
+        // Care is (4·70 + 2·30) / 100 = 3.4, the section (4·56 + 2·24 + 5·20) / 100 = 3.72; the draft is left out.
+        var sections = await app.Get(GetMyResultSections.Query.Create(_site, request, null!, "2005", false));
+        var category = sections.Single(s => s.SectionTitle == "Skills").CompetencyCategories.Single();
+        Assert.Equal(("3.7/5", "3.4/5"), (category.OverallScore.OverallScoreValue, category.Competencies.Single(c => c.CompetencyName == "Care").OverallScore.OverallScoreValue));
+        Assert.Equal(["Kind"], sections.Single(s => s.SectionTitle == "Essay").Questions.Single(q => q.QuestionText == "Strengths?").EssayAnswers.Select(a => a.EssayAnswer));
+        var overall = await app.Get(GetRequestOverallResultSections.Query.Create(_site, request, "2005", false));
+        Assert.All(overall.SelectMany(s => s.SectionKeys), k => Assert.Equal((int)managerial, k.AppraisalId));
+        List<SectionKey> keys = [new() { AppraisalId = (int)managerial, SectionNumber = 1 }, new() { AppraisalId = (int)own, SectionNumber = 1 }];
+        var essay = await app.Get(GetRequestOverallEssaySection.Query.Create(_site, request, "2005", keys, false));
+        Assert.Equal(["Kind"], essay.Single(q => q.QuestionText == "Strengths?").EssayAnswers.Select(a => a.EssayAnswer));
+
+        // The started self review is not new; 2002 may accept request A, whose appraisal is assessed.
+        Assert.Equal(0, (await app.Get(GetMyAppraisalsStatistics.Query.Create(employee, false))).NewTasksCount);
+        Assert.True((await app.Get(GetMyAppraisalResults.Query.Create(appraiser, false))).CanAccept);
     }
 }

@@ -100,9 +100,9 @@ namespace Sky.WelleRio.Application.AppraisalRules.Commands
             public Task<Result<bool, Error>> Handle(CommandEnvelope<Command, Result<bool, Error>> request, CancellationToken cancellationToken)
             {
                 var command = request.Command;
-                // Read through the read-only repository, then renumbered through the tracked
-                // entities. Sorting by number keeps the shift loop working in list order.
-                var appraiserRules = _appraisalRuleReadRepo.Find(new AppraisalRuleByPropertySpecification(command.PropertyId))
+                // Loaded through the writable repository so that the renumbering below applies
+                // to tracked entities. Sorting by number keeps the shift loop working in list order.
+                var appraiserRules = _appraisalRuleRepo.Find(new AppraisalRuleByPropertySpecification(command.PropertyId))
                                                                     .OrderBy(p => p.RuleNumber).ToList();
                 //appraiser Rules are sorted
                 var valResult = CanHandle(command, appraiserRules);
@@ -143,10 +143,11 @@ namespace Sky.WelleRio.Application.AppraisalRules.Commands
                 // whole key as JSON so that every part of it can be seen.
                 // Each part of the rule is checked only when the rule gives it: a rule names either
                 // an appraisee or a scope, and either an appraiser employee or a unit level.
-                var appraisee = _employeeReadRepo.Find(new EmployeeByEmpnoSpecification(command.AppraisalRuleInfo.AppraiseeEmployeeKey?.Key)).TryFirst();
+                // The appraisee must be of the rule's property and the appraiser of AppraiserPropertyId.
+                var appraisee = _employeeReadRepo.Find(new EmployeePKSpecification(command.PropertyId, command.AppraisalRuleInfo.AppraiseeEmployeeKey?.Key)).TryFirst();
                 if (command.AppraisalRuleInfo.AppraiseeEmployeeKey?.Type == KeyType.Item && appraisee.HasNoValue)
                     return Result.Failure<bool, Error>(Error.NotFound("Employee", "Employee", JsonConvert.SerializeObject(command.AppraisalRuleInfo.AppraiseeEmployeeKey)));
-                var appraiser = _employeeReadRepo.Find(new EmployeeByEmpnoSpecification(command.AppraisalRuleInfo.AppraiserEmployeeNumber)).TryFirst();
+                var appraiser = _employeeReadRepo.Find(new EmployeePKSpecification(command.AppraisalRuleInfo.AppraiserPropertyId, command.AppraisalRuleInfo.AppraiserEmployeeNumber)).TryFirst();
                 if (command.AppraisalRuleInfo.AppraiserEmployeeNumber != null && appraiser.HasNoValue)
                     return Result.Failure<bool, Error>(Error.NotFound("Employee", "Employee", command.AppraisalRuleInfo.AppraiserEmployeeNumber));
                 // The admin unit must belong to the same property as the rule.

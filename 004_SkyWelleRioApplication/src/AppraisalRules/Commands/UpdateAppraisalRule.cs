@@ -1,5 +1,6 @@
 using CSharpFunctionalExtensions;
 using MediatR;
+using Newtonsoft.Json;
 using Sky.WelleRio.Domain;
 using Sky.WelleRio.Domain.AdminUnits;
 using Sky.WelleRio.Domain.AdminUnits.Specifications;
@@ -150,14 +151,18 @@ namespace Sky.WelleRio.Application.AppraisalRules.Commands
                     return Error.NotFound("AppraisalRule", "AppraisalRule", $"{command.AppraiserRuleId}");
                 }
 
-                // The appraisee and appraiser employees are looked up but not checked; a missing
-                // employee stays null.
+                // The appraisee must be of the rule's property and the appraiser of
+                // AppraiserPropertyId; a missing one is refused as the add job refuses it.
                 var appraiseeNumber = command.AppraiserRuleInfo.AppraiseeEmployeeKey?.Key;
                 var positionAppraiseeEmployee = _employeeReadRepo.Find(new EmployeePKSpecification(command.PropertyId))
                                                                  .FirstOrDefault(x => x.EmployeeNumber == appraiseeNumber);
 
-                var positionAppraiserEmployee = _employeeReadRepo.Find(new EmployeePKSpecification(command.PropertyId))
+                if (command.AppraiserRuleInfo.AppraiseeEmployeeKey?.Type == KeyType.Item && positionAppraiseeEmployee is null) return Error.NotFound("Employee", "Employee", JsonConvert.SerializeObject(command.AppraiserRuleInfo.AppraiseeEmployeeKey));
+
+                var positionAppraiserEmployee = _employeeReadRepo.Find(new EmployeePKSpecification(command.AppraiserRuleInfo.AppraiserPropertyId))
                                                                  .FirstOrDefault(x => x.EmployeeNumber == command.AppraiserRuleInfo.AppraiserEmployeeNumber);
+
+                if (command.AppraiserRuleInfo.AppraiserEmployeeNumber != null && positionAppraiserEmployee is null) return Error.NotFound("Employee", "Employee", command.AppraiserRuleInfo.AppraiserEmployeeNumber);
 
                 // Designation, admin unit and admin unit level must exist when the rule gives them;
                 // each missing one stops the update before anything is changed.
@@ -175,26 +180,22 @@ namespace Sky.WelleRio.Application.AppraisalRules.Commands
                 var positionKey = command.AppraiserRuleInfo.PositionKey?.Key ?? 0;
                 var gradeKey = command.AppraiserRuleInfo.GradeKey?.Key ?? 0;
 
-                // PositionKey may point to a single position or to a position collection, and
-                // GradeKey works the same way for grades, so both tables are searched with the
-                // same key.
-                var position = _positionReadRepo.Find(new PositionPKSpecification(command.PropertyId))
+                // PositionKey points to a single position or to a position collection, as its Type
+                // says, and GradeKey works the same way for grades, so only the table the Type
+                // names is searched.
+                var position = command.AppraiserRuleInfo.PositionKey?.Type != KeyType.Item ? null : _positionReadRepo.Find(new PositionPKSpecification(command.PropertyId))
                                                 .FirstOrDefault(x => x.PropertyId == command.PropertyId && x.PositionId == positionKey);
 
-                var positionCollection = _positionCollectionReadRepo.Find(new PositionCollectionPKSpecification(command.PropertyId))
+                var positionCollection = command.AppraiserRuleInfo.PositionKey?.Type != KeyType.Collection ? null : _positionCollectionReadRepo.Find(new PositionCollectionPKSpecification(command.PropertyId))
                                                       .FirstOrDefault(x => x.PropertyId == command.PropertyId && x.CollectionId == positionKey);
 
-                var grade = _gradeReadRepo.Find(new GradePKSpecification(command.PropertyId))
+                var grade = command.AppraiserRuleInfo.GradeKey?.Type != KeyType.Item ? null : _gradeReadRepo.Find(new GradePKSpecification(command.PropertyId))
                                           .FirstOrDefault(x => x.PropertyId == command.PropertyId && x.GradeId == gradeKey);
 
-                var gradeCollection = _gradeCollectionReadRepo.Find(new GradeCollectionPKSpecification(command.PropertyId))
+                var gradeCollection = command.AppraiserRuleInfo.GradeKey?.Type != KeyType.Collection ? null : _gradeCollectionReadRepo.Find(new GradeCollectionPKSpecification(command.PropertyId))
                                                               .FirstOrDefault(x => x.PropertyId == command.PropertyId && x.CollectionId == gradeKey);
 
-                // Exactly one of position or position collection must match, and likewise for
-                // grade. A key that matches in both tables is ambiguous and is rejected; a key
-                // that matches in neither is reported as not found.
-                if (position is not null && positionCollection is not null) return Error.RecordAlreadyExist("AppraisalRule", "AppraisalRule", $"the combination of position and position collection");
-                if (grade is not null && gradeCollection is not null) return Error.RecordAlreadyExist("AppraisalRule", "AppraisalRule", $"the combination of grade and grade collection");
+                // A key that matches nothing in the table its Type names is reported as not found.
                 if (command.AppraiserRuleInfo.PositionKey != null && position is null && positionCollection is null) return Error.NotFound("AppraisalRule", "AppraisalRule", $"{command.AppraiserRuleInfo.PositionKey}");
                 if (command.AppraiserRuleInfo.GradeKey != null && grade is null && gradeCollection is null) return Error.NotFound("AppraisalRule", "AppraisalRule", $"{command.AppraiserRuleInfo.GradeKey}");
 

@@ -154,9 +154,17 @@ public static class AnswerIndicators
                         Error.NotFound("AppraisalIndicator", "AppraisalIndicator",
                             $"{command.PropertyId}-{command.AppraisalId}-{command.SectionNumber}-{command.ProficiencyLevelId}-{command.CompetncyId}-{indicatorAnswer.IndicatorId}"));
 
+                // N/A is taken only where the competency indicator accepts it.
+                if (indicatorAnswer.IsNAAnswer && !_competencyIndicatorRepo
+                        .Find(new CompetencyIndicatorByCompetencyProficiencyLevelSpecification(command.CompetncyId, command.ProficiencyLevelId))
+                        .Any(x => (int)x.IndicatorId == indicatorAnswer.IndicatorId && x.AcceptNAAnswer))
+                    return Task.FromResult<Result<bool, Error>>(
+                        AppraisalIndicatorAnswer.CompetencyIndicatorDoesNotAcceptNotApplicableAnswer(appraisalIndicatorAnswer.Value.IndicatorNumber));
+
                 // The not-applicable flag is set before validation, so if a later indicator fails,
                 // earlier indicators have already been changed in memory.
                 appraisalIndicatorAnswer.Value.SetNotApplicable(indicatorAnswer.IsNAAnswer);
+                appraisalIndicatorAnswer.Value.SetNotes(indicatorAnswer.Notes);
 
                 if (!indicatorAnswer.IsNAAnswer)
                 {

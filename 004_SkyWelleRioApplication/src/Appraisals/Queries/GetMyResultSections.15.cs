@@ -20,7 +20,7 @@ namespace Sky.WelleRio.Application.Appraisals.Queries
             /// One appraiser's answer to a single indicator. Score may be null even when IsNA is
             /// false.
             /// </summary>
-            private sealed record IndicatorEntry(Id AppraiserUserId, bool IsNA, decimal? Score, string ScoreScaleDescription, string Notes);
+            private sealed record IndicatorEntry(Id AppraiserUserId, bool IsNA, decimal? Score, string ScoreScaleDescription, string Notes, decimal Weight);
 
             /// <summary>
             /// Builds one indicator's answer from its group of appraiser entries. The overall score

@@ -19,6 +19,7 @@ using Sky.NetCore.Exception;
 using Sky.NetCore.Model.Interfaces;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.NetCore.Repository.Interfaces;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 using AppraisalTypes = Sky.WelleRio.Application.Appraisals.Contracts.AppraisalTypes;
 using Competency = Sky.WelleRio.Domain.Competencies.Competency;
 using Form = Sky.WelleRio.Domain.Forms.Form;
@@ -175,8 +176,9 @@ public static partial class GetMyResultSections
                 return Task.FromResult<Result<List<Data>, Error>>(Error.NotFound(nameof(Property), nameof(Property), query.PropertyId));
 
             var useCompetencyCategory = maybeProperty.Value.PropertyPreferences.UseCompetencyCategory;
-            // Only the appraisals of the requested employee produce sections.
-            var appraisals = maybeRequest.Value.Appraisals.Where(a => a.EmployeeNumber == query.EmployeeNumber).ToList();
+            // Only the appraisals of the requested employee that have moved past Assigned produce
+            // sections.
+            var appraisals = maybeRequest.Value.Appraisals.Where(a => a.EmployeeNumber == query.EmployeeNumber && a.StateId != AppraisalState.Assigned.StateId).ToList();
 
             // An AppraisalId equal to default means no filter, and every appraisal with details in
             // the request is kept. An id that is not in the request leaves an empty list rather
@@ -271,10 +273,13 @@ public static partial class GetMyResultSections
             var overallRatings = _overallRatingReadRepo.GetAll().Where(x => x.PropertyId == query.PropertyId).ToList();
 
             OverallScore ToOverallScore(decimal? score) => _getOverallScore.GetData(property, overallRatings, maxScore, score, useAlternateNames).Value;
-            static decimal? Average(IEnumerable<decimal?> scores)
+            // Each score counts by its weight (sum of score times weight over sum of weight), as in
+            // Appraisal.CalculateOverallScore; the weight of the given scores is carried up.
+            static (decimal? Score, decimal Weight) Average(IEnumerable<(decimal? Score, decimal Weight)> scores)
             {
-                var given = scores.Where(s => s.HasValue).Select(s => s!.Value).ToList();
-                return given.Count > 0 ? given.Average() : null;
+                var given = scores.Where(s => s.Score.HasValue).ToList();
+                var weight = given.Sum(s => s.Weight);
+                return (weight != 0 ? given.Sum(s => s.Score!.Value * s.Weight) / weight : null, weight);
             }
             AppraisalTypes TypeOf(AppraisalSection section) => (AppraisalTypes)(int)appraisers.First(ap => ap.AppraisalId == section.AppraisalId).AppraisalTypeId;
             string Name(string name, string? alternate) => useAlternateNames && !string.IsNullOrWhiteSpace(alternate) ? alternate : name;
@@ -304,19 +309,21 @@ public static partial class GetMyResultSections
                                         a.IsNA,
                                         a.Score == null ? null : (int)a.Score,
                                         scaleScores.Where(x => a.Score != null && x.Score == a.Score).Select(x => Name(x.Description, x.DescriptionAlternate)).FirstOrDefault(),
-                                        a.Notes))
+                                        a.Notes,
+                                        a.Weight))
                                 .Select(indicatorGroup =>
                                 {
-                                    var score = Average(indicatorGroup.Where(e => !e.IsNA).Select(e => e.Score));
-                                    return (Score: score, Answer: GetIndicatorAnswer(indicatorGroup, score, appraisers, ToOverallScore));
+                                    var (score, weight) = Average(indicatorGroup.Where(e => !e.IsNA).Select(e => (e.Score, e.Weight)));
+                                    return (Score: score, Weight: weight, Answer: GetIndicatorAnswer(indicatorGroup, score, appraisers, ToOverallScore));
                                 })
                                 .OrderBy(i => i.Answer.IndicatorNumber)
                                 .ToList();
-                            var competencyScore = Average(indicatorAnswers.Select(i => i.Score));
+                            var (competencyScore, competencyWeight) = Average(indicatorAnswers.Select(i => (i.Score, i.Weight)));
                             return new
                             {
                                 competency,
                                 Score = competencyScore,
+                                Weight = competencyWeight,
                                 Dto = new CompetencyDTO
                                 {
                                     CompetencyName = Name(competency.CompetencyName, competency.CompetencyNameAlternate),
@@ -339,7 +346,7 @@ public static partial class GetMyResultSections
                             {
                                 CategoryName = category == null ? null : Name(category.CategoryName, category.CategoryNameAlternate),
                                 CategoryOrder = category?.CategoryOrder ?? 0,
-                                OverallScore = ToOverallScore(Average(categoryGroup.Select(c => c.Score))),
+                                OverallScore = ToOverallScore(Average(categoryGroup.Select(c => (c.Score, c.Weight))).Score),
                                 Competencies = categoryGroup.Select(c => c.Dto).OrderBy(c => c.CompetencyName).ToList()
                             };
                         })

@@ -16,6 +16,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 using Form = Sky.WelleRio.Domain.Forms.Form;
 using Question = Sky.WelleRio.Domain.Questions.Question;
 
@@ -181,14 +182,15 @@ namespace Sky.WelleRio.Application.Appraisals.Queries
 
             /// <summary>
             /// The answered essay questions of the query's section keys, one Data per question with
-            /// every appraiser's answer. Blank answers that are not marked N/A are left out.
+            /// every appraiser's answer. Blank answers that are not marked N/A, and appraisals still
+            /// Assigned, are left out.
             /// </summary>
             private List<Data> GetEssaySectionAnswers(Query query, bool isUseAlternateNames)
             {
                 var appraisalIds = query.SectionKeys.Select(k => Id.Of(k.AppraisalId)).Distinct().ToList();
                 var appraisals = _appraisalReadRepo.GetAll()
                     .Where(a => a.PropertyId == query.PropertyId && a.RequestId == query.RequestId
-                        && a.EmployeeNumber == query.EmployeeNumber && appraisalIds.Contains(a.AppraisalId))
+                        && a.EmployeeNumber == query.EmployeeNumber && appraisalIds.Contains(a.AppraisalId) && a.StateId != AppraisalState.Assigned.StateId)
                     .ToList();
 
                 var formIds = appraisals.Select(a => a.FormId).Distinct().ToList();

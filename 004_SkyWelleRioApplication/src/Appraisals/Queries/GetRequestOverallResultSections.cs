@@ -20,6 +20,7 @@ using Sky.NetCore.Repository.Interfaces;
 using Sky.WelleRio.Domain.Properties.Specifications;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Microsoft.EntityFrameworkCore;
+using AppraisalState = Sky.WelleRio.Domain.Appraisals.AppraisalState;
 using Competency = Sky.WelleRio.Domain.Competencies.Competency;
 
 namespace Sky.WelleRio.Application.Appraisals.Queries
@@ -306,13 +307,13 @@ namespace Sky.WelleRio.Application.Appraisals.Queries
 
             /// <summary>
             /// The sections, with their indicator answers, of every appraisal of the query's
-            /// employee in the request.
+            /// employee in the request that has moved past Assigned.
             /// </summary>
             private static List<AppraisalSection> GetEmployeeSections(IQueryable<AppraisalRequest> requestsList, IQueryable<AppraisalSection> appraisalSections, Query query)
             {
                 var appraisalIds = requestsList.ToList()
                     .SelectMany(r => r.Appraisals)
-                    .Where(a => a.EmployeeNumber == query.EmployeeNumber)
+                    .Where(a => a.EmployeeNumber == query.EmployeeNumber && a.StateId != AppraisalState.Assigned.StateId)
                     .Select(a => a.AppraisalId)
                     .ToList();
 

@@ -197,9 +197,9 @@ public class GetMyAppraisalResults
                 RequestReason = appraisalRequest.RequestReason,
                 AppraisalOverallScore = score,
                 OverallScore = overallScoreResult.Value,
-                // The request can be accepted once every one of its appraisals is reviewed, the
-                // rule AppraisalRequest.Accept enforces.
-                CanAccept = appraisals.Count > 0 && appraisals.All(a => a.StateId == AppraisalState.Reviewed.StateId),
+                // The request can be accepted once every one of its appraisals is assessed or
+                // reviewed, as in GetResultMainDetails; AcceptAppraisalRequest reviews and accepts.
+                CanAccept = appraisals.Count > 0 && appraisals.All(a => a.StateId == AppraisalState.Assessed.StateId || a.StateId == AppraisalState.Reviewed.StateId),
                 DueDate = appraisals.Max(a => a.DueDate),
                 Appraisals = appraisals.Select(a => new AppraisalInfo
                 {

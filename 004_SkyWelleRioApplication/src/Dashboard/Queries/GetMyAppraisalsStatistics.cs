@@ -1,5 +1,6 @@
 using CSharpFunctionalExtensions;
 using MediatR;
+using Microsoft.EntityFrameworkCore;
 using Sky.WelleRio.Application.Dashboard.Contracts;
 using Sky.WelleRio.Domain.Appraisals;
 using Sky.WelleRio.Domain.Employees;
@@ -95,7 +96,8 @@ public class GetMyAppraisalsStatistics
             var currentDate = DateOnly.FromDateTime(DateTime.Now);
 
             var appraisalRequestsQueryable = _appraisalRequestReadRepo.GetAll();
-            var appraisalsQueryable = _appraisalReadRepo.GetAll();
+            var appraisalsQueryable = _appraisalReadRepo.GetAll()
+                .Include("AppraisalSections.AppraisalIndicatorAnswers").Include("AppraisalSections.AppraisalQuestionAnswers");
             var employeesQueryable = _employeeReadRepo.GetAll();
 
             var assignedAppraisalsQueryable = appraisalsQueryable
@@ -127,9 +129,8 @@ public class GetMyAppraisalsStatistics
             var filteredByUserAppraisalQueryable = joinedQueryable
                 .Where(x => x.appraisal.StateId == AppraisalState.Assigned.StateId && x.appraisal.AppraiserUserId == employeeId);
 
-            // ToList runs the query. Both counts below work on the loaded list in memory, so the
-            // section and answer collections must be loaded with it for the not-started check to
-            // be right.
+            // ToList runs the query. Both counts below work on the loaded list in memory, with the
+            // sections and their answers included above for the not-started check.
             var appraisalsListWithSummaryStatus = filteredByUserAppraisalQueryable
                 .Select(x => new { x.appraisal })
                 .ToList();
