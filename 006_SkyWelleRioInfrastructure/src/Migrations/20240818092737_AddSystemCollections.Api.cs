@@ -60,7 +60,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 {
                     CollectionTypeID = table.Column<int>(type: "int", nullable: false),
                     CollectionTypeName = table.Column<string>(type: "nvarchar(20)", maxLength: 20, nullable: false),
-                    CollectionTypeDescription = table.Column<string>(type: "nvarchar(20)", maxLength: 20, nullable: true)
+                    CollectionTypeNameAlternate = table.Column<string>(type: "nvarchar(20)", maxLength: 20, nullable: true)
                 },
                 constraints: table =>
                 {
@@ -78,7 +78,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     PropertyId = table.Column<int>(type: "int", nullable: false),
                     CollectionId = table.Column<int>(type: "int", nullable: false),
                     CollectionName = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: false),
-                    CollectionDescription = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: true),
+                    CollectionNameAlternate = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: true),
                     CollectionTypeID = table.Column<int>(type: "int", nullable: false)
                 },
                 constraints: table =>
@@ -95,6 +95,11 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         principalTable: "SystemCollectionTypes",
                         principalColumn: "CollectionTypeID",
                         onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_SystemCollections_Properties",
+                        column: x => x.PropertyId,
+                        principalTable: "Properties",
+                        principalColumn: "PropertyId");
                 });
 
             // Each row links one grade to one collection within the same property.
@@ -140,7 +145,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 {
                     table.PrimaryKey("PK_SystemCollectionPositions", x => new { x.PropertyId, x.CollectionId, x.PositionId });
                     table.ForeignKey(
-                        name: "FK_SystemCollectionPositions_CollectionId",
+                        name: "FK_SystemCollectionPositions_SystemCollections",
                         columns: x => new { x.PropertyId, x.CollectionId },
                         principalTable: "SystemCollections",
                         principalColumns: new[] { "PropertyId", "CollectionId" },
@@ -148,7 +153,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     // Restrict keeps a position from being deleted while any collection lists it.
                     // The links must be removed first.
                     table.ForeignKey(
-                        name: "FK_SystemCollectionPositions_Position",
+                        name: "FK_SystemCollectionGrades_Positions",
                         columns: x => new { x.PropertyId, x.PositionId },
                         principalTable: "Positions",
                         principalColumns: new[] { "PropertyId", "PositionId" },

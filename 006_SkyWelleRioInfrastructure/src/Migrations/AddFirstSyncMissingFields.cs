@@ -72,15 +72,15 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 nullable: true);
 
             // SyncStateId is the key but has no identity option, so every row must be inserted
-            // with an explicit id. Code is required and Name may be null, both up to 20
-            // characters.
+            // with an explicit id. SyncStateName is required and SyncStateNameAlternate may be
+            // null, both up to 20 characters.
             migrationBuilder.CreateTable(
                 name: "SyncStates",
                 columns: table => new
                 {
                     SyncStateId = table.Column<int>(type: "int", nullable: false),
-                    Code = table.Column<string>(type: "nvarchar(20)", maxLength: 20, nullable: false),
-                    Name = table.Column<string>(type: "nvarchar(20)", maxLength: 20, nullable: true)
+                    SyncStateName = table.Column<string>(type: "nvarchar(20)", maxLength: 20, nullable: false),
+                    SyncStateNameAlternate = table.Column<string>(type: "nvarchar(20)", maxLength: 20, nullable: true)
                 },
                 constraints: table =>
                 {

@@ -19,16 +19,21 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 name: "AdminUnitLevels",
                 columns: table => new
                 {
-                    AdminUnitId = table.Column<int>(type: "int", nullable: false),
-                    AdminUnitLevelNumber = table.Column<int>(type: "int", nullable: false),
-                    AdminUnitName = table.Column<string>(type: "nvarchar(25)", maxLength: 25, nullable: false),
-                    AdminUnitLevelName = table.Column<string>(type: "nvarchar(25)", maxLength: 25, nullable: true)
+                    PropertyId = table.Column<int>(type: "int", nullable: false),
+                    LevelNumber = table.Column<int>(type: "int", nullable: false),
+                    LevelName = table.Column<string>(type: "nvarchar(25)", maxLength: 25, nullable: false),
+                    LevelNameAlternate = table.Column<string>(type: "nvarchar(25)", maxLength: 25, nullable: true)
                 },
                 constraints: table =>
                 {
-                    // The key is the pair, so one unit can hold several levels, e.g. (7, 1) and
-                    // (7, 2), but never the same level number twice.
-                    table.PrimaryKey("PK_AdminUnitLevels", x => new { x.AdminUnitId, x.AdminUnitLevelNumber });
+                    // The key is the pair, so one property can hold several levels, e.g. (7, 1)
+                    // and (7, 2), but never the same level number twice.
+                    table.PrimaryKey("PK_AdminUnitLevels", x => new { x.PropertyId, x.LevelNumber });
+                    table.ForeignKey(
+                        name: "FK_AdminUnitLevels_Properties",
+                        column: x => x.PropertyId,
+                        principalTable: "Properties",
+                        principalColumn: "PropertyId");
                 });
 
             migrationBuilder.CreateTable(
@@ -37,24 +42,23 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 {
                     DesignationId = table.Column<int>(type: "int", nullable: false),
                     DesignationName = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: false),
-                    DesignationSymbol = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: true)
+                    DesignationNameAlternate = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: true)
                 },
                 constraints: table =>
                 {
                     table.PrimaryKey("PK_Designations", x => x.DesignationId);
                 });
 
-            // Every selector column but the appraiser and PropertyId is nullable, so a rule may
-            // match by any mix of employee, unit, position, grade, state, designation or policy.
-            // The table has no primary key.
+            // Every selector column is nullable, so a rule may match by any mix of employee,
+            // unit, position, grade, state or designation.
             migrationBuilder.CreateTable(
                 name: "AppraiserRules",
                 columns: table => new
                 {
                     PropertyId = table.Column<int>(type: "int", nullable: false),
-                    AppraiserPropertyId = table.Column<int>(type: "int", nullable: false),
-                    AppraiserEmployeeNumber = table.Column<int>(type: "int", nullable: false),
-                    AppraiseeEmployeeNumber = table.Column<int>(type: "int", nullable: true),
+                    AppraiserPropertyId = table.Column<int>(type: "int", nullable: true),
+                    AppraiserEmployeeNumber = table.Column<string>(type: "nvarchar(6)", maxLength: 6, nullable: true),
+                    AppraiseeEmployeeNumber = table.Column<string>(type: "nvarchar(6)", maxLength: 6, nullable: true),
                     AdminUnitId = table.Column<int>(type: "int", nullable: true),
                     AdminUnitLevelNumber = table.Column<int>(type: "int", nullable: true),
                     PositionId = table.Column<int>(type: "int", nullable: true),
@@ -63,28 +67,67 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     GradeCollectionId = table.Column<int>(type: "int", nullable: true),
                     PositionStateId = table.Column<int>(type: "int", nullable: true),
                     DesignationId = table.Column<int>(type: "int", nullable: true),
-                    AppraiseePolicyId = table.Column<string>(type: "nvarchar(6)", maxLength: 6, nullable: true),
-                    AppraiseePolicyVersion = table.Column<string>(type: "nvarchar(6)", maxLength: 6, nullable: true)
+                    RuleId = table.Column<int>(type: "int", nullable: false),
+                    RuleNumber = table.Column<int>(type: "int", nullable: false)
                 },
                 constraints: table =>
                 {
-                    // Restrict stops deleting a designation that any rule still names.
+                    table.PrimaryKey("PK_AppraiserRules", x => new { x.PropertyId, x.RuleId });
                     table.ForeignKey(
-                        name: "FK_AppraiserRules_Designation",
-                        column: x => x.DesignationId,
-                        principalTable: "Designations",
-                        principalColumn: "DesignationId",
-                        onDelete: ReferentialAction.Restrict);
-                    // The composite key pairs PropertyId with AdminUnitLevelNumber against
-                    // AdminUnitLevels(AdminUnitId, AdminUnitLevelNumber), so a rule's level must
-                    // exist for the unit whose id equals its PropertyId, not its AdminUnitId
-                    // column. When AdminUnitLevelNumber is null the constraint is not checked.
-                    table.ForeignKey(
-                        name: "FK_AppraiserRules_AdminUnitLevel",
+                        name: "FK_AppraiserRules_AdminUnitLevels",
                         columns: x => new { x.PropertyId, x.AdminUnitLevelNumber },
                         principalTable: "AdminUnitLevels",
-                        principalColumns: new[] { "AdminUnitId", "AdminUnitLevelNumber" },
-                        onDelete: ReferentialAction.Restrict);
+                        principalColumns: new[] { "PropertyId", "LevelNumber" });
+                    table.ForeignKey(
+                        name: "FK_AppraiserRules_AdminUnits",
+                        columns: x => new { x.PropertyId, x.AdminUnitId },
+                        principalTable: "AdminUnits",
+                        principalColumns: new[] { "PropertyId", "AdminUnitId" });
+                    table.ForeignKey(
+                        name: "FK_AppraiserRules_AppraiserEmployees",
+                        columns: x => new { x.AppraiserPropertyId, x.AppraiserEmployeeNumber },
+                        principalTable: "Employees",
+                        principalColumns: new[] { "PropertyId", "EmployeeNumber" });
+                    table.ForeignKey(
+                        name: "FK_AppraiserRules_Designations",
+                        column: x => x.DesignationId,
+                        principalTable: "Designations",
+                        principalColumn: "DesignationId");
+                    table.ForeignKey(
+                        name: "FK_AppraiserRules_Employees",
+                        columns: x => new { x.PropertyId, x.AppraiseeEmployeeNumber },
+                        principalTable: "Employees",
+                        principalColumns: new[] { "PropertyId", "EmployeeNumber" });
+                    table.ForeignKey(
+                        name: "FK_AppraiserRules_GradeCollections",
+                        columns: x => new { x.PropertyId, x.GradeCollectionId },
+                        principalTable: "GradeCollections",
+                        principalColumns: new[] { "PropertyId", "CollectionId" });
+                    table.ForeignKey(
+                        name: "FK_AppraiserRules_Grades",
+                        columns: x => new { x.PropertyId, x.GradeId },
+                        principalTable: "Grades",
+                        principalColumns: new[] { "PropertyId", "GradeId" });
+                    table.ForeignKey(
+                        name: "FK_AppraiserRules_PositionCollections",
+                        columns: x => new { x.PropertyId, x.PositionCollectionId },
+                        principalTable: "PositionCollections",
+                        principalColumns: new[] { "PropertyId", "CollectionId" });
+                    table.ForeignKey(
+                        name: "FK_AppraiserRules_PositionStates",
+                        column: x => x.PositionStateId,
+                        principalTable: "PositionStates",
+                        principalColumn: "PositionStateId");
+                    table.ForeignKey(
+                        name: "FK_AppraiserRules_Positions",
+                        columns: x => new { x.PropertyId, x.PositionId },
+                        principalTable: "Positions",
+                        principalColumns: new[] { "PropertyId", "PositionId" });
+                    table.ForeignKey(
+                        name: "FK_AppraiserRules_Properties",
+                        column: x => x.PropertyId,
+                        principalTable: "Properties",
+                        principalColumn: "PropertyId");
                 });
 
             // PropertyId leads each of these indexes so lookups for one property by a single

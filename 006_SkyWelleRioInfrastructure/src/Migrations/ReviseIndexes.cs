@@ -76,7 +76,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     OrderNumber = table.Column<int>(type: "int", nullable: false),
                     IndicatorName = table.Column<string>(type: "nvarchar(250)", maxLength: 150, nullable: false),
                     IndicatorNameAlternate = table.Column<string>(type: "nvarchar(250)", maxLength: 150, nullable: true),
-                    Weight = table.Column<int>(type: "decimal(19,4)", nullable: true),
+                    Weight = table.Column<int>(type: "decimal(19,4)", nullable: false),
                     AcceptNAAnswer = table.Column<bool>(type: MigrationColumnType.BooleanColumnType(ActiveProvider), nullable: false, defaultValue: false)
                 },
                 constraints: table =>

@@ -24,7 +24,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 table: "ProficiencyLevels");
 
             migrationBuilder.DropIndex(
-                name: "IX_COrderNumber",
+                name: "IX_OrderNumber",
                 table: "CompetencyIndicators");
 
             // Boolean type is picked per provider through ActiveProvider so one migration serves

@@ -50,36 +50,72 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 name: "CompetencyRules",
                 columns: table => new
                 {
-                    Id = table.Column<int>(type: "int", nullable: false),
+                    RuleId = table.Column<int>(type: "int", nullable: false),
                     PropertyId = table.Column<int>(type: "int", nullable: false),
-                    PositionStateId = table.Column<int>(type: "int", nullable: false),
+                    PositionStateId = table.Column<int>(type: "int", nullable: true),
                     AdminUnitId = table.Column<int>(type: "int", nullable: true),
                     GradeId = table.Column<int>(type: "int", nullable: true),
                     PositionId = table.Column<int>(type: "int", nullable: true),
-                    OrderNumber = table.Column<int>(type: "int", nullable: true),
-                    Removed = table.Column<bool>(type: MigrationColumnType.BooleanColumnType(ActiveProvider), nullable: false, defaultValue: true)
+                    OrderNumber = table.Column<int>(type: "int", nullable: false),
+                    HasEqualWeightCompetencies = table.Column<bool>(type: MigrationColumnType.BooleanColumnType(ActiveProvider), nullable: false, defaultValue: true)
                 },
                 constraints: table =>
                 {
-                    table.PrimaryKey("PK_CompetencyRules", x => x.Id);
+                    table.PrimaryKey("PK_CompetencyRules", x => new { x.PropertyId, x.RuleId });
+                    table.ForeignKey(
+                        name: "FK_CompetencyRules_AdminUnits",
+                        columns: x => new { x.PropertyId, x.AdminUnitId },
+                        principalTable: "AdminUnits",
+                        principalColumns: new[] { "PropertyId", "AdminUnitId" });
+                    table.ForeignKey(
+                        name: "FK_CompetencyRules_Grades",
+                        columns: x => new { x.PropertyId, x.GradeId },
+                        principalTable: "Grades",
+                        principalColumns: new[] { "PropertyId", "GradeId" });
+                    table.ForeignKey(
+                        name: "FK_CompetencyRules_PositionStates",
+                        column: x => x.PositionStateId,
+                        principalTable: "PositionStates",
+                        principalColumn: "PositionStateId");
+                    table.ForeignKey(
+                        name: "FK_CompetencyRules_Positions",
+                        columns: x => new { x.PropertyId, x.PositionId },
+                        principalTable: "Positions",
+                        principalColumns: new[] { "PropertyId", "PositionId" });
+                    table.ForeignKey(
+                        name: "FK_CompetencyRules_Properties",
+                        column: x => x.PropertyId,
+                        principalTable: "Properties",
+                        principalColumn: "PropertyId");
                 });
 
             migrationBuilder.CreateTable(
                 name: "CompetencyRuleOutcomes",
                 columns: table => new
                 {
-                    Id = table.Column<int>(type: "int", nullable: false),
+                    RuleId = table.Column<int>(type: "int", nullable: false),
                     PropertyId = table.Column<int>(type: "int", nullable: false),
                     CompetencyId = table.Column<int>(type: "int", nullable: false),
                     ProficiencyLevelId = table.Column<int>(type: "int", nullable: false),
-                    OrderNumber = table.Column<int>(type: "int", nullable: false),
-                    MinimumMastery = table.Column<decimal>(type: "decimal(19,4)", nullable: false),
-                    MinimumRecommendation = table.Column<bool>(type: MigrationColumnType.BooleanColumnType(ActiveProvider), nullable: false, defaultValue: false),
-                    Removed = table.Column<bool>(type: MigrationColumnType.BooleanColumnType(ActiveProvider), nullable: false, defaultValue: false)
+                    RuleOutcomeId = table.Column<int>(type: "int", nullable: false),
+                    Weight = table.Column<decimal>(type: "decimal(19,4)", nullable: false),
+                    MustPass = table.Column<bool>(type: MigrationColumnType.BooleanColumnType(ActiveProvider), nullable: false, defaultValue: false),
+                    MustPassPreviousLevel = table.Column<bool>(type: MigrationColumnType.BooleanColumnType(ActiveProvider), nullable: false, defaultValue: false)
                 },
                 constraints: table =>
                 {
-                    table.PrimaryKey("PK_CompetencyRuleOutcomes", x => x.Id);
+                    table.PrimaryKey("PK_CompetencyRuleOutcomes", x => new { x.PropertyId, x.RuleId, x.RuleOutcomeId });
+                    table.ForeignKey(
+                        name: "FK_CompetencyRuleOutcomes_CompetencyProficiencyLevels",
+                        columns: x => new { x.PropertyId, x.CompetencyId, x.ProficiencyLevelId },
+                        principalTable: "CompetencyProficiencyLevels",
+                        principalColumns: new[] { "PropertyId", "CompetencyId", "ProficiencyLevelId" });
+                    table.ForeignKey(
+                        name: "FK_CompetencyRuleOutcomes_CompetencyRules",
+                        columns: x => new { x.PropertyId, x.RuleId },
+                        principalTable: "CompetencyRules",
+                        principalColumns: new[] { "PropertyId", "RuleId" },
+                        onDelete: ReferentialAction.Cascade);
                 });
 
             // Unique, so existing proficiency levels with the same level number under one property
@@ -119,9 +155,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 table: "CompetencyRules",
                 columns: new[] { "PropertyId", "GradeId" });
 
-            // OrderNumber is nullable here; whether several rules with a null order can coexist
-            // under this unique index depends on how the active provider treats nulls in unique
-            // indexes.
             migrationBuilder.CreateIndex(
                 name: "IX_OrderNumber",
                 table: "CompetencyRules",
