@@ -1,5 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.Extensions.Configuration;
 using Sky.NetCore.Database;
@@ -18,11 +19,12 @@ public class MigrationTests
         "AddCategoryToCompetencyNotNull AddUseCompetencyCategory AddOverAllRating AddExternalUserDetails AddInterfacesStructure " +
         "AddApprisalPostingRole RenamApprisalPostingRole FixInterfacesStructureBugs FixInterfacesStructureBugs2 ReviseEmployeeStructure " +
         "SetEmployeeTypeNotNull FillCountriesTable AppraiserRules EmployeeCollection AddFirstSyncMissingFields ReviseEmployeesStructure " +
-        "AddAutoAcceptApprisal RenameAppriaserRules RenameAppriaserRulesRelations Sync2";
+        "AddAutoAcceptApprisal RenameAppriaserRules RenameAppriaserRulesRelations Sync2 ReviseNullableColumns";
 
-    // The chain is SQL Server's: its whole Up and Down scripts are generated without a server.
+    // The chain is SQL Server's: its whole Up and Down scripts are generated without a server, and
+    // its last migration's target model is the model the program runs with.
     [Fact]
-    public void The_migration_chain_is_complete_in_id_order_and_scripts_both_ways_for_SQL_Server()
+    public void The_migration_chain_is_complete_in_id_order_scripts_both_ways_for_SQL_Server_and_ends_at_the_runtime_model()
     {
         using var context = new ApplicationDbContextFactory(null, new ConfigurationBuilder().Build())
             .CreateDbContext("Server=none;Database=none", DatabaseEngine.MSSQL_SERVER);
@@ -36,5 +38,11 @@ public class MigrationTests
         var down = migrator.GenerateScript(ids[^1], Migration.InitialDatabase);
         Assert.All(ids, id => { Assert.Contains($"N'{id}'", up); Assert.Contains($"N'{id}'", down); });
         Assert.Contains("REFERENCES [Grades] ([PropertyId], [GradeId])", up);
+
+        var migrations = context.GetService<IMigrationsAssembly>();
+        var last = context.GetService<IModelRuntimeInitializer>().Initialize(
+            migrations.CreateMigration(migrations.Migrations[ids[^1]], context.Database.ProviderName).TargetModel, designTime: true, validationLogger: null);
+        Assert.Empty(context.GetService<IMigrationsModelDiffer>().GetDifferences(
+            last.GetRelationalModel(), context.GetService<IDesignTimeModel>().Model.GetRelationalModel()));
     }
 }

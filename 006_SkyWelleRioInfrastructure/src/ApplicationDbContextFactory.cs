@@ -36,10 +36,7 @@ public class ApplicationDbContextFactory
                 )
             );
         else
-            // The chain's snapshot differs from the runtime model in nullability, collation and an
-            // index name; EF 9 would refuse Migrate() for that, so the difference is only logged.
-            optionsBuilder.UseSqlServer(connectionString).ConfigureWarnings(warnings =>
-                warnings.Log(Microsoft.EntityFrameworkCore.Diagnostics.RelationalEventId.PendingModelChangesWarning));
+            optionsBuilder.UseSqlServer(connectionString);
 
 
         // Options are already configured here, so the context's OnConfiguring returns early and

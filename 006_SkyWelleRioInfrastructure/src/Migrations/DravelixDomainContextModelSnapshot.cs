@@ -44,7 +44,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int?>("AdminUnitHeadPropertyId")
                         .HasColumnType("int");
                     b.Property<string>("AdminUnitName")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
                     b.Property<string>("AdminUnitNameAlternate")
@@ -83,7 +82,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("LevelNumber")
                         .HasColumnType("int");
                     b.Property<string>("LevelName")
-                        .IsRequired()
                         .HasMaxLength(25)
                         .HasColumnType("nvarchar(25)");
                     b.Property<string>("LevelNameAlternate")
@@ -190,7 +188,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnName("DesignationId")
                         .HasColumnOrder(0);
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)")
                         .HasColumnName("DesignationName")
@@ -209,26 +206,25 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnType("int");
                     b.Property<int>("AppraisalId")
                         .HasColumnType("int");
-                    b.Property<int>("AppraiserUserId")
+                    b.Property<int?>("AppraiserUserId")
                         .HasColumnType("int");
                     b.Property<DateTime>("DueDate")
                         .HasColumnType("date");
                     b.Property<string>("EmployeeNumber")
-                        .IsRequired()
                         .HasMaxLength(6)
                         .HasColumnType("nvarchar(6)");
-                    b.Property<int>("FormId")
+                    b.Property<int?>("FormId")
                         .HasColumnType("int");
                     // OverallScore keeps one decimal place. SQL Server rounds a value such as 3.46
                     // to 3.5 on save, so a score read back can differ from the value computed in
                     // memory. A null score is allowed.
                     b.Property<decimal?>("OverallScore")
                         .HasColumnType("decimal(19,1)");
-                    b.Property<int>("RequestId")
+                    b.Property<int?>("RequestId")
                         .HasColumnType("int");
                     b.Property<int?>("ReviewerUserId")
                         .HasColumnType("int");
-                    b.Property<int>("StateId")
+                    b.Property<int?>("StateId")
                         .HasColumnType("int");
                     b.Property<int>("Weight")
                         .HasColumnType("int");
@@ -300,7 +296,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnName("MethodId")
                         .HasColumnOrder(0);
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)")
                         .HasColumnName("MethodName")
@@ -346,10 +341,9 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("RequestId")
                         .HasColumnType("int");
                     b.Property<string>("RequestReason")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
-                    b.Property<int>("RequestedByUserId")
+                    b.Property<int?>("RequestedByUserId")
                         .HasColumnType("int");
                     b.Property<DateTime>("RequestedOn")
                         .HasColumnType("datetime");
@@ -366,12 +360,11 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnType("int");
                     b.Property<int>("SectionNumber")
                         .HasColumnType("int");
-                    b.Property<int>("AppraisalMethodId")
+                    b.Property<int?>("AppraisalMethodId")
                         .HasColumnType("int");
                     b.Property<DateTime?>("LastModifiedOn")
                         .HasColumnType("datetime");
                     b.Property<string>("SectionTitle")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
                     b.Property<string>("SectionTitleAlternate")
@@ -393,7 +386,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<bool>("IsFinalState")
                         .HasColumnType("bit");
                     b.Property<string>("StateName")
-                        .IsRequired()
                         .HasMaxLength(30)
                         .HasColumnType("nvarchar(30)");
                     b.Property<string>("StateNameAlternate")
@@ -409,7 +401,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnName("TypeId")
                         .HasColumnOrder(0);
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasMaxLength(30)
                         .HasColumnType("nvarchar(30)")
                         .HasColumnName("TypeName")
@@ -429,7 +420,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnName("WeighingMethodId")
                         .HasColumnOrder(0);
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)")
                         .HasColumnName("WeighingMethodName")
@@ -447,17 +437,15 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("ClusterId")
                         .HasColumnType("int");
                     b.Property<string>("ClusterCode")
-                        .IsRequired()
                         .HasMaxLength(5)
                         .HasColumnType("nvarchar(5)");
                     b.Property<string>("ClusterName")
-                        .IsRequired()
                         .HasMaxLength(80)
                         .HasColumnType("nvarchar(80)");
                     b.Property<string>("ClusterNameAlternate")
                         .HasMaxLength(80)
                         .HasColumnType("nvarchar(80)");
-                    b.Property<int>("CompanyId")
+                    b.Property<int?>("CompanyId")
                         .HasColumnType("int");
                     b.Property<string>("LogoKey")
                         .HasMaxLength(512)
@@ -474,11 +462,10 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<string>("AlternateLanguageCode")
                         .HasMaxLength(3)
                         .HasColumnType("nvarchar(3)");
-                    // The default "ENG" is also a required foreign key into SystemLanguages. A
+                    // The default "ENG" is also a foreign key into SystemLanguages. A
                     // ClusterPreferences insert that relies on the default fails unless a language
                     // row with that exact code exists.
                     b.Property<string>("DefaultLanguageCode")
-                        .IsRequired()
                         .ValueGeneratedOnAdd()
                         .HasMaxLength(3)
                         .HasColumnType("nvarchar(3)")
@@ -500,18 +487,15 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasMaxLength(3)
                         .HasColumnType("nvarchar(3)");
                     b.Property<string>("Alpha2Code")
-                        .IsRequired()
                         .HasMaxLength(2)
                         .HasColumnType("nvarchar(2)");
                     b.Property<string>("CountryName")
-                        .IsRequired()
                         .HasMaxLength(100)
                         .HasColumnType("nvarchar(100)");
                     b.Property<string>("CountryNameAlternate")
                         .HasMaxLength(100)
                         .HasColumnType("nvarchar(100)");
                     b.Property<string>("NationalityName")
-                        .IsRequired()
                         .HasMaxLength(80)
                         .HasColumnType("nvarchar(80)");
                     b.Property<string>("NationalityNameAlternate")
@@ -530,14 +514,12 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnType("bit")
                         .HasDefaultValue(false);
                     b.Property<string>("LanguageName")
-                        .IsRequired()
                         .HasMaxLength(30)
                         .HasColumnType("nvarchar(30)");
                     b.Property<string>("LanguageNameAlternate")
                         .HasMaxLength(30)
                         .HasColumnType("nvarchar(30)");
                     b.Property<string>("UICultureCode")
-                        .IsRequired()
                         .HasMaxLength(2)
                         .HasColumnType("nvarchar(2)");
                     b.HasKey("LanguageCode");
@@ -548,11 +530,9 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("CompanyId")
                         .HasColumnType("int");
                     b.Property<string>("CompanyCode")
-                        .IsRequired()
                         .HasMaxLength(3)
                         .HasColumnType("nvarchar(3)");
                     b.Property<string>("CompanyName")
-                        .IsRequired()
                         .HasMaxLength(80)
                         .HasColumnType("nvarchar(80)");
                     b.Property<string>("CompanyNameAlternate")
@@ -570,7 +550,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int?>("CategoryId")
                         .HasColumnType("int");
                     b.Property<string>("CompetencyName")
-                        .IsRequired()
                         .HasMaxLength(80)
                         .HasColumnType("nvarchar(80)");
                     b.Property<string>("CompetencyNameAlternate")
@@ -595,7 +574,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("CategoryId")
                         .HasColumnType("int");
                     b.Property<string>("CategoryName")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
                     b.Property<string>("CategoryNameAlternate")
@@ -627,7 +605,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnType("bit")
                         .HasDefaultValue(false);
                     b.Property<string>("IndicatorName")
-                        .IsRequired()
                         .HasMaxLength(250)
                         .HasColumnType("nvarchar(250)");
                     b.Property<string>("IndicatorNameAlternate")
@@ -721,7 +698,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnType("int");
                     b.Property<int>("RuleOutcomeId")
                         .HasColumnType("int");
-                    b.Property<int>("CompetencyId")
+                    b.Property<int?>("CompetencyId")
                         .HasColumnType("int");
                     b.Property<bool>("MustPass")
                         .ValueGeneratedOnAdd()
@@ -731,7 +708,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .ValueGeneratedOnAdd()
                         .HasColumnType("bit")
                         .HasDefaultValue(false);
-                    b.Property<int>("ProficiencyLevelId")
+                    b.Property<int?>("ProficiencyLevelId")
                         .HasColumnType("int");
                     b.Property<decimal>("Weight")
                         .HasColumnType("decimal(19,2)");
@@ -751,15 +728,13 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<string>("EmployeeNumber")
                         .HasMaxLength(6)
                         .HasColumnType("nvarchar(6)");
-                    b.Property<int>("AdminUnitId")
+                    b.Property<int?>("AdminUnitId")
                         .HasColumnType("int");
                     b.Property<string>("BusinessEmail")
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
-                    // Of the four name parts, only the first and the fourth are required. The
-                    // second and third, and all the alternate-language parts, may be null.
+                    // All four name parts, and all the alternate-language parts, may be null.
                     b.Property<string>("EmployeeName1")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)");
                     b.Property<string>("EmployeeName1Alternate")
@@ -778,19 +753,18 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)");
                     b.Property<string>("EmployeeName4")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)");
                     b.Property<string>("EmployeeName4Alternate")
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)");
-                    b.Property<int>("EmployeeStateId")
+                    b.Property<int?>("EmployeeStateId")
                         .HasColumnType("int");
-                    b.Property<int>("EmployeeTypeId")
+                    b.Property<int?>("EmployeeTypeId")
                         .HasColumnType("int");
-                    b.Property<int>("GenderId")
+                    b.Property<int?>("GenderId")
                         .HasColumnType("int");
-                    b.Property<int>("GradeId")
+                    b.Property<int?>("GradeId")
                         .HasColumnType("int");
                     b.Property<DateTime>("JoiningDate")
                         .HasColumnType("date");
@@ -803,9 +777,9 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<string>("PhotoKey")
                         .HasMaxLength(512)
                         .HasColumnType("nvarchar(512)");
-                    b.Property<int>("PositionId")
+                    b.Property<int?>("PositionId")
                         .HasColumnType("int");
-                    b.Property<int>("PositionStateId")
+                    b.Property<int?>("PositionStateId")
                         .HasColumnType("int");
                     b.Property<string>("SignatureKey")
                         .HasMaxLength(512)
@@ -816,9 +790,9 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     // TerminationDate leaves the end date unset.
                     b.Property<DateTime?>("TerminationDate")
                         .HasColumnType("date");
-                    // Every employee must be linked to a Users row. UserId is required and is not
+                    // An employee may be linked to a Users row. UserId is nullable and is not
                     // unique here, so several employee rows may share one user.
-                    b.Property<int>("UserId")
+                    b.Property<int?>("UserId")
                         .HasColumnType("int");
                     // Employees are identified by (PropertyId, EmployeeNumber). The same number
                     // can exist in two properties as two different employees.
@@ -849,7 +823,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnName("EmployeeStateId")
                         .HasColumnOrder(0);
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasMaxLength(15)
                         .HasColumnType("nvarchar(15)")
                         .HasColumnName("EmployeeStateName")
@@ -869,7 +842,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("EmployeeTypeId")
                         .HasColumnType("int");
                     b.Property<string>("EmployeeTypeName")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)");
                     b.Property<string>("EmployeeTypeNameAlternate")
@@ -888,7 +860,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnName("GenderId")
                         .HasColumnOrder(0);
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasMaxLength(15)
                         .HasColumnType("nvarchar(15)")
                         .HasColumnName("GenderName")
@@ -907,10 +878,9 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnType("int");
                     b.Property<int>("FormId")
                         .HasColumnType("int");
-                    b.Property<int>("AppraisalTypeId")
+                    b.Property<int?>("AppraisalTypeId")
                         .HasColumnType("int");
                     b.Property<string>("FormName")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
                     b.Property<string>("FormNameAlternate")
@@ -929,12 +899,11 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnType("int");
                     b.Property<int>("SectionId")
                         .HasColumnType("int");
-                    b.Property<int>("AppraisalMethodId")
+                    b.Property<int?>("AppraisalMethodId")
                         .HasColumnType("int");
                     b.Property<int>("SectionNumber")
                         .HasColumnType("int");
                     b.Property<string>("SectionTitle")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
                     b.Property<string>("SectionTitleAlternate")
@@ -972,7 +941,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("GradeId")
                         .HasColumnType("int");
                     b.Property<string>("GradeName")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
                     b.Property<string>("GradeNameAlternate")
@@ -995,7 +963,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("CollectionId")
                         .HasColumnType("int");
                     b.Property<string>("CollectionName")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
                     b.Property<string>("CollectionNameAlternate")
@@ -1024,18 +991,17 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<string>("AccessToken")
                         .HasMaxLength(200)
                         .HasColumnType("nvarchar(200)");
-                    b.Property<int>("ClusterId")
+                    b.Property<int?>("ClusterId")
                         .HasColumnType("int");
                     b.Property<string>("InterfaceConfiguration")
                         .HasColumnType("nvarchar(max)");
                     b.Property<string>("InterfaceName")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
                     b.Property<string>("InterfaceNameAlternate")
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
-                    b.Property<int>("InterfaceTypeId")
+                    b.Property<int?>("InterfaceTypeId")
                         .HasColumnType("int");
                     b.Property<bool>("IsActive")
                         .ValueGeneratedOnAdd()
@@ -1059,7 +1025,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("AdminUnitId")
                         .HasColumnType("int");
                     b.Property<string>("MappingCode")
-                        .IsRequired()
                         .HasMaxLength(80)
                         .HasColumnType("nvarchar(80)");
                     b.HasKey("InterfaceId", "PropertyId", "AdminUnitId");
@@ -1077,7 +1042,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("EmployeeTypeId")
                         .HasColumnType("int");
                     b.Property<string>("MappingCode")
-                        .IsRequired()
                         .HasMaxLength(80)
                         .HasColumnType("nvarchar(80)");
                     b.HasKey("InterfaceId", "PropertyId", "EmployeeTypeId");
@@ -1096,7 +1060,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     // The grade mapping code allows 50 characters, while the other mapping tables
                     // allow 80. Codes longer than 50 from the external side fail only for grades.
                     b.Property<string>("MappingCode")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
                     b.HasKey("InterfaceId", "PropertyId", "GradeId");
@@ -1114,7 +1077,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("PositionStateId")
                         .HasColumnType("int");
                     b.Property<string>("MappingCode")
-                        .IsRequired()
                         .HasMaxLength(80)
                         .HasColumnType("nvarchar(80)");
                     // PositionStateId is part of the key. The same position can therefore carry a
@@ -1151,7 +1113,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnName("InterfaceTypeId")
                         .HasColumnOrder(0);
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)")
                         .HasColumnName("InterfaceTypeName")
@@ -1171,7 +1132,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnName("SyncStateId")
                         .HasColumnOrder(0);
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)")
                         .HasColumnName("SyncStateName")
@@ -1191,7 +1151,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("CollectionId")
                         .HasColumnType("int");
                     b.Property<string>("CollectionName")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
                     b.Property<string>("CollectionNameAlternate")
@@ -1228,7 +1187,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnType("bit")
                         .HasDefaultValue(true);
                     b.Property<string>("PositionName")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
                     b.Property<string>("PositionNameAlternate")
@@ -1247,7 +1205,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("CollectionId")
                         .HasColumnType("int");
                     b.Property<string>("CollectionName")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
                     b.Property<string>("CollectionNameAlternate")
@@ -1293,7 +1250,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnName("PositionStateId")
                         .HasColumnOrder(0);
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)")
                         .HasColumnName("PositionStateName")
@@ -1313,7 +1269,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("LevelId")
                         .HasColumnType("int");
                     b.Property<string>("LevelName")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)");
                     b.Property<string>("LevelNameAlternate")
@@ -1329,24 +1284,21 @@ namespace Sky.WelleRio.Infrastructure.Migrations
             {
                     b.Property<int>("PropertyId")
                         .HasColumnType("int");
-                    b.Property<int>("ClusterId")
+                    b.Property<int?>("ClusterId")
                         .HasColumnType("int");
                     b.Property<string>("LogoKey")
                         .HasMaxLength(512)
                         .HasColumnType("nvarchar(512)");
                     b.Property<string>("PropertyCode")
-                        .IsRequired()
                         .HasMaxLength(3)
                         .HasColumnType("nvarchar(3)");
                     b.Property<string>("PropertyName")
-                        .IsRequired()
                         .HasMaxLength(80)
                         .HasColumnType("nvarchar(80)");
                     b.Property<string>("PropertyNameAlternate")
                         .HasMaxLength(80)
                         .HasColumnType("nvarchar(80)");
                     b.Property<string>("PropertySymbol")
-                        .IsRequired()
                         .HasMaxLength(5)
                         .HasColumnType("nvarchar(5)");
                     b.Property<int?>("SyncStateId")
@@ -1369,11 +1321,11 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnType("int");
                     b.Property<int>("DefaultPageSize")
                         .HasColumnType("int");
-                    // Both OverallRatingModeId and WeighingMethodId default to 1 and are required
-                    // foreign keys. Inserts that leave them at 0 take the default, so lookup rows
+                    // Both OverallRatingModeId and WeighingMethodId default to 1 and are foreign
+                    // keys. Inserts that leave them at 0 take the default, so lookup rows
                     // with ID 1 must exist in OverallRatingModes and WeighingMethods before any
                     // PropertyPreferences row is added.
-                    b.Property<int>("OverallRatingModeId")
+                    b.Property<int?>("OverallRatingModeId")
                         .ValueGeneratedOnAdd()
                         .HasColumnType("int")
                         .HasDefaultValue(1);
@@ -1384,7 +1336,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .ValueGeneratedOnAdd()
                         .HasColumnType("bit")
                         .HasDefaultValue(false);
-                    b.Property<int>("WeighingMethodId")
+                    b.Property<int?>("WeighingMethodId")
                         .ValueGeneratedOnAdd()
                         .HasColumnType("int")
                         .HasDefaultValue(1);
@@ -1415,10 +1367,9 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     // A question is bound to one appraisal method, just as a form section is.
                     // Nothing in the schema forces the two methods to match when the question is
                     // placed in the section.
-                    b.Property<int>("AppraisalMethodId")
+                    b.Property<int?>("AppraisalMethodId")
                         .HasColumnType("int");
                     b.Property<string>("QuestionText")
-                        .IsRequired()
                         .HasMaxLength(150)
                         .HasColumnType("nvarchar(150)");
                     b.Property<string>("QuestionTextAlternate")
@@ -1436,7 +1387,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnName("EmojiSetId")
                         .HasColumnOrder(0);
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)")
                         .HasColumnName("EmojiSetName")
@@ -1460,7 +1410,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("OverallRatingLimit")
                         .HasColumnType("int");
                     b.Property<string>("OverallRatingName")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)");
                     b.Property<string>("OverallRatingNameAlternate")
@@ -1476,7 +1425,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnName("OverallRatingModeId")
                         .HasColumnOrder(0);
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)")
                         .HasColumnName("OverallRatingModeName")
@@ -1500,13 +1448,12 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int?>("NumberOfScores")
                         .HasColumnType("int");
                     b.Property<string>("RatingScaleName")
-                        .IsRequired()
                         .HasMaxLength(30)
                         .HasColumnType("nvarchar(30)");
                     b.Property<string>("RatingScaleNameAlternate")
                         .HasMaxLength(30)
                         .HasColumnType("nvarchar(30)");
-                    b.Property<int>("RatingScaleTypeId")
+                    b.Property<int?>("RatingScaleTypeId")
                         .HasColumnType("int");
                     b.HasKey("PropertyId", "RatingScaleId");
                     b.HasIndex("EmojiSetId")
@@ -1524,7 +1471,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("Score")
                         .HasColumnType("int");
                     b.Property<string>("Description")
-                        .IsRequired()
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
                     b.Property<string>("DescriptionAlternate")
@@ -1540,7 +1486,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnName("RatingScaleTypeId")
                         .HasColumnOrder(0);
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)")
                         .HasColumnName("RatingScaleTypeName")
@@ -1557,7 +1502,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
             {
                     b.Property<int>("RoleId")
                         .HasColumnType("int");
-                    b.Property<int>("ClusterId")
+                    b.Property<int?>("ClusterId")
                         .HasColumnType("int");
                     b.Property<string>("Description")
                         .HasMaxLength(250)
@@ -1572,7 +1517,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasMaxLength(200)
                         .HasColumnType("nvarchar(200)");
                     b.Property<string>("RoleName")
-                        .IsRequired()
                         .HasMaxLength(100)
                         .HasColumnType("nvarchar(100)");
                     b.Property<string>("RoleNameAlternate")
@@ -1611,15 +1555,14 @@ namespace Sky.WelleRio.Infrastructure.Migrations
             {
                     b.Property<int>("UserId")
                         .HasColumnType("int");
-                    b.Property<int>("ClusterId")
+                    b.Property<int?>("ClusterId")
                         .HasColumnType("int");
                     b.Property<string>("Email")
                         .HasMaxLength(50)
                         .HasColumnType("nvarchar(50)");
-                    // LoginId is required and limited to 20 characters. No unique index is
+                    // LoginId is limited to 20 characters. No unique index is
                     // recorded on it.
                     b.Property<string>("LoginId")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)");
                     b.Property<string>("MobileNumber")
@@ -1633,7 +1576,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnType("nvarchar(50)");
                     b.Property<int?>("UserScopeId")
                         .HasColumnType("int");
-                    b.Property<int>("UserTypeId")
+                    b.Property<int?>("UserTypeId")
                         .HasColumnType("int");
                     b.HasKey("UserId");
                     b.HasIndex("ClusterId")
@@ -1663,10 +1606,9 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnType("int")
                         .HasColumnName("ScopeID")
                         .HasColumnOrder(0);
-                    // UserScope is optional for a user, because UserScopeId is nullable. UserType
-                    // is required.
+                    // UserScope and UserType are optional for a user, because UserScopeId and
+                    // UserTypeId are nullable.
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)")
                         .HasColumnName("ScopeName")
@@ -1686,7 +1628,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .HasColumnName("UserTypeId")
                         .HasColumnOrder(0);
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasMaxLength(20)
                         .HasColumnType("nvarchar(20)")
                         .HasColumnName("UserTypeName")
@@ -1752,10 +1693,9 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                             b1.WithOwner()
                                 .HasForeignKey("AdminUnitPropertyId", "AdminUnitId");
                         });
-                    // The owned NestedSet is required. An AdminUnit cannot be saved without its
-                    // extents and level being set.
-                    b.Navigation("NestedSet")
-                        .IsRequired();
+                    // The owned NestedSet is optional. An AdminUnit saved without one has null
+                    // extents and level.
+                    b.Navigation("NestedSet");
             });
             modelBuilder.Entity("Sky.WelleRio.Domain.AdminUnits.AdminUnitLevel", b =>
             {
@@ -1870,7 +1810,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("AppraiserUserId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Appraisal_Users_AppraiserUserId");
                     b.HasOne("Sky.WelleRio.Domain.Users.User", null)
                         .WithMany()
@@ -1881,19 +1820,16 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("StateId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Appraisals_AppraisalStates");
                     b.HasOne("Sky.WelleRio.Domain.Employees.Employee", null)
                         .WithMany()
                         .HasForeignKey("PropertyId", "EmployeeNumber")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Appraisals_Employees");
                     b.HasOne("Sky.WelleRio.Domain.Forms.Form", null)
                         .WithMany()
                         .HasForeignKey("PropertyId", "FormId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Appraisals_Forms");
                     // Appraisals are reached from a request through the same PropertyId, so a
                     // request and its appraisals always belong to one property. NoAction means a
@@ -1902,7 +1838,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany("Appraisals")
                         .HasForeignKey("PropertyId", "RequestId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Appraisals_AppraisalRequests");
             });
             modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalIndicatorAnswer", b =>
@@ -1960,7 +1895,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("RequestedByUserId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_AppraisalRequests_Users");
             });
             modelBuilder.Entity("Sky.WelleRio.Domain.Appraisals.AppraisalSection", b =>
@@ -1969,7 +1903,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("AppraisalMethodId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_AppraisalSections_AppraisalMethods");
                     // Sections, and below them the indicator and question answers, are all
                     // NoAction. Deleting an appraisal needs its answers deleted first, then its
@@ -1987,7 +1920,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("CompanyId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Clusters_Companies");
             });
             modelBuilder.Entity("Sky.WelleRio.Domain.Clusters.ClusterPreferences", b =>
@@ -2009,7 +1941,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("DefaultLanguageCode")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_ClusterPreferences_SystemLanguages_DefaultLanguage");
             });
             modelBuilder.Entity("Sky.WelleRio.Domain.Competencies.Competency", b =>
@@ -2127,7 +2058,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("PropertyId", "CompetencyId", "ProficiencyLevelId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_CompetencyRuleOutcomes_CompetencyProficiencyLevels");
             });
             modelBuilder.Entity("Sky.WelleRio.Domain.Employees.Employee", b =>
@@ -2136,13 +2066,11 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("EmployeeStateId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Employees_EmployeeStates");
                     b.HasOne("Sky.WelleRio.Domain.Employees.Gender", null)
                         .WithMany()
                         .HasForeignKey("GenderId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Employees_Genders");
                     // Nationality is optional. When NationalityCode is set, it must match a
                     // three-character CountryCode.
@@ -2155,7 +2083,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("PositionStateId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Employees_PositionStates");
                     b.HasOne("Sky.WelleRio.Domain.Interfaces.SyncState", null)
                         .WithMany()
@@ -2166,13 +2093,11 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("UserId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Employees_Users");
                     b.HasOne("Sky.WelleRio.Domain.Employees.EmployeeType", null)
                         .WithMany()
                         .HasForeignKey("PropertyId", "EmployeeTypeId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Employees_EmployeeTypes");
                     // An employee must reference an existing (PropertyId, AdminUnitId, PositionId)
                     // row in AdminUnitPositions. An employee can therefore only hold a position
@@ -2183,7 +2108,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("PropertyId", "AdminUnitId", "PositionId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Employees_AdminUnitPositions");
                     // An employee must also reference an existing (PropertyId, PositionId,
                     // GradeId) row in PositionGrades, so the grade has to be one allowed for the
@@ -2193,7 +2117,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("PropertyId", "PositionId", "GradeId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Employees_PositionGrades");
             });
             modelBuilder.Entity("Sky.WelleRio.Domain.Employees.EmployeeType", b =>
@@ -2210,7 +2133,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("AppraisalTypeId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Forms_AppraisalTypes");
                     b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
                         .WithMany()
@@ -2225,7 +2147,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("AppraisalMethodId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_FormSections_AppraisalMethods");
                     b.HasOne("Sky.WelleRio.Domain.Forms.Form", null)
                         .WithMany("FormSections")
@@ -2295,13 +2216,11 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("ClusterId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Interfaces_Clusters");
                     b.HasOne("Sky.WelleRio.Domain.Interfaces.InterfaceType", null)
                         .WithMany()
                         .HasForeignKey("InterfaceTypeId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Interfaces_InterfaceTypes");
             });
             modelBuilder.Entity("Sky.WelleRio.Domain.Interfaces.InterfaceAdminUnitMappings", b =>
@@ -2493,7 +2412,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                             // followed by six hex digits such as "#1A2B3C". Any other format
                             // longer than 7 characters fails on save.
                             b1.Property<string>("HexCode")
-                                .IsRequired()
                                 .HasMaxLength(7)
                                 .HasColumnType("nvarchar(7)")
                                 .HasColumnName("Color");
@@ -2502,9 +2420,8 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                             b1.WithOwner()
                                 .HasForeignKey("ProficiencyLevelPropertyId", "ProficiencyLevelLevelId");
                         });
-                    // The colour is required, so a proficiency level cannot be saved without one.
-                    b.Navigation("Color")
-                        .IsRequired();
+                    // The colour is optional, so a proficiency level can be saved without one.
+                    b.Navigation("Color");
             });
             modelBuilder.Entity("Sky.WelleRio.Domain.Properties.Property", b =>
             {
@@ -2514,7 +2431,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("ClusterId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Properties_Clusters");
                     b.HasOne("Sky.WelleRio.Domain.Interfaces.SyncState", null)
                         .WithMany()
@@ -2528,7 +2444,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("OverallRatingModeId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_PropertyPreferences_OverallRatingModes");
                     // There is one preferences row per property, keyed by PropertyId itself.
                     // Deleting the property cascades to it.
@@ -2542,7 +2457,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("WeighingMethodId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_PropertyPreferences_WeighingMethods");
                     // The posting role has to be a role granted to this same property, because the
                     // key shares PropertyId with the preferences row. NoAction on this key stops a
@@ -2567,7 +2481,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("AppraisalMethodId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Questions_AppraisalMethods");
                     b.HasOne("Sky.WelleRio.Domain.Properties.Property", null)
                         .WithMany()
@@ -2591,7 +2504,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                             b1.Property<int>("OverallRatingId")
                                 .HasColumnType("int");
                             b1.Property<string>("HexCode")
-                                .IsRequired()
                                 .HasMaxLength(7)
                                 .HasColumnType("nvarchar(7)")
                                 .HasColumnName("Color");
@@ -2600,9 +2512,8 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                             b1.WithOwner()
                                 .HasForeignKey("OverallRatingPropertyId", "OverallRatingId");
                         });
-                    // The overall rating's colour is required in the same way.
-                    b.Navigation("Color")
-                        .IsRequired();
+                    // The overall rating's colour is optional in the same way.
+                    b.Navigation("Color");
             });
             modelBuilder.Entity("Sky.WelleRio.Domain.RatingScales.RatingScale", b =>
             {
@@ -2621,7 +2532,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("RatingScaleTypeId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_RatingScales_RatingScaleTypes");
                     // The numeric range and its labels live in the RatingScales row itself. Every
                     // column is nullable and the navigation is not marked required, so a scale of
@@ -2686,7 +2596,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("ClusterId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Roles_Clusters");
             });
             modelBuilder.Entity("Sky.WelleRio.Domain.Roles.RoleAdminUnit", b =>
@@ -2732,7 +2641,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("ClusterId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Users_Clusters");
                     b.HasOne("Sky.WelleRio.Domain.Users.UserScope", null)
                         .WithMany()
@@ -2743,7 +2651,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         .WithMany()
                         .HasForeignKey("UserTypeId")
                         .OnDelete(DeleteBehavior.NoAction)
-                        .IsRequired()
                         .HasConstraintName("FK_Users_UserTypes");
             });
             modelBuilder.Entity("Sky.WelleRio.Domain.Users.UserRole", b =>
@@ -2792,8 +2699,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                                 .HasForeignKey("UserRoleUserId", "UserRoleRoleId", "UserRolePropertyId");
                         });
 
-                    b.Navigation("DatePeriod")
-                        .IsRequired();
+                    b.Navigation("DatePeriod");
             });
             // These Navigation calls only record which collection navigations exist on the
             // principal types. They carry no columns or constraints of their own.
