@@ -196,8 +196,8 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 columns: table => new
                 {
                     CollectionTypeID = table.Column<int>(type: "int", nullable: false),
-                    UserFriendlyName = table.Column<string>(type: "nvarchar(20)", maxLength: 20, nullable: false),
-                    SystemName = table.Column<string>(type: "nvarchar(20)", maxLength: 20, nullable: true)
+                    CollectionTypeName = table.Column<string>(type: "nvarchar(20)", maxLength: 20, nullable: false),
+                    CollectionTypeNameAlternate = table.Column<string>(type: "nvarchar(20)", maxLength: 20, nullable: true)
                 },
                 constraints: table =>
                 {
@@ -210,17 +210,18 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 {
                     CollectionId = table.Column<int>(type: "int", nullable: false),
                     PropertyId = table.Column<int>(type: "int", nullable: false),
-                    EnglishCategoryName = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: false),
-                    EnglishName = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: true),
+                    CollectionName = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: false),
+                    CollectionNameAlternate = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: true),
                     CollectionTypeID = table.Column<int>(type: "int", nullable: false)
                 },
                 constraints: table =>
                 {
-                    table.PrimaryKey("PK_SystemCollections", x => x.CollectionId);
-                    // An English name may repeat only across different collection types. Because
-                    // EnglishName is nullable, how rows with a null name behave under this key
-                    // depends on the database.
-                    table.UniqueConstraint("AK_SystemCollections_EnglishName_CollectionTypeID", x => new { x.EnglishName, x.CollectionTypeID });
+                    table.PrimaryKey("PK_SystemCollections", x => new { x.PropertyId, x.CollectionId });
+                    table.ForeignKey(
+                        name: "FK_SystemCollections_Properties",
+                        column: x => x.PropertyId,
+                        principalTable: "Properties",
+                        principalColumn: "PropertyId");
                     // With Restrict, a collection type cannot be deleted while any collection
                     // still uses it.
                     table.ForeignKey(
@@ -241,22 +242,20 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 },
                 constraints: table =>
                 {
-                    // The primary key is PropertyId alone, so this table holds at most one grade
-                    // row per property.
-                    table.PrimaryKey("PK_SystemCollectionGrades", x => x.PropertyId);
+                    table.PrimaryKey("PK_SystemCollectionGrades", x => new { x.PropertyId, x.CollectionId, x.GradeId });
                     // With Restrict, a grade or collection cannot be deleted while a row here
                     // still refers to it.
                     table.ForeignKey(
                         name: "FK_SystemCollectionGrades_GradeSystems_GradeId",
-                        column: x => x.GradeId,
+                        columns: x => new { x.PropertyId, x.GradeId },
                         principalTable: "Grades",
-                        principalColumn: "GradeId",
+                        principalColumns: new[] { "PropertyId", "GradeId" },
                         onDelete: ReferentialAction.Restrict);
                     table.ForeignKey(
                         name: "FK_SystemCollectionGrades_SystemCollections_CollectionId",
-                        column: x => x.CollectionId,
+                        columns: x => new { x.PropertyId, x.CollectionId },
                         principalTable: "SystemCollections",
-                        principalColumn: "CollectionId",
+                        principalColumns: new[] { "PropertyId", "CollectionId" },
                         onDelete: ReferentialAction.Restrict);
                 });
 
@@ -270,27 +269,25 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 },
                 constraints: table =>
                 {
-                    // As with grades, PropertyId alone is the key, so there is at most one
-                    // position row per property.
-                    table.PrimaryKey("PK_SystemCollectionPositions", x => x.PropertyId);
+                    table.PrimaryKey("PK_SystemCollectionPositions", x => new { x.PropertyId, x.CollectionId, x.PositionId });
                     // The principal column name must match the Positions column exactly as
                     // written, or the key cannot be created.
                     table.ForeignKey(
                         name: "FK_SystemCollectionPositions_PositionSystems_PositionId",
-                        column: x => x.PositionId,
+                        columns: x => new { x.PropertyId, x.PositionId },
                         principalTable: "Positions",
-                        principalColumn: "PositionId",
+                        principalColumns: new[] { "PropertyId", "PositionId" },
                         onDelete: ReferentialAction.Restrict);
                     table.ForeignKey(
                         name: "FK_SystemCollectionPositions_SystemCollections_CollectionId",
-                        column: x => x.CollectionId,
+                        columns: x => new { x.PropertyId, x.CollectionId },
                         principalTable: "SystemCollections",
-                        principalColumn: "CollectionId",
+                        principalColumns: new[] { "PropertyId", "CollectionId" },
                         onDelete: ReferentialAction.Restrict);
                 });
 
-            // This index leads with PropertyId, which is already the primary key, and adds GradeId
-            // after it.
+            // This index leads with PropertyId, as the primary key does, and adds GradeId after
+            // it.
             migrationBuilder.CreateIndex(
                 name: "IX_Grade",
                 table: "SystemCollectionGrades",
