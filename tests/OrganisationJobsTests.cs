@@ -156,7 +156,7 @@ public class OrganisationJobsTests(AppFactory app) : IClassFixture<AppFactory>
         var user = await NewUser("dee", "Dee");
         Assert.True((await Run(AddExternalUserRole.Command.Create(Id.Of(user), Id.Of(Admin), false, new(alpha, Id.Of(role.Value), Today, null)))).IsSuccess);
         var menu = (await Get(GetUserAuth.Query.Create(Id.Of(user), "en"))).UserProperties.Single().Menus.Single();
-        Assert.Equal([items[0].Name, items[6].Name], menu.ItemGroups.SelectMany(g => g.Items.Concat(g.ItemCategories.SelectMany(c => c.Items))).Select(i => i.Label));
+        Assert.Equal([(items[0].Name, "/dashboard"), (items[6].Name, "/roles")], menu.ItemGroups.SelectMany(g => g.Items.Concat(g.ItemCategories.SelectMany(c => c.Items))).Select(i => (i.Label, i.Link)));
     }
 
     [Fact]

@@ -41,6 +41,8 @@ public class MenuItem
 
     public string Label { get; set; }
 
+    public string Link { get; set; }
+
     public bool Visibility { get; set; }
 
     public bool ApplyRights { get; set; }
