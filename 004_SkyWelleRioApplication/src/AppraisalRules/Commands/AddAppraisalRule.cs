@@ -52,7 +52,6 @@ namespace Sky.WelleRio.Application.AppraisalRules.Commands
         public sealed class Handler : IRequestHandler<CommandEnvelope<Command, Result<bool, Error>>, Result<bool, Error>>
         {
             private readonly IRepository<AppraisalRule> _appraisalRuleRepo;
-            private readonly IReadOnlyRepository<AppraisalRule> _appraisalRuleReadRepo;
             private readonly IReadOnlyRepository<Property> _propertyReadRepo;
             private readonly IReadOnlyRepository<Designation> _designationReadRepo;
             private readonly IReadOnlyRepository<AdminUnit> _adminUnitReadRepo;
@@ -65,7 +64,6 @@ namespace Sky.WelleRio.Application.AppraisalRules.Commands
             private readonly IReadOnlyRepository<PositionCollection> _positionCollectionReadRepo;
             private readonly IReadOnlyRepository<GradeCollection> _gradeCollectionReadRepo;
             public Handler(IRepository<AppraisalRule> appraisalRuleRepo,
-                            IReadOnlyRepository<AppraisalRule> appraisalRuleReadRepo,
                             IReadOnlyRepository<Property> propertyReadRepo,
                             IReadOnlyRepository<Employee> employeeReadRepo,
                             IReadOnlyRepository<EmployeeCollection> employeeCollectionReadRepo,
@@ -79,7 +77,6 @@ namespace Sky.WelleRio.Application.AppraisalRules.Commands
                             IReadOnlyRepository<GradeCollection> gradeCollectionReadRepo)
             {
                 _appraisalRuleRepo = appraisalRuleRepo;
-                _appraisalRuleReadRepo = appraisalRuleReadRepo;
                 _propertyReadRepo = propertyReadRepo;
                 _adminUnitReadRepo = adminUnitReadRepo;
                 _employeeCollectionReadRepo = employeeCollectionReadRepo;

@@ -253,62 +253,23 @@ namespace Sky.WelleRio.Application.Employees.Queries
 
                 #region Sorting
                 // An unset SortBy keeps the order the rows came back in. The shown name starts with
-                // the number and " | ", which are skipped so that the rows sort by the name.
-                if (envelope.Query.EmployeeProfilesInfo.SortDirection == SortDirection.Ascending)
+                // the number and " | ", which are skipped so that the rows sort by the name. Any
+                // direction other than Ascending sorts from the last value to the first.
+                Func<Data, object> sortKey = envelope.Query.EmployeeProfilesInfo.SortBy switch
                 {
-                    switch (envelope.Query.EmployeeProfilesInfo.SortBy)
-                    {
-                        case SortBy.EmployeeNumber:
-                            dataList = [.. dataList.OrderBy(e => e.EmployeeNumber)];
-                            break;
-                        case SortBy.EmployeeName:
-                            dataList = [.. dataList.OrderBy(e => e.EmployeeName[(e.EmployeeNumber.Length + 3)..])];
-                            break;
-                        case SortBy.JoiningDate:
-                            dataList = [.. dataList.OrderBy(e => e.JoiningDate)];
-                            break;
-                        case SortBy.TerminationDate:
-                            dataList = [.. dataList.OrderBy(e => e.TerminationDate)];
-                            break;
-                        case SortBy.AdminUnitName:
-                            dataList = [.. dataList.OrderBy(e => e.AdminUnitName)];
-                            break;
-                        case SortBy.PositionName:
-                            dataList = [.. dataList.OrderBy(e => e.PositionName)];
-                            break;
-                        case SortBy.GradeName:
-                            dataList = [.. dataList.OrderBy(e => e.GradeName)];
-                            break;
-                    }
-                }
-                else
-                {
-                    switch (envelope.Query.EmployeeProfilesInfo.SortBy)
-                    {
-                        // Any direction other than Ascending sorts from the last value to the first.
-                        case SortBy.EmployeeNumber:
-                            dataList = [.. dataList.OrderByDescending(e => e.EmployeeNumber)];
-                            break;
-                        case SortBy.EmployeeName:
-                            dataList = [.. dataList.OrderByDescending(e => e.EmployeeName[(e.EmployeeNumber.Length + 3)..])];
-                            break;
-                        case SortBy.JoiningDate:
-                            dataList = [.. dataList.OrderByDescending(e => e.JoiningDate)];
-                            break;
-                        case SortBy.TerminationDate:
-                            dataList = [.. dataList.OrderByDescending(e => e.TerminationDate)];
-                            break;
-                        case SortBy.AdminUnitName:
-                            dataList = [.. dataList.OrderByDescending(e => e.AdminUnitName)];
-                            break;
-                        case SortBy.PositionName:
-                            dataList = [.. dataList.OrderByDescending(e => e.PositionName)];
-                            break;
-                        case SortBy.GradeName:
-                            dataList = [.. dataList.OrderByDescending(e => e.GradeName)];
-                            break;
-                    }
-                }
+                    SortBy.EmployeeNumber => e => e.EmployeeNumber,
+                    SortBy.EmployeeName => e => e.EmployeeName[(e.EmployeeNumber.Length + 3)..],
+                    SortBy.JoiningDate => e => e.JoiningDate,
+                    SortBy.TerminationDate => e => e.TerminationDate,
+                    SortBy.AdminUnitName => e => e.AdminUnitName,
+                    SortBy.PositionName => e => e.PositionName,
+                    SortBy.GradeName => e => e.GradeName,
+                    _ => null
+                };
+                if (sortKey != null)
+                    dataList = envelope.Query.EmployeeProfilesInfo.SortDirection == SortDirection.Ascending
+                        ? [.. dataList.OrderBy(sortKey)]
+                        : [.. dataList.OrderByDescending(sortKey)];
                 #endregion Sorting
 
                 return Result.Success<List<Data>, Error>(dataList);

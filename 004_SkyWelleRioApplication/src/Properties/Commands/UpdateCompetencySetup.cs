@@ -186,7 +186,6 @@ namespace Sky.WelleRio.Application.Properties.Commands
                         && propertyPreferences.CompetencyRatingScaleId != command.RatingScaleId
                         && isInUse(
                             propertyPreferences.PropertyId,
-                            propertyPreferences.CompetencyRatingScaleId,
                             useAlternateNames,
                             competenciesUsedList,
                             ratingScaleResult.Value) is var isInUseResult
@@ -211,11 +210,10 @@ namespace Sky.WelleRio.Application.Properties.Commands
             /// <summary>
             /// Returns success when the property has no proficiency level (all of them are rated on
             /// its competency rating scale); otherwise an in-use error naming up to three
-            /// competencies. The passed scales are not read here.
+            /// competencies. The passed scale is not read here.
             /// </summary>
             private Result<bool, Error> isInUse(
                 Id propertyId,
-                Id competencyRatingScaleId,
                 bool useAlternateNames,
                 List<Competency> competenciesUsedList,
                 RatingScale ratingScaleResult)

@@ -119,7 +119,8 @@ namespace Sky.WelleRio.Application.RatingScales.Commands
             private Result<bool, Error> CanHandle(Command command, bool isUseAlternateNames)
             {
                 // check the propertyId has a value, and is in database,
-                if (_propertyReadRepo.Find(new PropertyPkWithPreferencesSpecification(command.PropertyId)).TryFirst().HasNoValue)
+                var property = _propertyReadRepo.Find(new PropertyPkWithPreferencesSpecification(command.PropertyId)).TryFirst();
+                if (property.HasNoValue)
                     return Error.NotFound("property", "property", (int)command.PropertyId);
 
                 /// rule check RatingScaleName is unique
@@ -161,8 +162,7 @@ namespace Sky.WelleRio.Application.RatingScales.Commands
 
                 // Scores can't be changed while competency proficiency levels are rated on the
                 // scale, which is the one set in the property's preferences.
-                var competencyRatingScaleId = _propertyReadRepo.Find(new PropertyPkWithPreferencesSpecification(command.PropertyId))
-                    .Select(x => x.PropertyPreferences.CompetencyRatingScaleId).FirstOrDefault();
+                var competencyRatingScaleId = property.Value.PropertyPreferences?.CompetencyRatingScaleId;
                 var ratingScaleCompetencyUsed = _competencyProficiencyLevelReadRepo.GetAll().Where(c =>
                     c.PropertyId == command.PropertyId &&
                     competencyRatingScaleId == command.RatingScaleId)

@@ -103,7 +103,8 @@ namespace Sky.WelleRio.Application.RatingScales.Commands
             {
                 // Checks run in order and the first failure is returned: organisation, scale,
                 // name, alternate name, then use by a competency.
-                if(_propertyReadRepo.Find(new Sky.WelleRio.Domain.Properties.Specifications.PropertyPkWithPreferencesSpecification(command.PropertyId)).TryFirst().HasNoValue)
+                var property = _propertyReadRepo.Find(new Sky.WelleRio.Domain.Properties.Specifications.PropertyPkWithPreferencesSpecification(command.PropertyId)).TryFirst();
+                if (property.HasNoValue)
                     return Error.NotFound(nameof(Property), nameof(Property), (int)command.PropertyId);
 
                 var ratingScale = _ratingScaleReadRepo.Find(new RatingScalePKSpecificationWithScores(command.PropertyId, command.RatingScaleId)).TryFirst();
@@ -139,8 +140,7 @@ namespace Sky.WelleRio.Application.RatingScales.Commands
                 // Competencies are rated on the scale set in the property's preferences. Only the
                 // first competency found is taken, so the in-use error names a single competency
                 // even if several use the scale.
-                var competencyRatingScaleId = _propertyReadRepo.Find(new Sky.WelleRio.Domain.Properties.Specifications.PropertyPkWithPreferencesSpecification(command.PropertyId))
-                    .Select(x => x.PropertyPreferences.CompetencyRatingScaleId).FirstOrDefault();
+                var competencyRatingScaleId = property.Value.PropertyPreferences?.CompetencyRatingScaleId;
                 var ratingScaleCompetencyUsed = _competencyProficiencyLevelReadRepo.GetAll()
                     .Where(c => c.PropertyId == command.PropertyId 
                     && competencyRatingScaleId == command.RatingScaleId)
