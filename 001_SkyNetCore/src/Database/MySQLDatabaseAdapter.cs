@@ -336,7 +336,7 @@ namespace Sky.NetCore.Database
             commandText += " From  INFORMATION_SCHEMA.KEY_COLUMN_USAGE";
             commandText += " Where TABLE_SCHEMA = @databaseName";
             if (includeReferencingRelations)
-                commandText += " or REFERENCED_TABLE_NAME=@tableName";
+                commandText += " and (TABLE_NAME = @tableName or REFERENCED_TABLE_NAME=@tableName)";
             var ForeignKeyDetailsTable = ExecuteParameterizedDataAdapterCommand(commandText, new MySqlParameter("@databaseName", _databaseName), new MySqlParameter("@tableName", tableName));
 
             for (int i = 0; i <= ForeignKeysTable.Rows.Count - 1; i++)
