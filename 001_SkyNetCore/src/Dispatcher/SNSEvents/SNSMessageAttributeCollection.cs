@@ -1,3 +1,4 @@
+using System.Globalization;
 using Amazon.SimpleNotificationService.Model;
 
 namespace Sky.NetCore.Dispatcher.SNSEvents;
@@ -24,7 +25,7 @@ public class SNSMessageAttributeCollection : Dictionary<string, MessageAttribute
         this[attributeName] = new MessageAttributeValue()
         {
             DataType = "Number",
-            StringValue = attributeValue.ToString()
+            StringValue = attributeValue.ToString(CultureInfo.InvariantCulture)
         };
     }
 
@@ -33,7 +34,7 @@ public class SNSMessageAttributeCollection : Dictionary<string, MessageAttribute
         this[attributeName] = new MessageAttributeValue()
         {
             DataType = "Number",
-            StringValue = attributeValue.ToString()
+            StringValue = attributeValue.ToString(CultureInfo.InvariantCulture)
         };
     }
 
@@ -42,7 +43,7 @@ public class SNSMessageAttributeCollection : Dictionary<string, MessageAttribute
         this[attributeName] = new MessageAttributeValue()
         {
             DataType = "Number",
-            StringValue = attributeValue.ToString()
+            StringValue = attributeValue.ToString(CultureInfo.InvariantCulture)
         };
     }
 
@@ -51,7 +52,7 @@ public class SNSMessageAttributeCollection : Dictionary<string, MessageAttribute
     /// </summary>
     public void Add(string attributeName, List<string> attributeValue)
     {
-        var attributeValues = "[\"" + string.Join("\", \"", attributeValue.ToArray()) + "\"]";
+        var attributeValues = attributeValue.Count == 0 ? "[]" : "[\"" + string.Join("\", \"", attributeValue.ToArray()) + "\"]";
 
         this[attributeName] = new MessageAttributeValue()
         {
@@ -65,7 +66,7 @@ public class SNSMessageAttributeCollection : Dictionary<string, MessageAttribute
     /// </summary>
     public void Add(string attributeName, List<float> attributeValue)
     {
-        var attributeValues = "[" + string.Join(", ", attributeValue.ToArray()) + "]";
+        var attributeValues = "[" + string.Join(", ", attributeValue.ConvertAll(v => v.ToString(CultureInfo.InvariantCulture))) + "]";
 
         this[attributeName] = new MessageAttributeValue()
         {
@@ -76,7 +77,7 @@ public class SNSMessageAttributeCollection : Dictionary<string, MessageAttribute
 
     public void Add(string attributeName, List<int> attributeValue)
     {
-        var attributeValues = "[" + string.Join(", ", attributeValue.ToArray()) + "]";
+        var attributeValues = "[" + string.Join(", ", attributeValue.ConvertAll(v => v.ToString(CultureInfo.InvariantCulture))) + "]";
 
         this[attributeName] = new MessageAttributeValue()
         {
@@ -87,7 +88,7 @@ public class SNSMessageAttributeCollection : Dictionary<string, MessageAttribute
 
     public void Add(string attributeName, List<bool> attributeValue)
     {
-        var attributeValues = "[" + string.Join(", ", attributeValue.ToArray()) + "]";
+        var attributeValues = "[" + string.Join(", ", attributeValue.ConvertAll(v => v ? "true" : "false")) + "]";
 
         this[attributeName] = new MessageAttributeValue()
         {
