@@ -33,11 +33,11 @@ public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
         await app.Sql("insert into Interfaces (InterfaceId, InterfaceName, IsActive, InterfaceTypeId, ClusterId) values (1, 'Daltedex', 1, 1, 1)");
     }
 
-    private static object Hire(string number, string name, string? nationality) => new
+    private static object Hire(string number, string name, string? nationality, string domain = "com") => new
     {
         PropertyCode = Property, EmployeeNumber = number, EmployeeName1 = name, EmployeeName4 = "Nine",
         PositionCode = "RCP", AdminUnitCode = "FO", GradeCode = "G1", EmployeeTypeCode = "FT", PositionState = "probation",
-        JoiningDate = new DateTime(2024, 1, 15), Gender = "female", Email = $"{number}@nine.com", NationalityCode = nationality
+        JoiningDate = new DateTime(2024, 1, 15), Gender = "female", Email = $"{number}@nine.{domain}", NationalityCode = nationality
     };
 
     [Fact]
@@ -54,7 +54,7 @@ public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
         await app.Notice("PositionAdded", new { PropertyCode = Property, PositionCode = "RCP", PositionName = "Receptionist", GradeCodes = new[] { "G1" }, AdminUnitCodes = new[] { "FO" }, IsActive = true });
         await app.Notice("EmployeeTypeAdded", new { PropertyCode = Property, EmployeeTypeCode = "FT", EmployeeTypeName = "Full time" });
         await app.Notice("EmployeeHired", Hire("1001", "Lina", nationality));
-        await app.Notice("EmployeeHired", Hire("1002", "Omar", nationality));
+        await app.Notice("EmployeeHired", Hire("1002", "Omar", nationality, "de"));
 
         var propertyId = Id.Of((await app.Get(GetProperties.Query.Create(false, null))).Single(p => p.PropertyName == "Hotel Nine").PropertyId);
         Assert.Equal("Group Nine", (await app.Get(GetCluster.Query.Create())).ClusterName);

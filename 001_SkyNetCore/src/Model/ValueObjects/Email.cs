@@ -24,7 +24,7 @@ public class Email : ValueObject {
 
         if (value.Length == 0) return Exception.Error.InvalidEmail();
         if (value.Length > 150) return Sky.NetCore.Exception.Error.LengthInvalid("Email", 150, value.Length);
-        if (!Regex.IsMatch(value, @"^[^@\s]+@[^@\s]+\.(com|net|org|gov)$")) return Sky.NetCore.Exception.Error.InvalidEmail();
+        if (!Regex.IsMatch(value, @"^[^@\s]+@[^@\s]+\.[^@\s.]+$")) return Sky.NetCore.Exception.Error.InvalidEmail();
 
 
         return new Email(value);
