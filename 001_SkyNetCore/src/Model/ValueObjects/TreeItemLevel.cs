@@ -50,13 +50,14 @@ namespace Sky.NetCore.Model.ValueObjects
         }
 
         /// <summary>
-        /// Validation is delegated to the condition below; the error reports a range of 0–366.
+        /// Levels count from 1 at the top of the tree, as NestedSet node levels do; there is no
+        /// upper bound.
         /// </summary>
         public static Result<TreeItemLevel, Error> Create(short value)
         {
-            if (value <= 1 && value >= 3)
+            if (value < 1)
             {
-                return Error.ValueOutOfRange("TreeLevelNumber", 0, 366);
+                return Error.ValueTooSmall("TreeLevelNumber", 1);
             }
 
             return new TreeItemLevel(value);
