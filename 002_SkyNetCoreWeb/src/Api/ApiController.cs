@@ -90,13 +90,11 @@ public abstract class ApiController<TLocalization> : ControllerBase
     }
 
     /// <summary>
-    /// Sends an envelope with status 204; the payload argument still goes into the envelope.
+    /// Sends status 204 with an empty body; the payload argument is not written to the response.
     /// </summary>
     protected IActionResult NoContent(object? result = null)
     {
-        ResponseEnvelope resultEnvelope = ResponseEnvelope.Ok(result: result, apiVersion: GetApiVersion());
-
-        return new EnvelopeResult(resultEnvelope, HttpStatusCode.NoContent);
+        return new NoContentResult();
     }
 
     protected IActionResult NotFound()
