@@ -109,7 +109,7 @@ public class ModelStateActionFilter<T> : IActionFilter
                         oldString = '\'' + key + '\'';
                         newString = Regex.Replace(newString, Regex.Escape(oldString), $"'{{{keywords.Count}}}'");
                         oldString = key ?? "";
-                        newString = Regex.Replace(newString, Regex.Escape(oldString), $"'{{{keywords.Count}}}'");
+                        newString = Regex.Replace(newString, @"(?<!\w)" + Regex.Escape(oldString) + @"(?!\w)", $"'{{{keywords.Count}}}'");
                         // The second argument marks this keyword as the property name, as distinct
                         // from the rejected value.
                         keywords.Add(new ExceptionKeyword(key, true));
