@@ -442,26 +442,30 @@ public static class SubmitAppraisalRequest
                 if (
                     appraiserRuleMatch.Value.AppraiserPropertyId == employee.PropertyId &&
                     appraiserRuleMatch.Value.AppraiserEmployeeNumber ==
-                        employee.EmployeeNumber &&
-                    !responseEnvelope.ResponseData.Any(
-                        feedback => feedback.Body.EmployeeNumber == employee.EmployeeNumber
-                    )
+                        employee.EmployeeNumber
                 )
                 {
-                    var feedback = Feedback.Create(
-                        employee.EmployeeNumber,
-                        command
-                            .stringLocalizer[
-                                Appraisal.AppraiserEmployeeNumberCannotBeSameAsAppraisee()
-                                    .Message
-                            ]
-                    );
+                    if (
+                        !responseEnvelope.ResponseData.Any(
+                            feedback => feedback.Body.EmployeeNumber == employee.EmployeeNumber
+                        )
+                    )
+                    {
+                        var feedback = Feedback.Create(
+                            employee.EmployeeNumber,
+                            command
+                                .stringLocalizer[
+                                    Appraisal.AppraiserEmployeeNumberCannotBeSameAsAppraisee()
+                                        .Message
+                                ]
+                        );
 
-                    responseEnvelope.AddResponseItem(
-                        feedback,
-                        HttpStatusCode.BadRequest,
-                        Appraisal.InvalidEmployeeForAppraisal()
-                    );
+                        responseEnvelope.AddResponseItem(
+                            feedback,
+                            HttpStatusCode.BadRequest,
+                            Appraisal.InvalidEmployeeForAppraisal()
+                        );
+                    }
                     return AppraisalRule.appriaserCantBeEqualappriasee();
                 }
                 else
