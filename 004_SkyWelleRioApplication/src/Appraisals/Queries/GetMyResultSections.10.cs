@@ -158,7 +158,7 @@ public static partial class GetMyResultSections
                           {
                               QuestionNumber = questionGroup.Count() == 1 ? questionGroup.FirstOrDefault()!.section!.answer.QuestionNumber
                               : questionGroup
-                              .Where(x => x.section!.appraiser.AppraisalTypeId == AppraisalType.Managerial.ID).FirstOrDefault()!.section!.answer.QuestionNumber,
+                              .Where(x => x.section!.appraiser.AppraisalTypeId == AppraisalType.Managerial.ID).DefaultIfEmpty(questionGroup.First()).First()!.section!.answer.QuestionNumber,
                               QuestionText = questionGroup.Key.QuestionText,
                               EssayAnswers = questionGroup
                               .DefaultIfEmpty()
