@@ -187,13 +187,13 @@ public static partial class GetMyResultSections
                 // or when a reconsidered version's score differs from the phase maximum on a
                 // Closed sheet.
                 var appraisalVersionScores =
-                        from rs in resultSheets
+                        from rs in resultSheets.Where(x => x.Id == resultSheet.Id)
                         from versionElement in _objectiveResultVersionRepo.ObjectiveResultVersions
                                 .Where(versionElement => rs.CoreResultSection.Id == versionElement.CoreResultSection.Id && versionElement.CoreResultSection.AppraisalCycleId == appraisalCycle.Single().Id &&
-                                        versionElement.AppraisalScoreId == versionElement.AppraisalEvaluationPhase.MaxScoreId &&
+                                        (versionElement.AppraisalScoreId == versionElement.AppraisalEvaluationPhase.MaxScoreId &&
                                         (!versionElement.IsReconsider && resultSheet.Status == ResultSheetStatus.Closed)
                             || (!versionElement.IsReconsider && maxAppealCount.FirstOrDefault()!.AppealMaxCount <= versionElement.Version)
-                            || (versionElement.IsReconsider && versionElement.AppraisalScoreId != versionElement.AppraisalEvaluationPhase.MaxScoreId && resultSheet.Status == ResultSheetStatus.Closed)
+                            || (versionElement.IsReconsider && versionElement.AppraisalScoreId != versionElement.AppraisalEvaluationPhase.MaxScoreId && resultSheet.Status == ResultSheetStatus.Closed))
                                         )
                                 .DefaultIfEmpty()
                         from AppraisalScore in _objectiveResultVersionRepo.AppraisalScores
