@@ -106,7 +106,7 @@ public static partial class GetMyResultSections
                    let weight = (decimal)Convert.ChangeType(answer.CampaignAssessQuestion.QuestionnaireTemp.MetaProperties
                        .First(metaProperty => metaProperty.Name == "Weight").Value, typeof(decimal))!
                    let Level = answer.CampaignAssessQuestion.CampaignAssessPosition.CampaignAssessCompetency.Level
-                   let valueByScore = Level.Master.LevelScores.First(position => position.Value == resultSection.Score).Id == answer.Id
+                   let valueByScore = Level.Master.LevelScores.Any(position => position.Value == answer.Score)
                    let Score = valueByScore ? answer.Score : null
                    let section = new
                    {
