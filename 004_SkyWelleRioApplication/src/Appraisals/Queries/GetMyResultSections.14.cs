@@ -96,10 +96,10 @@ namespace Sky.WelleRio.Application.Appraisals.Queries
                                                                            // Subordinate is shown as Peers. The scores are then
                                                                            // ordered by the mapped AppraisalTypes value, not by
                                                                            // appraiser name.
-                                                                           AppraisalType = appraiser.AppraisalTypeId == AppraisalType.Self ? AppraisalTypes.Self :
-                                                                                      appraiser.AppraisalTypeId == AppraisalType.Managerial ? AppraisalTypes.Manager :
-                                                                                      appraiser.AppraisalTypeId == AppraisalType.Subordinate ? AppraisalTypes.Subordinate : AppraisalTypes.Peers,
-                                                                           AppraiserName = appraiser.AppraiserName,
+                                                                           AppraisalType = appraiser?.AppraisalTypeId == AppraisalType.Self ? AppraisalTypes.Self :
+                                                                                      appraiser?.AppraisalTypeId == AppraisalType.Managerial ? AppraisalTypes.Manager :
+                                                                                      appraiser?.AppraisalTypeId == AppraisalType.Subordinate ? AppraisalTypes.Subordinate : AppraisalTypes.Peers,
+                                                                           AppraiserName = appraiser?.AppraiserName,
                                                                            IsNAAnswer = appraiserExist ? i.competency.category.section.indicator.IsNA : true,
                                                                            Score = score.HasValue ? (int)Math.Round(score.Value, 0, MidpointRounding.AwayFromZero) : (int?)null,
                                                                            ScoreDescription = scoreDescription
@@ -120,7 +120,7 @@ namespace Sky.WelleRio.Application.Appraisals.Queries
                                                                       {
                                                                           // The name comes from the matched appraiser user,
                                                                           // not from the answer itself.
-                                                                          AppraiserName = s.appraiserUser.AppraiserName,
+                                                                          AppraiserName = s.appraiserUser?.AppraiserName,
                                                                           Notes = s.i.competency.category.section.indicator.Notes
                                                                       }).OrderBy(i => i.AppraiserName).ToList()
                                                          }).OrderBy(i => i.IndicatorNumber).ToList()
