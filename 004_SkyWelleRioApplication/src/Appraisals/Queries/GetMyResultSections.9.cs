@@ -93,7 +93,8 @@ public static partial class GetMyResultSections
                     question,
                     appraisal,
                     appraiser,
-                    AppraisalType = form.AppraisalTypeId == AppraisalType.Managerial.ID ? AppraisalTypes.Managerial : AppraisalTypes.Self,
+                    AppraisalType = form.AppraisalTypeId == AppraisalType.Self.ID ? AppraisalTypes.Self :
+                                    form.AppraisalTypeId == AppraisalType.Managerial.ID ? AppraisalTypes.Managerial : form.AppraisalTypeId == AppraisalType.Subordinate.ID ? AppraisalTypes.Subordinate : AppraisalTypes.Peer,
                     section.SectionNumber,
                     sectionTitle
                 } by new { title } into sectionGroup
