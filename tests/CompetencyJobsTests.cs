@@ -41,7 +41,7 @@ public class CompetencyJobsTests(AppFactory app) : IClassFixture<AppFactory>
         await app.Sql("insert into Clusters (ClusterId, ClusterCode, ClusterName, CompanyId) values (1, 'CL1', 'Cluster', 1)");
         await app.Sql("insert into ClusterPreferences (ClusterId, UseAlternateNames, DefaultLanguageCode) select 1, 0, LanguageCode from SystemLanguages limit 1");
         await app.Sql("insert into Interfaces (InterfaceId, InterfaceName, IsActive, InterfaceTypeId, ClusterId) values (1, 'HR', 1, 1, 1)");
-        foreach (var code in new[] { "LV", "CA", "CO", "RU", "AN" })
+        foreach (var code in new[] { "LV", "CA", "CO", "RU", "AN", "UC" })
         {
             await app.Notice("PropertyAdded", new { PropertyCode = code, PropertyName = "Site " + code });
             await app.Notice("AdminUnitLevelAdded", new { PropertyCode = code, LevelNumber = 1, LevelName = "Division" });
@@ -191,6 +191,17 @@ public class CompetencyJobsTests(AppFactory app) : IClassFixture<AppFactory>
         Assert.True((await Run(MoveCompetencyRule.Command.Create(site, hqRule, 1))).IsSuccess);
         Assert.True((await Run(DeleteCompetencyRule.Command.Create(site, rules[0].RuleId))).IsSuccess);
         Assert.Equal([(1, "HQ")], (await Get(GetCompetencyRules.Query.Create(site, false, null))).Select(r => (r.RuleNumber, r.AdminUnitName)));
+    }
+
+    [Fact]
+    public async Task A_competency_without_category_is_listed_uncategorised_when_the_site_groups_by_category()
+    {
+        var site = await Site("UC");
+        var levels = await Levels(site, "Basic");
+        await NewCompetency(site, "Service", Level(levels[0], "Greets"));
+        await app.Sql("update PropertyPreferences set UseCompetencyCategory = 1 where PropertyId = @p0", (int)site);
+        var row = (await Get(GetTabularCompetencies.Query.Create(site, false, null))).Single();
+        Assert.Equal(("Service", null), (row.CompetencyName, row.CategoryName));
     }
 
     [Fact]

@@ -183,8 +183,8 @@ public static class GetTabularCompetencies
                         CompetencyId = heir.c.CompetencyId,
                         CompetencyName = heir.c.CompetencyName,
                         CategoryId = heir.c.CategoryId,
-                        CategoryOrder = competencyCategory.CategoryOrder,
-                        CategoryName = useCompetencyCategory && heir.c.CategoryId != null ?
+                        CategoryOrder = competencyCategory != null ? competencyCategory.CategoryOrder : heir.c.CategoryOrder,
+                        CategoryName = useCompetencyCategory && heir.c.CategoryId != null && competencyCategory != null ?
                             (useAlternateNames && !string.IsNullOrWhiteSpace(competencyCategory.CategoryNameAlternate) ?
                               competencyCategory.CategoryNameAlternate : competencyCategory.CategoryName) : null,
                         Description = heir.c.Description,
