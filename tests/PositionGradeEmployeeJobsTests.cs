@@ -260,4 +260,14 @@ public class PositionGradeEmployeeJobsTests(AppFactory app) : IClassFixture<AppF
         Assert.True((await Run(DeleteEmployeeRole.Command.Create(alpha, "1002", Id.Of(Admin), false, new(alpha, roleId)))).IsSuccess);
         Assert.Equal(["1001"], (await Get(GetEmployees.Query.Create(alpha, null, alpha, roleId, false, null))).Select(e => e.EmployeeNumber));
     }
+
+    [Fact]
+    public async Task A_caller_with_no_user_record_can_neither_add_nor_revoke_an_employee_role()
+    {
+        var alpha = await Alpha();
+        var roleId = Id.Of((await Run(AddRole.Command.Create("Night desk", null, null, null, [new(alpha, [])]))).Value);
+        var nobody = Id.Of(999);
+        Assert.Equal("Role", (await Run(AddEmployeeRole.Command.Create(alpha, "1003", nobody, false, new(alpha, roleId, Today, null)))).Error.Source);
+        Assert.Equal("Role", (await Run(DeleteEmployeeRole.Command.Create(alpha, "1003", nobody, false, new(alpha, roleId)))).Error.Source);
+    }
 }

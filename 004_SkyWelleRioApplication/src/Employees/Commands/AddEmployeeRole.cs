@@ -205,9 +205,9 @@ public static class AddEmployeeRole
             var user = _userReadRepo.GetAll()
                 .Where(u => u.UserId == command.LoggedInUserId).TryFirst();
 
-            // Requester rights are checked only when the logged-in user is found and is not an
-            // Admin. Admins may add roles at any property.
-            if (user.HasValue && user.Value.UserTypeId != UserType.Admin)
+            // Requester rights are checked unless the logged-in user is found and is an Admin.
+            // Admins may add roles at any property.
+            if (!user.HasValue || user.Value.UserTypeId != UserType.Admin)
             {
                 // Collects the properties where the requester holds a role that is active and not
                 // yet ended. A null end date counts as current. For example, with today
