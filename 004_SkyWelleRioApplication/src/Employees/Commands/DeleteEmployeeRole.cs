@@ -132,9 +132,9 @@ public static class DeleteEmployeeRole
                 return Error.NotFound(nameof(Role), nameof(Role), $"{command.RoleInfo.RoleId}");
             //Check if Logged in User is NotAdmin
             var loggedInUserInfo = _userReadRepo.GetAll().Where(u => u.UserId == command.LoggedInUserId).TryFirst();
-            // Only a user found with a non-admin type is restricted; an unknown logged-in user id
-            // skips the site check entirely and is allowed through.
-            if (loggedInUserInfo.HasValue && loggedInUserInfo.Value.UserTypeId != UserType.Admin)
+            // Only a user found with the admin type skips the site check; an unknown logged-in
+            // user id is restricted like a non-admin.
+            if (loggedInUserInfo.HasNoValue || loggedInUserInfo.Value.UserTypeId != UserType.Admin)
             {
                 var today = DateOnly.FromDateTime(DateTime.Today);
                 // A role counts only if it is active and its period has no end date or ends today
