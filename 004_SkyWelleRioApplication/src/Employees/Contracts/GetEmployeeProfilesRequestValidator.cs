@@ -53,8 +53,9 @@ public class GetEmployeeProfilesRequestValidator : AbstractValidator<GetEmployee
             .GreaterThanOrEqualTo(x => x.FromTerminationDate)
             .When(x => x.FromTerminationDate.HasValue && x.ToTerminationDate.HasValue);
 
-        // Load options are required here and passed to their own validator.
-        CustomValidators.NotNull(RuleFor(x => x.LoadOptions))
-            .SetValidator(new BasicLoadOptionsValidator());
+        // Load options are optional; when given they are passed to their own validator.
+        RuleFor(x => x.LoadOptions)
+            .SetValidator(new BasicLoadOptionsValidator())
+            .When(x => x.LoadOptions != null);
     }
 }
