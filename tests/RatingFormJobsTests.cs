@@ -130,6 +130,18 @@ public class RatingFormJobsTests(AppFactory app) : IClassFixture<AppFactory>
     }
 
     [Fact]
+    public async Task A_question_id_the_property_lacks_is_refused_behind_a_question_without_an_id()
+    {
+        var gamma = await Property("Gamma");
+        var q = await Ok(AddQuestion.Command.Create(gamma, AppraisalMethod.Essay.ID, "Any wishes?", null, 500));
+        var form = Id.Of(await Ok(AddForm.Command.Create(gamma, "Exit talk", null, AppraisalType.Self.ID, [Essay(1, "Wishes", q)])));
+        FormSectionInfo Stray(int number) => FormSectionInfo.Create(null, number, AppraisalMethod.Essay.ID, "Stray", null, EntityState.Added,
+            [FormSectionQuestionInfo.Create(null, 1, false, EntityState.Added), FormSectionQuestionInfo.Create(Id.Of(999), 2, false, EntityState.Added)]).Value;
+        Assert.Equal("QuestionId", (await Run(AddForm.Command.Create(gamma, "Stray talk", null, AppraisalType.Self.ID, [Stray(1)]))).Error.Source);
+        Assert.Equal("QuestionId", (await Run(UpdateForm.Command.Create(gamma, form, "Exit talk", null, [Stray(2)]))).Error.Source);
+    }
+
+    [Fact]
     public async Task Overall_rating_modes_and_the_bands_of_a_property_are_read()
     {
         Assert.Equal([1, 2, 3], (await Get(GetOverallRatingModes.Query.Create(false))).Select(m => (int)m.OverallRatingModeId).Order());

@@ -181,7 +181,7 @@ public static class AddForm
                 {
                     // When a null id is the only unmatched one, FirstOrDefault gives null and no
                     // error is returned. Such entries go on to the modification check.
-                    var invalidId = sectionQuestionIds.Where(q => !validQuestionIds.Contains(q)).FirstOrDefault();
+                    var invalidId = sectionQuestionIds.Where(q => q != null && !validQuestionIds.Contains(q)).FirstOrDefault();
                     if (invalidId != null)
                         return Error.NotFound("QuestionId", "QuestionId", invalidId);
                 }
