@@ -236,10 +236,10 @@ public static class UpdateForm
 
                 // A count mismatch means some section question id is not a question of this
                 // property; that id is reported as not found. A null id also causes a mismatch but
-                // yields no error here, since the first missing id found may be null.
+                // yields no error here, since null ids are skipped when looking for the missing id.
                 if (validQuestionIds.Count() != sectionQuestionIds.Count())
                 {
-                    var MissedId = sectionQuestionIds.Where(qId => !validQuestionIds.Contains(qId)).FirstOrDefault();
+                    var MissedId = sectionQuestionIds.Where(qId => qId != null && !validQuestionIds.Contains(qId)).FirstOrDefault();
                     if (MissedId != null)
                         return Error.NotFound("QuestionId", "QuestionId", MissedId);
                 }
