@@ -95,12 +95,11 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
             
 
             // The match ignores case; any value other than probation or in-charge, including an
-            // empty one, becomes permanent. A null PositionState throws here because it is not
-            // null-checked.
+            // empty one, becomes permanent. A null PositionState also becomes permanent.
             var positionState = PositionState.Permanent.ID;
-            if (employeeInfo.PositionState.ToLower() == "probation")
+            if (employeeInfo.PositionState?.ToLower() == "probation")
                 positionState = PositionState.Probation.ID;
-            else if (employeeInfo.PositionState.ToLower() == "in-charge")
+            else if (employeeInfo.PositionState?.ToLower() == "in-charge")
                 positionState = PositionState.InCharge.ID;
             // Only "female", in any case, sets female; null or any other value becomes male.
             var gender = Gender.Male.ID;
