@@ -58,14 +58,15 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
             if(isUseAlternateNames && string.IsNullOrWhiteSpace(adminUnitInfo.AdminUnitNameAlternate)) adminUnitInfo.AdminUnitNameAlternate = adminUnitInfo.AdminUnitName;
 
             var adminUnit = _adminUnitRepo.Find(new AdminUnitWithPositionsSpecification(adminUnitInfo.PropertyId, adminUnitId)).TryFirst();
+            if (adminUnit.HasNoValue) return Error.NotFound(nameof(AdminUnit), nameof(AdminUnit), $"{adminUnitInfo.PropertyId} - {adminUnitId}");
 
             // Validation runs after the unit is loaded but before anything is changed, so a failed
             // check leaves the entity unmodified.
             var canHandleResult = CanHandle(adminUnitId, adminUnitInfo, isUseAlternateNames);
             if (canHandleResult.IsFailure) return canHandleResult.Error;
 
-            // adminUnit is not checked for a value; an id with no matching unit for this property
-            // fails here rather than returning a NotFound error.
+            // adminUnit was checked for a value above; an id with no matching unit for this property
+            // has already returned a NotFound error.
             var updateResult = adminUnit.Value.UpdateMainInfo
                    (adminUnitInfo.ParentAdminUnitId
                    , adminUnitInfo.AdminUnitName
@@ -106,6 +107,7 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
         public Result<bool, Error> ClearAdminUnitPositions(Id propertyId, Id adminUnitId)
         {
             var adminUnit = _adminUnitRepo.Find(new AdminUnitWithPositionsSpecification(propertyId, adminUnitId)).TryFirst();
+            if (adminUnit.HasNoValue) return Error.NotFound(nameof(AdminUnit), nameof(AdminUnit), $"{propertyId} - {adminUnitId}");
 
             IEnumerable<AdminUnitPosition> adminUnitPositionToRemove = adminUnit.Value.AdminUnitPositions.Where(p => p.PropertyId == propertyId && p.AdminUnitId == adminUnitId);
             // Every position is checked before any is cleared, so a single occupied position
