@@ -55,6 +55,8 @@ public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
         await app.Notice("EmployeeTypeAdded", new { PropertyCode = Property, EmployeeTypeCode = "FT", EmployeeTypeName = "Full time" });
         await app.Notice("EmployeeHired", Hire("1001", "Lina", nationality));
         await app.Notice("EmployeeHired", Hire("1002", "Omar", nationality, "de"));
+        await app.Notice("EmployeeJobDetailsUpdated", new { PropertyCode = Property, EmployeeNumber = "1001", JoiningDate = new DateTime(2024, 1, 15), PositionCode = "RCP", AdminUnitCode = "FO", GradeCode = "G1", EmployeeTypeCode = "FT" });
+        Assert.Equal(3, Convert.ToInt32(await app.Sql("select PositionStateId from Employees where EmployeeNumber = '1001'")));
 
         var propertyId = Id.Of((await app.Get(GetProperties.Query.Create(false, null))).Single(p => p.PropertyName == "Hotel Nine").PropertyId);
         Assert.Equal("Group Nine", (await app.Get(GetCluster.Query.Create())).ClusterName);

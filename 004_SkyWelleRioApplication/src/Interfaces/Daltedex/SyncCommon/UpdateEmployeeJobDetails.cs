@@ -82,12 +82,12 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
             }
 
             // Any value other than "probation" or "in-charge", compared case-insensitively, falls
-            // back to Permanent, including misspellings. A null PositionState throws on ToLower
-            // instead of returning an Error.
+            // back to Permanent, including misspellings. A null PositionState also falls back to
+            // Permanent.
             var positionStateId = PositionState.Permanent.ID;
-            if (employeeJobDetailsInfo.PositionState.ToLower() == "probation")
+            if (employeeJobDetailsInfo.PositionState?.ToLower() == "probation")
                 positionStateId = PositionState.Probation.ID;
-            else if (employeeJobDetailsInfo.PositionState.ToLower() == "in-charge")
+            else if (employeeJobDetailsInfo.PositionState?.ToLower() == "in-charge")
                 positionStateId = PositionState.InCharge.ID;
 
             // The domain method can still reject the change after all reference checks pass, so
