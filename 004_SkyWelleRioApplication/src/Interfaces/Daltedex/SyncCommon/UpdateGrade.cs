@@ -60,11 +60,17 @@ public class UpdateGrade
         if (canHandleResult.IsFailure)
             return canHandleResult.Error;
 
-        // CanHandle has passed, but it never checks that the grade exists; the null-forgiving
-        // operator assumes it does.
+        // CanHandle has passed, but it never checks that the grade exists; a missing grade is
+        // reported as not found.
         var grade = _gradeRepo.Find(
                 new GradePKSpecification(gradeInfo.PropertyId, gradeId))
-            .FirstOrDefault()!;
+            .FirstOrDefault();
+
+        if (grade == null)
+            return Error.NotFound(
+                nameof(Grade),
+                nameof(Grade),
+                $"{gradeInfo.PropertyId} - {gradeId}");
 
         var result = grade.UpdateMainInfo(
             gradeName: gradeInfo.GradeName,
