@@ -53,6 +53,9 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents;
 
                 var daltedexPropertyMapping = daltedexInterface.Value.InterfaceProperties.Where(f => f.MappingCode == request_.PropertyCode).TryFirst();
 
+                if (daltedexPropertyMapping.HasNoValue)
+                    return Task.FromException(new Exception(Error.NotFound("InterfaceProperty", nameof(InterfaceProperty), request_.PropertyCode).Message));
+
                 var daltedexAdminUnitMapping = daltedexPropertyMapping.Value.InterfaceAdminUnits
                                              .Where(f => f.MappingCode == request_.AdminUnitCode).TryFirst();
 
