@@ -41,8 +41,9 @@ public static class AdminUnitLevelSyncEvent
             Maybe<Domain.Interfaces.Interface> mInterface = _interfaceReadRepo.Find(new ActiveInterfaceByTypeWithPropertiesSpecification(InterfaceType.Daltedex)).Where(x => x.SyncStartedOn != null && x.SyncEndedOn == null).TryFirst();
             if (mInterface.HasNoValue) return Task.FromException(new Exception(Error.NotFound("Interface", "Interface", InterfaceType.Daltedex).Message));
             // Unlike the updated and activated handlers, an inactive property is not rejected
-            // here, and a missing property is not checked before its PropertyId is read below.
+            // here; a missing property gives a not-found error.
             Maybe<InterfaceProperty> mProperty = mInterface.Value.InterfaceProperties.Where(f => f.MappingCode == request_.PropertyCode).TryFirst();
+            if (mProperty.HasNoValue) return Task.FromException(new Exception(Error.NotFound("InterfaceProperty", "InterfaceProperty", request_.PropertyCode).Message));
             AdminUnitLevelInfo adminUnitLevel = new AdminUnitLevelInfo
             {
                 PropertyId = mProperty.Value.PropertyId,
