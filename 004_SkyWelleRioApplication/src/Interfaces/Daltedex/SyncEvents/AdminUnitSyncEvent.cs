@@ -57,6 +57,9 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents;
 
                 var daltedexPropertyMapping = daltedexInterface.Value.InterfaceProperties.Where(f => f.MappingCode == request_.PropertyCode).TryFirst();
 
+                if (daltedexPropertyMapping.HasNoValue)
+                    return Task.FromException(new Exception(Error.NotFound("Property", "Property", $"{request_.PropertyCode}").Message));
+
                 Id? parentAdminUnitId = null;
 
                 // A blank or whitespace parent code means a root unit, so ParentAdminUnitId stays
