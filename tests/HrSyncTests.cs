@@ -92,4 +92,20 @@ public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
         Assert.Equal(System.Net.HttpStatusCode.InternalServerError, response.StatusCode);
         Assert.Contains("ClusterPreferences: record not found", await response.Content.ReadAsStringAsync());
     }
+
+    [Fact]
+    public async Task An_admin_unit_moves_under_another_unit_but_not_under_its_own_descendant()
+    {
+        await Seed();
+        await app.Notice("PropertyAdded", new { PropertyCode = "H6", PropertyName = "Hotel Six" });
+        await app.Notice("AdminUnitAdded", new { PropertyCode = "H6", AdminUnitCode = "A", AdminUnitName = "Six A", UnitLevel = 1, IsActive = true });
+        await app.Notice("AdminUnitAdded", new { PropertyCode = "H6", AdminUnitCode = "B", AdminUnitName = "Six B", ParentAdminUnitCode = "A", UnitLevel = 2, IsActive = true });
+        await app.Notice("AdminUnitAdded", new { PropertyCode = "H6", AdminUnitCode = "C", AdminUnitName = "Six C", ParentAdminUnitCode = "B", UnitLevel = 3, IsActive = true });
+
+        var response = await app.PostNotice("AdminUnitUpdated", new { PropertyCode = "H6", AdminUnitCode = "A", AdminUnitName = "Six A", ParentAdminUnitCode = "C", UnitLevel = 1 });
+        Assert.Equal(System.Net.HttpStatusCode.InternalServerError, response.StatusCode);
+        await app.Notice("AdminUnitUpdated", new { PropertyCode = "H6", AdminUnitCode = "C", AdminUnitName = "Six C", ParentAdminUnitCode = "A", UnitLevel = 2 });
+        Assert.Equal("Six A", await app.Sql("select p.AdminUnitName from AdminUnits c join AdminUnits p on p.PropertyId = c.PropertyId and p.AdminUnitId = c.ParentAdminUnitId where c.AdminUnitName = 'Six C'"));
+        Assert.Null(await app.Sql("select ParentAdminUnitId from AdminUnits where AdminUnitName = 'Six A'") as int?);
+    }
 }

@@ -410,6 +410,17 @@ public static class AdminUnitUpdatedEvent
                 if (parentExists.HasNoValue)
                     return Error.NotFound("AdminUnit", "AdminUnit", $"{adminUnitInfo.PropertyId} - {adminUnitInfo.ParentAdminUnitId}");
 
+                // The new parent must not be the unit itself or one of its descendants.
+                var propertyUnits_ = _adminUnitReadRepo.Find(new AdminUnitPKSpecification(adminUnitInfo.PropertyId)).ToList();
+                Id? ancestorId_ = adminUnitInfo.ParentAdminUnitId;
+                for (int i = 0; ancestorId_ != null && i <= propertyUnits_.Count; i++)
+                {
+                    if (ancestorId_ == adminUnitId)
+                        return Error.InvalidEntityState("AdminUnit", $"{adminUnitInfo.PropertyId} - {adminUnitId}", "ParentAdminUnitId");
+                    var currentAncestorId_ = ancestorId_;
+                    ancestorId_ = propertyUnits_.Where(a => a.AdminUnitId == currentAncestorId_).Select(a => a.ParentAdminUnitId).FirstOrDefault();
+                }
+
                 // A parent that has any employee assigned directly to it is rejected.
                 var hasCircularReference = _employeeReadRepo.GetAll().TryFirst(e => e.PropertyId == adminUnitInfo.PropertyId && e.AdminUnitId == adminUnitInfo.ParentAdminUnitId);
                 if (hasCircularReference.HasValue)
