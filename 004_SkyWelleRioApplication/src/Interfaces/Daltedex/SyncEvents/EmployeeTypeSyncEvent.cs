@@ -43,11 +43,13 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
                 if (activeInterface.HasNoValue)
                     return Task.FromException(new System.Exception(Error.NotFound(nameof(Domain.Interfaces.Interface), nameof(Domain.Interfaces.Interface), Domain.Interfaces.InterfaceType.Daltedex).Message));
 
-                // No check follows for a missing property mapping, so an unknown property code
-                // makes the Value reads below throw.
+                // An unknown property code is reported as not found.
                 var propertyMapping = activeInterface.Value.InterfaceProperties
                                         .Where(f => f.MappingCode == request_.PropertyCode)
                                         .TryFirst();
+
+                if (propertyMapping.HasNoValue)
+                    return Task.FromException(new System.Exception(Error.NotFound(nameof(Domain.Interfaces.Interface), nameof(request_.PropertyCode), $"{request_.PropertyCode}").Message));
 
                 EmployeeTypeInfo employeeTypeInfo = new()
                 {
