@@ -108,4 +108,17 @@ public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
         Assert.Equal("Six A", await app.Sql("select p.AdminUnitName from AdminUnits c join AdminUnits p on p.PropertyId = c.PropertyId and p.AdminUnitId = c.ParentAdminUnitId where c.AdminUnitName = 'Six C'"));
         Assert.Null(await app.Sql("select ParentAdminUnitId from AdminUnits where AdminUnitName = 'Six A'") as int?);
     }
+
+    [Fact]
+    public async Task A_sync_notice_for_an_unknown_property_is_refused_as_not_found()
+    {
+        await Seed();
+        await app.Notice("SyncStarted", new { });
+        foreach (var detailType in new[] { "AdminUnitSync", "AdminUnitHeadSync", "AdminUnitLevelSync", "EmployeeTypeSync", "GradeSync", "PositionSync" })
+        {
+            var response = await app.PostNotice(detailType, new { PropertyCode = "ZZ" });
+            Assert.Contains("record not found. Id: ZZ", await response.Content.ReadAsStringAsync());
+        }
+        await app.Notice("SyncEnded", new { });
+    }
 }

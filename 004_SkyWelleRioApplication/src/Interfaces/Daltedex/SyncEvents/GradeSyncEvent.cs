@@ -72,6 +72,10 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
                 var statusPropMaybe = interfaceMaybe.Value.InterfaceProperties
                     .Where(f => f.MappingCode == request_.PropertyCode)
                     .TryFirst();
+                if (statusPropMaybe.HasNoValue)
+                    return Task.FromException(new Exception(
+                        Error.NotFound("InterfaceProperties", "InterfaceProperties", 
+                            request_.PropertyCode).Message));
 
                 List<Id> positionIds = new List<Id>();
                 if (request_.PositionCodes != null && request_.PositionCodes.Count > 0) {
