@@ -94,6 +94,17 @@ public class HrSyncTests(AppFactory app) : IClassFixture<AppFactory>
     }
 
     [Fact]
+    public async Task A_grade_update_that_fails_is_refused()
+    {
+        await Seed();
+        await app.Notice("PropertyAdded", new { PropertyCode = "H7", PropertyName = "Hotel Seven" });
+        await app.Notice("GradeAdded", new { PropertyCode = "H7", GradeCode = "G1", GradeName = "Seven A" });
+        await app.Notice("GradeAdded", new { PropertyCode = "H7", GradeCode = "G2", GradeName = "Seven B" });
+        var response = await app.PostNotice("GradeUpdated", new { PropertyCode = "H7", GradeCode = "G2", GradeName = "Seven A" });
+        Assert.Equal(System.Net.HttpStatusCode.InternalServerError, response.StatusCode);
+    }
+
+    [Fact]
     public async Task An_admin_unit_moves_under_another_unit_but_not_under_its_own_descendant()
     {
         await Seed();

@@ -86,7 +86,7 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
                 };
 
                 var r = Handle(g.Value.GradeId, gradeInfo);
-                if (r.IsFailure) return Task.FromResult(r.Error);
+                if (r.IsFailure) return Task.FromException(new Exception(r.Error.Message));
 
                 return Task.FromResult(true);
             }
@@ -109,6 +109,7 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
                 // CanHandle does not check that the grade exists. The grade is looked up by
                 // property and id here.
                 var grade = _gradeRepo.Find(new GradePKSpecification(gradeInfo.PropertyId, gradeId)).FirstOrDefault();
+                if (grade == null) return Error.NotFound(nameof(Grade), nameof(Grade), gradeId.ToString());
                 var gr = grade.UpdateMainInfo(gradeInfo.GradeName, gradeInfo.GradeNameAlternate, useAlternateName);
                 // A null or empty list means the grade keeps no positions, so every existing link
                 // is cleared rather than left as it was.
