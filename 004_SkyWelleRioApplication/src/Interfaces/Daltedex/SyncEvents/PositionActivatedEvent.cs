@@ -65,8 +65,10 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
                         position.Value.PositionId))
                     .FirstOrDefault();
 
-                // FirstOrDefault can yield null here when the mapped position no longer exists,
-                // and this call has no guard for that case.
+                // FirstOrDefault can yield null here when the mapped position no longer exists.
+                if (entity == null)
+                    return Task.FromException(new Exception(Error.NotFound(nameof(Position), nameof(Position), request_.PositionCode).Message));
+
                 entity.Activate();
 
                 // Nothing is awaited, so the cancellation token is never observed.
