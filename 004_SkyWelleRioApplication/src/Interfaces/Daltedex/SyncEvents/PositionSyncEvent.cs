@@ -72,6 +72,8 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
                     return Task.FromException(new Exception(Error.NotFound("Interface", "Interface", InterfaceType.Daltedex).Message));
 
                 Maybe<InterfaceProperty> propertyResult = interfaceFindResult.Value.InterfaceProperties.Where(f => f.MappingCode == request_.PropertyCode).TryFirst();
+                if (propertyResult.HasNoValue)
+                    return Task.FromException(new Exception(Error.NotFound("InterfaceProperty", "InterfaceProperty", request_.PropertyCode).Message));
 
                 List<Id> adminUnitsIds = new List<Id>();
                 // Null or empty unit codes leave the id list empty. On update, that empty list
