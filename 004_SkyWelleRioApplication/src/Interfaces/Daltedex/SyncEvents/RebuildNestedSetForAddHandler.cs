@@ -39,12 +39,11 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
             {
 
                 var @event = request.Event;
-                // The result is wrapped in a Task and is not thrown, so a failure is not raised to
-                // the publisher.
+                // A failed result is raised to the publisher as a faulted task.
                 var result = RecalculateNestedSets(@event.AdminUnit);
 
                 if (result.IsFailure)
-                    return Task.FromResult(result.Error);
+                    return Task.FromException(new InvalidOperationException(result.Error.Message));
                 return Task.FromResult(true);
             }
             /***********************************************************************************
