@@ -17,15 +17,17 @@ namespace Sky.WelleRio.Application{
                .NotEmpty()
                .When(loadOptions => loadOptions != null, ApplyConditionTo.AllValidators);
 
-            // This reads options.PageIndex with no null guard, so it depends on options being
+            // This reads options.PageIndex, so it only runs when options is
             // present.
             RuleFor(loadOptions => loadOptions.options.PageIndex)
                 .NotNull()
-                .GreaterThan(0);
+                .GreaterThan(0)
+                .When(loadOptions => loadOptions.options != null, ApplyConditionTo.AllValidators);
 
             RuleFor(loadOptions => loadOptions.options.PageSize)
                .NotNull()
-               .GreaterThan(0);
+               .GreaterThan(0)
+               .When(loadOptions => loadOptions.options != null, ApplyConditionTo.AllValidators);
         }
     }
 }
