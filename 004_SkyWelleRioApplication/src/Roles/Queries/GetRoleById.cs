@@ -107,6 +107,7 @@ public static class GetRoleById
                 RoleProperties = (from propertyRole in roleProperties
                         join property in properties on propertyRole.PropertyId equals property.PropertyId into propertyGroup
                         from property in propertyGroup.DefaultIfEmpty()
+                        where property != null
                         select new PropertyBasicDetailsDTO
                         {
                             // The property id is cast to int here because the DTO carries plain
