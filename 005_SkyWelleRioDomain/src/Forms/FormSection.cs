@@ -85,21 +85,21 @@ public class FormSection : Entity
                 return Error.ValueAlreadyExist(nameof(FormSectionQuestion.QuestionNumber),
                     nameof(FormSectionQuestion.QuestionNumber), duplicateQuestionNumber.Key.ToString()!);
 
-            // Deleted questions are not filtered here, so a deleted entry still takes part in the
+            // Deleted questions are filtered here, so a deleted entry does not take part in the
             // numbering check.
-            var questionsNumbers = formSectionInfo.Questions.Select(i => i.QuestionNumber)
+            var questionsNumbers = formSectionInfo.Questions.Where(i => i.State != EntityState.Deleted).Select(i => i.QuestionNumber)
                 .OrderBy(n => n).ToList();
-            // Sorted numbers must equal 1..N where N counts every question, deleted ones included,
-            // though duplicates were checked only among non-deleted ones. Example: three questions
+            // Sorted numbers must equal 1..N where N counts non-deleted questions only, as in the
+            // duplicate checks. Example: three questions
             // numbered 1, 2, 3 pass; 1, 2, 4 fail as a gap. Cast<int> throws at enumeration if a
             // number is null.
-            var isValidSequence = questionsNumbers.Cast<int>().SequenceEqual(Enumerable.Range(1, formSectionInfo.Questions.Count()));
+            var isValidSequence = questionsNumbers.Cast<int>().SequenceEqual(Enumerable.Range(1, questionsNumbers.Count));
             if (!isValidSequence) return FormSectionQuestion.InvalidQuestionNumber(formSectionInfo.SectionNumber);
 
             var formSectionQuestionsList = new List<FormSectionQuestion>();
             // Questions are built in number order, so the stored list starts out sorted by
             // QuestionNumber.
-            foreach (var fromSectionQuestionInfo in formSectionInfo.Questions.OrderBy(q => q.QuestionNumber).ToList())
+            foreach (var fromSectionQuestionInfo in formSectionInfo.Questions.Where(q => q.State != EntityState.Deleted).OrderBy(q => q.QuestionNumber).ToList())
             {
                 var formSectionQuestionCreationResult = FormSectionQuestion.Factory.Create(propertyId, formId,
                     sectionId, fromSectionQuestionInfo.QuestionId, fromSectionQuestionInfo.QuestionNumber!.Value!);
@@ -275,11 +275,15 @@ public class FormSection : Entity
         }
 
 
-        // Unlike Create and UpdateQuestions, this path does not reject questions in a competency
+        // Like Create and UpdateQuestions, this path rejects questions in a competency
         // section.
         if (this.AppraisalMethodId != Appraisals.AppraisalMethod.Competency &&
             this.formSectionQuestions.Count() == 0)
             return FormSectionMustHaveQuestion(SectionNumber);
+
+        if (this.AppraisalMethodId == Appraisals.AppraisalMethod.Competency &&
+            this.formSectionQuestions.Count() > 0)
+            return CompetencySectionCannotHaveQuestions(SectionNumber.ToString());
 
         result = this.ValidateQuestionSequence();
         if (result.IsFailure) return result;
