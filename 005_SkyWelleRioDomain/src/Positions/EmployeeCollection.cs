@@ -66,9 +66,10 @@ public class EmployeeCollection : CollectionBase
     /// <param name="useAlternateNames">isUseAlternateNames</param>
     public Result<bool, Error> UpdateMainInfo(string collectionName, string collectionNameAlternate, bool useAlternateNames)
     {
-        // The name is assigned before any check and is never validated, so an empty name gets
-        // through. If the alternate-name check then fails, the new name has already been stored.
-        CollectionName = collectionName;
+        // The name must not be empty, and it is stored only after the alternate-name check has
+        // passed.
+        if (string.IsNullOrWhiteSpace(collectionName))
+            return Error.ValueRequired(nameof(CollectionName), nameof(CollectionName));
         if (useAlternateNames)
         {
             if (string.IsNullOrWhiteSpace(collectionNameAlternate))
@@ -76,6 +77,7 @@ public class EmployeeCollection : CollectionBase
             // Unlike the factory, this stores the alternate name untrimmed.
             CollectionNameAlternate = collectionNameAlternate;
         }
+        CollectionName = collectionName;
         return true;
     }
 
