@@ -22,9 +22,9 @@ public class PositionCollection(Id propertyId, Id collectionId, string collectio
 
     public Result<bool, Error> UpdateMainInfo(string collectionName, string collectionNameAlternate, bool useAlternateNames)
     {
-        // The name is assigned before validation, so a failed alternate-name check still leaves
-        // the new name in place.
-        this.CollectionName = collectionName;
+        // The name is validated here but assigned only after the alternate-name check passes.
+        if (string.IsNullOrWhiteSpace(collectionName))
+            return Error.ValueRequired("CollectionName", "CollectionName");
 
         // When alternate names are off, the existing alternate name is kept unchanged rather than
         // cleared.
@@ -35,6 +35,8 @@ public class PositionCollection(Id propertyId, Id collectionId, string collectio
 
             this.CollectionNameAlternate = collectionNameAlternate;
         }
+
+        this.CollectionName = collectionName;
 
         return true;
     }
@@ -84,6 +86,9 @@ public class PositionCollection(Id propertyId, Id collectionId, string collectio
 
         if (notFoundItemId.HasValue)
             return Error.NotFound("Position", "PositionId", (int)notFoundItemId.Value);
+
+        if (addeditions.Count == 0)
+            return PositionCollection.CollectionMustHavePositions();
 
         // All current members are dropped, not only the Deleted ones, so the result holds just the
         // Added entries.
