@@ -112,6 +112,7 @@ public class Property : AggregateRoot
             Property property = new Property(clusterId, propertyId, propertyCode, propertyName, propertySymbol);
             if (useAlternateNames)
                 property.PropertyNameAlternate = propertyNameAlternate.Trim();
+            property.LogoKey = !string.IsNullOrWhiteSpace(logoKey) ? logoKey.Trim() : null;
             property.PropertyPreferences = propertyPreferences;
             return property;
         }
