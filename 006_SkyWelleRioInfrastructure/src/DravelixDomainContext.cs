@@ -32,7 +32,7 @@ using CSharpFunctionalExtensions;
 namespace Sky.WelleRio.Infrastructure;
 /// <summary>
 /// Maps the appraisal domain to MySQL or SQL Server; the engine and connection string are resolved
-/// once, when the options constructor runs.
+/// once, when a constructor runs.
 /// </summary>
 public class DravelixDomainContext : DbContext
 {
@@ -42,13 +42,14 @@ public class DravelixDomainContext : DbContext
     public DatabaseEngine DatabaseEngine { get; private set; } = null;
 
     /// <summary>
-    /// This constructor never resolves the engine or connection string, so both stay null and
-    /// OnConfiguring registers no provider.
+    /// This constructor resolves the engine and connection string from configuration, so
+    /// OnConfiguring can register the provider.
     /// </summary>
     public DravelixDomainContext(IConnectionStringProvider connectionStringProvider, IConfiguration configuration)
     {
         Configuration = configuration;
         ConnectionStringProvider = connectionStringProvider;
+        SetCurrentDatabaseConfiguration();
     }
     public DravelixDomainContext(IConnectionStringProvider connectionStringProvider, DbContextOptions<DravelixDomainContext> options, IConfiguration configuration)
         : base(options)
