@@ -8,8 +8,6 @@ using Sky.WelleRio.Infrastructure;
 
 namespace Sky.WelleRio.Infrastructure.Migrations
 {
-    [DbContext(typeof(DravelixDomainContext))]
-    [Migration("20240818092737_AddSystemCollections")]
     public partial class AddSystemCollections : Migration
     {
         /// <inheritdoc />
