@@ -69,10 +69,10 @@ namespace Sky.WelleRio.Infrastructure.Migrations
             migrationBuilder.AlterColumn<bool>(
                 name: "AcceptNAAnswer",
                 table: "AppraisalIndicatorAnswers",
-                type: "bit",
+                type: MigrationColumnType.BooleanColumnType(ActiveProvider),
                 nullable: false,
                 oldClrType: typeof(bool),
-                oldType: "bit",
+                oldType: MigrationColumnType.BooleanColumnType(ActiveProvider),
                 oldDefaultValue: false);
 
             migrationBuilder.AddForeignKey(
