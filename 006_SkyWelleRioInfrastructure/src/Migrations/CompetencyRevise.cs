@@ -82,11 +82,13 @@ public class CompetencyRevise : Migration
             table: "CompetencyIndicators",
             newName: "PassingScore");
 
-        // Only the name changes. Each row keeps the bit value it already had under the old name.
+        // The new name has the opposite meaning, so each stored bit is inverted after the rename.
         migrationBuilder.RenameColumn(
             name: "AnswerIsRequired",
             table: "CompetencyIndicators",
             newName: "AcceptNAAnswer");
+
+        migrationBuilder.Sql("UPDATE [CompetencyIndicators] SET [AcceptNAAnswer] = ~[AcceptNAAnswer];");
 
         // Widening from 6 to 7 characters matches the owned Color value, whose HexCode maps to
         // this column with a maximum length of 7. Widening never fails on existing data.
@@ -204,11 +206,13 @@ public class CompetencyRevise : Migration
             table: "CompetencyIndicators",
             newName: "PassingScoreId");
 
-        // Only the name is restored. The bit values stay as they were.
+        // The name is restored, and the bit values are inverted back to the old meaning.
         migrationBuilder.RenameColumn(
             name: "AcceptNAAnswer",
             table: "CompetencyIndicators",
             newName: "AnswerIsRequired");
+
+        migrationBuilder.Sql("UPDATE [CompetencyIndicators] SET [AnswerIsRequired] = ~[AnswerIsRequired];");
 
         // Narrowing to 6 characters fails on SQL Server if any stored colour is 7 characters long.
         // Such rows must be shortened before this migration is rolled back.
