@@ -9,9 +9,7 @@ using Microsoft.EntityFrameworkCore.Metadata;
 namespace Sky.WelleRio.Infrastructure.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DravelixDomainContext))]
-    [Migration("20240812055742_EmployeesAndUsers")]
-    public class EmployeesAndUsers : Migration
+    public partial class EmployeesAndUsers : Migration
     {
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
