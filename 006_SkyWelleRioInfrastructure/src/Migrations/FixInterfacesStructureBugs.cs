@@ -194,6 +194,36 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 name: "IX_ClusterId",
                 table: "Interfaces");
 
+            migrationBuilder.RenameIndex(
+                name: "IX_InterfaceTypeId",
+                newName: "IX_Interfaces_InterfaceTypeId",
+                table: "Interfaces");
+
+            migrationBuilder.RenameIndex(
+                name: "IX_PropertyId",
+                newName: "IX_InterfaceProperties_PropertyId",
+                table: "InterfaceProperties");
+
+            migrationBuilder.RenameIndex(
+                name: "IX_PositionStateId",
+                newName: "IX_InterfacePositionMappings_PositionStateId",
+                table: "InterfacePositionMappings");
+
+            migrationBuilder.RenameIndex(
+                name: "IX_Position",
+                newName: "IX_InterfacePositionMappings_PropertyId_PositionId",
+                table: "InterfacePositionMappings");
+
+            migrationBuilder.RenameIndex(
+                name: "IX_GradeId",
+                newName: "IX_InterfaceGradeMappings_PropertyId_GradeId",
+                table: "InterfaceGradeMappings");
+
+            migrationBuilder.RenameIndex(
+                name: "IX_AdminUnitId",
+                newName: "IX_InterfaceAdminUnitMappings_PropertyId_AdminUnitId",
+                table: "InterfaceAdminUnitMappings");
+
             migrationBuilder.AlterColumn<string>(
                 name: "MappingCode",
                 table: "InterfaceProperties",
