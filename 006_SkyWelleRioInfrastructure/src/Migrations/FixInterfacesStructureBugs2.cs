@@ -92,8 +92,8 @@ namespace Sky.WelleRio.Infrastructure.Migrations
         }
 
         /// <summary>
-        /// Down only restores the delete rule of FK_InterfaceProperties_Properties. The same
-        /// drop-then-add order applies, for the same reason as in Up.
+        /// Down restores the delete rule of FK_InterfaceProperties_Properties and the six index
+        /// names. The same drop-then-add order applies, for the same reason as in Up.
         /// </summary>
         protected override void Down(MigrationBuilder migrationBuilder)
         {
@@ -113,6 +113,36 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 principalTable: "Properties",
                 principalColumn: "PropertyId",
                 onDelete: ReferentialAction.Cascade);
+
+            migrationBuilder.RenameIndex(
+                name: "IX_InterfaceType",
+                table: "Interfaces",
+                newName: "IX_InterfaceTypeId");
+
+            migrationBuilder.RenameIndex(
+                name: "IX_Property",
+                table: "InterfaceProperties",
+                newName: "IX_PropertyId");
+
+            migrationBuilder.RenameIndex(
+                name: "IX_PositionState",
+                table: "InterfacePositionMappings",
+                newName: "IX_PositionStateId");
+
+            migrationBuilder.RenameIndex(
+                name: "IX_Grade",
+                table: "InterfaceGradeMappings",
+                newName: "IX_GradeId");
+
+            migrationBuilder.RenameIndex(
+                name: "IX_AdminUnit",
+                table: "InterfaceAdminUnitMappings",
+                newName: "IX_AdminUnitId");
+
+            migrationBuilder.RenameIndex(
+                name: "IX_Cluster",
+                table: "Interfaces",
+                newName: "IX_ClusterId");
         }
 
         /// <summary>
