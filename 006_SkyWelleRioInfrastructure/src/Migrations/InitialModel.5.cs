@@ -22,7 +22,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 columns: table => new
                 {
                     RatingScaleId = table.Column<Guid>(type: "TEXT", nullable: false),
-                    PropertyId = table.Column<Guid>(type: "TEXT", nullable: false, comment: "pointer to Properties.propertyId"),
+                    PropertyId = table.Column<int>(nullable: false, comment: "pointer to Properties.propertyId"),
                     RatingScaleTypeId = table.Column<Guid>(type: "TEXT", nullable: false),
                     EmojiSetId = table.Column<Guid>(type: "TEXT", nullable: false),
                     NoEmojiLabel = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: false),
