@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace Sky.WelleRio.Infrastructure.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(Sky.WelleRio.Infrastructure.DravelixDomainContext))]
-    [Migration("20240521130823_InitialModel")]
     public partial class InitialModel : Migration
     {
          /// <inheritdoc />
