@@ -365,7 +365,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                         name: "FK_PropertyPreferences_Properties",
                         column: x => x.PropertyId,
                         principalTable: "Properties",
-                        principalColumn: "PropertyId",
+                        principalColumn: "Id",
                         onDelete: ReferentialAction.Cascade);
                     // This key has no ON DELETE rule. A rating scale cannot be deleted while a
                     // preferences row still names it. Including PropertyId means the chosen scale
@@ -636,7 +636,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 onDelete: ReferentialAction.Cascade);
 
             migrationBuilder.AddForeignKey(
-                name: "FK_MandatoryEvaluations_PropertyDepartments_PropertyDepartment~",
+                name: "FK_MandatoryEvaluations_PropertyDepartments_PropertyDepartmentId",
                 table: "MandatoryEvaluations",
                 columns: new[] { "PropertyId", "PropertyDepartmentId" },
                 principalTable: "PropertyDepartments",
@@ -805,7 +805,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 table: "MandatoryEvaluations");
 
             migrationBuilder.DropForeignKey(
-                name: "FK_MandatoryEvaluations_PropertyDepartments_PropertyDepartment~",
+                name: "FK_MandatoryEvaluations_PropertyDepartments_PropertyDepartmentId",
                 table: "MandatoryEvaluations");
 
             migrationBuilder.DropForeignKey(
@@ -1035,7 +1035,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 onDelete: ReferentialAction.Restrict);
 
             migrationBuilder.AddForeignKey(
-                name: "FK_MandatoryEvaluations_PropertyDepartments_PropertyDepartment~",
+                name: "FK_MandatoryEvaluations_PropertyDepartments_PropertyDepartmentId",
                 table: "MandatoryEvaluations",
                 columns: new[] { "PropertyId", "PropertyDepartmentId" },
                 principalTable: "PropertyDepartments",
