@@ -62,6 +62,58 @@ public partial class RenameAppriaserRules : Migration
             table: "AppraisalRules",
             newName: "IX_AppraisalRules_AdminUnitId");
 
+        migrationBuilder.DropForeignKey(
+            name: "FK_AppraiserRules_AdminUnitLevels",
+            table: "AppraisalRules");
+
+        migrationBuilder.DropForeignKey(
+            name: "FK_AppraiserRules_AdminUnits",
+            table: "AppraisalRules");
+
+        migrationBuilder.DropForeignKey(
+            name: "FK_AppraiserRules_AppraiserEmployees",
+            table: "AppraisalRules");
+
+        migrationBuilder.DropForeignKey(
+            name: "FK_AppraiserRules_Designations",
+            table: "AppraisalRules");
+
+        migrationBuilder.DropForeignKey(
+            name: "FK_AppraiserRules_EmployeeCollections",
+            table: "AppraisalRules");
+
+        migrationBuilder.DropForeignKey(
+            name: "FK_AppraiserRules_Employees",
+            table: "AppraisalRules");
+
+        migrationBuilder.DropForeignKey(
+            name: "FK_AppraiserRules_GradeCollections",
+            table: "AppraisalRules");
+
+        migrationBuilder.DropForeignKey(
+            name: "FK_AppraiserRules_Grades",
+            table: "AppraisalRules");
+
+        migrationBuilder.DropForeignKey(
+            name: "FK_AppraiserRules_PositionCollections",
+            table: "AppraisalRules");
+
+        migrationBuilder.DropForeignKey(
+            name: "FK_AppraiserRules_PositionStates",
+            table: "AppraisalRules");
+
+        migrationBuilder.DropForeignKey(
+            name: "FK_AppraiserRules_Positions",
+            table: "AppraisalRules");
+
+        migrationBuilder.DropForeignKey(
+            name: "FK_AppraiserRules_Properties",
+            table: "AppraisalRules");
+
+        migrationBuilder.DropPrimaryKey(
+            name: "PK_AppraiserRules",
+            table: "AppraisalRules");
+
         // The key is composite, so RuleId is unique only within one PropertyId. The primary key
         // has to exist before the foreign keys that hang off this table's PropertyId column.
         migrationBuilder.AddPrimaryKey(
