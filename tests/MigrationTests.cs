@@ -38,6 +38,7 @@ public class MigrationTests
         var down = migrator.GenerateScript(ids[^1], Migration.InitialDatabase);
         Assert.All(ids, id => { Assert.Contains($"N'{id}'", up); Assert.Contains($"N'{id}'", down); });
         Assert.Contains("REFERENCES [Grades] ([PropertyId], [GradeId])", up);
+        Assert.DoesNotContain("DROP COLUMN [DefaultCardPageSize]", up);
 
         var migrations = context.GetService<IMigrationsAssembly>();
         var last = context.GetService<IModelRuntimeInitializer>().Initialize(

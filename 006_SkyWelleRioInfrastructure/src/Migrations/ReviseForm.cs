@@ -22,22 +22,23 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 name: "IX_FormSection",
                 table: "FormSectionQuestions");
 
-            // Dropping the old column discards every stored value; existing rows do not carry
-            // their card page size over to the new column, and each property starts again from the
-            // default of eight.
-            migrationBuilder.DropColumn(
+            // Renaming the old column keeps every stored value; existing rows carry their card
+            // page size over to the new column name.
+            migrationBuilder.RenameColumn(
                 name: "DefaultCardPageSize",
-                table: "PropertyPreferences");
+                table: "PropertyPreferences",
+                newName: "DefaultPageSize");
 
-            // The default of 8 is required to add a non-nullable column to a table that already
-            // holds rows: SQL Server fills every existing PropertyPreferences row with 8, and new
-            // rows that omit the value also get 8.
-            migrationBuilder.AddColumn<int>(
+            // The default of 8 applies to new rows that omit the value; existing rows keep the
+            // page size they already hold.
+            migrationBuilder.AlterColumn<int>(
                 name: "DefaultPageSize",
                 table: "PropertyPreferences",
                 type: "int",
                 nullable: false,
-                defaultValue: 8);
+                defaultValue: 8,
+                oldClrType: typeof(int),
+                oldType: "int");
         }
 
         /// <inheritdoc />
@@ -855,7 +856,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     b.Property<int>("CompetencyRatingScaleId")
                         .HasColumnType("int");
 
-                    // This is the column added in Up; the model default of 8 matches the database
+                    // This is the column renamed in Up; the model default of 8 matches the database
                     // default so EF leaves the column out of inserts when the CLR value is 0.
                     b.Property<int>("DefaultPageSize")
                         .ValueGeneratedOnAdd()
