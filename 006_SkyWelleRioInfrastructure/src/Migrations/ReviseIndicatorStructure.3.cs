@@ -56,14 +56,18 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 nullable: false,
                 defaultValue: false);
 
-            // Every existing row gets 0 here. The unique index further down then succeeds only
-            // where each competency level has at most one indicator.
+            // Every existing row gets 0 here, then is renumbered within its competency level
+            // so the unique index further down succeeds.
             migrationBuilder.AddColumn<int>(
                 name: "OrderNumber",
                 table: "CompetencyIndicators",
                 type: "int",
                 nullable: false,
                 defaultValue: 0);
+
+            migrationBuilder.Sql(
+                "WITH Numbered AS (SELECT OrderNumber, ROW_NUMBER() OVER (PARTITION BY PropertyId, CompetencyId, ProficiencyLevelId ORDER BY IndicatorId) AS NewOrder FROM CompetencyIndicators) " +
+                "UPDATE Numbered SET OrderNumber = NewOrder;");
 
             // Existing indicators get a weight of 0. decimal(19,4) keeps four fractional digits,
             // so 33.33335 is stored as 33.3334.
