@@ -39,6 +39,7 @@ public class MigrationTests
         Assert.All(ids, id => { Assert.Contains($"N'{id}'", up); Assert.Contains($"N'{id}'", down); });
         Assert.Contains("REFERENCES [Grades] ([PropertyId], [GradeId])", up);
         Assert.DoesNotContain("DROP COLUMN [DefaultCardPageSize]", up);
+        Assert.DoesNotContain("DROP COLUMN [RoleMenuRights]", up);
 
         var migrations = context.GetService<IMigrationsAssembly>();
         var last = context.GetService<IModelRuntimeInitializer>().Initialize(

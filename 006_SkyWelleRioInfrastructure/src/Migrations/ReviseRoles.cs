@@ -15,18 +15,22 @@ public partial class ReviseRoles : Migration
             name: "IX_User",
             table: "UserRoles");
 
-        // Existing RoleMenuRights values are lost here: the column is dropped rather than renamed,
-        // so MenuRights starts as NULL on every row and Down cannot bring the old data back.
-        migrationBuilder.DropColumn(
+        // Existing RoleMenuRights values are kept: the column is renamed to MenuRights and altered,
+        // though Down still drops MenuRights and cannot bring the old data back.
+        migrationBuilder.RenameColumn(
             name: "RoleMenuRights",
-            table: "Roles");
+            table: "Roles",
+            newName: "MenuRights");
 
-        migrationBuilder.AddColumn<string>(
+        migrationBuilder.AlterColumn<string>(
             name: "MenuRights",
             table: "Roles",
             type: "nvarchar(200)",
             maxLength: 200,
-            nullable: true);
+            nullable: true,
+            oldClrType: typeof(string),
+            oldType: "nvarchar(999)",
+            oldMaxLength: 999);
     }
 
     /// <inheritdoc />
