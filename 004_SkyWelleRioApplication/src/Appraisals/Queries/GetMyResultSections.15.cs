@@ -51,8 +51,8 @@ namespace Sky.WelleRio.Application.Appraisals.Queries
                                   // Any appraisal type id other than Self, Managerial or
                                   // Subordinate maps to Peer. Scores are then sorted by this
                                   // enum's declared order, not by appraiser.
-                                  AppraisalType = appraiser.AppraisalTypeId == (Id)AppraisalType.Self ? AppraisalTypes.Self : appraiser.AppraisalTypeId == (Id)AppraisalType.Managerial ? AppraisalTypes.Managerial : appraiser.AppraisalTypeId == (Id)AppraisalType.Subordinate ? AppraisalTypes.Subordinate : AppraisalTypes.Peers,
-                                  AppraiserName = appraiser.AppraiserName,
+                                  AppraisalType = appraiser?.AppraisalTypeId == (Id)AppraisalType.Self ? AppraisalTypes.Self : appraiser?.AppraisalTypeId == (Id)AppraisalType.Managerial ? AppraisalTypes.Managerial : appraiser?.AppraisalTypeId == (Id)AppraisalType.Subordinate ? AppraisalTypes.Subordinate : AppraisalTypes.Peers,
+                                  AppraiserName = appraiser?.AppraiserName,
                                   IsNAAnswer = appraiserExist ? i.IsNA : true,
                                   Score = score.HasValue ? (int)Math.Round(score.Value, 0, MidpointRounding.AwayFromZero) : null,
                                   ScoreDescription = scoreDescription
@@ -65,7 +65,7 @@ namespace Sky.WelleRio.Application.Appraisals.Queries
                              {
                                  // Only notes that are not blank are listed, sorted by the
                                  // appraiser's name.
-                                 AppraiserName = appraiserUser.AppraiserName,
+                                 AppraiserName = appraiserUser?.AppraiserName,
                                  Notes = i.Notes
                              })
                              .OrderBy(i => i.AppraiserName).ToList()
