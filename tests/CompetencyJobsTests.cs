@@ -202,6 +202,7 @@ public class CompetencyJobsTests(AppFactory app) : IClassFixture<AppFactory>
         await app.Sql("update PropertyPreferences set UseCompetencyCategory = 1 where PropertyId = @p0", (int)site);
         var row = (await Get(GetTabularCompetencies.Query.Create(site, false, null))).Single();
         Assert.Equal(("Service", null), (row.CompetencyName, row.CategoryName));
+        Assert.Equal(["Service"], (await Get(GetCompetencies.Query.Create(site, false, null))).Select(c => c.CompetencyName));
     }
 
     [Fact]

@@ -162,7 +162,7 @@ public static class GetCompetencies
                         CompetencyId = c.CompetencyId,
                         CompetencyName = c.CompetencyName,
                         CategoryId = c.CategoryId,
-                        CategoryOrder = competencyCategory.CategoryOrder,
+                        CategoryOrder = competencyCategory != null ? competencyCategory.CategoryOrder : c.CategoryOrder,
                         CategoryName =
                             isUseAlternateNames && !string.IsNullOrWhiteSpace(competencyCategory
                                 .CategoryNameAlternate)
