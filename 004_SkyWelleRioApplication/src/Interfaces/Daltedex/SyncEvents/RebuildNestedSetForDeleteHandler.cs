@@ -35,10 +35,10 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
             {
 
                 var @event = request.Event;
-                // Failures are returned as a completed Task result and are not thrown.
+                // A failed result is raised to the publisher as a faulted task.
                 var result = RecalculateNestedSets(@event.AdminUnit);
                 if (result.IsFailure)
-                    return Task.FromResult(result.Error);
+                    return Task.FromException(new InvalidOperationException(result.Error.Message));
 
                 return Task.FromResult(true);
             }
