@@ -46,6 +46,7 @@ public static class AdminUnitActivatedEvent
             if (mAdminUnitMappings.HasNoValue) return Task.FromException(new System.Exception(Error.NotFound("InterfaceAdminUnitMappings", "InterfaceAdminUnitMappings", request_.AdminUnitCode).Message));
 
             AdminUnit adminUnit = _adminUnitRepo.Find(new AdminUnitWithPositionsSpecification(mProperty.Value.PropertyId, mAdminUnitMappings.Value.AdminUnitId)).FirstOrDefault();
+            if (adminUnit == null) return Task.FromException(new System.Exception(Error.NotFound("AdminUnit", "AdminUnit", request_.AdminUnitCode).Message));
             adminUnit.Activate();
 
             // Nested-set containment: a unit is a descendant when its extents lie strictly inside
