@@ -142,6 +142,21 @@ public class RatingFormJobsTests(AppFactory app) : IClassFixture<AppFactory>
     }
 
     [Fact]
+    public async Task A_new_form_leaves_out_deleted_entries_and_takes_a_competency_section_without_a_question_list()
+    {
+        var gamma = await Property("Gamma");
+        var kept = await Ok(AddQuestion.Command.Create(gamma, AppraisalMethod.Essay.ID, "Best moment?", null, 500));
+        var dropped = await Ok(AddQuestion.Command.Create(gamma, AppraisalMethod.Essay.ID, "Worst moment?", null, 500));
+        var essay = FormSectionInfo.Create(null, 1, AppraisalMethod.Essay.ID, "Moments", null, EntityState.Added,
+            [FormSectionQuestionInfo.Create(Id.Of(kept), 1, false, EntityState.Added), FormSectionQuestionInfo.Create(Id.Of(dropped), 1, false, EntityState.Deleted)]).Value;
+        var skills = FormSectionInfo.Create(null, 2, AppraisalMethod.Competency.ID, "Skills", null, EntityState.Added, null).Value;
+        var form = Id.Of(await Ok(AddForm.Command.Create(gamma, "Moments review", null, AppraisalType.Managerial.ID, [essay, skills])));
+        var sections = (await Get(GetFormById.Query.Create(gamma, form, false))).Sections;
+        Assert.Equal([("Moments", 1), ("Skills", 0)], sections.Select(s => (s.SectionTitle, s.Questions.Count)));
+        Assert.Equal(kept, sections[0].Questions.Single().QuestionId);
+    }
+
+    [Fact]
     public async Task Overall_rating_modes_and_the_bands_of_a_property_are_read()
     {
         Assert.Equal([1, 2, 3], (await Get(GetOverallRatingModes.Query.Create(false))).Select(m => (int)m.OverallRatingModeId).Order());

@@ -25,7 +25,7 @@ namespace Sky.WelleRio.Domain.Forms
             SectionTitleAlternate = sectionTitleAlternate;
             State = state;
 
-            Questions = formSectionQuestionInfos;
+            Questions = formSectionQuestionInfos ?? new();
 
         }
         private FormSectionInfo(Id sectionId, Id appraisalMethodId, int sectionNumber, string sectionTitle, string sectionTitleAlternate, EntityState state, List<FormSectionQuestionInfo> formSectionQuestionInfos)
@@ -36,7 +36,7 @@ namespace Sky.WelleRio.Domain.Forms
             SectionTitle = sectionTitle;
             SectionTitleAlternate = sectionTitleAlternate;
             State = state;
-            Questions = formSectionQuestionInfos;
+            Questions = formSectionQuestionInfos ?? new();
 
         }
         public Id AppraisalMethodId { get; private set; }
