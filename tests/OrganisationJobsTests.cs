@@ -7,12 +7,18 @@ using Sky.WelleRio.Application.Clusters.Commands;
 using Sky.WelleRio.Application.Clusters.Queries;
 using Sky.WelleRio.Application.ExternalUsers.Commands;
 using Sky.WelleRio.Application.ExternalUsers.Queries;
+using Sky.WelleRio.Application.Grades.Commands;
+using Sky.WelleRio.Application.Grades.Queries;
+using Sky.WelleRio.Application.Positions.Commands;
+using Sky.WelleRio.Application.Positions.Queries;
 using Sky.WelleRio.Application.OverallRatings.Contracts;
 using Sky.WelleRio.Application.Properties.Commands;
 using Sky.WelleRio.Application.Properties.Queries;
 using Sky.WelleRio.Application.Roles.Commands;
 using Sky.WelleRio.Application.Roles.Queries;
 using Sky.WelleRio.Application.Users.Queries;
+using Sky.WelleRio.Domain.Grades;
+using Sky.WelleRio.Domain.Positions;
 using Sky.WelleRio.Domain.Roles;
 using Sky.WelleRio.Domain.Users;
 using Sky.WelleRio.Stubs.ExternalApis;
@@ -101,6 +107,23 @@ public class OrganisationJobsTests(AppFactory app) : IClassFixture<AppFactory>
         var clash = await Run(UpdateProperty.Command.Create(alpha, "bt ", null, null, null, 20, null, false, "token"));
         Assert.Equal("PropertySymbol", clash.Error.Source);
         Assert.Equal(before, (await Get(GetPropertyById.Query.Create(alpha, false, "token"))).PropertySymbol);
+    }
+
+    [Fact]
+    public async Task A_grade_or_position_collection_is_not_renamed_to_a_blank_name()
+    {
+        var beta = await PropertyId("Beta");
+        await app.Notice("GradeAdded", new { PropertyCode = "P2", GradeCode = "G1", GradeName = "Grade One" });
+        await app.Notice("PositionAdded", new { PropertyCode = "P2", PositionCode = "CLK", PositionName = "Clerk", GradeCodes = new[] { "G1" }, AdminUnitCodes = Array.Empty<string>(), IsActive = true });
+        var grade = (await Get(GetGradesBasicDetails.Query.Create(beta, false, null))).Single().GradeId;
+        var position = (await Get(GetPositionsBasicDetails.Query.Create(beta, false, null, null))).Single().PositionId;
+        var grades = Id.Of((await Run(AddGradeCollection.Command.Create(beta, GradeCollectionInfo.Create("Grades", null, [GradeCollectionItemInfo.Create(grade, GradeCollectionInfo.EntityState.Added)])))).Value);
+        var positions = Id.Of((await Run(AddPositionCollection.Command.Create(beta, PositionCollectionInfo.Create("Positions", null, [PositionCollectionItemInfo.Create(position, GradeCollectionInfo.EntityState.Added)])))).Value);
+
+        Assert.Equal("CollectionName", (await Run(UpdateGradeCollection.Command.Create(beta, grades, GradeCollectionInfo.Create(" ", null, [])))).Error.Source);
+        Assert.Equal("CollectionName", (await Run(UpdatePositionCollection.Command.Create(beta, positions, PositionCollectionInfo.Create(" ", null, [])))).Error.Source);
+        Assert.Equal("Grades", (await Get(GetGradeCollectionById.Query.Create(beta, grades, false))).CollectionName);
+        Assert.Equal("Positions", (await Get(GetPositionCollectionById.Query.Create(beta, positions, false))).CollectionName);
     }
 
     [Fact]

@@ -29,9 +29,10 @@ namespace Sky.WelleRio.Domain.Grades
 
         public Result<bool, Error> UpdateMainInfo(string collectionName, string collectionNameAlternate, bool useAlternateNames)
         {
-            // The name is set before the alternate-name check, so a failing result still leaves
-            // the new name in place.
-            CollectionName = collectionName;
+            // The name is set only after the alternate-name check, so a failing result leaves
+            // the old name in place.
+            if (string.IsNullOrWhiteSpace(collectionName))
+                return Error.ValueRequired(nameof(CollectionName), nameof(CollectionName));
             if (useAlternateNames)
             {
                 // When alternate names are off, the existing alternate name is kept unchanged
@@ -40,6 +41,7 @@ namespace Sky.WelleRio.Domain.Grades
                     return Error.ValueRequired(nameof(CollectionNameAlternate), nameof(CollectionNameAlternate));
                 CollectionNameAlternate = collectionNameAlternate;
             }
+            CollectionName = collectionName;
             return true;
         }
 
@@ -79,6 +81,8 @@ namespace Sky.WelleRio.Domain.Grades
             var nonExist = deleted.Where(p => !this._gradeCollectionItems.Any(i => i.GradeId == p)).TryFirst();
             if (nonExist.HasValue)
                 return Error.NotFound("Grade", "GradeId", (int)nonExist.Value);
+            if (added.Count == 0)
+                return CollectionMustHaveGrades();
             // Clearing happens after validation so that a not-found error leaves the collection
             // intact.
             this._gradeCollectionItems.Clear();
