@@ -7,7 +7,7 @@ using Sky.NetCore.Model.ValueObjects;
 using Sky.WelleRio.Domain.Roles;
 using Sky.WelleRio.Infrastructure;
 using Sky.WelleRio.Resources.Localization;
-using Sky.WelleRio.Resources.Resex;
+using Sky.WelleRio.Resources.Resx;
 using Xunit;
 
 namespace Sky.WelleRio.Tests;

@@ -21,7 +21,7 @@ public class Designation : Enumeration, ISystemTable
 
     public override ResourceManager GetResourceManager()
     {
-        return Sky.WelleRio.Resources.Resex.Designation.ResourceManager;
+        return Sky.WelleRio.Resources.Resx.Designation.ResourceManager;
     }
 
     public override string GetIdDatabaseField()

@@ -2,7 +2,7 @@ using Sky.NetCore.Model;
 using Sky.NetCore.Model.Attributes;
 using Sky.NetCore.Resources;
 using System.ComponentModel.DataAnnotations;
-using Sky.WelleRio.Resources.Resex;
+using Sky.WelleRio.Resources.Resx;
 using Sky.NetCore.Database;
 
 namespace Sky.WelleRio.Domain.Clusters {

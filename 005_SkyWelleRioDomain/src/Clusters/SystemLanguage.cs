@@ -1,7 +1,7 @@
 using Sky.NetCore.Model;
 using System.ComponentModel.DataAnnotations;
 using Sky.NetCore.Database;
-using Sky.WelleRio.Resources.Resex;
+using Sky.WelleRio.Resources.Resx;
 using Sky.NetCore.Resources;
 using Sky.NetCore.Model.Attributes;
 

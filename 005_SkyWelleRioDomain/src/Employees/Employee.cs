@@ -1,7 +1,7 @@
 using CSharpFunctionalExtensions;
 using Sky.WelleRio.Domain.Interfaces;
 using Sky.WelleRio.Domain.Positions;
-using Sky.WelleRio.Resources.Resex;
+using Sky.WelleRio.Resources.Resx;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.ValueObjects;

@@ -1,4 +1,4 @@
-using Sky.WelleRio.Resources.Resex;
+using Sky.WelleRio.Resources.Resx;
 using Sky.NetCore.Database;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.ValueObjects;

@@ -1,5 +1,5 @@
 using CSharpFunctionalExtensions;
-using Sky.WelleRio.Resources.Resex;
+using Sky.WelleRio.Resources.Resx;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model.ValueObjects;
 

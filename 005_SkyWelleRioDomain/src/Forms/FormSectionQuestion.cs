@@ -1,6 +1,6 @@
 using CSharpFunctionalExtensions;
 using Entity = Sky.NetCore.Model.Entity;
-using Sky.WelleRio.Resources.Resex;
+using Sky.WelleRio.Resources.Resx;
 using Sky.NetCore.Exception;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.ValueObjects;

@@ -28,7 +28,7 @@ public class PositionState : Enumeration, ISystemTable
 
     public override System.Resources.ResourceManager GetResourceManager()
     {
-        return Sky.WelleRio.Resources.Resex.PositionStates.ResourceManager;
+        return Sky.WelleRio.Resources.Resx.PositionStates.ResourceManager;
     }
 
     public override string GetIdDatabaseField()

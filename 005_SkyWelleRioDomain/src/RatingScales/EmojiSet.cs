@@ -2,7 +2,7 @@ using Sky.NetCore.Database;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.ValueObjects;
 using System.Resources;
-using static Sky.WelleRio.Resources.Resex.EmojiSets;
+using static Sky.WelleRio.Resources.Resx.EmojiSets;
 
 namespace Sky.WelleRio.Domain.RatingScales
 {
@@ -57,7 +57,7 @@ namespace Sky.WelleRio.Domain.RatingScales
         {
             // Localized display names for the emoji sets are looked up in this resource set,
             // keyed by id ("I01", "I02", ...) as Enumeration.Localize reads them.
-            return Resources.Resex.EmojiSets.ResourceManager;
+            return Resources.Resx.EmojiSets.ResourceManager;
         }
 
         /// <summary>

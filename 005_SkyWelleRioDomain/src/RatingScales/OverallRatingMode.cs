@@ -2,7 +2,7 @@ using Sky.NetCore.Database;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.ValueObjects;
 using System.Resources;
-using static Sky.WelleRio.Resources.Resex.OverallRatingDisplayModes;
+using static Sky.WelleRio.Resources.Resx.OverallRatingDisplayModes;
 
 namespace Sky.WelleRio.Domain.RatingScales
 {
@@ -53,7 +53,7 @@ namespace Sky.WelleRio.Domain.RatingScales
         public override ResourceManager GetResourceManager()
         {
             // Localized names for the display modes are read from this resource set.
-            return Resources.Resex.OverallRatingDisplayModes.ResourceManager;
+            return Resources.Resx.OverallRatingDisplayModes.ResourceManager;
         }
 
         /// <summary>

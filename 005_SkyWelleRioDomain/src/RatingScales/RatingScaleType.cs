@@ -1,4 +1,4 @@
-using Sky.WelleRio.Resources.Resex;
+using Sky.WelleRio.Resources.Resx;
 using Sky.NetCore.Database;
 using System.Resources;
 using Sky.NetCore.Model;

@@ -1,5 +1,5 @@
 using System.Resources;
-using Sky.WelleRio.Resources.Resex;
+using Sky.WelleRio.Resources.Resx;
 using Sky.NetCore.Database;
 using Sky.NetCore.Model;
 using Sky.NetCore.Model.ValueObjects;

@@ -1,6 +1,6 @@
 using System.Resources;
 
-namespace Sky.WelleRio.Resources.Resex;
+namespace Sky.WelleRio.Resources.Resx;
 
 /// <summary>
 /// Language names, keyed by language code.
@@ -10,5 +10,5 @@ public class SystemLanguages
     private static ResourceManager resourceManager;
 
     public static ResourceManager ResourceManager =>
-        resourceManager ??= new ResourceManager("Sky.WelleRio.Resources.Resex.SystemLanguages", typeof(SystemLanguages).Assembly);
+        resourceManager ??= new ResourceManager("Sky.WelleRio.Resources.Resx.SystemLanguages", typeof(SystemLanguages).Assembly);
 }

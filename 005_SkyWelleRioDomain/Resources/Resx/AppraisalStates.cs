@@ -1,14 +1,14 @@
 using System.Resources;
 
-namespace Sky.WelleRio.Resources.Resex;
+namespace Sky.WelleRio.Resources.Resx;
 
 /// <summary>
 /// Names of the entries, keyed "I" and the id in two digits (I01, I02, ...).
 /// </summary>
-public class InterfaceTypes
+public class AppraisalStates
 {
     private static ResourceManager resourceManager;
 
     public static ResourceManager ResourceManager =>
-        resourceManager ??= new ResourceManager("Sky.WelleRio.Resources.Resex.InterfaceTypes", typeof(InterfaceTypes).Assembly);
+        resourceManager ??= new ResourceManager("Sky.WelleRio.Resources.Resx.AppraisalStates", typeof(AppraisalStates).Assembly);
 }

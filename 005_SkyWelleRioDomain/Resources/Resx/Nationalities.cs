@@ -1,6 +1,6 @@
 using System.Resources;
 
-namespace Sky.WelleRio.Resources.Resex;
+namespace Sky.WelleRio.Resources.Resx;
 
 /// <summary>
 /// Nationality names, keyed by the 3-letter country code; a code with no entry takes the
@@ -11,5 +11,5 @@ public class Nationalities
     private static ResourceManager resourceManager;
 
     public static ResourceManager ResourceManager =>
-        resourceManager ??= new ResourceManager("Sky.WelleRio.Resources.Resex.Nationalities", typeof(Nationalities).Assembly);
+        resourceManager ??= new ResourceManager("Sky.WelleRio.Resources.Resx.Nationalities", typeof(Nationalities).Assembly);
 }

@@ -1,6 +1,6 @@
 using System.Resources;
 
-namespace Sky.WelleRio.Resources.Resex;
+namespace Sky.WelleRio.Resources.Resx;
 
 /// <summary>
 /// Country names (ISO 3166-1 short names), keyed by the 3-letter country code.
@@ -10,5 +10,5 @@ public class Countries
     private static ResourceManager resourceManager;
 
     public static ResourceManager ResourceManager =>
-        resourceManager ??= new ResourceManager("Sky.WelleRio.Resources.Resex.Countries", typeof(Countries).Assembly);
+        resourceManager ??= new ResourceManager("Sky.WelleRio.Resources.Resx.Countries", typeof(Countries).Assembly);
 }
