@@ -558,10 +558,10 @@ namespace Sky.NetCore.Exception
         [Obsolete]
         public static Error InUse(string source, int id, string usedInTable, string[] usedInRecords)
         {
-            var usedInRecordsq = WrapWithSingleQuotes(usedInRecords);
+            var quotedUsedInRecords = WrapWithSingleQuotes(usedInRecords);
             var messageKeyWords = new List<ExceptionKeyword>();
             messageKeyWords.Add(new ExceptionKeyword(usedInTable, true));
-            messageKeyWords.Add(new ExceptionKeyword(String.Join(",", usedInRecordsq)));
+            messageKeyWords.Add(new ExceptionKeyword(String.Join(",", quotedUsedInRecords)));
             messageKeyWords.Add(new ExceptionKeyword(id));
             return new Error(source, "Already used in the following {0}: {1}. Id: {2}", messageKeyWords);
         }
@@ -607,22 +607,22 @@ namespace Sky.NetCore.Exception
 
         public static Error InUse(string source, string fieldName, string fieldValue, string usedInTable, string[] usedInRecords)
         {
-            var usedInRecordsq = WrapWithSingleQuotes(usedInRecords);
+            var quotedUsedInRecords = WrapWithSingleQuotes(usedInRecords);
             var messageKeyWords = new List<ExceptionKeyword>();
             messageKeyWords.Add(new ExceptionKeyword(fieldName, true));
             messageKeyWords.Add(new ExceptionKeyword(fieldValue));
             messageKeyWords.Add(new ExceptionKeyword(usedInTable, true));
-            messageKeyWords.Add(new ExceptionKeyword(String.Join(",", usedInRecordsq)));
+            messageKeyWords.Add(new ExceptionKeyword(String.Join(",", quotedUsedInRecords)));
             return new Error(source, "{0}: {1} already used in one or more {2}: {3}.", messageKeyWords);
         }
 
         public static Error InUse(string source, string fieldName, string usedInTable, string[] usedInRecords)
         {
-            var usedInRecordsq = WrapWithSingleQuotes(usedInRecords);
+            var quotedUsedInRecords = WrapWithSingleQuotes(usedInRecords);
             var messageKeyWords = new List<ExceptionKeyword>();
             messageKeyWords.Add(new ExceptionKeyword(fieldName, true));
             messageKeyWords.Add(new ExceptionKeyword(usedInTable, true));
-            messageKeyWords.Add(new ExceptionKeyword(String.Join(",", usedInRecordsq)));
+            messageKeyWords.Add(new ExceptionKeyword(String.Join(",", quotedUsedInRecords)));
             return new Error(source, "{0} already used in one or more {1}: {2}.", messageKeyWords);
         }
 
