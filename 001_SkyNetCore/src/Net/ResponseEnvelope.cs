@@ -86,8 +86,7 @@ namespace Sky.NetCore.Net
 
         public void AddResponseItem(T body, HttpStatusCode status, List<Error> errors)
         {
-            // The cast holds because both constructors store a List<ResponseItem<T>>.
-            var responses = (List<ResponseItem<T>>)ResponseData;
+            var responses = ResponseData;
 
             if (errors == null || errors.Count == 0)
                 responses.Add(new ResponseItem<T>(body, status));
@@ -120,7 +119,7 @@ namespace Sky.NetCore.Net
         /// </summary>
         public void AddResponseItem(ResponseItem<T> responseItem)
         {
-            var responses = (List<ResponseItem<T>>)ResponseData;
+            var responses = ResponseData;
 
             responses.Add(responseItem);
 
