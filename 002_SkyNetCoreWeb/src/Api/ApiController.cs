@@ -361,7 +361,7 @@ public abstract class ApiController<TLocalization> : ControllerBase
         {
             // Relies on ResponseData being a List of ResponseItem<T>; another type throws an
             // InvalidCastException here.
-            List<ResponseItem<T>>? responseList = (List<ResponseItem<T>>)task.Result.ResponseData;
+            List<ResponseItem<T>>? responseList = task.Result.ResponseData;
             foreach(ResponseItem<T> response in responseList)
             {
                 response.Errors.ForEach(error => error.StringLocalizer = stringLocalizer);
