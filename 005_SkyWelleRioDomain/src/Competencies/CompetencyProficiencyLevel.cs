@@ -287,7 +287,7 @@ namespace Sky.WelleRio.Domain.Competencies
 
                 // Ids are handed out 1..n in indicator-number order, independent of any id in the
                 // infos.
-                int indicatorCount = (int)Id.Of(1);
+                int indicatorCount = 1;
                 List<CompetencyIndicator> competencyIndicators = new List<CompetencyIndicator>();
                 foreach (CompetencyIndicatorInfo indicatorInfo in proficiencyLevelInfo.Indicators.OrderBy(x => x.IndicatorNumber))
                 {
