@@ -140,8 +140,7 @@ namespace Sky.NetCore.Database
                 CommandText = commandText
             };
             // Returns null when no row comes back, and DBNull when the first column is NULL.
-            var result = command.ExecuteScalar();
-            return result;
+            return command.ExecuteScalar();
 
         }
 
@@ -566,8 +565,7 @@ namespace Sky.NetCore.Database
             // Keeps the password in ConnectionString after the connection is opened, so
             // connections can be rebuilt from it.
             mysqlBuilder.PersistSecurityInfo = true;
-            string connectionString = mysqlBuilder.ConnectionString;
-            return connectionString;
+            return mysqlBuilder.ConnectionString;
         }
 
         private bool TriggerExists(string triggerName)

@@ -171,8 +171,7 @@ namespace Sky.NetCore.Exception
             // Layout is marker, type, source and message joined by "||". A "||" inside the source
             // or message adds extra fields, and Deserialize then reads only the fourth field as
             // the message.
-            var result = $"$$SERIALIZED$${Separator}{Type}{Separator}{Source}{Separator}{serialized}";            
-            return result;
+            return $"$$SERIALIZED$${Separator}{Type}{Separator}{Source}{Separator}{serialized}";
         }
 
         /// <summary>

@@ -98,8 +98,7 @@ public abstract class Enumeration : AggregateRoot,IComparable, IComparable<Id>, 
     }
 
     public static int AbsoluteDifference(Enumeration firstValue, Enumeration secondValue) {
-        var absoluteDifference = Math.Abs((int)firstValue.ID - (int)secondValue.ID);
-        return absoluteDifference;
+        return Math.Abs((int)firstValue.ID - (int)secondValue.ID);
     }
 
     /// <summary>
