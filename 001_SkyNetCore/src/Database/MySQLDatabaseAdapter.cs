@@ -296,7 +296,7 @@ namespace Sky.NetCore.Database
             columnsCommandText += " and Data_Type in (" + columntypesString + ")";
             var columnsTable = ExecuteParameterizedDataAdapterCommand(columnsCommandText, new MySqlParameter("@databaseName", _databaseName));
             var columnsResult = new List<Column>();
-            Column column = new Column();
+            Column column;
 
             for (int i = 0; i <= columnsTable.Rows.Count - 1; i++)
             {
@@ -429,8 +429,7 @@ namespace Sky.NetCore.Database
                 else
                     tableList += parameterName;
             }
-            var commandText = "";
-            commandText = "select TABLE_NAME as TableName, COLUMN_NAME as ColumnName";
+            var commandText = "select TABLE_NAME as TableName, COLUMN_NAME as ColumnName";
             commandText += " from INFORMATION_SCHEMA.COLUMNS";
             commandText += " Where TABLE_SCHEMA = @databaseName";
             commandText += " and TABLE_NAME in (" + tableList + ")";
@@ -491,8 +490,7 @@ namespace Sky.NetCore.Database
         /// </summary>
         public List<string> GetTriggers()
         {
-            string commandText = string.Empty;
-            commandText = "select trigger_name as TriggerName ";
+            string commandText = "select trigger_name as TriggerName ";
             commandText += " from information_schema.triggers";
             commandText += " where trigger_schema =@databaseName";
             var triggersResult = ExecuteParameterizedDataAdapterCommand(commandText, new MySqlParameter("@databaseName", DatabaseName));

@@ -254,7 +254,7 @@ namespace Sky.NetCore.Exception
                 return new Error(ErrorType.BUSINESS_RULE, null, serialized, stringLocalizer);
             }
 
-            ErrorType type = ErrorType.BUSINESS_RULE;
+            ErrorType type;
 
             switch (parts[1])
             {
