@@ -21,8 +21,6 @@ public class ModelStateValidator
         Error error = Error.Deserialize(err!);
         // No localizer and no API version are given here, unlike the controller helpers.
         ResponseEnvelope resultEnvelope = ResponseEnvelope.Error(error);
-        var resp = new EnvelopeResult(resultEnvelope, HttpStatusCode.BadRequest);
-
-        return resp;
+        return new EnvelopeResult(resultEnvelope, HttpStatusCode.BadRequest);
     }
 }
