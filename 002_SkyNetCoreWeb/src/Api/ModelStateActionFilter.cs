@@ -89,7 +89,7 @@ public class ModelStateActionFilter<T> : IActionFilter
                     // Turns the message into a template: the quoted raw value becomes '{0}' and
                     // the field name the next slot, e.g. "The value 'abc' is not valid for Age."
                     // becomes "The value '{0}' is not valid for '{1}'.".
-                    string oldString = "";
+                    string oldString;
                     string newString = error.ErrorMessage;
                     List<ExceptionKeyword> keywords = new();
 
