@@ -471,8 +471,7 @@ namespace Sky.WelleRio.Domain.Appraisals
                     if (appraisalSectionResult.IsFailure) return appraisalSectionResult.Error;
                     appraisalSections.Add(appraisalSectionResult.Value);
                 }
-                var appraisal = new Appraisal(propertyId, requestId, appraisalId, appraisalInfo, appraisalSections);
-                return appraisal;
+                return new Appraisal(propertyId, requestId, appraisalId, appraisalInfo, appraisalSections);
             }
 
         
@@ -486,14 +485,12 @@ namespace Sky.WelleRio.Domain.Appraisals
         {
             public Result<bool, Error> Reassign(Appraisal appraisal, Id appraiserUserId)
             {
-                var result = appraisal.Reassign(appraiserUserId);
-                return result;
+                return appraisal.Reassign(appraiserUserId);
             }
 
             public Result<bool, Error> Assess(Appraisal appraisal)
             {
-                var result = appraisal.Assess();
-                return result;
+                return appraisal.Assess();
             }
 
             public Result<bool, Error> Review(Appraisal appraisal)
@@ -513,9 +510,7 @@ namespace Sky.WelleRio.Domain.Appraisals
 
             public Result<bool, Error> SendBack(Appraisal appraisal, Id toUserId, Id byUserId)
             {
-                var result = appraisal.Sendback(toUserId, byUserId);
-
-                return result;
+                return appraisal.Sendback(toUserId, byUserId);
             }
 
             public Result<bool, Error> Discard(Appraisal appraisal, Id discardedByUserId)
@@ -550,8 +545,7 @@ namespace Sky.WelleRio.Domain.Appraisals
 
             public Result<bool, Error> Review(Appraisal appraisal)
             {
-                var result = appraisal.Review();
-                return result;
+                return appraisal.Review();
             }
 
             public Result<bool, Error> Accept(Appraisal appraisal)
@@ -566,16 +560,12 @@ namespace Sky.WelleRio.Domain.Appraisals
 
             public Result<bool, Error> SendBack(Appraisal appraisal, Id toUserId, Id byUserId)
             {
-                var result = appraisal.Sendback(toUserId, byUserId);
-
-                return result;
+                return appraisal.Sendback(toUserId, byUserId);
             }
 
             public Result<bool, Error> Discard(Appraisal appraisal, Id discardedByUserId)
             {
-                var result = appraisal.Discard(discardedByUserId);
-
-                return result;
+                return appraisal.Discard(discardedByUserId);
             }
 
             public Result<bool, Error> Cancel(Appraisal appraisal, Id canceledByUserId)
@@ -605,8 +595,7 @@ namespace Sky.WelleRio.Domain.Appraisals
 
                 public Result<bool, Error> Accept(Appraisal appraisal)
                 {
-                    var result = appraisal.Accept();
-                    return result;
+                    return appraisal.Accept();
                 }
 
                 public Result<bool, Error> Post(Appraisal appraisal, Id postedByUserId)
@@ -616,16 +605,12 @@ namespace Sky.WelleRio.Domain.Appraisals
 
                 public Result<bool, Error> SendBack(Appraisal appraisal, Id toUserId, Id byUserId)
                 {
-                    var result = appraisal.Sendback(toUserId, byUserId);
-
-                    return result;
+                    return appraisal.Sendback(toUserId, byUserId);
                 }
 
                 public Result<bool, Error> Discard(Appraisal appraisal, Id discardedByUserId)
                 {
-                    var result = appraisal.Discard(discardedByUserId);
-
-                    return result;
+                    return appraisal.Discard(discardedByUserId);
                 }
 
             public Result<bool, Error> Cancel(Appraisal appraisal, Id canceledByUserId)
@@ -660,8 +645,7 @@ namespace Sky.WelleRio.Domain.Appraisals
 
                 public Result<bool, Error> Post(Appraisal appraisal, Id postedByUserId)
                 {
-                    var result = appraisal.Post(postedByUserId);
-                    return result;
+                    return appraisal.Post(postedByUserId);
                 }
 
                 public Result<bool, Error> SendBack(Appraisal appraisal, Id toUserId, Id byUserId)
@@ -822,8 +806,7 @@ namespace Sky.WelleRio.Domain.Appraisals
             {
                 public Result<bool, Error> Reassign(Appraisal appraisal, Id appraiserUserId)
                 {
-                    var result = appraisal.Reassign(appraiserUserId);
-                    return result;
+                    return appraisal.Reassign(appraiserUserId);
                 }
 
                 public Result<bool, Error> Assess(Appraisal appraisal)
