@@ -213,9 +213,7 @@ public class AppraisalRequest : AggregateRoot
             {
                 return Error.ValueRequired(nameof(RequestReason));
             }
-            var appraisalRequest = new AppraisalRequest(propertyId, requestId, requestedByUserId, requestReason);
-
-            return appraisalRequest;
+            return new AppraisalRequest(propertyId, requestId, requestedByUserId, requestReason);
         }
     }
 }

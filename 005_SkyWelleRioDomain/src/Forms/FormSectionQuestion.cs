@@ -57,9 +57,7 @@ namespace Sky.WelleRio.Domain.Forms
             /// </summary>
             public static Result<FormSectionQuestion, Error> Create(Id propertyId, Id formId, Id sectionId, Id questionId, int questionNumber)
             {
-                var response = new FormSectionQuestion(propertyId, formId, sectionId, questionId, questionNumber);
-
-                return response;
+                return new FormSectionQuestion(propertyId, formId, sectionId, questionId, questionNumber);
             }
         }
 

@@ -58,8 +58,7 @@ public class EmployeeCollectionItem : Entity
         public static EmployeeCollectionItem Create(Id propertyId, Id collectionId, string employeeNumber)
         {
             // Always succeeds; duplicate checks belong to the owning EmployeeCollection.
-            var collectionItem = new EmployeeCollectionItem(propertyId, collectionId, employeeNumber);
-            return collectionItem;
+            return new EmployeeCollectionItem(propertyId, collectionId, employeeNumber);
         }
     }
     #endregion

@@ -22,9 +22,7 @@ public class PositionCollectionItem(Id propertyId, Id collectionId, Id positionI
         /// </summary>
         public static PositionCollectionItem Create(Id propertyId, Id collectionId, Id positionId)
         {
-            var positionCollectionItem = new PositionCollectionItem(propertyId, collectionId, positionId);
-
-            return positionCollectionItem;
+            return new PositionCollectionItem(propertyId, collectionId, positionId);
         }
     }
 }

@@ -78,8 +78,7 @@ public class ProficiencyLevel : AggregateRoot
     {
         public static ProficiencyLevel Create(Id propertyId, Id levelId, int levelNumber, string levelName, Color color)
         {
-            ProficiencyLevel proficiencyLevel = new ProficiencyLevel(propertyId, levelId, levelNumber, levelName.Trim(), color);
-            return proficiencyLevel;
+            return new ProficiencyLevel(propertyId, levelId, levelNumber, levelName.Trim(), color);
         }
 
         public static ProficiencyLevel Create(Id propertyId, Id levelId, int levelNumber, string levelName, Color color, string levelNameAlternate)

@@ -231,8 +231,7 @@ namespace Sky.WelleRio.Domain.Roles
             {
                 // There are no checks yet, so this always succeeds; the Result return type lets
                 // callers handle it like the other factories.
-                RoleProperty roleProperty = new RoleProperty(roleId, propertyId);
-                return roleProperty;
+                return new RoleProperty(roleId, propertyId);
             }
         }
     }

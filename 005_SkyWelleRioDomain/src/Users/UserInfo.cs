@@ -32,9 +32,7 @@ namespace Sky.WelleRio.Domain.Users
 
             userName = userName.Trim();
 
-            var userInfo = new UserInfo(userName, email, mobileNumber);
-
-            return userInfo;
+            return new UserInfo(userName, email, mobileNumber);
         }
         /// <summary>
         /// Equality uses only UserName, so two instances with different Email or MobileNumber still

@@ -111,8 +111,7 @@ public class UserRole : Entity
             if (datePeriod.StartDate < DateOnly.FromDateTime(DateTime.Today))
                 return InvalidStartDate($"The following date {datePeriod.StartDate} can't be in the past for the user ID: {userId}");
 
-            var entity = new UserRole(userId, roleId, propertyId, datePeriod);
-            return entity;
+            return new UserRole(userId, roleId, propertyId, datePeriod);
         }
     }
 }
