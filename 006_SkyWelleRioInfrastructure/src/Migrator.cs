@@ -232,7 +232,7 @@ namespace Sky.WelleRio.Infrastructure
             AlternateLanguageUICultureCode = null;
 
 
-            var clusterIdStr = "";
+            string clusterIdStr;
             // Only one arbitrary cluster is read, and nothing orders the query, so with several
             // clusters the chosen one is not fixed.
             if (DatabaseEngine == DatabaseEngine.MSSQL_SERVER)
