@@ -98,17 +98,17 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
 
                     foreach (var node in affectedNodes)
                     {
-                        var newANLeft = node.NestedSet.LeftExtent;
-                        var newYNLeft = node.NestedSet.RightExtent;
+                        var nodeLeft = node.NestedSet.LeftExtent;
+                        var nodeRight = node.NestedSet.RightExtent;
 
                         // Left and right are shifted separately, so ancestors that enclose the
                         // insertion point grow only on the right.
                         if (node.NestedSet.LeftExtent >= newLeft)
-                            newANLeft += 2;
+                            nodeLeft += 2;
                         if (node.NestedSet.RightExtent >= newLeft)
-                            newYNLeft += 2;
+                            nodeRight += 2;
 
-                        var result = node.UpdateNestedSet(newANLeft, newYNLeft, node.NestedSet.NodeLevel);
+                        var result = node.UpdateNestedSet(nodeLeft, nodeRight, node.NestedSet.NodeLevel);
 
                         if (result.IsFailure)
                             return result.Error;
