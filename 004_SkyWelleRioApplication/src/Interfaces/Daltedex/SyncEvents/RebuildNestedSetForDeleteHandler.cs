@@ -68,18 +68,18 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
                     // Loop through each affected node and update its lft and rgt values
                     foreach (var node in affectedNodes)
                     {
-                        var newANRight = node.NestedSet.RightExtent;
-                        var newYNLeft = node.NestedSet.LeftExtent;
+                        var nodeRight = node.NestedSet.RightExtent;
+                        var nodeLeft = node.NestedSet.LeftExtent;
                         // Ancestors keep their left extent and shrink only on the right. Nodes to
                         // the right of the removed subtree shift on both sides. For example, with
                         // 4..9 removed, a node at 10..11 becomes 4..5.
                         if (node.NestedSet.RightExtent > rgt)
-                            newANRight = node.NestedSet.RightExtent - width;
+                            nodeRight = node.NestedSet.RightExtent - width;
                         if (node.NestedSet.LeftExtent > rgt)
-                            newYNLeft = node.NestedSet.LeftExtent - width;
+                            nodeLeft = node.NestedSet.LeftExtent - width;
 
                         // Update the lft and rgt values of the node using the UpdateNestedSet() method
-                        var result = node.UpdateNestedSet(newYNLeft, newANRight, node.NestedSet.NodeLevel);
+                        var result = node.UpdateNestedSet(nodeLeft, nodeRight, node.NestedSet.NodeLevel);
 
                         if (result.IsFailure)
                             return result.Error;
