@@ -159,17 +159,17 @@ public static partial class AdminUnitAddedEvent
         /// </summary>
         public Result<bool, Error> RecalculateNestedSets(Domain.AdminUnits.AdminUnit adminUnit)
         {
-            #region calculatingTwo
+            #region Recalculate
             // A root unit goes after all existing trees of the same property. With the largest
             // right extent at 12 it gets (13,14) at level 1. With no units yet it gets (1,2).
             if (adminUnit.ParentAdminUnitId == null)
             {
                 var adminUnitList = _adminUnitReadRepo.Find(new AdminUnitPKSpecification(adminUnit.PropertyId)).ToList();
-                var minValue = 0;
+                var maxRight = 0;
                 if (adminUnitList.Any())
-                    minValue = adminUnitList.Max(x => x.NestedSet.RightExtent);
+                    maxRight = adminUnitList.Max(x => x.NestedSet.RightExtent);
 
-                var resultUpdateNestedSet = adminUnit.UpdateNestedSet(minValue + 1, minValue + 1 + 1, 1);
+                var resultUpdateNestedSet = adminUnit.UpdateNestedSet(maxRight + 1, maxRight + 1 + 1, 1);
                 if (resultUpdateNestedSet.IsFailure) return resultUpdateNestedSet.Error;
                 return true;
             }
@@ -198,21 +198,21 @@ public static partial class AdminUnitAddedEvent
 
             foreach (var au in adminUnits)
             {
-                var newLeft2 = au.NestedSet.LeftExtent;
-                var newRight2 = au.NestedSet.RightExtent;
+                var nodeLeft = au.NestedSet.LeftExtent;
+                var nodeRight = au.NestedSet.RightExtent;
                 // Left and right are checked separately. A node can contain the insertion point,
                 // with only its right shifted, or lie wholly after it, with both shifted.
-                if (au.NestedSet.LeftExtent >= newLeft) newLeft2 += 2;
-                if (au.NestedSet.RightExtent >= newLeft) newRight2 += 2;
+                if (au.NestedSet.LeftExtent >= newLeft) nodeLeft += 2;
+                if (au.NestedSet.RightExtent >= newLeft) nodeRight += 2;
 
-                var resultUpdateNestedSet = au.UpdateNestedSet(newLeft2, newRight2, au.NestedSet.NodeLevel);
+                var resultUpdateNestedSet = au.UpdateNestedSet(nodeLeft, nodeRight, au.NestedSet.NodeLevel);
                 if (resultUpdateNestedSet.IsFailure) return resultUpdateNestedSet.Error;
             }
 
             // The new unit is updated only after the loop. Otherwise it could match the shift
             // filter itself and be moved by two.
-            var resultUpdateNestedSet2 = adminUnit.UpdateNestedSet(newLeft, newRight, nestedSet.NodeLevel + 1);
-            if (resultUpdateNestedSet2.IsFailure) return resultUpdateNestedSet2.Error;
+            var newUnitUpdateResult = adminUnit.UpdateNestedSet(newLeft, newRight, nestedSet.NodeLevel + 1);
+            if (newUnitUpdateResult.IsFailure) return newUnitUpdateResult.Error;
 
             return true;
 
