@@ -141,11 +141,11 @@ public static partial class AdminUnitAddedEvent
             // added below is saved. The read-only copy from the start of the method is not used
             // for writing. Value is read without a check, on the assumption that the interface
             // found earlier still exists.
-            var maybeInterface2 = _interfaceRepo.Find(new Domain.Grades.Specifications.ActiveInterfaceByTypeWithPropertiesSpecification(Domain.Interfaces.InterfaceType.Daltedex)).TryFirst();
+            var writableInterface = _interfaceRepo.Find(new Domain.Grades.Specifications.ActiveInterfaceByTypeWithPropertiesSpecification(Domain.Interfaces.InterfaceType.Daltedex)).TryFirst();
 
             // The mapping is recorded only after the unit was created, because it needs the new
             // AdminUnitId. If this step fails, the unit already added stays without a mapping.
-            var resultAddAdminUnitMapping = maybeInterface2.Value.AddInterfaceAdminUnit(adminUnitInfo.PropertyId, resultAdd.Value.AdminUnitId, adminUnitInfo.MappingCode);
+            var resultAddAdminUnitMapping = writableInterface.Value.AddInterfaceAdminUnit(adminUnitInfo.PropertyId, resultAdd.Value.AdminUnitId, adminUnitInfo.MappingCode);
             if (resultAddAdminUnitMapping.IsFailure) return Task.FromException(new Exception(resultAddAdminUnitMapping.Error.Message));
 
             return Task.FromResult(true);
