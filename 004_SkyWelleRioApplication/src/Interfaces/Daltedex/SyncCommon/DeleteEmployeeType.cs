@@ -48,17 +48,17 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
     private Result<bool, Error> delete(Id propertyId, Id typeId)
     {
       // Not found comes first, so an unknown type reports NotFound rather than an in-use error.
-      var _type = _employeeTypeRepo.Find(new EmployeeTypesPKSpecification(propertyId, typeId)).TryFirst();
-      if (_type.HasNoValue)
+      var employeeType = _employeeTypeRepo.Find(new EmployeeTypesPKSpecification(propertyId, typeId)).TryFirst();
+      if (employeeType.HasNoValue)
         return Error.NotFound("EmployeeType", "EmployeeType", $"{propertyId} - {typeId}");
 
 
-      var handleresult = CanHandle( propertyId, typeId);
-      if (handleresult.IsFailure)
-        return handleresult.Error;
+      var canHandleResult = CanHandle( propertyId, typeId);
+      if (canHandleResult.IsFailure)
+        return canHandleResult.Error;
 
       // Reached only when the type exists and no employee uses it.
-      _employeeTypeRepo.Remove(_type.Value);
+      _employeeTypeRepo.Remove(employeeType.Value);
       return true;
 
     }
@@ -66,10 +66,10 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
     {
       // Any single employee with this type is enough to block deletion; the error names that
       // employee by property and employee number.
-      var _empl = _employeeReadRepo.Find(new EmployeePKSpecification(propertyId))
+      var employeeWithType = _employeeReadRepo.Find(new EmployeePKSpecification(propertyId))
                                    .Where(e => e.EmployeeTypeId == typeId).TryFirst();
-      if (_empl.HasValue)
-        return Error.InvalidEntityState("Employee", $"{_empl.Value.PropertyId} - {_empl.Value.EmployeeNumber}", "EmployeeTypeId");
+      if (employeeWithType.HasValue)
+        return Error.InvalidEntityState("Employee", $"{employeeWithType.Value.PropertyId} - {employeeWithType.Value.EmployeeNumber}", "EmployeeTypeId");
 
 
       return true;
