@@ -60,15 +60,15 @@ public static class AdminUnitDeletedEvent
         public Task Handle(EventEnvelope<AdminUnitDeletedMessage> request, CancellationToken cancellationToken)
         {
             var request_ = request.Event;
-            var intg = _interfaceReadRepo.Find(new ActiveInterfaceByTypeWithPropertiesSpecification(InterfaceType.Daltedex))
+            var activeInterface = _interfaceReadRepo.Find(new ActiveInterfaceByTypeWithPropertiesSpecification(InterfaceType.Daltedex))
                        .TryFirst();
-            if (intg.HasNoValue)
+            if (activeInterface.HasNoValue)
                 return Task.FromException(new Exception(Error
                     .NotFound(nameof(Domain.Interfaces.Interface), nameof(Domain.Interfaces.Interface),
                         InterfaceType.Daltedex)
                     .Message));
 
-            var property = intg.Value.InterfaceProperties.Where(f => f.MappingCode == request_.PropertyCode)
+            var property = activeInterface.Value.InterfaceProperties.Where(f => f.MappingCode == request_.PropertyCode)
                 .TryFirst();
             if (property.HasValue && !property.Value.IsActive)
                 return Task.FromException(new Exception(Error.InvalidEntityState(nameof(InterfaceProperty),request_.PropertyCode,nameof(property.Value.MappingCode)).Message));
