@@ -135,18 +135,18 @@ public static class AdminUnitDeletedEvent
             childs = childs.OrderByDescending(a => a.NestedSet.NodeLevel).ToList();
             foreach (var unit in childs)
             {
-                var result2 = DeleteUnit(unit);
-                if (result2.IsFailure)
-                    return result2.Error;
+                var deleteChildResult = DeleteUnit(unit);
+                if (deleteChildResult.IsFailure)
+                    return deleteChildResult.Error;
             }
 
             var result = DeleteUnit(adminUnitToDelete.Value);
             if (result.IsFailure)
                 return result.Error;
 
-            var result1 = RecalculateNestedSets(adminUnitToDelete.Value);
-            if (result1.IsFailure)
-                return result1.Error;
+            var recalculateResult = RecalculateNestedSets(adminUnitToDelete.Value);
+            if (recalculateResult.IsFailure)
+                return recalculateResult.Error;
 
             return true;
         }
@@ -189,9 +189,9 @@ public static class AdminUnitDeletedEvent
 
         private Result<bool, Error> DeleteUnit(AdminUnit adminUnit)
         {
-            var result3 = CanHandle(adminUnit.PropertyId, adminUnit.AdminUnitId);
-            if (result3.IsFailure)
-                return result3.Error;
+            var canHandleResult = CanHandle(adminUnit.PropertyId, adminUnit.AdminUnitId);
+            if (canHandleResult.IsFailure)
+                return canHandleResult.Error;
             adminUnit.ClearPositions();
             var competencyResult = _competencyRuleRepo
                 .Find(new CompetencyRuleByPropertySpecificationWithOutcomes(adminUnit.PropertyId))
@@ -200,9 +200,9 @@ public static class AdminUnitDeletedEvent
             if (competencyResult != null && competencyResult.Count > 0)
                 foreach (var competecnyRule in competencyResult)
                 {
-                    var result4 = DeleteCompetencyRule(adminUnit.PropertyId, competecnyRule.RuleId);
-                    if (result4.IsFailure)
-                        return result4.Error;
+                    var deleteCompetencyRuleResult = DeleteCompetencyRule(adminUnit.PropertyId, competecnyRule.RuleId);
+                    if (deleteCompetencyRuleResult.IsFailure)
+                        return deleteCompetencyRuleResult.Error;
                 }
 
             var appraiserResult = _appraiserRuleRepo
@@ -211,9 +211,9 @@ public static class AdminUnitDeletedEvent
             if (appraiserResult != null && appraiserResult.Count > 0)
                 foreach (var appraiserRule in appraiserResult)
                 {
-                    var result5 = DeleteAppraiserRule(adminUnit.PropertyId, appraiserRule.RuleId);
-                    if (result5.IsFailure)
-                        return result5.Error;
+                    var deleteAppraiserRuleResult = DeleteAppraiserRule(adminUnit.PropertyId, appraiserRule.RuleId);
+                    if (deleteAppraiserRuleResult.IsFailure)
+                        return deleteAppraiserRuleResult.Error;
                 }
 
             var roleResult = _roleRepo.Find(new RolePKSpecificationWithRoleProperties(adminUnit.PropertyId))
@@ -226,9 +226,9 @@ public static class AdminUnitDeletedEvent
                         if (roleProp.RoleAdminUnits.Any(rau =>
                                 rau.AdminUnitId == adminUnit.AdminUnitId))
                         {
-                            var result2 = roleProp.RemoveRoleAdminUnit(adminUnit.AdminUnitId);
-                            if (result2.IsFailure)
-                                return result2.Error;
+                            var removeRoleAdminUnitResult = roleProp.RemoveRoleAdminUnit(adminUnit.AdminUnitId);
+                            if (removeRoleAdminUnitResult.IsFailure)
+                                return removeRoleAdminUnitResult.Error;
                         }
 
             _adminUnitRepo.Remove(adminUnit);
