@@ -48,12 +48,12 @@ public static class EmployeePersonalInformationUpdatedEvent
         {
             var request_ = request.Event;
             
-            var ret = _interfaceReadRepo
+            var activeInterface = _interfaceReadRepo
                 .Find(new ActiveInterfaceByTypeWithPropertiesSpecification(InterfaceType.Daltedex)).TryFirst();
-            if (ret.HasNoValue)
+            if (activeInterface.HasNoValue)
                 return Task.FromException(new Exception(Error.NotFound("Interface", "Interface", InterfaceType.Daltedex).Message));
 
-            var interfaceProp = ret.Value.InterfaceProperties
+            var interfaceProp = activeInterface.Value.InterfaceProperties
                 .Where(f => f.MappingCode == request_.PropertyCode).TryFirst();
             if(interfaceProp.HasValue && !interfaceProp.Value.IsActive)
                 return Task.FromException(new Exception(Error.InvalidEntityState("InterfaceProperty", request_.PropertyCode, "MappingCode").Message));
