@@ -33,26 +33,26 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
         {
             // Only the first active Daltedex interface is used; with none, mapping fails as not
             // found.
-            var itf = _interfaceRepo.Find(new ActiveInterfaceByTypeWithPropertiesSpecification(InterfaceType.Daltedex))
+            var activeInterface = _interfaceRepo.Find(new ActiveInterfaceByTypeWithPropertiesSpecification(InterfaceType.Daltedex))
                 .TryFirst();
-            if (itf.HasNoValue)
+            if (activeInterface.HasNoValue)
                 return Error.NotFound(nameof(Domain.Interfaces.Interface),
                     nameof(Domain.Interfaces.Interface), InterfaceType.Daltedex);
 
-            var itfProperty = itf.Value.InterfaceProperties
+            var interfaceProperty = activeInterface.Value.InterfaceProperties
                 .Where(f => f.PropertyId == propertyId)
                 .TryFirst();
             // A property entry that exists but is inactive is reported separately from one that is
             // missing, so callers can tell the two cases apart.
-            if (itfProperty.HasValue && !itfProperty.Value.IsActive)
+            if (interfaceProperty.HasValue && !interfaceProperty.Value.IsActive)
                 return Error.InvalidEntityState(nameof(InterfaceProperty), propertyId.ToString(),
-                    nameof(itfProperty.Value.MappingCode));
-            if (itfProperty.HasNoValue)
+                    nameof(interfaceProperty.Value.MappingCode));
+            if (interfaceProperty.HasNoValue)
                 return Error.NotFound(nameof(InterfaceProperty), nameof(InterfaceProperty), propertyId.ToString());
 
             // The state id and mapping code may be null and are passed on unchanged; any
             // validation of them belongs to AddInterfacePosition.
-            var map = itfProperty.Value.AddInterfacePosition(positionId, positionStateId, mappingCode);
+            var map = interfaceProperty.Value.AddInterfacePosition(positionId, positionStateId, mappingCode);
             if (map.IsFailure)
                 return map.Error;
 
