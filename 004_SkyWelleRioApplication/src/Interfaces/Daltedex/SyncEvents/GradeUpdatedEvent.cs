@@ -99,9 +99,9 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
             {
                 // Cluster preferences decide whether alternate names take part in validation and
                 // in the update.
-                var _sc = _getClusterPreferences.GetData();
-                if (_sc.IsFailure) return _sc.Error;
-                bool useAlternateName = (_sc.Value as ClusterPreferences).UseAlternateNames;
+                var clusterPreferences = _getClusterPreferences.GetData();
+                if (clusterPreferences.IsFailure) return clusterPreferences.Error;
+                bool useAlternateName = (clusterPreferences.Value as ClusterPreferences).UseAlternateNames;
 
                 var res = CanHandle(gradeId, gradeInfo, useAlternateName);
                 if (res.IsFailure) return res.Error;
@@ -110,7 +110,7 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
                 // property and id here.
                 var grade = _gradeRepo.Find(new GradePKSpecification(gradeInfo.PropertyId, gradeId)).FirstOrDefault();
                 if (grade == null) return Error.NotFound(nameof(Grade), nameof(Grade), gradeId.ToString());
-                var gr = grade.UpdateMainInfo(gradeInfo.GradeName, gradeInfo.GradeNameAlternate, useAlternateName);
+                var updateMainInfoResult = grade.UpdateMainInfo(gradeInfo.GradeName, gradeInfo.GradeNameAlternate, useAlternateName);
                 // A null or empty list means the grade keeps no positions, so every existing link
                 // is cleared rather than left as it was.
                 if (gradeInfo.PositionIds != null && gradeInfo.PositionIds.Count > 0)
@@ -155,8 +155,8 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
 
                 // The name update result is checked only here, after the position links have been
                 // changed.
-                if (gr.IsFailure)
-                    return gr.Error;
+                if (updateMainInfoResult.IsFailure)
+                    return updateMainInfoResult.Error;
 
                 return true;
             }
