@@ -101,7 +101,7 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
                 // in the update.
                 var clusterPreferences = _getClusterPreferences.GetData();
                 if (clusterPreferences.IsFailure) return clusterPreferences.Error;
-                bool useAlternateName = (clusterPreferences.Value as ClusterPreferences).UseAlternateNames;
+                bool useAlternateName = clusterPreferences.Value.UseAlternateNames;
 
                 var res = CanHandle(gradeId, gradeInfo, useAlternateName);
                 if (res.IsFailure) return res.Error;
