@@ -45,8 +45,8 @@ public class DeactivateAdminUnit
     public Result<bool, Error> Handle(Id propertyId, Id adminUnitId)
     {
         // A failure here stops the handler before any unit is looked up or changed.
-        var cls = _getClusterPreferences.GetData();
-        if (cls.IsFailure) return cls.Error;
+        var clusterPreferences = _getClusterPreferences.GetData();
+        if (clusterPreferences.IsFailure) return clusterPreferences.Error;
 
 
         var adminUnit = _adminUnitRepo.Find(new AdminUnitWithPositionsSpecification(propertyId, adminUnitId))
