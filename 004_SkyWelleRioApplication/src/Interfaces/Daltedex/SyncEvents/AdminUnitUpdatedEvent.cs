@@ -385,11 +385,11 @@ public static class AdminUnitUpdatedEvent
         private Result<bool, Error> CanHandle(Id adminUnitId, AdminUnitInfo adminUnitInfo, bool isUseAlternateNames)
         {
 
-            var itemQ = _adminUnitReadRepo.GetAll().Where(f => f.PropertyId == adminUnitInfo.PropertyId);
+            var propertyUnitsQuery = _adminUnitReadRepo.GetAll().Where(f => f.PropertyId == adminUnitInfo.PropertyId);
 
             // Names must be unique, case-insensitively, among the property's units at the
             // requested NodeLevel, excluding the unit itself. Only the incoming name is trimmed.
-            var exists = itemQ.Any(p => p.AdminUnitId != adminUnitId && p.AdminUnitName.ToLower() == adminUnitInfo.AdminUnitName.Trim().ToLower() && p.NestedSet.NodeLevel == adminUnitInfo.NodeLevel);
+            var exists = propertyUnitsQuery.Any(p => p.AdminUnitId != adminUnitId && p.AdminUnitName.ToLower() == adminUnitInfo.AdminUnitName.Trim().ToLower() && p.NestedSet.NodeLevel == adminUnitInfo.NodeLevel);
             if (exists)
                 return Error.ValueAlreadyExist("AdminUnitName", "AdminUnitName", adminUnitInfo.AdminUnitName);
 
@@ -397,7 +397,7 @@ public static class AdminUnitUpdatedEvent
             // was supplied. Units with no alternate name never clash.
             if (isUseAlternateNames && !string.IsNullOrWhiteSpace(adminUnitInfo.AdminUnitNameAlternate))
             {
-                exists = itemQ.Any(p => p.AdminUnitId != adminUnitId && p.AdminUnitNameAlternate != null && p.AdminUnitNameAlternate.ToLower() == adminUnitInfo.AdminUnitNameAlternate.Trim().ToLower() && p.NestedSet.NodeLevel == adminUnitInfo.NodeLevel);
+                exists = propertyUnitsQuery.Any(p => p.AdminUnitId != adminUnitId && p.AdminUnitNameAlternate != null && p.AdminUnitNameAlternate.ToLower() == adminUnitInfo.AdminUnitNameAlternate.Trim().ToLower() && p.NestedSet.NodeLevel == adminUnitInfo.NodeLevel);
                 if (exists)
                     return Error.ValueAlreadyExist("AdminUnitNameAlternate", "AdminUnitNameAlternate", adminUnitInfo.AdminUnitNameAlternate);
 
