@@ -411,14 +411,14 @@ public static class AdminUnitUpdatedEvent
                     return Error.NotFound("AdminUnit", "AdminUnit", $"{adminUnitInfo.PropertyId} - {adminUnitInfo.ParentAdminUnitId}");
 
                 // The new parent must not be the unit itself or one of its descendants.
-                var propertyUnits_ = _adminUnitReadRepo.Find(new AdminUnitPKSpecification(adminUnitInfo.PropertyId)).ToList();
-                Id? ancestorId_ = adminUnitInfo.ParentAdminUnitId;
-                for (int i = 0; ancestorId_ != null && i <= propertyUnits_.Count; i++)
+                var propertyUnits = _adminUnitReadRepo.Find(new AdminUnitPKSpecification(adminUnitInfo.PropertyId)).ToList();
+                Id? ancestorId = adminUnitInfo.ParentAdminUnitId;
+                for (int i = 0; ancestorId != null && i <= propertyUnits.Count; i++)
                 {
-                    if (ancestorId_ == adminUnitId)
+                    if (ancestorId == adminUnitId)
                         return Error.InvalidEntityState("AdminUnit", $"{adminUnitInfo.PropertyId} - {adminUnitId}", "ParentAdminUnitId");
-                    var currentAncestorId_ = ancestorId_;
-                    ancestorId_ = propertyUnits_.Where(a => a.AdminUnitId == currentAncestorId_).Select(a => a.ParentAdminUnitId).FirstOrDefault();
+                    var currentAncestorId = ancestorId;
+                    ancestorId = propertyUnits.Where(a => a.AdminUnitId == currentAncestorId).Select(a => a.ParentAdminUnitId).FirstOrDefault();
                 }
 
                 // A parent that has any employee assigned directly to it is rejected.
