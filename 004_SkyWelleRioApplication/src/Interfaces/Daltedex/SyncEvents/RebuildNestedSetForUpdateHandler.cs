@@ -107,9 +107,9 @@ public static class RebuildNestedSetForUpdateHandler
                 // When no new view was added, localTempId stays equal to latestId, so
                 // localLatestId is cleared below and the loop steps back up to the parent.
                 localLatestId = localTempId;
-                var localLatestId_Var = localLatestId ?? 0;
-                var latestId_Var = latestId ?? 0;
-                if (localLatestId_Var == latestId_Var) { localLatestId = null; }
+                var localLatestIdOrZero = localLatestId ?? 0;
+                var latestIdOrZero = latestId ?? 0;
+                if (localLatestIdOrZero == latestIdOrZero) { localLatestId = null; }
                 else
                 {
                     latestId = localLatestId;
