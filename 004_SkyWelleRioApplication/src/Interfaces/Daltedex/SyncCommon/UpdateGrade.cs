@@ -1,5 +1,4 @@
 using CSharpFunctionalExtensions;
-using Microsoft.Extensions.Localization;
 using Sky.WelleRio.Application.Clusters.Queries.Common;
 using Sky.WelleRio.Application.Interfaces.DTO;
 using Sky.WelleRio.Domain.Employees;
@@ -212,7 +211,7 @@ public class UpdateGrade
                 p.GradeName.ToLower() == gradeInfo.GradeName.Trim().ToLower());
 
         if (existsGradeNameInfo)
-            return Error.BadRequest((IStringLocalizer)null!);
+            return Error.BadRequest(null!);
 
         // Alternate-name uniqueness is checked only when alternate names are in use and a value is
         // supplied.
@@ -226,7 +225,7 @@ public class UpdateGrade
                     p.GradeNameAlternate.ToLower() == gradeInfo.GradeNameAlternate.Trim().ToLower());
 
             if (existsGradeNameAlternateInfo)
-                return Error.BadRequest((IStringLocalizer)null!);
+                return Error.BadRequest(null!);
         }
 
         if (gradeInfo.PositionIds is { Count: > 0, })
