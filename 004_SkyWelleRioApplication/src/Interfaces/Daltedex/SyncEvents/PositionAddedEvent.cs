@@ -175,9 +175,7 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncEvents
                 if (addOperation.IsFailure)
                     return addOperation.Error;
 
-                var position = addOperation.Value;
-
-                return position;
+                return addOperation.Value;
             }
 
 
