@@ -128,9 +128,9 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
         /// </summary>
         private Result<bool, Error> CanDeleteAdminUnitPosition(Id propertyId, Id adminUnitId, Id positionId)
         {
-            Maybe<Employee> employeeExits = _employeeReadRepo.Find(new EmployeePKSpecification(propertyId)).Where(e => e.AdminUnitId == adminUnitId && e.PositionId == positionId).TryFirst();
+            Maybe<Employee> employeeExists = _employeeReadRepo.Find(new EmployeePKSpecification(propertyId)).Where(e => e.AdminUnitId == adminUnitId && e.PositionId == positionId).TryFirst();
 
-            if (employeeExits.HasValue) return Error.InvalidEntityState(nameof(Employee), $"{employeeExits.Value.PropertyId} - {employeeExits.Value.EmployeeNumber}", "AdminUnitId - PositionId");
+            if (employeeExists.HasValue) return Error.InvalidEntityState(nameof(Employee), $"{employeeExists.Value.PropertyId} - {employeeExists.Value.EmployeeNumber}", "AdminUnitId - PositionId");
 
             return true;
         }
@@ -139,8 +139,8 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
             // Name uniqueness is case-insensitive and ignores surrounding spaces in the request,
             // compared only within the same property and excluding this unit itself. Stored names
             // are not trimmed, so "Sales " and "sales" do not match.
-            var adminUnitExits = _adminUnitReadRepo.GetAll().Where(f => f.PropertyId == adminUnitInfo.PropertyId).Any(p => p.AdminUnitId != adminUnitId && p.AdminUnitName.ToLower() == adminUnitInfo.AdminUnitName.Trim().ToLower());
-            if (adminUnitExits) return Error.ValueAlreadyExist(nameof(adminUnitInfo.AdminUnitName), nameof(adminUnitInfo.AdminUnitName), adminUnitInfo.AdminUnitName);
+            var adminUnitExists = _adminUnitReadRepo.GetAll().Where(f => f.PropertyId == adminUnitInfo.PropertyId).Any(p => p.AdminUnitId != adminUnitId && p.AdminUnitName.ToLower() == adminUnitInfo.AdminUnitName.Trim().ToLower());
+            if (adminUnitExists) return Error.ValueAlreadyExist(nameof(adminUnitInfo.AdminUnitName), nameof(adminUnitInfo.AdminUnitName), adminUnitInfo.AdminUnitName);
 
             // The alternate name is only checked for duplicates when alternate names are enabled;
             // units with no alternate name are skipped.
@@ -154,8 +154,8 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
             // that carry employees cannot also carry child units.
             if (adminUnitInfo.ParentAdminUnitId != null)
             {
-                var adminUnitParentExits = _adminUnitReadRepo.Find(new AdminUnitPKSpecification(adminUnitInfo.PropertyId)).Where(a => a.AdminUnitId == adminUnitInfo.ParentAdminUnitId).TryFirst();
-                if (adminUnitParentExits.HasNoValue) return Error.NotFound(nameof(AdminUnit), nameof(AdminUnit), $"{adminUnitInfo.PropertyId} - {adminUnitInfo.ParentAdminUnitId}");
+                var adminUnitParentExists = _adminUnitReadRepo.Find(new AdminUnitPKSpecification(adminUnitInfo.PropertyId)).Where(a => a.AdminUnitId == adminUnitInfo.ParentAdminUnitId).TryFirst();
+                if (adminUnitParentExists.HasNoValue) return Error.NotFound(nameof(AdminUnit), nameof(AdminUnit), $"{adminUnitInfo.PropertyId} - {adminUnitInfo.ParentAdminUnitId}");
 
                 var adminUnitParentIsValid = _employeeReadRepo.GetAll().Where(e => e.PropertyId == adminUnitInfo.PropertyId && e.AdminUnitId == adminUnitInfo.ParentAdminUnitId).TryFirst();
                 if (adminUnitParentIsValid.HasValue) return Error.InvalidEntityState(nameof(Employee), $"{adminUnitParentIsValid.Value.PropertyId} - {adminUnitParentIsValid.Value.EmployeeNumber}", "AdminUnitId");
@@ -165,8 +165,8 @@ namespace Sky.WelleRio.Application.Interfaces.Daltedex.SyncCommon
             // given; supplying just one skips the check.
             if (adminUnitInfo.UnitHeadPropertyId != null && adminUnitInfo.UnitHeadEmployeeNumber != null)
             {
-                var employeeHeadExits = _employeeReadRepo.Find(new EmployeePKSpecification(adminUnitInfo.UnitHeadPropertyId, adminUnitInfo.UnitHeadEmployeeNumber)).TryFirst();
-                if (employeeHeadExits.HasNoValue) return Error.NotFound(nameof(Employee), nameof(Employee), $"{adminUnitInfo.UnitHeadPropertyId} - {adminUnitInfo.UnitHeadEmployeeNumber}");
+                var employeeHeadExists = _employeeReadRepo.Find(new EmployeePKSpecification(adminUnitInfo.UnitHeadPropertyId, adminUnitInfo.UnitHeadEmployeeNumber)).TryFirst();
+                if (employeeHeadExists.HasNoValue) return Error.NotFound(nameof(Employee), nameof(Employee), $"{adminUnitInfo.UnitHeadPropertyId} - {adminUnitInfo.UnitHeadEmployeeNumber}");
             }
 
             return true;
