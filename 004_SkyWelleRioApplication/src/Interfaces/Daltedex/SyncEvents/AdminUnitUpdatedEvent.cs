@@ -385,11 +385,11 @@ public static class AdminUnitUpdatedEvent
         private Result<bool, Error> CanHandle(Id adminUnitId, AdminUnitInfo adminUnitInfo, bool isUseAlternateNames)
         {
 
-            var itemQ = _adminUnitReadRepo.GetAll().Where(f => f.PropertyId == adminUnitInfo.PropertyId);
+            var propertyUnitsQuery = _adminUnitReadRepo.GetAll().Where(f => f.PropertyId == adminUnitInfo.PropertyId);
 
             // Names must be unique, case-insensitively, among the property's units at the
             // requested NodeLevel, excluding the unit itself. Only the incoming name is trimmed.
-            var exists = itemQ.Any(p => p.AdminUnitId != adminUnitId && p.AdminUnitName.ToLower() == adminUnitInfo.AdminUnitName.Trim().ToLower() && p.NestedSet.NodeLevel == adminUnitInfo.NodeLevel);
+            var exists = propertyUnitsQuery.Any(p => p.AdminUnitId != adminUnitId && p.AdminUnitName.ToLower() == adminUnitInfo.AdminUnitName.Trim().ToLower() && p.NestedSet.NodeLevel == adminUnitInfo.NodeLevel);
             if (exists)
                 return Error.ValueAlreadyExist("AdminUnitName", "AdminUnitName", adminUnitInfo.AdminUnitName);
 
@@ -397,7 +397,7 @@ public static class AdminUnitUpdatedEvent
             // was supplied. Units with no alternate name never clash.
             if (isUseAlternateNames && !string.IsNullOrWhiteSpace(adminUnitInfo.AdminUnitNameAlternate))
             {
-                exists = itemQ.Any(p => p.AdminUnitId != adminUnitId && p.AdminUnitNameAlternate != null && p.AdminUnitNameAlternate.ToLower() == adminUnitInfo.AdminUnitNameAlternate.Trim().ToLower() && p.NestedSet.NodeLevel == adminUnitInfo.NodeLevel);
+                exists = propertyUnitsQuery.Any(p => p.AdminUnitId != adminUnitId && p.AdminUnitNameAlternate != null && p.AdminUnitNameAlternate.ToLower() == adminUnitInfo.AdminUnitNameAlternate.Trim().ToLower() && p.NestedSet.NodeLevel == adminUnitInfo.NodeLevel);
                 if (exists)
                     return Error.ValueAlreadyExist("AdminUnitNameAlternate", "AdminUnitNameAlternate", adminUnitInfo.AdminUnitNameAlternate);
 
@@ -411,14 +411,14 @@ public static class AdminUnitUpdatedEvent
                     return Error.NotFound("AdminUnit", "AdminUnit", $"{adminUnitInfo.PropertyId} - {adminUnitInfo.ParentAdminUnitId}");
 
                 // The new parent must not be the unit itself or one of its descendants.
-                var propertyUnits_ = _adminUnitReadRepo.Find(new AdminUnitPKSpecification(adminUnitInfo.PropertyId)).ToList();
-                Id? ancestorId_ = adminUnitInfo.ParentAdminUnitId;
-                for (int i = 0; ancestorId_ != null && i <= propertyUnits_.Count; i++)
+                var propertyUnits = _adminUnitReadRepo.Find(new AdminUnitPKSpecification(adminUnitInfo.PropertyId)).ToList();
+                Id? ancestorId = adminUnitInfo.ParentAdminUnitId;
+                for (int i = 0; ancestorId != null && i <= propertyUnits.Count; i++)
                 {
-                    if (ancestorId_ == adminUnitId)
+                    if (ancestorId == adminUnitId)
                         return Error.InvalidEntityState("AdminUnit", $"{adminUnitInfo.PropertyId} - {adminUnitId}", "ParentAdminUnitId");
-                    var currentAncestorId_ = ancestorId_;
-                    ancestorId_ = propertyUnits_.Where(a => a.AdminUnitId == currentAncestorId_).Select(a => a.ParentAdminUnitId).FirstOrDefault();
+                    var currentAncestorId = ancestorId;
+                    ancestorId = propertyUnits.Where(a => a.AdminUnitId == currentAncestorId).Select(a => a.ParentAdminUnitId).FirstOrDefault();
                 }
 
                 // A parent that has any employee assigned directly to it is rejected.
