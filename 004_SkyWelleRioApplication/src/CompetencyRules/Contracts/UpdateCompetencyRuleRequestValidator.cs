@@ -45,11 +45,11 @@ namespace Sky.WelleRio.Application.CompetencyRules.Contracts
 
             // Every competency rule is skipped when the list is null; an empty list passes with no
             // errors.
-            When(x => x.Competencies != null, clt);         
+            When(x => x.Competencies != null, ValidateCompetencies);         
         }
 
 
-        private void clt()
+        private void ValidateCompetencies()
         {
             RuleForEach(x => x.Competencies).SetValidator(new CompetencyRuleOutcomeForUpdateValidator());
 
