@@ -135,7 +135,7 @@ public static class GetPositionAdminUnits
             // nested-set containment means a descendant's extents lie within the parent's, e.g.
             // left 4 and right 7 sit inside left 2 and right 9. The unit itself matches because
             // the bounds are inclusive. This scan is quadratic in the number of units.
-            var dxo = adminUnits.Select(adminUnit => new
+            var data = adminUnits.Select(adminUnit => new
             {
                 adminUnit,
                 isActive = adminUnits.Any(u => u.NestedSet.LeftExtent >= adminUnit.NestedSet.LeftExtent &&
@@ -150,7 +150,7 @@ public static class GetPositionAdminUnits
                                 Linked = a.adminUnit.Linked,
                                 IsActive = a.adminUnit.Linked ? (bool?)a.isActive : null
                             }).OrderBy(a => a.AdminUnitName).ToList();
-            return Task.FromResult(Result.Success<List<Data>, Error>(dxo));
+            return Task.FromResult(Result.Success<List<Data>, Error>(data));
         }
     }
 }
