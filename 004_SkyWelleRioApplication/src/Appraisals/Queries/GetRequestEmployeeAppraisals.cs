@@ -222,12 +222,12 @@ public static class GetRequestEmployeeAppraisals
                 from e in e_grp.DefaultIfEmpty()
                 join p in positions on new { e?.PropertyId, e?.PositionId } equals new { PropertyId = (Id?)p.PropertyId, PositionId = (Id?)p.PositionId } into p_grp
                 from p in p_grp.DefaultIfEmpty()
-                join up in employees.Where(x => x.UserId != null) on a.AppraiserUserId equals up.UserId into up_grp
-                from up in up_grp.DefaultIfEmpty()
-                join upp in properties on up?.PropertyId equals upp.PropertyId into upp_grp
-                from upp in upp_grp.DefaultIfEmpty()
-                join uppos in positions on new { up?.PropertyId, up?.PositionId } equals new { PropertyId = (Id?)uppos.PropertyId, PositionId = (Id?)uppos.PositionId } into uppos_grp
-                from uppos in uppos_grp.DefaultIfEmpty()
+                join appraiser in employees.Where(x => x.UserId != null) on a.AppraiserUserId equals appraiser.UserId into appraiser_grp
+                from appraiser in appraiser_grp.DefaultIfEmpty()
+                join appraiserProperty in properties on appraiser?.PropertyId equals appraiserProperty.PropertyId into appraiserProperty_grp
+                from appraiserProperty in appraiserProperty_grp.DefaultIfEmpty()
+                join appraiserPosition in positions on new { appraiser?.PropertyId, appraiser?.PositionId } equals new { PropertyId = (Id?)appraiserPosition.PropertyId, PositionId = (Id?)appraiserPosition.PositionId } into appraiserPosition_grp
+                from appraiserPosition in appraiserPosition_grp.DefaultIfEmpty()
                 join f in forms on a.FormId equals f.FormId into f_grp
                 from f in f_grp.DefaultIfEmpty()
                 join t in appraisalTypes on f?.AppraisalTypeId equals t.ID into t_grp
@@ -250,18 +250,18 @@ public static class GetRequestEmployeeAppraisals
                     a.PropertyId,
                     a.AppraisalId,
                     a.StateId,
-                    AppraiserPropertyName = upp == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(upp.PropertyNameAlternate)
-                        ? upp.PropertyNameAlternate
-                        : upp.PropertyName,
-                    AppraiserPropertySymbol = upp?.PropertySymbol.Trim(),
-                    AppraiserName = up == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(up.DisplayNameAlternate)
-                        ? up.DisplayNameAlternate
-                        : up.DisplayName,
-                    AppraiserEmployeeNumber = up?.EmployeeNumber,
-                    AppraiserPositionName = uppos == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(uppos.PositionNameAlternate)
-                        ? uppos.PositionNameAlternate
-                        : uppos.PositionName,
-                    AppraiserPhotoKey = up?.PhotoKey,
+                    AppraiserPropertyName = appraiserProperty == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(appraiserProperty.PropertyNameAlternate)
+                        ? appraiserProperty.PropertyNameAlternate
+                        : appraiserProperty.PropertyName,
+                    AppraiserPropertySymbol = appraiserProperty?.PropertySymbol.Trim(),
+                    AppraiserName = appraiser == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(appraiser.DisplayNameAlternate)
+                        ? appraiser.DisplayNameAlternate
+                        : appraiser.DisplayName,
+                    AppraiserEmployeeNumber = appraiser?.EmployeeNumber,
+                    AppraiserPositionName = appraiserPosition == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(appraiserPosition.PositionNameAlternate)
+                        ? appraiserPosition.PositionNameAlternate
+                        : appraiserPosition.PositionName,
+                    AppraiserPhotoKey = appraiser?.PhotoKey,
                     AppraisalStateName = s == null ? null : isUseAlternateNames && !string.IsNullOrWhiteSpace(s.StateNameAlternate)
                         ? s.StateNameAlternate
                         : s.StateName,
