@@ -23,14 +23,13 @@ public class GetOverallScore
                                                 Score maxRatingScore, decimal? requestOverallScore, bool useAlternateNames)
     {
 
-        var hundred = 100;
         var result = new OverallScore();
 
         if (property.PropertyPreferences.OverallRatingModeId != OverallRatingMode.ScoreOnly
             && requestOverallScore != default)
         {
             // The range is the score as a percent of the maximum, for example 3.5 of 5 gives 70.
-            decimal? range = (maxRatingScore != null) ? ((requestOverallScore / maxRatingScore) * hundred) : null;
+            decimal? range = (maxRatingScore != null) ? ((requestOverallScore / maxRatingScore) * 100) : null;
 
             // if range is not null then calculate the overall rating.
             if (range != null)
