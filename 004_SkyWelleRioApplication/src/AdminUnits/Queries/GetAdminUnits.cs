@@ -134,7 +134,7 @@ public static class GetAdminUnits
                 // A unit's subtree is the unit itself plus every unit its nested set contains, so
                 // the counts cover all levels below it.
                 var subtree = allUnits
-                    .Where(other => (int)other.adminUnitId == (int)unit.AdminUnitId
+                    .Where(other => other.adminUnitId == (int)unit.AdminUnitId
                         || (unit.NestedSet != null && other.NestedSet != null && unit.NestedSet.Contains(other.NestedSet)))
                     .ToList();
                 var headProperty = unit.AdminUnitHeadPropertyId == null ? null : properties.FirstOrDefault(p => (int)p.PropertyId == (int)unit.AdminUnitHeadPropertyId);
@@ -150,7 +150,7 @@ public static class GetAdminUnits
                     AdminUnitHeadEmployeeName = head == null ? null : (isUseAlternateNames && !string.IsNullOrWhiteSpace(head.EmployeeShortNameAlternate)) ? head.EmployeeShortNameAlternate : head.EmployeeShortName,
                     IsActive = unit.IsActive,
                     UnitsCount = subtree.Count - 1,
-                    EmployeesCount = subtree.Sum(other => employeesPerUnit.TryGetValue((int)other.adminUnitId, out var count) ? count : 0)
+                    EmployeesCount = subtree.Sum(other => employeesPerUnit.TryGetValue(other.adminUnitId, out var count) ? count : 0)
                 };
             })
             .OrderBy(unit => unit.AdminUnitName)
