@@ -407,7 +407,7 @@ public static class SubmitAppraisalRequest
                             ) &&
                             (
                                 r.AdminUnitId == null ||
-                                adminUnitIds.Contains((Id)r.AdminUnitId)
+                                adminUnitIds.Contains(r.AdminUnitId)
                             ) &&
                             (
                                 r.PositionCollectionId == null ||
