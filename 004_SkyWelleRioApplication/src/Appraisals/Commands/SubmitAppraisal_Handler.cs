@@ -63,9 +63,9 @@ public static partial class SubmitAppraisal
             if (_fromReadRepo.Find(new FormPKSpecification(command.PropertyId, appraisalResult.Value.FormId)).TryFirst().HasNoValue)
                 return Task.FromResult<Result<bool, Error>>( Error.NotFound("Form", "Form", $"{command.PropertyId}-{appraisalResult.Value.FormId}"));
 
-            // Both sides are cast to ValueObject so the comparison uses that type's operator
-            // rather than reference equality on Id.
-            if ((ValueObject)appraisalResult.Value.AppraiserUserId != (ValueObject)command.LoggedInUserId)
+            // Id inherits the ValueObject operator, so the comparison is by value rather than
+            // reference equality on Id.
+            if (appraisalResult.Value.AppraiserUserId != command.LoggedInUserId)
                 return Task.FromResult<Result<bool, Error>>( Appraisal.AppraisalAppraiserAssignedToAnotherAppraiser());
 
             // The employee is matched by property and employee number, not by id, because the
@@ -89,7 +89,7 @@ public static partial class SubmitAppraisal
                 // Uses the request's loaded appraisals, including the one just assessed; if the
                 // employee has none in the list, All returns true and the request is still
                 // reviewed.
-                if (appraisalRequest.Appraisals.Where(a => a.EmployeeNumber == employeeResult.Value.EmployeeNumber).All(a => (ValueObject)a.StateId == (ValueObject)AppraisalState.Assessed.StateId))
+                if (appraisalRequest.Appraisals.Where(a => a.EmployeeNumber == employeeResult.Value.EmployeeNumber).All(a => a.StateId == AppraisalState.Assessed.StateId))
                 {
                     // Review must succeed before Accept; a failure at either step returns at once,
                     // but the appraisal's assessed state has already been changed in memory.
