@@ -36,7 +36,7 @@ public class GetOverallScore
             {
                 // getting the overall rating which matches the overall score.
                 var overallRating = overallRatings.Where(x => x.PropertyId == property.PropertyId &&
-                                                        (decimal)x.OverallRatingLimit >= range).FirstOrDefault();
+                                                        x.OverallRatingLimit >= range).FirstOrDefault();
 
                 if (overallRating != default)
                 {
