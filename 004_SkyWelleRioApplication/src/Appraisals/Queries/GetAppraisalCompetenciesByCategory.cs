@@ -192,7 +192,7 @@ public static class GetAppraisalCompetenciesByCategory
                                     IsNAAnswer = indicatorGroup.FirstOrDefault().c.indicator.IsNAAnswer,
                                     IndicatorNumber = indicatorGroup.FirstOrDefault().c.indicator.IndicatorNumber,
                                     Notes = indicatorGroup.FirstOrDefault().c.indicator.Notes,
-                                    Score = (int?)indicatorGroup.FirstOrDefault().c.indicator.Score,
+                                    Score = indicatorGroup.FirstOrDefault().c.indicator.Score,
                                     IndicatorName = indicatorGroup.FirstOrDefault().c.indicator.IndicatorName
                                 })
                                 .OrderBy(x => x.IndicatorNumber)
