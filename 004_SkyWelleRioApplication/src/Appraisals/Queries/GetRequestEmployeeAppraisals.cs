@@ -220,13 +220,13 @@ public static class GetRequestEmployeeAppraisals
                 from a in appraisals
                 join e in employees on new { a.PropertyId, a.EmployeeNumber } equals new { e.PropertyId, e.EmployeeNumber } into e_grp
                 from e in e_grp.DefaultIfEmpty()
-                join p in positions on new { e?.PropertyId, e?.PositionId } equals new { PropertyId = (Id?)p.PropertyId, PositionId = (Id?)p.PositionId } into p_grp
+                join p in positions on new { e?.PropertyId, e?.PositionId } equals new { PropertyId = p.PropertyId, PositionId = p.PositionId } into p_grp
                 from p in p_grp.DefaultIfEmpty()
                 join appraiser in employees.Where(x => x.UserId != null) on a.AppraiserUserId equals appraiser.UserId into appraiser_grp
                 from appraiser in appraiser_grp.DefaultIfEmpty()
                 join appraiserProperty in properties on appraiser?.PropertyId equals appraiserProperty.PropertyId into appraiserProperty_grp
                 from appraiserProperty in appraiserProperty_grp.DefaultIfEmpty()
-                join appraiserPosition in positions on new { appraiser?.PropertyId, appraiser?.PositionId } equals new { PropertyId = (Id?)appraiserPosition.PropertyId, PositionId = (Id?)appraiserPosition.PositionId } into appraiserPosition_grp
+                join appraiserPosition in positions on new { appraiser?.PropertyId, appraiser?.PositionId } equals new { PropertyId = appraiserPosition.PropertyId, PositionId = appraiserPosition.PositionId } into appraiserPosition_grp
                 from appraiserPosition in appraiserPosition_grp.DefaultIfEmpty()
                 join f in forms on a.FormId equals f.FormId into f_grp
                 from f in f_grp.DefaultIfEmpty()
