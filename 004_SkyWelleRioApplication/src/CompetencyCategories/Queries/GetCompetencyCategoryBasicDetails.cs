@@ -85,7 +85,7 @@ namespace Sky.WelleRio.Application.CompetencyCategories.Queries
                     .Select(c => new Data
                     {
                         CategoryId = c.CategoryId,
-                        CategoryName = isUseAlternateNames && !string.IsNullOrWhiteSpace(c.CategoryNameAlternate) ? (string)c.CategoryNameAlternate : c.CategoryName
+                        CategoryName = isUseAlternateNames && !string.IsNullOrWhiteSpace(c.CategoryNameAlternate) ? c.CategoryNameAlternate : c.CategoryName
                     })
                     .ToList();
 
