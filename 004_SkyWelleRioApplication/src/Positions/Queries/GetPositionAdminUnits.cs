@@ -148,7 +148,7 @@ public static class GetPositionAdminUnits
                                 AdminUnitName = a.adminUnit.AdminUnitName,
                                 ParentAdminUnitId = (int?)a.adminUnit.ParentAdminUnitId,
                                 Linked = a.adminUnit.Linked,
-                                IsActive = a.adminUnit.Linked ? (bool?)a.isActive : null
+                                IsActive = a.adminUnit.Linked ? a.isActive : null
                             }).OrderBy(a => a.AdminUnitName).ToList();
             return Task.FromResult(Result.Success<List<Data>, Error>(data));
         }
