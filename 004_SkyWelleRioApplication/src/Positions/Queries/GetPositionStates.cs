@@ -33,8 +33,7 @@ namespace Sky.WelleRio.Application.Positions.Queries
 
             public static Query Create(bool displayAlternateNames)
             {
-                var query = new Query(displayAlternateNames);
-                return query;
+                return new Query(displayAlternateNames);
             }
         }
         #endregion
