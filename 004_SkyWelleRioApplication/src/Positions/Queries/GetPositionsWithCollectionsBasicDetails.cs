@@ -40,8 +40,7 @@ namespace Sky.WelleRio.Application.Positions.Queries
 
             public static Query Create(Id propertyId, bool displayAlternateNames, string searchValue)
             {
-                var query = new Query(propertyId, displayAlternateNames, searchValue);
-                return query;
+                return new Query(propertyId, displayAlternateNames, searchValue);
             }
         }
         #endregion
