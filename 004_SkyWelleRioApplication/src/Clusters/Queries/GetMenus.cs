@@ -130,8 +130,7 @@ public static class GetMenus
                 }
             }
 
-            var result = Task.FromResult<Result<List<Data>, Error>>(data);
-            return result;
+            return Task.FromResult<Result<List<Data>, Error>>(data);
         }
     }
 }
