@@ -254,9 +254,7 @@ public static class GetUserAuth
 			}
 
 			// The result is always a one-element list, even when every group was filtered out.
-			var menus = new List<Menu> { new() { ItemGroups = itemGroupsWithItems } };
-
-			return menus;
+			return new List<Menu> { new() { ItemGroups = itemGroupsWithItems } };
 		}
 	}
 }
