@@ -13,32 +13,32 @@ public class ViewerController : Controller
     [HttpGet]
     public IActionResult Get([FromQuery] int page, [FromQuery] int pageSize)
     {
-        List<Product> res = new();
+        List<Product> products = new();
         // Builds 501 items (0 through 500 inclusive) on every request, so total is always 501;
         // item i is "Product{i}" with amount i * 100.
         for (int i = 0; i <= 500; i++)
         {
-            res.Add(new Product { name = "Product" + i.ToString(), amount = i * 100 });
+            products.Add(new Product { name = "Product" + i.ToString(), amount = i * 100 });
         }
 
-        var total = res.Count();
+        var total = products.Count();
         // Page is 1-based: page 3, size 20 skips 40. Page 0 or negative gives a negative skip,
         // which Skip treats as zero, so the first page comes back.
         var skip = (page - 1) * pageSize;
 
         // A page past the end yields an empty list; a non-positive pageSize also yields none.
-        var data = res.Skip(skip).Take(pageSize).ToList();
-        var x = new Demo
+        var data = products.Skip(skip).Take(pageSize).ToList();
+        var productPage = new ProductPage
         {
             data = data,
             total = total,
             page = page,
             pageSize = pageSize,
         };
-        return Ok(x);
+        return Ok(productPage);
     }
 
-    public class Demo
+    public class ProductPage
     {
         public List<Product> data { get; set; } = new();
         public int total { get; set; }
