@@ -422,9 +422,9 @@ public static class AdminUnitUpdatedEvent
                 }
 
                 // A parent that has any employee assigned directly to it is rejected.
-                var hasCircularReference = _employeeReadRepo.GetAll().TryFirst(e => e.PropertyId == adminUnitInfo.PropertyId && e.AdminUnitId == adminUnitInfo.ParentAdminUnitId);
-                if (hasCircularReference.HasValue)
-                    return Error.InvalidEntityState("Employee", $"{hasCircularReference.Value.PropertyId} - {hasCircularReference.Value.EmployeeNumber}", "AdminUnitId");
+                var parentUnitEmployee = _employeeReadRepo.GetAll().TryFirst(e => e.PropertyId == adminUnitInfo.PropertyId && e.AdminUnitId == adminUnitInfo.ParentAdminUnitId);
+                if (parentUnitEmployee.HasValue)
+                    return Error.InvalidEntityState("Employee", $"{parentUnitEmployee.Value.PropertyId} - {parentUnitEmployee.Value.EmployeeNumber}", "AdminUnitId");
             }
             // This repeats the head lookup for callers that use the public Handle overload
             // directly.
