@@ -327,16 +327,15 @@ public class Form : AggregateRoot
                 formSections.Add(createFormSectionResult.Value);
                 sequenceNumber = sequenceNumber + 1;
             }
-            // Questions are read from the input; section infos with a null Questions list are
-            // skipped, since SelectMany does not skip nulls.
-            var duplicateSectionQuestions = formSectionsInfo.Where(q => q.Questions != null).SelectMany(q => q.Questions!)
+            // Questions are read from the input; FormSectionInfo never holds a null Questions list.
+            var duplicateSectionQuestions = formSectionsInfo.SelectMany(q => q.Questions)
                 .Where(q => q.State != EntityState.Deleted)
                 .ToList()
                .GroupBy(q => q.QuestionId)
                .FirstOrDefault(g => g.Count() > 1);
             if (duplicateSectionQuestions != null)
             {
-                var duplicateSectionQuestion = formSectionsInfo.Where(q => q.Questions != null).SelectMany(q => q.Questions!)
+                var duplicateSectionQuestion = formSectionsInfo.SelectMany(q => q.Questions)
                     .Where(q => q.QuestionId == duplicateSectionQuestions.Key)
                     .FirstOrDefault();
                 return DuplicateFormSectionQuestions(duplicateSectionQuestion!.QuestionId!.ToString()!);
