@@ -406,12 +406,12 @@ public static class AdminUnitUpdatedEvent
             // The new parent must exist in the same property.
             if (adminUnitInfo.ParentAdminUnitId != null)
             {
-                var parentExists = _adminUnitReadRepo.Find(new AdminUnitPKSpecification(adminUnitInfo.PropertyId)).Where(a => a.AdminUnitId == adminUnitInfo.ParentAdminUnitId).TryFirst();
+                var propertyUnits = _adminUnitReadRepo.Find(new AdminUnitPKSpecification(adminUnitInfo.PropertyId)).ToList();
+                var parentExists = propertyUnits.Where(a => a.AdminUnitId == adminUnitInfo.ParentAdminUnitId).TryFirst();
                 if (parentExists.HasNoValue)
                     return Error.NotFound("AdminUnit", "AdminUnit", $"{adminUnitInfo.PropertyId} - {adminUnitInfo.ParentAdminUnitId}");
 
                 // The new parent must not be the unit itself or one of its descendants.
-                var propertyUnits = _adminUnitReadRepo.Find(new AdminUnitPKSpecification(adminUnitInfo.PropertyId)).ToList();
                 Id? ancestorId = adminUnitInfo.ParentAdminUnitId;
                 for (int i = 0; ancestorId != null && i <= propertyUnits.Count; i++)
                 {
