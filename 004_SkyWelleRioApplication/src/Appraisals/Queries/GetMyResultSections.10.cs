@@ -46,7 +46,7 @@ public static partial class GetMyResultSections
                     .ConvertAll(a => new
                     {
                         appraisalForm = a,
-                        employee = employees.FirstOrDefault(e => e.EmployeeNumber == a.appraisal.EmployeeNumber)
+                        employee = employees.FirstOrDefault(e => e.UserId == a.appraisal.AppraiserUserId)
                     })
                     .FindAll(a => query.AppraisalId == null || a.appraisalForm.appraisal.AppraisalId == query.AppraisalId);
 
@@ -127,6 +127,7 @@ public static partial class GetMyResultSections
                  query.AppraisalId != null,
                  query.AppraisalId),
                 join => join!.projection);
+            sections = sections?.Where(x => x.appraiser.PropertyId == query.PropertyId).ToList();
 
             // Only an empty sequence fails here; a null sections value passes this check because
             // the comparison yields null, not true.
