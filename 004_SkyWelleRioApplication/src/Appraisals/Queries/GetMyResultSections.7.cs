@@ -32,7 +32,7 @@ namespace Sky.WelleRio.Application.Appraisals.Queries
             /// </summary>
             public async Task<Result<List<Data>, Error>> Handle(QueryEnvelope<Query, Result<List<Data>, Error>> request, CancellationToken cancellationToken)
             {
-                var appraisal = await appraisalQueries.ReadByIdAsync(request.Body.ActorId, cancellationToken);
+                var appraisal = await appraisalQueries.ReadByIdAsync(request.Body.AppraisalId, cancellationToken);
                 if (appraisal == null) return DispatchResult.NotFound(Messages.AppraisalNotFound);
 
                 // Ownership is checked before any job lookup, so another employee's appraisal
