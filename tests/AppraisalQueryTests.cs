@@ -188,6 +188,7 @@ public class AppraisalQueryTests(AppFactory app) : IClassFixture<AppFactory>
         Assert.Equal([RequestAction.Cancel], (await app.Get(GetRequestMainDetails.Query.Create(_site, _mona, _requestA, false))).VisibleActions);
         var employees = await app.Get(GetRequestEmployeeAppraisals.Query.Create(_site, _requestA, _mona, false, null!, null));
         Assert.Equal([("2002", "Assessed"), ("2003", "Assigned")], employees.OrderBy(e => e.EmployeeNumber).Select(e => (e.EmployeeNumber, e.Appraisals.Single().AppraisalStateName)));
+        Assert.All(employees, e => Assert.Equal(("E2001 Test", "2001"), (e.Appraisals.Single().AppraiserName, e.Appraisals.Single().AppraiserEmployeeNumber)));
 
         var result = await app.Get(GetResultMainDetails.Query.Create(_site, _requestA, "2002", null!, _mona, false));
         Assert.Equal(("E2001 Test", true), (result.Appraisers.Single().EmployeeName, result.CanViewOverallResults));
