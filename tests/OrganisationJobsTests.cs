@@ -234,6 +234,16 @@ public class OrganisationJobsTests(AppFactory app) : IClassFixture<AppFactory>
     }
 
     [Fact]
+    public async Task A_role_refuses_a_blank_name_and_drops_a_property_sent_without_units()
+    {
+        var role = await NewRole("Porter", "Sales");
+        Assert.Equal("RoleName", (await Run(UpdateRole.Command.Create(Id.Of(role), " ", null, null, null, null))).Error.Source);
+        var drop = await Run(UpdateRole.Command.Create(Id.Of(role), "Porter", null, null, null, [new(await PropertyId("Alpha"), null, EntityState.Deleted)]));
+        Assert.Equal(role, drop.Value);
+        Assert.Empty((await Get(GetRoleById.Query.Create(Id.Of(role), false))).RoleProperties);
+    }
+
+    [Fact]
     public async Task External_users_are_added_with_photos_read_and_updated()
     {
         var ann = await NewUser("ann", "Ann", [9, 8, 7]);

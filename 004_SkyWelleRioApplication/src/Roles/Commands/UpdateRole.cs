@@ -47,7 +47,7 @@ public static class UpdateRole
             public UpdateRolePropertyInfo(Id propertyId, List<UpdateRoleAdminUnitInfo>? roleAdminUnitIds, EntityState state)
             {
                 PropertyId = propertyId;
-                RoleAdminUnits = roleAdminUnitIds!;
+                RoleAdminUnits = roleAdminUnitIds ?? new();
                 State = state;
             }
             public Id PropertyId { get; set; }
@@ -145,7 +145,11 @@ public static class UpdateRole
 
             // Main info is changed before the property changes, so a later failure returns an
             // error after the role in memory has already been modified.
-            roleMaybe.Value.UpdateMainInfo(command.RoleName, command.RoleNameAlternate, command.Description, command.MenuRights, useAlternateNames);
+            result = roleMaybe.Value.UpdateMainInfo(command.RoleName, command.RoleNameAlternate, command.Description, command.MenuRights, useAlternateNames);
+            if (result.IsFailure)
+            {
+                return Task.FromResult<Result<int, Error>>(result.Error);
+            }
 
             if (command.RoleProperties != null)
             {
