@@ -35,9 +35,8 @@ namespace Sky.WelleRio.Domain.Competencies
         public string? CategoryNameAlternate { get; private set; }
 
         /// <summary>
-        /// CategoryName is assigned before the alternate name is checked. If the alternate name is
-        /// missing, the call returns an error but the new name has already been applied. When
-        /// useAlternateNames is false, the existing alternate name is left unchanged.
+        /// A missing alternate name, when alternate names are in use, returns an error and changes
+        /// nothing. When useAlternateNames is false, the existing alternate name is left unchanged.
         /// </summary>
         public Result<bool, Error> UpdateCategory(string categoryName,
                                                   bool useAlternateNames,
@@ -46,13 +45,13 @@ namespace Sky.WelleRio.Domain.Competencies
             if (string.IsNullOrWhiteSpace(categoryName))
                 return Error.ValueRequired("CategoryName", "CategoryName");
 
-            CategoryName = categoryName.Trim();
             if (useAlternateNames)
             {
                 if (string.IsNullOrWhiteSpace(categoryNameAlternate))
                     return Error.ValueRequired("categoryNameAlternate", "categoryNameAlternate");
                 CategoryNameAlternate = categoryNameAlternate.Trim();
             }
+            CategoryName = categoryName.Trim();
 
             return true;
         }
