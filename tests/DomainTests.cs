@@ -8,6 +8,8 @@ using Sky.WelleRio.Domain.Grades;
 using Sky.WelleRio.Domain.Positions.Specifications;
 using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.RatingScales;
+using Sky.WelleRio.Domain.AdminUnits;
+using Sky.WelleRio.Domain.Competencies;
 
 namespace Sky.WelleRio.Tests;
 
@@ -25,6 +27,20 @@ public class DomainTests
         var states = new EnumerationResourceReader<PositionState>("en", "ar").GetAll();
 
         Assert.Equal(["Probation", "In-Charge", "Permanent"], states.Select(s => s.NameAlternate));
+    }
+
+    /// <summary>
+    /// With alternate names in use, a blank alternate name is refused and the main name stays.
+    /// </summary>
+    [Fact]
+    public void A_refused_rename_leaves_the_names_as_they_were()
+    {
+        var level = AdminUnitLevel.Factory.Create(Id.Of(1), 1, "Region", "Region A", true).Value;
+        var category = CompetencyCategory.Factory.Create(Id.Of(1), Id.Of(1), 1, "Core", true, "Core A").Value;
+
+        Assert.True(level.UpdateMainInfo("Area", " ", true).IsFailure);
+        Assert.True(category.UpdateCategory("Basic", true, " ").IsFailure);
+        Assert.Equal(("Region", "Core"), (level.LevelName, category.CategoryName));
     }
 }
 

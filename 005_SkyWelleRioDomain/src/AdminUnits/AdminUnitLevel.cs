@@ -34,9 +34,6 @@ public class AdminUnitLevel : AggregateRoot
         if (string.IsNullOrWhiteSpace(levelName))
             return Error.ValueRequired(nameof(levelName), nameof(levelName));
 
-        // The main name is assigned before the alternate check, so a failing alternate name still
-        // leaves the new main name in place.
-        LevelName = levelName.Trim();
         if (isUseAlternateNames)
         {
             if (string.IsNullOrWhiteSpace(levelNameAlternate))
@@ -48,6 +45,7 @@ public class AdminUnitLevel : AggregateRoot
                 ? null
                 : levelNameAlternate.Trim();
         }
+        LevelName = levelName.Trim();
 
         return true;
     }
