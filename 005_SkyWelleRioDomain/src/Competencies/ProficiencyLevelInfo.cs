@@ -4,8 +4,8 @@ using Sky.NetCore.Exception;
 
 namespace Sky.WelleRio.Domain.Competencies {
     /// <summary>
-    /// Value object whose equality rests on HasEqualWeightIndicators alone, so two instances with
-    /// different level ids, states or indicators still compare equal.
+    /// Value object whose equality rests on the level id, its flags and its state; the indicators
+    /// take no part.
     /// </summary>
     public class ProficiencyLevelInfo : ValueObject 
     {
@@ -38,7 +38,10 @@ namespace Sky.WelleRio.Domain.Competencies {
 
         protected override IEnumerable<IComparable> GetEqualityComponents()
         {            
+            yield return ProficiencyLevelId;
             yield return HasEqualWeightIndicators;
+            yield return IsActive;
+            yield return EntityState;
         }
 
     }
