@@ -10,6 +10,7 @@ using Sky.WelleRio.Domain.Properties;
 using Sky.WelleRio.Domain.RatingScales;
 using Sky.WelleRio.Domain.AdminUnits;
 using Sky.WelleRio.Domain.Competencies;
+using Sky.WelleRio.Domain.CompetencyRules;
 
 namespace Sky.WelleRio.Tests;
 
@@ -41,6 +42,24 @@ public class DomainTests
         Assert.True(level.UpdateMainInfo("Area", " ", true).IsFailure);
         Assert.True(category.UpdateCategory("Basic", true, " ").IsFailure);
         Assert.Equal(("Region", "Core"), (level.LevelName, category.CategoryName));
+    }
+
+    /// <summary>
+    /// Level and rule inputs with the same weighting flag but naming other things are not equal.
+    /// </summary>
+    [Fact]
+    public void Level_and_rule_inputs_differ_by_what_they_name()
+    {
+        ProficiencyLevelInfo Level(int id) => ProficiencyLevelInfo.Create(Id.Of(id), true, true, EntityState.Added, []).Value;
+        CompetencyRuleInfo Rule(int? unit, int competency) => CompetencyRuleInfo.Create(1,
+            [CompetencyRuleOutcomeInfo.Create(Id.Of(competency), Id.Of(1), null, false, false).Value], true, unit == null ? null : Id.Of(unit.Value), null, null, null).Value;
+
+        Assert.Equal(Level(1), Level(1));
+        Assert.NotEqual(Level(1), Level(2));
+        Assert.Single(new HashSet<CompetencyRuleInfo> { Rule(1, 1), Rule(1, 1) });
+        Assert.NotEqual(Rule(1, 1), Rule(2, 1));
+        Assert.NotEqual(Rule(1, 1), Rule(null, 1));
+        Assert.NotEqual(Rule(1, 1), Rule(1, 2));
     }
 }
 

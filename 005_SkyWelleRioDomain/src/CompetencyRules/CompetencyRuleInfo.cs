@@ -86,12 +86,24 @@ namespace Sky.WelleRio.Domain.CompetencyRules
         
         
         /// <summary>
-        /// Equality compares only HasEqualWeightCompetencies, so two inputs with different units,
-        /// grades or outcomes count as equal.
+        /// Equality compares the order number, the matching conditions, the weighting flag and the
+        /// competency and level of each outcome.
         /// </summary>
         protected override IEnumerable<IComparable> GetEqualityComponents()
         {
+            yield return OrderNumber;
+            yield return AdminUnitId;
+            yield return Position?.Type;
+            yield return Position?.Key;
+            yield return Grade?.Type;
+            yield return Grade?.Key;
+            yield return PositionStateId;
             yield return HasEqualWeightCompetencies;
+            foreach (var outcome in CompetencyRuleOutcomes ?? [])
+            {
+                yield return outcome.CompetencyId;
+                yield return outcome.ProficiencyLevelId;
+            }
         }
 
     }
