@@ -869,8 +869,8 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 name: "EducationalLevels");
 
             // PositionGrades can only be dropped after the MandatoryEvaluations key that
-            // references it has been removed above. That key is added back below with Restrict,
-            // which needs PositionGrades to exist. As written, those two steps conflict.
+            // references it has been removed above. That key is added back below with Restrict on
+            // Grades, whose (PropertyId, GradeId) every PositionGrades row points at.
             migrationBuilder.DropTable(
                 name: "PositionGrades");
 
@@ -1030,7 +1030,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 name: "FK_MandatoryEvaluations_PositionGrades_PositionGradeId",
                 table: "MandatoryEvaluations",
                 columns: new[] { "PropertyId", "PositionGradeId" },
-                principalTable: "PositionGrades",
+                principalTable: "Grades",
                 principalColumns: new[] { "PropertyId", "GradeId" },
                 onDelete: ReferentialAction.Restrict);
 
