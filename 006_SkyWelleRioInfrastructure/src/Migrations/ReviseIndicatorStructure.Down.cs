@@ -43,8 +43,8 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 nullable: false,
                 defaultValue: 0);
 
-            // Rows already present get 0 here and in PassingScore, which the later foreign key
-            // must be able to match.
+            // Rows already present get 0 here and in PassingScore until they take their level's
+            // scale and passing score below.
             migrationBuilder.AddColumn<int>(
                 name: "PassingScoreScaleId",
                 table: "CompetencyIndicators",
@@ -122,10 +122,16 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 table: "AppraisalCompetencyRules",
                 columns: new[] { "PropertyId", "PositionId" });
 
+            // Each existing indicator takes back the scale and passing score of its level, which
+            // the level's own key already ties to a RatingScaleScores row. An indicator whose level
+            // lacks either keeps 0 and 0, which the foreign key below still rejects.
+            var level = "FROM CompetencyProficiencyLevels l WHERE l.PropertyId = CompetencyIndicators.PropertyId" +
+                " AND l.CompetencyId = CompetencyIndicators.CompetencyId AND l.ProficiencyLevelId = CompetencyIndicators.ProficiencyLevelId";
+            migrationBuilder.Sql($"UPDATE CompetencyIndicators SET PassingScoreScaleId = (SELECT l.RatingScaleId {level}), PassingScore = (SELECT l.PassingScore {level})" +
+                $" WHERE EXISTS (SELECT 1 {level} AND l.RatingScaleId IS NOT NULL AND l.PassingScore IS NOT NULL)");
+
             // The foreign key comes last because it needs the PassingScore columns and
-            // IX_PassingScore to exist first; on existing rows both columns are 0, so the
-            // constraint will fail unless RatingScaleScores has a row with scale 0 and score 0 for
-            // each PropertyId.
+            // IX_PassingScore to exist first, and the values copied above.
             migrationBuilder.AddForeignKey(
                 name: "FK_CompetencyIndicators_RatingScaleScores",
                 table: "CompetencyIndicators",
