@@ -40,6 +40,8 @@ public class MigrationTests
         Assert.Contains("REFERENCES [Grades] ([PropertyId], [GradeId])", up);
         Assert.DoesNotContain("DROP COLUMN [DefaultCardPageSize]", up);
         Assert.DoesNotContain("DROP COLUMN [RoleMenuRights]", up);
+        Assert.InRange(up.IndexOf("SET [RatingScaleId] = [p].[CompetencyRatingScaleId]"), 0, up.IndexOf("SET [RatingScaleId] = 0"));
+        Assert.InRange(up.IndexOf("SET [PassingScore] = (SELECT MIN([s].[Score])"), 0, up.IndexOf("SET [PassingScore] = 0"));
 
         var migrations = context.GetService<IMigrationsAssembly>();
         var last = context.GetService<IModelRuntimeInitializer>().Initialize(

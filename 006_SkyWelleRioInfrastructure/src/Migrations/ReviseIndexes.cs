@@ -32,8 +32,15 @@ namespace Sky.WelleRio.Infrastructure.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
+            // A level without a scale takes its property's competency rating scale, and one
+            // without a passing score takes that scale's lowest score, so the foreign key into
+            // RatingScaleScores still holds once the columns turn NOT NULL below.
+            migrationBuilder.Sql("UPDATE [l] SET [RatingScaleId] = [p].[CompetencyRatingScaleId] FROM [CompetencyProficiencyLevels] [l] INNER JOIN [PropertyPreferences] [p] ON [p].[PropertyId] = [l].[PropertyId] WHERE [l].[RatingScaleId] IS NULL;");
+
+            migrationBuilder.Sql("UPDATE [l] SET [PassingScore] = (SELECT MIN([s].[Score]) FROM [RatingScaleScores] [s] WHERE [s].[PropertyId] = [l].[PropertyId] AND [s].[RatingScaleId] = [l].[RatingScaleId]) FROM [CompetencyProficiencyLevels] [l] WHERE [l].[PassingScore] IS NULL;");
+
             // Going from nullable to NOT NULL with a default makes the SQL Server provider first
-            // set existing NULLs to 0 and then tighten the column. Without the default, the ALTER
+            // set remaining NULLs to 0 and then tighten the column. Without the default, the ALTER
             // would fail on any row that still holds NULL.
             migrationBuilder.AlterColumn<int>(
                 name: "RatingScaleId",
@@ -45,7 +52,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 oldType: "int",
                 oldNullable: true);
 
-            // Same rule as RatingScaleId: existing NULL scores become 0 before the column turns
+            // Same rule as RatingScaleId: remaining NULL scores become 0 before the column turns
             // NOT NULL. IX_PassingScore covers this column, and the provider drops and recreates
             // indexes that include a column whose nullability changes.
             migrationBuilder.AlterColumn<int>(
@@ -76,7 +83,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     OrderNumber = table.Column<int>(type: "int", nullable: false),
                     IndicatorName = table.Column<string>(type: "nvarchar(250)", maxLength: 150, nullable: false),
                     IndicatorNameAlternate = table.Column<string>(type: "nvarchar(250)", maxLength: 150, nullable: true),
-                    Weight = table.Column<int>(type: "decimal(19,4)", nullable: false),
+                    Weight = table.Column<decimal>(type: "decimal(19,4)", nullable: false),
                     AcceptNAAnswer = table.Column<bool>(type: MigrationColumnType.BooleanColumnType(ActiveProvider), nullable: false, defaultValue: false)
                 },
                 constraints: table =>
@@ -110,7 +117,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            // Reverting only loosens the two columns back to nullable. The zeros written by Up
+            // Reverting only loosens the two columns back to nullable. The values written by Up
             // stay in place and are not turned back into NULL.
             migrationBuilder.AlterColumn<int>(
                 name: "RatingScaleId",
