@@ -55,7 +55,7 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 name: "Forms",
                 columns: table => new
                 {
-                    PropertyId = table.Column<short>(type: "smallint", nullable: false),
+                    PropertyId = table.Column<int>(type: "int", nullable: false),
                     FormId = table.Column<int>(type: "int", nullable: false),
                     Title = table.Column<string>(type: "nvarchar(200)", maxLength: 200, nullable: false),
                     Description = table.Column<string>(type: "nvarchar(500)", maxLength: 500, nullable: false),
