@@ -13,9 +13,9 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 name: "SystemCollectionPositions",
                 columns: table => new
                 {
-                    PropertyId = table.Column<string>(type: "varchar(2)", nullable: false),
-                    CollectionId = table.Column<string>(type: "varchar(50)", nullable: false),
-                    PositionId = table.Column<string>(type: "varchar(50)", nullable: false)
+                    PropertyId = table.Column<uint>(type: "int unsigned", nullable: false),
+                    CollectionId = table.Column<uint>(type: "int unsigned", nullable: false),
+                    PositionId = table.Column<uint>(type: "int unsigned", nullable: false)
                 },
                 constraints: table =>
                 {
