@@ -19,9 +19,9 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 name: "SystemCollectionGrades",
                 columns: table => new
                 {
-                    PropertyId = table.Column<long>(type: "bigint", nullable: false),
-                    CollectionId = table.Column<long>(type: "bigint", nullable: false),
-                    GradeId = table.Column<long>(type: "bigint", nullable: false)
+                    PropertyId = table.Column<int>(type: "int", nullable: false),
+                    CollectionId = table.Column<int>(type: "int", nullable: false),
+                    GradeId = table.Column<int>(type: "int", nullable: false)
                 },
                 constraints: table =>
                 {
