@@ -11,12 +11,6 @@ namespace Sky.WelleRio.Infrastructure.Migrations
     public partial class RenameAppriaserRules : Migration {
         /// <inheritdoc />
         protected override void Up (MigrationBuilder migrationBuilder) {
-            // Dropping rather than renaming discards every existing row of AppraiserRules; nothing
-            // here copies data into the new table, so any rules must be re-entered or seeded after
-            // this runs.
-            migrationBuilder.DropTable(
-                name: "AppraiserRules");
-
             // The empty constraints block means no primary key and no foreign keys are created, so
             // duplicate Id values are accepted and referenced ids are not checked.
             migrationBuilder.CreateTable(
@@ -40,6 +34,14 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                     PositionStateId = table.Column<int>(type: "int", nullable: true)
                 },
                 constraints: table => { });
+
+            // The rows move over before AppraiserRules is dropped. Each property's rules are
+            // numbered from 1 in the order of their Id.
+            migrationBuilder.Sql("INSERT INTO AppraisalRules (Id, PropertyId, PriorityNumber, AdminUnitId, AdminUnitLevelNumber, DesignationId, EmployeeCollectionId, GradeId, GradeCollectionId, PositionId, AppraiseeEmployeeNumber, AppraiserPropertyId, AppraiserEmployeeNumber, PositionCollectionId, PositionStateId) " +
+                "SELECT Id, PropertyId, ROW_NUMBER() OVER (PARTITION BY PropertyId ORDER BY Id), AdminUnitId, AdminUnitLevelNumber, DesignationId, EmployeeCollectionId, GradeId, GradeCollectionId, PositionId, AppraiseeEmployeeNumber, AppraiserPropertyId, AppraiserEmployeeNumber, PositionCollectionId, PositionStateId FROM AppraiserRules");
+
+            migrationBuilder.DropTable(
+                name: "AppraiserRules");
 
             // Every criterion column is nullable; a rule sets only the criteria it matches on, and
             // each criterion gets its own index led by PropertyId so lookups stay within one
