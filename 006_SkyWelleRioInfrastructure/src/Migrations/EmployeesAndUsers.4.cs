@@ -15,8 +15,8 @@ namespace Sky.WelleRio.Infrastructure.Migrations
                 columns: table => new
                 {
                     RoleId = table.Column<int>(type: "int", nullable: false),
-                    PropertyId = table.Column<short>(type: "smallint", nullable: false),
-                    AdminUnitId = table.Column<short>(type: "smallint", nullable: false)
+                    PropertyId = table.Column<int>(type: "int", nullable: false),
+                    AdminUnitId = table.Column<int>(type: "int", nullable: false)
                 },
                 constraints: table =>
                 {
