@@ -1,11 +1,8 @@
 using System.Xml.Linq;
 using Microsoft.AspNetCore.Mvc.Testing;
-using Microsoft.EntityFrameworkCore.Infrastructure;
-using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using MySqlConnector;
-using Sky.NetCore.Database;
 using Sky.NetCore.Model.ValueObjects;
 using Sky.WelleRio.Domain.Roles;
 using Sky.WelleRio.Infrastructure;
@@ -45,18 +42,6 @@ public class DatabaseTests
         await context.SaveChangesAsync();
         Assert.Equal(new[] { "False" }, await RowsAsync(cs, "select IsActive from Roles"));
     });
-
-    // Rolling ReviseIndicatorStructure back on SQL Server: existing indicators take their level's
-    // scale and passing score before the key to RatingScaleScores is added, not 0 and 0.
-    [Fact]
-    public void Rolling_back_the_indicator_structure_keys_indicators_on_their_levels_passing_score()
-    {
-        using var context = new ApplicationDbContextFactory(null, new ConfigurationBuilder().Build())
-            .CreateDbContext("Server=none;Database=none", DatabaseEngine.MSSQL_SERVER);
-        var down = context.GetService<IMigrator>().GenerateScript("20240701101538_ReviseIndicatorStructure", "20240626063000_CompetencyRevise");
-        var fill = down.IndexOf("UPDATE CompetencyIndicators SET PassingScoreScaleId = (SELECT l.RatingScaleId FROM CompetencyProficiencyLevels l");
-        Assert.InRange(fill, 0, down.IndexOf("ADD CONSTRAINT [FK_CompetencyIndicators_RatingScaleScores]"));
-    }
 
     private static async Task OnNewDatabaseAsync(Func<MySqlConnectionStringBuilder, Task> test)
     {

@@ -42,6 +42,8 @@ public class MigrationTests
         Assert.DoesNotContain("DROP COLUMN [RoleMenuRights]", up);
         Assert.InRange(up.IndexOf("SET [RatingScaleId] = [p].[CompetencyRatingScaleId]"), 0, up.IndexOf("SET [RatingScaleId] = 0"));
         Assert.InRange(up.IndexOf("SET [PassingScore] = (SELECT MIN([s].[Score])"), 0, up.IndexOf("SET [PassingScore] = 0"));
+        Assert.InRange(down.IndexOf("UPDATE CompetencyIndicators SET PassingScoreScaleId = (SELECT l.RatingScaleId FROM CompetencyProficiencyLevels l"), 0,
+            down.IndexOf("ADD CONSTRAINT [FK_CompetencyIndicators_RatingScaleScores]"));
 
         var migrations = context.GetService<IMigrationsAssembly>();
         var last = context.GetService<IModelRuntimeInitializer>().Initialize(
