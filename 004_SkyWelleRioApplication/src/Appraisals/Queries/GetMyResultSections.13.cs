@@ -285,10 +285,11 @@ public static partial class GetMyResultSections
                    }).ToList();
             #endregion 2) group competencies
 
-            // The mapper receives only the highest CampaignAssess score from each position group.
-            // The grouped competencyCategories are not passed to it.
+            // The mapper receives only the highest CampaignAssess score from each position group;
+            // each mapped result then takes the grouped competencyCategories.
             var data = _mapper.Map<List<Data>>(positionsWithCampaignAssess
                 .Select(campainAssScore => campainAssScore.Value.Max(layer => layer.CampaignAssess!.Score!.Value)).ToList());
+            data.ForEach(result => result.CompetencyCategories = competencyCategories);
             // The mapped list is reversed in place, so the output runs in the opposite order to
             // the position groups.
             data.Reverse();
